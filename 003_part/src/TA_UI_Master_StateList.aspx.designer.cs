@@ -1,0 +1,17 @@
+public partial class Masters_TA_UI_Master_StateList
+{
+    protected global::System.Web.UI.WebControls.Label lbl_HeaderState;
+    protected global::System.Web.UI.WebControls.SiteMapPath site;
+    protected global::System.Web.UI.WebControls.HiddenField hdnSelectRow;
+    protected global::System.Web.UI.WebControls.HiddenField hdnGetAllid;
+    protected global::DevExpress.Web.ASPxGridView grv_state;
+    protected global::System.Web.UI.WebControls.ObjectDataSource ObjectDataSource1;
+    protected global::System.Web.UI.WebControls.Label lblDataView;
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl iframePopup;
+    protected global::System.Web.UI.WebControls.LinkButton btn_add;
+    protected global::System.Web.UI.WebControls.LinkButton btn_Delete;
+    protected global::System.Web.UI.WebControls.LinkButton btn_Restore;
+    protected global::System.Web.UI.WebControls.HiddenField hdnDeletedData;
+    protected global::System.Web.UI.WebControls.LinkButton btn_PermanentDelete;
+    protected global::System.Web.UI.WebControls.LinkButton btn_Cancel;
+}

@@ -1,0 +1,4 @@
+public partial class Masters_LeavePolicy_RemoteModify
+{
+    protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+}
