@@ -1,0 +1,61 @@
+-- The program's tables (MariaDB). Tables and columns are named as the code names them.
+
+CREATE TABLE TA_Tbl_Settings (
+  Setting_Name VARCHAR(100) NOT NULL PRIMARY KEY,
+  Setting_Value VARCHAR(1000) NULL
+);
+
+CREATE TABLE TA_Tbl_UserGroup (
+  UserGroup_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  GroupName VARCHAR(100) NOT NULL,
+  HasSpecialRights TINYINT NOT NULL DEFAULT 0,
+  IndividualUsers TINYINT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE TA_Tbl_Employee (
+  Employee_Auto_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Employee_Code_Id VARCHAR(50) NOT NULL,
+  Employee_Name VARCHAR(200) NOT NULL,
+  Email_Id VARCHAR(200) NULL,
+  Grade_Level INT NULL,
+  Is_Active TINYINT NOT NULL DEFAULT 1,
+  Licence_Activated TINYINT NOT NULL DEFAULT 1
+);
+
+CREATE TABLE TA_Tbl_Login (
+  Login_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Login_Name VARCHAR(100) NOT NULL UNIQUE,
+  Password VARCHAR(100) NOT NULL,
+  Employee_Auto_Id INT NOT NULL,
+  UserGroup_Id INT NOT NULL,
+  Last_Login_Time DATETIME NULL,
+  Last_Logout_Time DATETIME NULL
+);
+
+CREATE TABLE TA_Tbl_LevelRights (
+  UserGroup_Id INT NOT NULL PRIMARY KEY,
+  LevelId VARCHAR(1000) NULL
+);
+
+CREATE TABLE TA_Tbl_OrgLevel (
+  Level_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Parent_Id INT NOT NULL DEFAULT 0,
+  Level_Name VARCHAR(200) NOT NULL,
+  Level_Type INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE TA_Tbl_YearSettings (
+  YearSettings_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  From_Date DATE NOT NULL,
+  To_Date DATE NOT NULL,
+  Is_Active TINYINT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE TA_Tbl_ErrorLog (
+  Error_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Error_Time DATETIME NOT NULL,
+  Page_Name VARCHAR(200) NULL,
+  Tracking_Platform VARCHAR(200) NULL,
+  Error_Msg TEXT NULL,
+  Error_Text TEXT NULL
+);

@@ -1,0 +1,4 @@
+/// <summary>Report data for the report pages.</summary>
+public partial class GetReports
+{
+}

@@ -1,0 +1,4 @@
+/// <summary>Common report methods.</summary>
+public partial class Rpt_Common
+{
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace Cryptographys
+{
+    /// <summary>Symmetric encryption of the program's own stored values (AES, key derived from the given pass phrase).</summary>
+    public static class Cryptography
+    {
+        static readonly byte[] Salt = Encoding.UTF8.GetBytes("TimeAttendance.Salt");
+
+        static Aes Create(string key)
+        {
+            var aes = Aes.Create();
+            using (var kdf = new Rfc2898DeriveBytes(key ?? "", Salt, 1000))
+            {
+                aes.Key = kdf.GetBytes(32);
+                aes.IV = kdf.GetBytes(16);
+            }
+            return aes;
+        }
+
+        public static string Encrypt(string plainText, string key)
+        {
+            using (var aes = Create(key))
+            using (var enc = aes.CreateEncryptor())
+            {
+                byte[] data = Encoding.UTF8.GetBytes(plainText ?? "");
+                return Convert.ToBase64String(enc.TransformFinalBlock(data, 0, data.Length));
+            }
+        }
+
+        public static string Decrypt(string cipherText, string key)
+        {
+            using (var aes = Create(key))
+            using (var dec = aes.CreateDecryptor())
+            {
+                byte[] data = Convert.FromBase64String(cipherText ?? "");
+                return Encoding.UTF8.GetString(dec.TransformFinalBlock(data, 0, data.Length));
+            }
+        }
+    }
+}
+
+namespace Cryptographys
+{
+    /// <summary>The same encryption under the name that the licence and settings pages call.</summary>
+    public static class Encryption
+    {
+        public static string Encrypt(string plainText, string key) { return Cryptography.Encrypt(plainText, key); }
+
+        public static string Decrypt(string cipherText, string key) { return Cryptography.Decrypt(cipherText, key); }
+    }
+}

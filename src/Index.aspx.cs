@@ -1,0 +1,73 @@
+using System;
+using System.Configuration;
+using System.Data;
+using System.Linq;
+using System.Net.NetworkInformation;
+using System.Security.Cryptography;
+using System.Text;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+/// <summary>The login page: checks the login name and password, sets the session values the pages read, and sends the user to the licence gate.</summary>
+public class Index : Page
+{
+    protected TextBox txtUserName;
+    protected TextBox txtPassword;
+    protected Button btnLogin;
+    protected Label lblMessage;
+
+    /// <summary>Passwords are stored as the Base64 MD5 hash, as the change-password page writes them.</summary>
+    public static string PasswordHash(string password)
+    {
+        using (MD5 md5 = MD5.Create())
+            return Convert.ToBase64String(md5.ComputeHash(Encoding.ASCII.GetBytes(password)));
+    }
+
+    protected void btnLogin_Click(object sender, EventArgs e)
+    {
+        string loginName = txtUserName.Text.Trim();
+        if (loginName == "" || txtPassword.Text == "")
+        {
+            lblMessage.Text = "Enter the user name and the password.";
+            return;
+        }
+        DataSet ds = new Cls_CheckUser().CheckUser(loginName, PasswordHash(txtPassword.Text));
+        if (ds.Tables[0].Rows.Count == 0)
+        {
+            lblMessage.Text = "The user name or the password is wrong.";
+            return;
+        }
+        DataRow user = ds.Tables[0].Rows[0];
+        Session.Clear();
+        Session["UserID"] = user["Login_Name"];
+        Session["EmployeeId"] = user["Login_Name"];
+        Session["user"] = user["Employee_Name"];
+        Session["EmpAutoID"] = user["Employee_Auto_Id"];
+        Session["EmpAutoId"] = user["Employee_Auto_Id"];
+        Session["EmployeeCodeId"] = user["Employee_Code_Id"];
+        Session["userGroup_Id"] = user["UserGroup_Id"];
+        Session["UserGroupName"] = user["GroupName"];
+        Session["GradeLevel"] = Convert.ToString(user["Grade_Level"]);
+        Session["loginEmailId"] = Convert.ToString(user["Email_Id"]);
+        Session["LoginEmailId"] = Convert.ToString(user["Email_Id"]);
+        Session["Session_ActiveLanguage"] = "Resources.Resource_EN";
+        Session["SiteMapProvider"] = "English";
+        Session["GridCSS"] = "../bootstrap/css/GridView.css";
+        Session["LevelRights"] = "0";
+        Session["EmployeeIds"] = "";
+        DataTable settings = DataAccessLayer.DBHelper.ExecuteDataTable("select Setting_Name, Setting_Value from TA_Tbl_Settings");
+        foreach (DataRow row in settings.Rows)
+        {
+            string name = Convert.ToString(row["Setting_Name"]);
+            if (name == "MDateFormat" || name == "MTimeFormat" || name == "IDateFormat" || name == "ITimeFormat" || name == "ReportsBasedOn")
+                Session[name] = Convert.ToString(row["Setting_Value"]);
+        }
+        Session["DateFormat"] = Session["MDateFormat"];
+        Session["HostServerURL"] = ConfigurationManager.AppSettings["HostServerURL"];
+        // The licence gate compares this machine's network address with the licence's.
+        Session["localMACAdderssForlic"] = NetworkInterface.GetAllNetworkInterfaces()
+            .Where(n => n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+            .Select(n => n.GetPhysicalAddress().ToString()).FirstOrDefault(a => a != "") ?? "";
+        Response.Redirect("TA_UI_Valid.aspx");
+    }
+}
