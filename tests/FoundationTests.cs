@@ -70,8 +70,9 @@ public class FoundationTests
         {
             web.Login("admin", "admin");
             web.PostBack(eventTarget: "btnContinueDemoVersion");
-            Assert.DoesNotContain("Landing", web.Url.AbsolutePath, System.StringComparison.OrdinalIgnoreCase);
-            Assert.DoesNotContain("DashBoard", web.Url.AbsolutePath, System.StringComparison.OrdinalIgnoreCase);
+            // No demo period is installed: the check fails and the error page reports it.
+            Assert.EndsWith("/ErrorPage.aspx", web.Url.AbsolutePath);
+            Assert.Contains("TA_UI_Valid.CheckDemo", web.Html);
         }
     }
 }
