@@ -98,7 +98,18 @@ namespace DevExpress.Web
             foreach (GridViewDataItemTemplateContainer container in row.Containers)
             {
                 if (column != null && container.Column != column) continue;
-                Control found = container.FindControl(id);
+                Control found = FindInScope(container, id);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        static Control FindInScope(Control parent, string id)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child.ID == id) return child;
+                Control found = child is INamingContainer ? null : FindInScope(child, id);
                 if (found != null) return found;
             }
             return null;
@@ -175,7 +186,7 @@ namespace DevExpress.Web
             if (binding && HtmlRowCreated != null) HtmlRowCreated(this, new ASPxGridViewTableRowEventArgs(GridViewRowType.Header, -1, null, headerRow));
             for (int r = 0; r < count; r++)
             {
-                GridViewTableRow row = new GridViewTableRow { VisibleIndex = first + r, KeyValue = keys == null ? null : keys[r] };
+                GridViewTableRow row = new GridViewTableRow { ID = "r" + r, VisibleIndex = first + r, KeyValue = keys == null ? null : keys[r] };
                 table.Rows.Add(row);
                 foreach (int c in cols)
                 {
@@ -186,7 +197,7 @@ namespace DevExpress.Web
                     if (column.DataItemTemplate != null)
                     {
                         GridViewDataItemTemplateContainer container = new GridViewDataItemTemplateContainer(
-                            binding ? items[r] : null, row.VisibleIndex, row.KeyValue, column) { ID = "c" + r + "_" + c };
+                            binding ? items[r] : null, row.VisibleIndex, row.KeyValue, column) { ID = "c" + c };
                         cell.Controls.Add(container);
                         column.DataItemTemplate.InstantiateIn(container);
                         row.Containers.Add(container);
@@ -288,7 +299,7 @@ namespace DevExpress.Web
         }
     }
 
-    class GridViewTableRow : TableRow
+    class GridViewTableRow : TableRow, INamingContainer
     {
         public int VisibleIndex;
         public object KeyValue;
@@ -380,6 +391,8 @@ namespace DevExpress.Web
                 return null;
             }
         }
+
+        public void Add(GridViewColumn column) { ((IList)this).Add(column); }
 
         internal int IndexOf(GridViewColumn column) { return ((IList)this).IndexOf(column); }
 
