@@ -4,14 +4,21 @@
 # 127.0.0.1:9000 and nginx on 127.0.0.1:8080. Logs and pid files are in .run/.
 #   bash start.sh         start (or restart the web server)
 #   bash start.sh fresh   the same on a freshly loaded database
-#   bash start.sh stop    stop the web server it started (MariaDB stays up)
+#   bash start.sh stop    stop the web server and the server stand-ins it started (MariaDB stays up)
+# The stand-ins for the outside servers (stubs/servers/, Python 3): the mail sink on 127.0.0.1:2525 (mails kept
+# in .run/mail/), the SMS gateway on :8091 (.run/sms/sms.log), the licence server on :8092 (refuses), the
+# directory (LDAP) on :10389 (knows no user) and the FTP receiver on :2121 (files kept in .run/ftp/).
 set -e
 cd "$(dirname "$0")"
+# Open files of the caller (e.g. the lock of `flock /tmp/ta-build.lock bash start.sh`) must not pass on to the
+# servers started below: they would hold the lock for as long as they run.
+for fd in $(ls /proc/$$/fd); do [ "$fd" -gt 2 ] && [ "$fd" -ne 255 ] && eval "exec $fd>&-"; done
 ROOT=$(pwd) RUN=$(pwd)/.run
+SERVERS="smtp_sink sms_gateway licence_server ldap_server ftp_receiver"
 export PATH=$PATH:/usr/sbin:/sbin MONO_IOMAP=all DEBIAN_FRONTEND=noninteractive
 
 stop_web() {
-  for name in nginx fastcgi; do
+  for name in nginx fastcgi $SERVERS; do
     [ -f "$RUN/$name.pid" ] || continue
     pid=$(cat "$RUN/$name.pid")
     kill "$pid" 2>/dev/null && for i in $(seq 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
@@ -20,14 +27,27 @@ stop_web() {
   done
 }
 if [ "$1" = stop ]; then stop_web; exit 0; fi
+start_servers() {
+  PY=/usr/bin/python3; [ -x $PY ] || PY=python3
+  while read -r name args; do
+    setsid nohup $PY "stubs/servers/$name.py" $args >"$RUN/$name.log" 2>&1 </dev/null &
+    echo $! >"$RUN/$name.pid"
+  done <<LIST
+smtp_sink 2525 .run/mail
+sms_gateway 8091 .run/sms
+licence_server 8092
+ldap_server 10389
+ftp_receiver 2121 .run/ftp
+LIST
+}
 
 # Packages, only when something is missing.
-for cmd in mono mcs fastcgi-mono-server4 nginx mysqld_safe mariadb; do
+for cmd in mono mcs fastcgi-mono-server4 nginx mysqld_safe mariadb python3; do
   command -v $cmd >/dev/null || missing=1
 done
 if [ -n "$missing" ]; then
   apt-get update
-  apt-get install -y mono-devel mono-fastcgi-server4 nginx-light mariadb-server
+  apt-get install -y mono-devel mono-fastcgi-server4 nginx-light mariadb-server python3
 fi
 
 # MariaDB.
@@ -48,8 +68,10 @@ if [ "$tables" = 0 ]; then
   done
 fi
 
-# Build, then (re)start the web server.
+# Build, then (re)start the web server and the server stand-ins.
 stop_web
+mkdir -p "$RUN"
+start_servers
 dotnet build TimeAttendance.csproj -c Release -nologo -v q
 mkdir -p "$RUN/tmp"
 setsid nohup fastcgi-mono-server4 --applications="/:$ROOT/web" --socket=tcp:127.0.0.1:9000 \

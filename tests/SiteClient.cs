@@ -18,12 +18,15 @@ public class SiteClient : IDisposable
     {
         var handler = new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true };
         http = new HttpClient(handler) { BaseAddress = Base, Timeout = TimeSpan.FromMinutes(3) };
+        // As a browser does: the error page reads the user agent.
+        http.DefaultRequestHeaders.UserAgent.ParseAdd("Mozilla/5.0 (X11; Linux x86_64) Firefox/128.0");
     }
 
     public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path));
 
-    /// <summary>Posts the last page's form (or first GETs <paramref name="path"/>) with its current values, overlaid by <paramref name="fields"/>.</summary>
-    public string PostBack(string path = null, IDictionary<string, string> fields = null, string eventTarget = null, string submitButton = null, string eventArgument = "")
+    /// <summary>Posts the last page's form (or first GETs <paramref name="path"/>) with its current values, overlaid by <paramref name="fields"/>; with <paramref name="files"/> (field: file name, content) as multipart/form-data.</summary>
+    public string PostBack(string path = null, IDictionary<string, string> fields = null, string eventTarget = null, string submitButton = null, string eventArgument = "",
+        IDictionary<string, (string name, byte[] data)> files = null)
     {
         if (path != null && !Url.AbsolutePath.Equals(new Uri(Base, path).AbsolutePath, StringComparison.OrdinalIgnoreCase)) Get(path);
         var form = FormValues(Html);
@@ -33,7 +36,21 @@ public class SiteClient : IDisposable
         if (submitButton != null) form[submitButton] = Attr(Regex.Match(Html, "<input[^>]*name=\"" + Regex.Escape(submitButton) + "\"[^>]*>").Value, "value") ?? submitButton;
         var action = Attr(Regex.Match(Html, "<form[^>]*>", RegexOptions.IgnoreCase).Value, "action");
         var target = string.IsNullOrEmpty(action) ? Url : new Uri(Url, WebUtility.HtmlDecode(action));
-        return Send(new HttpRequestMessage(HttpMethod.Post, target) { Content = new FormUrlEncodedContent(form) });
+        HttpContent content = new FormUrlEncodedContent(form);
+        if (files != null)
+        {
+            var multi = new MultipartFormDataContent();
+            foreach (var f in form) multi.Add(Part(new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes(f.Value)), f.Key, null));
+            foreach (var f in files) multi.Add(Part(new ByteArrayContent(f.Value.data), f.Key, f.Value.name));
+            content = multi;
+        }
+        return Send(new HttpRequestMessage(HttpMethod.Post, target) { Content = content });
+    }
+
+    static HttpContent Part(HttpContent part, string name, string fileName)
+    {
+        part.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "\"" + name + "\"", FileName = fileName == null ? null : "\"" + fileName + "\"" };
+        return part;
     }
 
     /// <summary>Opens the login page and signs in.</summary>
