@@ -19,7 +19,9 @@ CREATE TABLE TA_Tbl_Employee (
   Email_Id VARCHAR(200) NULL,
   Grade_Level INT NULL,
   Is_Active TINYINT NOT NULL DEFAULT 1,
-  Licence_Activated TINYINT NOT NULL DEFAULT 1
+  Licence_Activated TINYINT NOT NULL DEFAULT 1,
+  Country_Id INT NULL, State_Id INT NULL, City_Id INT NULL, Religion_Id INT NULL,
+  Title_Id INT NULL
 );
 
 CREATE TABLE TA_Tbl_Login (
@@ -37,11 +39,27 @@ CREATE TABLE TA_Tbl_LevelRights (
   LevelId VARCHAR(1000) NULL
 );
 
+-- The organization units (a company, its branches, ...): Level_Type is the TA_Tbl_Level they stand at.
 CREATE TABLE TA_Tbl_OrgLevel (
   Level_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Parent_Id INT NOT NULL DEFAULT 0,
   Level_Name VARCHAR(200) NOT NULL,
-  Level_Type INT NOT NULL DEFAULT 0
+  Level_Type INT NOT NULL DEFAULT 0,
+  Description VARCHAR(500) NULL, City VARCHAR(100) NULL, State VARCHAR(100) NULL, Country VARCHAR(100) NULL,
+  Zip VARCHAR(20) NULL, Phone1 VARCHAR(30) NULL, Phone2 VARCHAR(30) NULL, Fax1 VARCHAR(30) NULL, Fax2 VARCHAR(30) NULL,
+  Email VARCHAR(200) NULL, Web_Address VARCHAR(200) NULL, Logo LONGBLOB NULL,
+  Is_Deleted TINYINT NOT NULL DEFAULT 0,
+  Modified_By VARCHAR(50) NULL
+);
+
+-- The organization's levels (Company > Branch > ...): each names the level above it.
+CREATE TABLE TA_Tbl_Level (
+  Level_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Parent_Level_Id INT NOT NULL DEFAULT 0,
+  Level_Name VARCHAR(200) NOT NULL,
+  Description VARCHAR(500) NULL, City VARCHAR(100) NULL, State VARCHAR(100) NULL, Country VARCHAR(100) NULL,
+  Zip VARCHAR(20) NULL, Phone1 VARCHAR(30) NULL, Phone2 VARCHAR(30) NULL, Fax1 VARCHAR(30) NULL, Fax2 VARCHAR(30) NULL,
+  Email VARCHAR(200) NULL, Web_Address VARCHAR(200) NULL
 );
 
 CREATE TABLE TA_Tbl_YearSettings (
@@ -58,4 +76,213 @@ CREATE TABLE TA_Tbl_ErrorLog (
   Tracking_Platform VARCHAR(200) NULL,
   Error_Msg TEXT NULL,
   Error_Text TEXT NULL
+);
+
+-- Grades (G04): Grade_Level orders them; a grade in use by a title can't be deleted.
+CREATE TABLE TA_Tbl_Grade (
+  Grade_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Grade_Name VARCHAR(100) NOT NULL,
+  Grade_Level INT NOT NULL DEFAULT 0,
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL,
+  Modified_Date DATETIME NULL
+);
+
+-- Titles (designations, G04) of a company (TA_Tbl_OrgLevel), with their grade and leave policy.
+CREATE TABLE TA_Tbl_Title (
+  TitleId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  TitleName VARCHAR(200) NOT NULL,
+  TitleDescription VARCHAR(500) NULL,
+  CompanyId INT NOT NULL DEFAULT 0,
+  Policy_Id INT NOT NULL DEFAULT 0,
+  Grade_Id INT NOT NULL DEFAULT 0,
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL,
+  Modified_Date DATETIME NULL
+);
+
+-- Employee types and categories (G04); a category carries its minimum working hours.
+CREATE TABLE TA_Tbl_EmployeeType (
+  TypeId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  TypeName VARCHAR(100) NOT NULL,
+  IsFlexible TINYINT(1) NOT NULL DEFAULT 0,
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL,
+  Modified_Date DATETIME NULL
+);
+
+CREATE TABLE TA_Tbl_EmployeeCategory (
+  CategoryId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  CategoryName VARCHAR(100) NOT NULL,
+  IsFlexible TINYINT(1) NOT NULL DEFAULT 0,
+  MonToSat_WorkHrs DECIMAL(6,2) NOT NULL DEFAULT 0,
+  Sat_WorkHrs DECIMAL(6,2) NOT NULL DEFAULT 0,
+  WeekDay_WorkHrs DECIMAL(6,2) NOT NULL DEFAULT 0,
+  ARMIS_WorkHrs DECIMAL(6,2) NOT NULL DEFAULT 0,
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL,
+  Modified_Date DATETIME NULL
+);
+
+-- Leave policies (the title add page lists them; the leave pages own the rest of the policy).
+CREATE TABLE TA_Tbl_LeavePolicy (
+  Policy_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  PolicyName VARCHAR(200) NOT NULL,
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0
+);
+
+-- Lookups (G03): countries (Lookup_Type 1), states (2, Parent_Id: the country) and cities (3, Parent_Id: the state).
+CREATE TABLE TA_Tbl_Lookup (
+  Lookup_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Lookup_Type INT NOT NULL,
+  Lookup_Name VARCHAR(100) NOT NULL,
+  Parent_Id INT NULL,
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL,
+  Modified_Date DATETIME NULL
+);
+
+-- Religions (G03); an employee's religion can't be deleted.
+CREATE TABLE TA_Tbl_Religion (
+  Religion_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Religion_Name VARCHAR(100) NOT NULL,
+  Description VARCHAR(250) NOT NULL,
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL,
+  Modified_Date DATETIME NULL
+);
+
+-- Languages (Resource_File_Name: the resource set, e.g. Resource_EN) and the one each employee chose.
+CREATE TABLE TA_Tbl_Language (
+  Language_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Language_Name VARCHAR(100) NOT NULL,
+  Resource_File_Name VARCHAR(100) NOT NULL,
+  Is_Active TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE TA_Tbl_EmployeeLingual (
+  Employee_Auto_Id INT NOT NULL PRIMARY KEY,
+  Language_Id INT NOT NULL
+);
+
+-- Menu (F2): the pages (Parent_Id 0: the top groups), their name's resource key, path and edition
+-- (empty: every edition; else a comma list such as 'Standard,Express').
+CREATE TABLE TA_Tbl_Page (
+  Page_Id INT NOT NULL PRIMARY KEY,
+  Parent_Id INT NOT NULL DEFAULT 0,
+  Display_Name VARCHAR(100) NOT NULL,
+  Page_Path VARCHAR(300) NOT NULL DEFAULT '',
+  Edition VARCHAR(100) NULL,
+  Page_Order INT NOT NULL DEFAULT 0
+);
+
+-- What each user group may do on each page (1: allowed).
+CREATE TABLE TA_Tbl_UserRights (
+  UserGroup_Id INT NOT NULL,
+  Page_Id INT NOT NULL,
+  addPrv TINYINT NOT NULL DEFAULT 0,
+  modifyPrv TINYINT NOT NULL DEFAULT 0,
+  deletePrv TINYINT NOT NULL DEFAULT 0,
+  viewPrv TINYINT NOT NULL DEFAULT 0,
+  PRIMARY KEY (UserGroup_Id, Page_Id)
+);
+
+-- News shown in the headers' left and right boxes.
+CREATE TABLE TA_Tbl_NewsEvents (
+  NewsEvent_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  NewsEventTitle VARCHAR(500) NULL,
+  NewsEventDescription TEXT NULL,
+  NewsEventImage VARCHAR(300) NULL,
+  NewsEventFromDate DATE NULL,
+  NewsEventToDate DATE NULL,
+  NewsEventActive TINYINT NOT NULL DEFAULT 1,
+  Left_News TINYINT NOT NULL DEFAULT 0,
+  Right_News TINYINT NOT NULL DEFAULT 0
+);
+
+-- The customer logo shown in the headers.
+CREATE TABLE TA_Tbl_CustomerLogo (
+  Logo_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Cus_Image LONGBLOB NULL
+);
+
+-- Terminals and their data types (G05 uses them; G12/G13 bring their pages): the punch types name a terminal.
+CREATE TABLE TA_Tbl_TerminalDatatype (
+  TerminalDatatype_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  FileType VARCHAR(50) NULL,
+  BrandId INT NOT NULL DEFAULT 0,
+  ConnectionString VARCHAR(1000) NULL,
+  IsDeleted TINYINT(1) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE TA_Tbl_Terminal (
+  Terminal_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Terminal_ReaderID VARCHAR(50) NOT NULL,
+  Terminal_Name VARCHAR(200) NULL,
+  Terminal_Description VARCHAR(500) NULL,
+  TerminalDatatype_ID INT NOT NULL DEFAULT 0,
+  IsDeleted TINYINT(1) NOT NULL DEFAULT 0
+);
+
+-- Raw punches as read from the terminals: a punch type whose terminal and value were recorded can't be changed or deleted.
+CREATE TABLE TA_Tbl_RawData (
+  RawData_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Terminal_Id INT NOT NULL,
+  SwipeCardNo VARCHAR(50) NULL,
+  PunchTime DATETIME NULL,
+  PunchValue VARCHAR(50) NULL
+);
+
+-- Punch types (G05): the value a terminal sends for In, Out, Break In ...
+CREATE TABLE TA_Tbl_PunchTypes (
+  PunchType_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Terminal_Id INT NOT NULL,
+  PunchType VARCHAR(50) NOT NULL,
+  `Value` VARCHAR(50) NOT NULL,
+  IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL,
+  Modified_Date DATETIME NULL
+);
+
+-- Attendance codes (G05): a company's (TA_Tbl_OrgLevel) code for Absent, Present or Leave.
+CREATE TABLE TA_Tbl_AttandanceCode (
+  AttandanceID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  AttandanceCode VARCHAR(50) NOT NULL,
+  AttandanceValue VARCHAR(20) NOT NULL,
+  CompanyID INT NOT NULL DEFAULT 0,
+  IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL,
+  Modified_Date DATETIME NULL
+);
+
+-- Overtime types (G05): a company's name for overtime on a working day, weekly off or holiday.
+CREATE TABLE TA_Tbl_OverTimeType (
+  OtTypeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  OtType VARCHAR(50) NOT NULL,
+  OtValue VARCHAR(20) NOT NULL,
+  CompanyID INT NOT NULL DEFAULT 0,
+  IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL,
+  Modified_Date DATETIME NULL
+);
+
+-- Licence (G37): the licence requests as the licence server numbered them (pending until their licence is in,
+-- Result: the server's answer on a pending request), and the installed licence's values, each encrypted.
+CREATE TABLE TA_Tbl_LicenseRequest (
+  RequestID BIGINT NOT NULL PRIMARY KEY,
+  Mac_Address VARCHAR(50) NOT NULL DEFAULT '',
+  Is_Pending TINYINT(1) NOT NULL DEFAULT 1,
+  Result VARCHAR(500) NULL,
+  Request_Date DATETIME NOT NULL
+);
+CREATE TABLE TA_Tbl_Protection (
+  No_Of_Employee TEXT, Is_Modify TEXT, No_Of_Module TEXT, No_Of_Terminal TEXT, No_Of_Concurrent_User TEXT, Version_Type TEXT,
+  Mac_Address TEXT, Expiry_Date TEXT, Date_Of_Issue TEXT, No_Of_SHR TEXT, No_Of_LUD TEXT, No_Of_Roster TEXT, No_Of_SE TEXT,
+  No_Of_OT TEXT, No_Of_PH TEXT, Excluded_Page_Ids TEXT
+);
+
+-- Mail texts by name (G37: the licence mails), with <<placeholders>> that the sender fills.
+CREATE TABLE TA_Tbl_EmailScripts (
+  Script_Name VARCHAR(100) NOT NULL PRIMARY KEY,
+  ScriptText TEXT NOT NULL
 );

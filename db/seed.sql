@@ -20,3 +20,75 @@ INSERT INTO TA_Tbl_Login (Login_Name, Password, Employee_Auto_Id, UserGroup_Id) 
 
 INSERT INTO TA_Tbl_YearSettings (From_Date, To_Date, Is_Active) VALUES
   (MAKEDATE(YEAR(CURDATE()), 1), MAKEDATE(YEAR(CURDATE()) + 1, 1) - INTERVAL 1 DAY, 1);
+
+-- The organization's levels: Company > Branch > Department.
+INSERT INTO TA_Tbl_Level (Level_Id, Parent_Level_Id, Level_Name) VALUES (1, 0, 'Company'), (2, 1, 'Branch'), (3, 2, 'Department');
+
+-- Lookups (G03): a country with its states, for the city and employee address lists; the English language.
+INSERT INTO TA_Tbl_Lookup (Lookup_Id, Lookup_Type, Lookup_Name, Parent_Id) VALUES
+  (1, 1, 'India', NULL), (2, 2, 'Kerala', 1), (3, 2, 'Tamil Nadu', 1), (4, 3, 'Kochi', 2);
+INSERT INTO TA_Tbl_Language (Language_Id, Language_Name, Resource_File_Name, Is_Active) VALUES (1, 'English', 'Resource_EN', 1);
+
+-- Menu (F2): the page rows (TA_Tbl_Page). Parent_Id 0: the top groups (1 Masters, 2 Transactions,
+-- 3 Reports, 4 Organization settings, 5 System settings) and the Dashboard (landing page, 179).
+-- Display_Name is a resource key (Resource_EN.resx: the name; KEY_Title: its tooltip). Page_Path is
+-- written from the site root one folder down ('../Masters/X.aspx'), so that it opens from the root
+-- pages and from the folders alike. A page's Page_Id is the id its code uses (checkRights(226, ...),
+-- menu("...", "226")).
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (179, 0, 'Dashboard', '../landing.aspx', 1),
+  (1, 0, 'Menu_Masters', '', 2),
+  (2, 0, 'Menu_Transactions', '', 3),
+  (3, 0, 'Menu_Reports', '', 4),
+  (4, 0, 'Menu_Org_Settings', '', 5),
+  (5, 0, 'Menu_System_Settings', '', 6);
+-- G03: the state (226) and religion (229) lists.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (226, 1, 'Menu_StateList', '../Masters/TA_UI_Master_StateList.aspx', 10),
+  (229, 1, 'Menu_ReligionList', '../Masters/TA_UI_Master_ReligionList.aspx', 11);
+-- A later group adds its page rows here, above the rights insert, one statement each, e.g.:
+-- INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES (226, 1, 'Menu_StateList', '../Masters/TA_UI_Master_StateList.aspx', 10);
+-- The seed runs once: add the page row to the list above; the rights insert at the end covers it.
+-- (On the live database, insert the page row and its group-1 rights row by hand.)
+
+-- G05: punch types (68), attendance codes (99), overtime types (100), under Masters.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (68, 1, 'Menu_PunchTypes', '../Masters/TA_UI_Master_PunchTypes_List.aspx', 50),
+  (99, 1, 'Menu_AttandanceCode', '../Masters/TA_UI_Master_AttandanceCode.aspx', 51),
+  (100, 1, 'Menu_OverTimeType', '../Masters/TA_UI_Master_OverTimeType.aspx', 52);
+
+-- G01: the organization levels (6), under Organization settings.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (6, 4, 'Menu_Masters_OrgLevels', '../Masters/TA_UI_Master_OrganisationLevels.aspx', 20);
+
+-- G04: grades (228), designations (17: the add page, its list is not built), employee types (95) and categories (94), under Masters.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (228, 1, 'Menu_Grade', '../Masters/TA_UI_Master_GradeList.aspx', 30),
+  (17, 1, 'Menu_Designation', '../Masters/TA_UI_Master_TitleFirstAdd.aspx', 31),
+  (95, 1, 'Menu_EmployeeType', '../Masters/TA_UI_Master_EmployeeTypeList.aspx', 32),
+  (94, 1, 'Menu_EmployeeCategory', '../Masters/TA_UI_Master_EmployeeCatagory.aspx', 33);
+
+-- F2: the organization settings report (its code names no page id: 400), under Reports.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (400, 3, 'Menu_Report_OrgSettings', '../Reports/Report_OrgSettings.aspx', 10);
+
+-- G37: the licence request (197), update (198) and information (199) pages, under System settings.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (197, 5, 'Menu_LicenseRequest', '../System Settings/SystemSetting_LicenseRequest.aspx', 90),
+  (198, 5, 'Menu_LicenseUpdater', '../System Settings/SystemSetting_LicenseUpdater.aspx', 91),
+  (199, 5, 'Menu_ViewLicenseInfo', '../System Settings/SystemSetting_ViewLicenseInfo.aspx', 92);
+
+-- The administrator group (1) holds every right on every page row above.
+INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)
+  SELECT 1, Page_Id, 1, 1, 1, 1 FROM TA_Tbl_Page;
+
+-- G03: rights on pages that other pages open and that have no menu row here: the country (225) and city (227)
+-- views, whose lists are not built, and the employee page (18), on whose add right the city add page depends.
+INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES
+  (1, 225, 1, 1, 1, 1), (1, 227, 1, 1, 1, 1), (1, 18, 1, 1, 1, 1);
+
+-- G37: the licence mails (to the licence administrators, to the customer, on activation).
+INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
+  ('License Request', '<p><<licenserequestdetails>></p><p><<lblemployee>>: <<employee>><br/><<lblconcurrentusers>>: <<concurrentusers>><br/><<lblterminals>>: <<terminals>><br/><<lblversion>>: <<version>></p><p><<regards>><br/><<clientname>></p>'),
+  ('License Request Client', '<p><<licenserequestusername>>,</p><p><<licenserequestdetails>></p><p><<lblemployee>>: <<employee>><br/><<lblconcurrentusers>>: <<concurrentusers>><br/><<lblterminals>>: <<terminals>><br/><<lblversion>>: <<version>></p><p><<regards>><br/><<clientname>></p>'),
+  ('License Activation', '<p><<licenserequestdetails>></p><p><<lblemployee>>: <<employee>><br/><<lblconcurrentusers>>: <<concurrentusers>><br/><<lblterminals>>: <<terminals>><br/><<lblversion>>: <<version>></p><p><<regards>><br/><<clientname>></p>');

@@ -52,3 +52,11 @@ namespace Cryptographys
         public static string Decrypt(string cipherText, string key) { return Cryptography.Decrypt(cipherText, key); }
     }
 }
+
+/// <summary>The same encryption under the name that most callers use without importing its namespace.</summary>
+public static class Encryption
+{
+    public static string Encrypt(string plainText, string key) { return Cryptographys.Cryptography.Encrypt(plainText, key); }
+
+    public static string Decrypt(string cipherText, string key) { return Cryptographys.Cryptography.Decrypt(cipherText, key); }
+}

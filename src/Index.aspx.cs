@@ -68,6 +68,11 @@ public class Index : Page
         Session["localMACAdderssForlic"] = NetworkInterface.GetAllNetworkInterfaces()
             .Where(n => n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
             .Select(n => n.GetPhysicalAddress().ToString()).FirstOrDefault(a => a != "") ?? "";
+        // The login's mark that the masters' single-login check reads (address, time, session id; the newest login wins), as the gate writes it.
+        // Mono's cache fails to replace an entry that has been read (LinkedList node error): the old one goes first.
+        Cache.Remove(Convert.ToString(user["Login_Name"]).ToUpper());
+        Cache.Insert(Convert.ToString(user["Login_Name"]).ToUpper(), Request.ServerVariables["REMOTE_ADDR"] + "," + DateTime.Now + "," + Session.SessionID,
+            null, DateTime.MaxValue, TimeSpan.FromMinutes(Session.Timeout), System.Web.Caching.CacheItemPriority.NotRemovable, null);
         Response.Redirect("TA_UI_Valid.aspx");
     }
 }

@@ -36,7 +36,7 @@ public class FoundationTests
         {
             web.Login("admin", "admin");
             web.Get("landing.aspx");
-            Assert.Matches("id=\"Hidden1\"[^>]*value=\"dd-MMM-yyyy\"", web.Html);
+            Assert.Matches("id=\"[^\"]*Hidden1\"[^>]*value=\"dd-MMM-yyyy\"", web.Html);
             Assert.Contains("SetAlertMessages('Enter the date.'", web.Html);
         }
     }

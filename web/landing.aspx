@@ -1,14 +1,9 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Landing" %>
-<!DOCTYPE html>
-<html>
-<head runat="server"><title>Time and Attendance</title><script type="text/javascript" src="js/Common.js"></script></head>
-<body>
-<form id="form1" runat="server">
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Landing" MasterPageFile="~/TimeCheck.master" Title="Time and Attendance" %>
+<asp:Content ID="cHead" ContentPlaceHolderID="head" runat="server"><script type="text/javascript" src="js/Common.js"></script></asp:Content>
+<asp:Content ID="cBody" ContentPlaceHolderID="BodyContentPH" runat="server">
   <div id="trLanding" runat="server">
     <asp:Label ID="lblDemo" runat="server" />
     <asp:HiddenField ID="hfLogout" runat="server" />
     <asp:HiddenField ID="Hidden1" runat="server" />
   </div>
-</form>
-</body>
-</html>
+</asp:Content>

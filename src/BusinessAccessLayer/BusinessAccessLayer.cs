@@ -2,3 +2,6 @@
 namespace BusinessAccessLayer
 {
 }
+namespace BusinessAccessLayer.MasterPage
+{
+}

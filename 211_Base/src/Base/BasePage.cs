@@ -6,6 +6,20 @@ namespace Base
 {
     public class BasePage : System.Web.UI.Page
     {
+        /// <summary>The page's resource strings, for pages that set it without declaring their own.</summary>
+        protected ResourceManager rm;
+
+        /// <summary>The request's profile, as the compiled page classes give it.</summary>
+        protected System.Web.Profile.ProfileBase Profile { get { return Context.Profile; } }
+
+        /// <summary>The application object, as the compiled page classes give it.</summary>
+        protected HttpApplication ApplicationInstance { get { return Context.ApplicationInstance; } }
+
+        /// <summary>The mandatory set-up check a page asks for on its first load (page id or 0); the install keeps it off (MandatoryChecking 0), so it lets every page open.</summary>
+        protected void CheckPages(int pageId)
+        {
+        }
+
         protected virtual void Page_Load(object sender, EventArgs e)
         {
             bool sessionExpired = false;
@@ -32,22 +46,41 @@ namespace Base
             }
         }
 
+        /// <summary>Registers a startup script: through the ScriptManager in a partial update, else on the page (Mono's ScriptManager writes nothing when the page has none).</summary>
+        void StartupScript(string script)
+        {
+            System.Web.UI.ScriptManager manager = System.Web.UI.ScriptManager.GetCurrent(this);
+            if (manager != null && manager.IsInAsyncPostBack)
+                System.Web.UI.ScriptManager.RegisterStartupScript(this, GetType(), "Alert", script, false);
+            else
+                ClientScript.RegisterStartupScript(GetType(), "Alert", script, false);
+        }
+
+        /// <summary>Ends every login (the login marks in the cache, all but the active year setting), so that each user logs in again.</summary>
+        public void LogoutUsers()
+        {
+            System.Collections.Generic.List<string> keys = new System.Collections.Generic.List<string>();
+            foreach (System.Collections.DictionaryEntry entry in HttpRuntime.Cache)
+                if (Convert.ToString(entry.Key) != "ActiveYearSetting") keys.Add(Convert.ToString(entry.Key));
+            foreach (string key in keys) HttpRuntime.Cache.Remove(key);
+        }
+
         /// <summary>Shows a message box when the page loads.</summary>
         protected void Message(string messageContent)
         {
-            System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "Alert", "<script language='javascript' type='text/javascript'>alert('" + messageContent + "');</script>", false);
+            StartupScript("<script language='javascript' type='text/javascript'>alert('" + messageContent + "');</script>");
         }
 
         /// <summary>Shows a message box, then opens another page.</summary>
         protected void MessageWithRedirect(string messageContent, string toPage)
         {
-            System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "Alert", "<script language='javascript' type='text/javascript'>alert('" + messageContent + "');location.href='" + toPage + "';</script>", false);
+            StartupScript("<script language='javascript' type='text/javascript'>alert('" + messageContent + "');location.href='" + toPage + "';</script>");
         }
 
         /// <summary>Shows a message box, then replaces this page in the history by another.</summary>
         protected void MessageWithReplace(string messageContent, string toPage)
         {
-            System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "Alert", "<script language='javascript' type='text/javascript'>alert('" + messageContent + "');location.replace('" + toPage + "');</script>", false);
+            StartupScript("<script language='javascript' type='text/javascript'>alert('" + messageContent + "');location.replace('" + toPage + "');</script>");
         }
     }
 }

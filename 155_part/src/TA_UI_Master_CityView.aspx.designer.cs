@@ -1,0 +1,23 @@
+public partial class Masters_TA_UI_Master_CityView
+{
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl htmlCity;
+    protected global::System.Web.UI.HtmlControls.HtmlLink stylebootstrap;
+    protected global::System.Web.UI.HtmlControls.HtmlLink stylefontawesome;
+    protected global::System.Web.UI.HtmlControls.HtmlLink styleAdminLTE;
+    protected global::System.Web.UI.HtmlControls.HtmlLink stylecustom;
+    protected global::System.Web.UI.HtmlControls.HtmlLink stylefonts;
+    protected global::System.Web.UI.WebControls.Label lbl_HeaderCity;
+    protected global::System.Web.UI.WebControls.Label lbl_CountryName;
+    protected global::System.Web.UI.WebControls.Label lbl_Country;
+    protected global::System.Web.UI.WebControls.Label lbl_StateName;
+    protected global::System.Web.UI.WebControls.Label lbl_State;
+    protected global::System.Web.UI.WebControls.Label lbl_CityName;
+    protected global::System.Web.UI.WebControls.Label lbl_City;
+    protected global::System.Web.UI.WebControls.Label lbl_DeleteStatus_Main;
+    protected global::System.Web.UI.WebControls.Label lbl_DeleteStatus;
+    protected global::System.Web.UI.WebControls.Button btn_Modify;
+    protected global::System.Web.UI.WebControls.Button btn_Restore;
+    protected global::System.Web.UI.WebControls.Button btn_Delete;
+    protected global::System.Web.UI.WebControls.Button btn_PermanentDelete;
+    protected global::System.Web.UI.WebControls.Button btn_Cancel;
+}

@@ -1,0 +1,25 @@
+// Namespaces that some code-behind files import without using any of their types.
+namespace Administration
+{
+}
+namespace Microsoft.ApplicationBlocks.Data
+{
+}
+namespace OrgMgmtModel
+{
+}
+namespace Resources
+{
+}
+namespace SyriLinBAL.EventControl
+{
+}
+namespace SyriLinDAL
+{
+}
+namespace SyriLinEntityAccess.Entities
+{
+}
+namespace globalResource
+{
+}

@@ -1,0 +1,6 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="UserControls_TA_uc_Header" %>
+<div id="div_Banner" runat="server">
+  <img id="IMG1" runat="server" alt="" /><img id="IMG2" runat="server" alt="" />
+  <asp:Literal ID="litLeftNews" runat="server" />
+  <asp:Literal ID="litRightNews" runat="server" />
+</div>
