@@ -21,7 +21,25 @@ CREATE TABLE TA_Tbl_Employee (
   Is_Active TINYINT NOT NULL DEFAULT 1,
   Licence_Activated TINYINT NOT NULL DEFAULT 1,
   Country_Id INT NULL, State_Id INT NULL, City_Id INT NULL, Religion_Id INT NULL,
-  Title_Id INT NULL
+  Title_Id INT NULL,
+  -- G06: the employee pages' personal, official and other details (Employee_Name: the first name, Is_Active: the status,
+  -- Level_Id: the unit, Title_Id: the designation, UserGroup_Ids: a comma list; Is_Deleted: deleted, to be restored).
+  Employee_MiddleName VARCHAR(100) NULL, Employee_LastName VARCHAR(100) NULL, Father_Name VARCHAR(100) NULL, Mother_Name VARCHAR(100) NULL,
+  DateofBirth DATE NULL, DateofBirth_Record DATE NULL, Blood_Group VARCHAR(20) NULL, Contact_Address VARCHAR(500) NULL,
+  Permanent_Address VARCHAR(500) NULL, Phone_Number VARCHAR(30) NULL, Mobile_Number VARCHAR(30) NULL, Gender VARCHAR(10) NULL,
+  Marital_Status VARCHAR(10) NULL, Nationality VARCHAR(100) NULL, Photo LONGBLOB NULL, Personal_MailId VARCHAR(200) NULL,
+  Passport_No VARCHAR(50) NULL, Passport_ExpiryDate DATE NULL, Visa_No VARCHAR(50) NULL, Visa_ExpiryDate DATE NULL,
+  Vehicle_Type VARCHAR(50) NULL, Vehicle_No VARCHAR(50) NULL, Anniversary_Date DATE NULL, District VARCHAR(100) NULL,
+  Spouse_No INT NOT NULL DEFAULT 0, Children_No INT NOT NULL DEFAULT 0, Level_Id INT NULL, Level_EffDate DATE NULL,
+  UserGroup_Ids VARCHAR(200) NULL, Title_EffDate DATE NULL, Date_Of_Joining DATE NULL, Reporting_To INT NULL,
+  Leave_Sanc_Authority INT NULL, Prev_Experience DECIMAL(6,2) NOT NULL DEFAULT 0, Basic_Salary DECIMAL(12,2) NOT NULL DEFAULT 0,
+  Basic_Salary_EffDate DATE NULL, Hostel TINYINT(1) NOT NULL DEFAULT 0, User_Name VARCHAR(100) NULL, Emp_Password VARCHAR(200) NULL,
+  Qual_JoiningTime VARCHAR(500) NULL, Qual_Employment VARCHAR(500) NULL, OutDoorJob TINYINT(1) NOT NULL DEFAULT 0,
+  OT_Eligible TINYINT(1) NOT NULL DEFAULT 0, CompOff_Eligible TINYINT(1) NOT NULL DEFAULT 0, ESI_Eligible TINYINT(1) NOT NULL DEFAULT 0,
+  PF_Eligible TINYINT(1) NOT NULL DEFAULT 0, Report_Exclude TINYINT(1) NOT NULL DEFAULT 0, SwipeCardNo VARCHAR(50) NULL,
+  Category_Id INT NULL, Category_EffDate DATE NULL, Type_Id INT NULL, Type_EffDate DATE NULL, Is_Flexible TINYINT(1) NOT NULL DEFAULT 0,
+  InActive_Date DATE NULL, Bus_Id INT NULL, CustomField1 VARCHAR(200) NULL, CustomField2 VARCHAR(200) NULL, CustomField3 VARCHAR(200) NULL,
+  CustomField4 VARCHAR(200) NULL, CustomField5 VARCHAR(200) NULL, Is_Deleted TINYINT(1) NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
 
 CREATE TABLE TA_Tbl_Login (
@@ -66,7 +84,8 @@ CREATE TABLE TA_Tbl_YearSettings (
   YearSettings_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   From_Date DATE NOT NULL,
   To_Date DATE NOT NULL,
-  Is_Active TINYINT NOT NULL DEFAULT 0
+  Is_Active TINYINT NOT NULL DEFAULT 0,
+  Modified_By INT NULL
 );
 
 CREATE TABLE TA_Tbl_ErrorLog (
@@ -128,6 +147,8 @@ CREATE TABLE TA_Tbl_EmployeeCategory (
 CREATE TABLE TA_Tbl_LeavePolicy (
   Policy_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   PolicyName VARCHAR(200) NOT NULL,
+  -- G06: whom the policy is for (0 / 'Both': anyone): employee category, type, gender, religion.
+  Category_Id INT NOT NULL DEFAULT 0, Type_Id INT NOT NULL DEFAULT 0, Gender VARCHAR(10) NOT NULL DEFAULT 'Both', Religion_Id INT NOT NULL DEFAULT 0,
   Is_Deleted TINYINT(1) NOT NULL DEFAULT 0
 );
 
@@ -285,4 +306,144 @@ CREATE TABLE TA_Tbl_Protection (
 CREATE TABLE TA_Tbl_EmailScripts (
   Script_Name VARCHAR(100) NOT NULL PRIMARY KEY,
   ScriptText TEXT NOT NULL
+);
+
+-- G10: holiday settings of a year (most global holiday days; most restricted holidays an employee may take).
+CREATE TABLE TA_Tbl_HolidaySettings (
+  YearSettings_Id INT NOT NULL PRIMARY KEY,
+  Global_Maxdays INT NOT NULL,
+  Yearly_Maxdays INT NOT NULL
+);
+
+-- G10: holidays (Holiday_Type G global, Y restricted) of a year, for units (LevelId; 0: the whole organization);
+-- Copied_From: the holiday of an earlier year it was copied from. The restricted holidays employees took (the leave application writes them).
+CREATE TABLE TA_Tbl_Holiday (
+  Holiday_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Holiday_Type CHAR(1) NOT NULL,
+  Holiday_FromDate DATE NOT NULL,
+  Holiday_ToDate DATE NOT NULL,
+  Holiday_Description VARCHAR(500) NOT NULL,
+  YearSettings_Id INT NOT NULL,
+  Copied_From INT NULL,
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL,
+  Modified_Date DATETIME NULL
+);
+
+CREATE TABLE TA_Tbl_Holiday_Levels (
+  Holiday_Id INT NOT NULL,
+  LevelId INT NOT NULL,
+  PRIMARY KEY (Holiday_Id, LevelId)
+);
+
+CREATE TABLE TA_Tbl_LeaveRestrictedHoliday (
+  Employee_Auto_Id INT NOT NULL,
+  Holiday_Id INT NOT NULL,
+  PRIMARY KEY (Employee_Auto_Id, Holiday_Id)
+);
+
+-- Shifts (the shift pages, G08, own them and add their columns); a shift of a unit (Level_Id; 0: every unit).
+CREATE TABLE TA_Tbl_Shift (
+  Shift_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Shift_Name VARCHAR(100) NOT NULL,
+  Shift_ShortName VARCHAR(20) NOT NULL,
+  Shift_StartTime TIME NOT NULL,
+  Shift_EndTime TIME NOT NULL,
+  Level_Id INT NOT NULL DEFAULT 0,
+  Isdeleted TINYINT(1) NOT NULL DEFAULT 0
+);
+
+-- G10: temporary weekdays (days off that units work until a closing time, e.g. '06:00 PM'), with their units and shifts.
+CREATE TABLE TA_Tbl_Temporary_WeeklyOff (
+  TempWeekday_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Temporary_FromDate DATE NOT NULL,
+  Temporary_ToDate DATE NOT NULL,
+  Closing_Time VARCHAR(20) NOT NULL,
+  Reason VARCHAR(500) NULL,
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL,
+  Modified_Date DATETIME NULL
+);
+
+CREATE TABLE TA_Tbl_Temporary_WeeklyOff_Levels (
+  TempWeekday_Id INT NOT NULL,
+  LevelId INT NOT NULL,
+  PRIMARY KEY (TempWeekday_Id, LevelId)
+);
+
+CREATE TABLE TA_Tbl_Temporary_WeeklyOff_Shifts (
+  TempWeekday_Id INT NOT NULL,
+  Shift_Id INT NOT NULL,
+  PRIMARY KEY (TempWeekday_Id, Shift_Id)
+);
+
+-- G10: additional weekly offs: a unit's day (Sunday...Saturday) of one week of each month (First Week...Fifth Week).
+CREATE TABLE TA_Tbl_Additional_WeeklyOff (
+  Addl_WeeklyOff_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Addl_WeekOff_Day VARCHAR(20) NOT NULL,
+  Addl_WeekOff_Week VARCHAR(20) NOT NULL,
+  LevelId INT NOT NULL,
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL,
+  Modified_Date DATETIME NULL
+);
+
+-- G06: an employee's children and spouses, entrance (by employee code: the add page keeps it before the employee row),
+-- leave policies with their leave types' days, leave balances carried in per year, and the year closure balances.
+CREATE TABLE TA_Tbl_EmployeeFamily (
+  Family_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Employee_Auto_Id INT NOT NULL,
+  Relation CHAR(1) NOT NULL,
+  Name VARCHAR(200) NOT NULL,
+  DOB DATE NULL,
+  Modified_By INT NULL
+);
+CREATE TABLE TA_Tbl_EmployeeEntrance (
+  Employee_Code_Id VARCHAR(50) NOT NULL PRIMARY KEY,
+  Terminal_ReaderID VARCHAR(50) NOT NULL
+);
+CREATE TABLE TA_Tbl_LeaveType (
+  LeaveType_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  LeaveType VARCHAR(100) NOT NULL,
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0
+);
+CREATE TABLE TA_Tbl_EmpLeavePolicy (
+  Emp_LeavePolicy_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Employee_Auto_Id INT NOT NULL,
+  Policy_Id INT NOT NULL,
+  From_Date DATE NULL,
+  To_Date DATE NULL,
+  Modified_By INT NULL
+);
+CREATE TABLE TA_Tbl_EmpLeavePolicyDetails (
+  Emp_LeavePolicy_Id INT NOT NULL,
+  Employee_Auto_Id INT NOT NULL,
+  Policy_Id INT NOT NULL,
+  LeaveType_Id INT NOT NULL,
+  No_Of_Days DECIMAL(6,2) NOT NULL DEFAULT 0,
+  Modified_By INT NULL
+);
+CREATE TABLE TA_Tbl_EmpLeaveBalance (
+  Employee_Auto_Id INT NOT NULL,
+  LeaveType_Id INT NOT NULL,
+  YearSettings_Id INT NOT NULL,
+  PreviousYearBalance DECIMAL(6,2) NOT NULL DEFAULT 0,
+  NoOffLeaveAvailed DECIMAL(6,2) NOT NULL DEFAULT 0,
+  PRIMARY KEY (Employee_Auto_Id, LeaveType_Id, YearSettings_Id)
+);
+CREATE TABLE TA_Tbl_YearClosure (
+  Employee_Auto_Id INT NOT NULL,
+  LeaveType_Id INT NOT NULL,
+  YearSettings_Id INT NOT NULL,
+  Level_Id INT NULL,
+  Balance DECIMAL(6,2) NOT NULL DEFAULT 0,
+  Is_Closed TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL,
+  PRIMARY KEY (Employee_Auto_Id, LeaveType_Id, YearSettings_Id)
+);
+-- G06: transport routes (the employee pages list them).
+CREATE TABLE TA_Tbl_TransportRoute (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Route_Name VARCHAR(100) NOT NULL,
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0
 );

@@ -23,3 +23,19 @@ namespace SyriLinEntityAccess.Entities
 namespace globalResource
 {
 }
+// The temporary weekday page's imports.
+namespace ESS.SHIFT.BLOGS
+{
+}
+namespace ESS.UTILITIES
+{
+}
+namespace ESS.PERSONAL
+{
+}
+namespace ESS.DATA
+{
+}
+namespace COCKPIT
+{
+}

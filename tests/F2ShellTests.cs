@@ -40,7 +40,7 @@ public class F2ShellTests : IDisposable
         {
             Assert.EndsWith("/landing.aspx", web.Url.AbsolutePath);
             Assert.Contains("<span id=\"ctl00_lbl_user\" title=\"Administrator\">Administrator</span>", web.Html);
-            string menu = Regex.Match(web.Html, "<ul id=\"ctl00_MainMenu\">(.*?)</ul>\\s*<div", RegexOptions.Singleline).Groups[1].Value;
+            string menu = Regex.Match(web.Html, "<ul id=\"ctl00_MainMenu\">(.*?)</ul>\\s*<span id=\"ctl00_lbl_OT_Comp\"", RegexOptions.Singleline).Groups[1].Value;
             Assert.Contains("<li id='Dashboard'><a class='menu-hed' href='../landing.aspx' id='179' title='The start page '>", menu);
             Assert.Matches("<li id='Menu_Masters'>.*<span>Masters</span>.*<ul class='treeview-menu'>.*href='../landing.aspx\\?f2t=1' id='9901'", menu);
             Assert.Contains("<span>System Settings</span>", menu);

@@ -6,15 +6,14 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>G01: the organization levels and their units, through the running site, then the rules of their business methods.</summary>
-public class G01OrganizationLevelTests
+public class G01OrganizationLevelTests : IDisposable
 {
-    // Every unit and level these tests type in starts with the tag; each test first clears what earlier runs left.
+    // Every unit and level these tests type in starts with the tag; each test clears them before and after (other pages count the levels).
     const string Tag = "G01t ";
 
-    public G01OrganizationLevelTests()
-    {
-        Db.Scalar("delete from TA_Tbl_OrgLevel where Level_Name like 'G01t %'; delete from TA_Tbl_Level where Level_Name like 'G01t %'");
-    }
+    public G01OrganizationLevelTests() => Dispose();
+
+    public void Dispose() => Db.Scalar("delete from TA_Tbl_OrgLevel where Level_Name like 'G01t %'; delete from TA_Tbl_Level where Level_Name like 'G01t %'");
 
     static string NewName() => Tag + Guid.NewGuid().ToString("N").Substring(0, 8);
 
@@ -36,6 +35,9 @@ public class G01OrganizationLevelTests
 
     /// <summary>The form name of the control whose name ends with this id.</summary>
     static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"").Groups[1].Value;
+
+    /// <summary>The postback target of the link button with this id.</summary>
+    static string Link(SiteClient web, string id) => Regex.Match(web.Html, "ctl00\\$[\\w$]*\\$" + id + "(?=[&'\"])").Value;
 
     /// <summary>The postback target of a link button with this id in the grid row that shows the text.</summary>
     static string Target(SiteClient web, string id, string rowText)
@@ -100,9 +102,9 @@ public class G01OrganizationLevelTests
             Assert.Contains("value=\"" + branch + "\"", web.Html);
             Assert.Contains("var orgArray=new Array( " + companyId + ",0)", web.Html);
             string page = web.Url.PathAndQuery;
-            web.PostBack(fields: new Dictionary<string, string> { { Field(web, "txtLevelName"), sibling } }, eventTarget: Field(web, "btn_save"));
+            web.PostBack(fields: new Dictionary<string, string> { { Field(web, "txtLevelName"), sibling } }, eventTarget: Link(web, "btn_save"));
             Assert.Contains("alert('Level name already exists')", web.Html);
-            web.PostBack(fields: new Dictionary<string, string> { { Field(web, "txtLevelName"), renamed }, { Field(web, "txtCity"), "Typed city" } }, eventTarget: Field(web, "btn_save"));
+            web.PostBack(fields: new Dictionary<string, string> { { Field(web, "txtLevelName"), renamed }, { Field(web, "txtCity"), "Typed city" } }, eventTarget: Link(web, "btn_save"));
             Assert.Contains("alert('Level saved successfully');location.replace('TA_UI_Master_LevelDetails.aspx?tid=2", web.Html);
             web.Get("Masters/TA_UI_Master_LevelDetails.aspx?tid=2");
             Assert.Contains(renamed, web.Html);

@@ -11,16 +11,21 @@ using Xunit;
 /// <summary>G37: licence request, update and information on a site without a licence (the licence server stand-in refuses), then the request records' rules.</summary>
 public class G37LicenceTests : IDisposable
 {
-    // Files these tests leave in the licence folder start with the tag; request numbers are 9371-9379.
+    // Files these tests leave in the licence folder start with the tag; request numbers are 9371-9379. They log in as an
+    // administrator of their own (g37t, password admin), as one login's newest session alone is let in.
     const string Tag = "G37t";
     const string Settings = "System%20Settings/";
     static readonly string LicenceFolder = FindLicenceFolder();
 
-    public G37LicenceTests() => Dispose();
+    public G37LicenceTests()
+    {
+        Dispose();
+        Db.Scalar("insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g37t', 'ISMvKXpXpadDiUoOSoAfww==', 1, 1)");
+    }
 
     public void Dispose()
     {
-        Db.Scalar("delete from TA_Tbl_LicenseRequest where RequestID between 9371 and 9379");
+        Db.Scalar("delete from TA_Tbl_LicenseRequest where RequestID between 9371 and 9379; delete from TA_Tbl_Login where Login_Name='g37t'");
         foreach (string file in Directory.GetFiles(LicenceFolder, Tag + "*")) File.Delete(file);
     }
 
@@ -34,7 +39,7 @@ public class G37LicenceTests : IDisposable
     static SiteClient LoggedIn()
     {
         var web = new SiteClient();
-        web.Login("admin", "admin");
+        web.Login("g37t", "admin");
         return web;
     }
 
@@ -55,6 +60,7 @@ public class G37LicenceTests : IDisposable
     {
         web.Get(Settings + "SystemSetting_LicenseRequest.aspx");
         Assert.Contains("Licence Request Generation", web.Html);
+        File.WriteAllText("/tmp/g37pre.html", web.Url + "\n" + Target(web, "btnGenerateLicenseRequest") + "\n" + web.Html);
         web.PostBack(fields: Fields(web, "txtName", company, "txtAddress1", "1 Main Road", "txtCity", "Kochi", "txtState", "Kerala", "ddlCountry", "India",
             "txtTelephoneNo", "0484 100200", "txtMobileNo", "9800000000", "txtEmailId", "licence@example.com",
             "txtNoOfConcurrentUser", concurrentUsers, "txtNoOfEmployee", employees, "txtNoOfTerminal", "1"), eventTarget: Target(web, "btnGenerateLicenseRequest"));
@@ -75,6 +81,7 @@ public class G37LicenceTests : IDisposable
             Assert.Contains("btnLicenseRequest", web.Html);
             string company = Tag + " Company";
             Request(web, company, "2", "10");
+            File.WriteAllText("/tmp/g37debug.html", web.Url + "\n" + Target(web, "btnGenerateLicenseRequest") + "\n" + web.Html);
             if (NetworkInterface.GetIsNetworkAvailable())
                 Assert.Contains("alert('Unable to send the licence request.')", web.Html);
             else

@@ -5,3 +5,6 @@ namespace BusinessAccessLayer
 namespace BusinessAccessLayer.MasterPage
 {
 }
+namespace BusinessAccessLayer.Organization_Settings
+{
+}

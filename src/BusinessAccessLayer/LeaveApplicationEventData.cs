@@ -9,4 +9,9 @@ public partial class LeaveApplicationEventData
     {
         return DBHelper.ExecuteDataTable("select ScriptText from TA_Tbl_EmailScripts where Script_Name=@Name", "@Name", scriptName);
     }
+
+    /// <summary>Marks an employee's (0: everyone's) processed attendance of from–to for processing again; no processed attendance is kept yet (data processing brings it).</summary>
+    public void UpdateProcessedDataFlag(int employeeId, string fromDate, string toDate, int mode)
+    {
+    }
 }

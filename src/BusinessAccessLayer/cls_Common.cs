@@ -22,6 +22,8 @@ public partial class cls_Common
         return DBHelper.ExecuteDataSet(
             "select YearSettings_Id, date_format(From_Date,'%d-%b-%Y') as YearSettingFromDate, date_format(To_Date,'%d-%b-%Y') as YearSettingToDate, " +
             "year(From_Date) as StartYear, monthname(From_Date) as StartMonth, year(To_Date) as EndYear, monthname(To_Date) as EndMonth, From_Date as FromDate, " +
+            // The holiday and temporary weekday pages' names: the period as shown, and its end.
+            YearSettingsEventData.Period + " as YearSetting, To_Date as ToDate, " +
             // The transaction and report masters' names: the year kept, today's pay month, the server's date and the date formats.
             "(select count(*) from TA_Tbl_YearSettings) as NO_OF_YEARS_IN_HISTORY, monthname(To_Date) as CUTOFF_MONTH, year(From_Date) as Migrated_Year, " +
             "year(curdate()) as PAY_CYCLE_YEAR, month(curdate()) as PAY_CYCLE_MONTH, year(curdate()) as PAYROLL_YEAR, month(curdate()) as PAYROLL_MONTH, " +

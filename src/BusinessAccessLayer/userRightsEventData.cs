@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using DataAccessLayer;
 
@@ -8,5 +9,18 @@ public partial class userRightsEventData
     public DataSet SelectLevelRights(int userGroupId)
     {
         return DBHelper.ExecuteDataSet("select LevelId from TA_Tbl_LevelRights where UserGroup_Id=@Group", "@Group", userGroupId);
+    }
+
+    /// <summary>Adds an entry on a day and week for each unit of a level list (XML), or changes entry id to the first unit: first cell "1" when saved, "Exists" when a unit already has a live entry on that day and week, "0" when only a deleted one.</summary>
+    public DataSet InsertAddWeeklyOff(string day, string week, int empId, string levels, int addlWeekOffId)
+    {
+        List<object> args = new List<object> { "@Day", day, "@Week", week, "@Emp", empId, "@Id", addlWeekOffId };
+        string units = HolidayEventData.InList(levels, args);
+        string save = addlWeekOffId == 0
+            ? "insert into TA_Tbl_Additional_WeeklyOff(Addl_WeekOff_Day, Addl_WeekOff_Week, LevelId, Modified_By, Modified_Date) select @Day, @Week, o.Level_Id, @Emp, now() from TA_Tbl_OrgLevel o where o.Level_Id in (" + units + ") and @Result='1'; "
+            : "update TA_Tbl_Additional_WeeklyOff set Addl_WeekOff_Day=@Day, Addl_WeekOff_Week=@Week, LevelId=@I0, Modified_By=@Emp, Modified_Date=now() where Addl_WeeklyOff_Id=@Id and @Result='1'; ";
+        return DBHelper.ExecuteDataSet(
+            "set @Result=(select case when max(Is_Deleted=0) then 'Exists' when count(*)>0 then '0' else '1' end from TA_Tbl_Additional_WeeklyOff " +
+            "where Addl_WeekOff_Day=@Day and Addl_WeekOff_Week=@Week and Addl_WeeklyOff_Id<>@Id and LevelId in (" + units + ")); " + save + "select @Result as Result", args.ToArray());
     }
 }

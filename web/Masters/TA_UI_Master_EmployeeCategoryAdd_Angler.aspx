@@ -20,7 +20,7 @@
     <asp:RequiredFieldValidator ID="RequiredFieldValidator5" runat="server" ControlToValidate="txt_ArmisHrs" Display="Dynamic" Text="*" /></div>
   <p><asp:Label ID="lblFlexibleTimings" runat="server" />
     <asp:RadioButton ID="rbtnFlexibleYes" runat="server" GroupName="Flexible" />
-    <asp:RadioButton ID="rbtnFlexibleNo" runat="server" GroupName="Flexible" /></p>
+    <asp:RadioButton ID="rbtnFlexibleNo" runat="server" GroupName="Flexible" Checked="true" /></p>
   <asp:LinkButton ID="btn_save" runat="server" OnClick="btn_save_Click" />
   <asp:LinkButton ID="btn_Cancel" runat="server" OnClick="btn_Cancel_Click" CausesValidation="false" />
   <asp:ValidationSummary ID="ValidationSummary1" runat="server" ShowMessageBox="true" ShowSummary="false" />

@@ -15,6 +15,6 @@
       <asp:Parameter Name="parentId" Type="Int32" DefaultValue="0" />
     </SelectParameters>
   </asp:ObjectDataSource>
-  <asp:Button ID="btn_Add" runat="server" OnClick="btn_Add_Click" />
-  <asp:Button ID="btn_cancel" runat="server" OnClick="btn_cancel_Click" />
+  <asp:Button ID="btn_Add" runat="server" Text="Add" OnClick="btn_Add_Click" />
+  <asp:Button ID="btn_cancel" runat="server" Text="Back" OnClick="btn_cancel_Click" />
 </asp:Content>

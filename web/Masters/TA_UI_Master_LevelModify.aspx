@@ -14,7 +14,7 @@
   <p><asp:TextBox ID="txtMobile" runat="server" MaxLength="30" /></p>
   <p><asp:TextBox ID="txtEmail" runat="server" MaxLength="200" /></p>
   <p><asp:TextBox ID="txtWeb" runat="server" MaxLength="200" /></p>
-  <asp:Button ID="btn_save" runat="server" OnClick="btn_save_Click" />
+  <asp:Button ID="btn_save" runat="server" Text="Save" OnClick="btn_save_Click" />
   <asp:Button ID="btn_Delete" runat="server" Visible="false" />
-  <asp:Button ID="btn_cancel" runat="server" OnClick="btn_cancel_Click" CausesValidation="false" />
+  <asp:Button ID="btn_cancel" runat="server" Text="Back" OnClick="btn_cancel_Click" CausesValidation="false" />
 </asp:Content>

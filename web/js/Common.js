@@ -3,7 +3,10 @@ var MsgMaximumLength, MsgEnterDate, MsgEnterToDate, MsgCheckDate = [];
 
 function MaxLengthh(message) { MsgMaximumLength = message; }
 
-function SetAlertMessages(enterDate, enterToDate) { MsgEnterDate = enterDate; MsgEnterToDate = enterToDate; }
+// Every page's messages are kept in order too (MsgAlerts), for the checks of the pages that hand over more.
+var MsgAlerts = [];
+
+function SetAlertMessages(enterDate, enterToDate) { MsgEnterDate = enterDate; MsgEnterToDate = enterToDate; MsgAlerts = Array.prototype.slice.call(arguments); }
 
 function SetAlertCheckDate() { MsgCheckDate = Array.prototype.slice.call(arguments); }
 
@@ -13,7 +16,7 @@ var MsgRestore = [];
 function RestoreAlert() { MsgRestore = Array.prototype.slice.call(arguments); }
 
 function SelectRow() {
-    var ids = [], boxes = document.querySelectorAll("input[type=checkbox][id$='chkSelect']");
+    var ids = [], boxes = document.querySelectorAll("input[type=checkbox][name$='chkSelect']");
     for (var i = 0; i < boxes.length; i++) if (boxes[i].checked) ids.push(boxes[i].value);
     document.querySelector("input[name$='hdnSelectRow']").value = ids.join(",");
 }
@@ -42,3 +45,54 @@ function FillLookup(type, id, listId) {
 var MsgDeleteRestore = [];
 
 function SetAlertMessages_DeleteRestore() { MsgDeleteRestore = Array.prototype.slice.call(arguments); }
+
+// Year settings (messages: start month, start year, end month, end year, start year after end year, start month not before end month,
+// invalid, select a year, already current, confirm save, confirm delete, confirm set current, over twelve months).
+function YearSettingCheck() {
+    function v(id) { return parseInt(document.querySelector("select[id$='" + id + "']").value, 10); }
+    var sm = v("ddlStartMonth"), sy = v("ddlStartYear"), em = v("ddlEndMonth"), ey = v("ddlEndYear"), months = ey * 12 + em - sy * 12 - sm, m = MsgAlerts;
+    var msg = isNaN(sm) ? m[0] : isNaN(sy) ? m[1] : isNaN(em) ? m[2] : isNaN(ey) ? m[3] : sy > ey ? m[4] : months < 1 ? m[5] : months > 11 ? m[12] : "";
+    if (msg) alert(msg);
+    return !msg;
+}
+
+function YearSettingPick(current) {
+    var list = document.querySelector("select[id$='lst_Currentyear']"), active = document.querySelector("input[id$='hdnActiveYear']");
+    if (!list || list.value == "") { alert(MsgAlerts[7]); return false; }
+    if (current && active && list.value == active.value) { alert(MsgAlerts[8]); return false; }
+    return confirm(MsgAlerts[current ? 11 : 10]);
+}
+
+// Holiday add and modify: the unit tree shows when the holiday is for chosen units; the form needs a type, dates and a description
+// (messages: type, from date, to date, description, to date, confirm save).
+function DisplayLevel() {
+    var units = document.querySelector("input[id$='rbReportType_0'], input[id$='rbYes']"), tree = document.querySelector("div[id$='divTreeview']");
+    if (units && tree) tree.style.display = units.checked ? "" : "none";
+}
+
+function FieldEmpty(id) { var e = document.querySelector("[id$='" + id + "']"); return !e || e.value.replace(/\s/g, "") == ""; }
+
+function HolidayCheck() {
+    var m = MsgAlerts, msg = document.querySelector("select[id$='ddl_Holidaytype']").selectedIndex == 0 ? m[0] : FieldEmpty("txt_HFromDate") ? m[1] : FieldEmpty("txt_HToDate") ? m[2] : FieldEmpty("txt_HDescription") ? m[3] : "";
+    if (msg) { alert(msg); return false; }
+    return confirm(m[5]);
+}
+
+// Temporary weekday (messages: from date, to date, closing time, reason, confirm save, ...); "All" ticks every shift.
+function TempWeekdayCheck() {
+    var m = MsgAlerts, msg = FieldEmpty("txtWeekFromDate") ? m[0] : FieldEmpty("txt_closingtime") ? m[2] : FieldEmpty("txt_Reason") ? m[3] : "";
+    if (msg) { alert(msg); return false; }
+    return confirm(m[4]);
+}
+
+function TempWeekdayAll(box) {
+    var shifts = document.querySelectorAll("[id*='cklstShift'] input[type=checkbox]");
+    for (var i = 0; i < shifts.length; i++) shifts[i].checked = box.checked;
+}
+
+// Additional weekly off add (messages: select the day, select the week).
+function AddlWeekoffCheck() {
+    var msg = document.querySelector("select[id$='ddl_Day']").value == "0" ? MsgAlerts[0] : document.querySelector("select[id$='ddl_Week']").value == "0" ? MsgAlerts[1] : "";
+    if (msg) alert(msg);
+    return !msg;
+}
