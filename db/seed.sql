@@ -61,6 +61,10 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (6, 4, 'Menu_Masters_OrgLevels', '../Masters/TA_UI_Master_OrganisationLevels.aspx', 20);
 
+-- G02: the organization level settings (47: the levels, their details and the add page), under Organization settings.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (47, 4, 'Menu_OrgLevelSettings', '../Organization Settings/Organization_levels.aspx', 21);
+
 -- G04: grades (228), designations (17: the add page, its list is not built), employee types (95) and categories (94), under Masters.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (228, 1, 'Menu_Grade', '../Masters/TA_UI_Master_GradeList.aspx', 30),
@@ -77,6 +81,19 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
   (197, 5, 'Menu_LicenseRequest', '../System Settings/SystemSetting_LicenseRequest.aspx', 90),
   (198, 5, 'Menu_LicenseUpdater', '../System Settings/SystemSetting_LicenseUpdater.aspx', 91),
   (199, 5, 'Menu_ViewLicenseInfo', '../System Settings/SystemSetting_ViewLicenseInfo.aspx', 92);
+
+-- G10: holidays (16) under Masters; year settings (50), holiday settings (52), temporary weekdays (48) and additional weekly offs (49) under Organization settings.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (16, 1, 'Menu_Holidays', '../Masters/TA_UI_Master_Holiday.aspx', 40),
+  (50, 4, 'Menu_YearSetting', '../Organization Settings/Organization_YearSetting.aspx', 30),
+  (52, 4, 'Menu_HolidaySetting', '../Organization Settings/Organization_HolidaySetting.aspx', 31),
+  (48, 4, 'Menu_TemporaryWeekday', '../Organization Settings/Organization_Tempweekdaylist.aspx', 32),
+  (49, 4, 'Menu_AdditionalWeeklyOff', '../Organization Settings/Organization_AddlWeekoff.aspx', 33);
+
+-- G06: the employees (18), under Masters; the religion that the employee add page chooses first (1).
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (18, 1, 'Menu_EmployeeMaster', '../Masters/TA_UI_Master_Employee.aspx', 5);
+INSERT INTO TA_Tbl_Religion (Religion_Id, Religion_Name, Description) VALUES (1, 'Not specified', 'The religion an employee has until another is chosen');
 
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)

@@ -1,6 +1,29 @@
+using System;
+using System.Collections.Specialized;
+using System.Reflection;
 using System.Web;
 
 /// <summary>The application class's base: ASP.global_asax (part 055) adds the error and end-request handlers.</summary>
 public class Global : HttpApplication
 {
+    public override void Init()
+    {
+        base.Init();
+        BeginRequest += MendPreviousPage;
+    }
+
+    /// <summary>Mono writes a validating postback's own address (__PREVIOUSPAGE) URL-encoded, then takes it for another page's where
+    /// the path has a space ("System Settings/"), and the postback is lost: the field gets the page's path back as Mono compares it.</summary>
+    void MendPreviousPage(object sender, EventArgs e)
+    {
+        HttpRequest request = Context.Request;
+        if (request.HttpMethod != "POST" || request.FilePath.IndexOf(' ') < 0) return;
+        NameValueCollection form = request.Form;
+        string previous = form["__PREVIOUSPAGE"];
+        if (previous == null || previous == request.FilePath || HttpUtility.UrlDecode(previous) != request.FilePath) return;
+        PropertyInfo readOnly = typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance);
+        readOnly.SetValue(form, false);
+        form["__PREVIOUSPAGE"] = request.FilePath;
+        readOnly.SetValue(form, true);
+    }
 }

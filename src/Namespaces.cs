@@ -39,3 +39,28 @@ namespace ESS.DATA
 namespace COCKPIT
 {
 }
+// G02: the organization level pages' imports.
+namespace DataObjects
+{
+}
+namespace BusinessAccessLayer.EmployeeDetails
+{
+}
+namespace PL.NET.DataAccessLayer
+{
+}
+namespace ReportsBLL
+{
+}
+namespace Common
+{
+}
+namespace ClsManageBranch
+{
+}
+namespace ClsEvent
+{
+}
+namespace ClsEventData
+{
+}

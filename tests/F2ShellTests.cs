@@ -10,13 +10,18 @@ using Xunit;
 /// <summary>F2: the main master page (header, menu from the page rows, footer) around the landing page, its links and logout, and the menu and rights rules.</summary>
 public class F2ShellTests : IDisposable
 {
-    // Page rows 9900-9999 and group 99 belong to these tests; each test clears them before and after.
-    public F2ShellTests() => Dispose();
+    // Page rows 9900-9999, group 99 and the administrator's second login f2t (password admin: other sessions signing in as
+    // admin don't end its pages) belong to these tests; each test clears them before and after.
+    public F2ShellTests()
+    {
+        Dispose();
+        Db.Scalar("insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('f2t', 'ISMvKXpXpadDiUoOSoAfww==', 1, 1)");
+    }
 
     public void Dispose()
     {
         Db.Scalar("delete from TA_Tbl_Page where Page_Id between 9900 and 9999; delete from TA_Tbl_UserRights where Page_Id between 9900 and 9999 or UserGroup_Id=99; " +
-            "delete from TA_Tbl_UserGroup where UserGroup_Id=99; delete from TA_Tbl_NewsEvents where NewsEventTitle like 'F2t %'");
+            "delete from TA_Tbl_UserGroup where UserGroup_Id=99; delete from TA_Tbl_NewsEvents where NewsEventTitle like 'F2t %'; delete from TA_Tbl_Login where Login_Name='f2t'");
     }
 
     static void Page(int id, int parent, string path, string edition = null, int? rightsOfGroup1 = 1) =>
@@ -27,7 +32,7 @@ public class F2ShellTests : IDisposable
     static SiteClient Landing()
     {
         var web = new SiteClient();
-        web.Login("admin", "admin");
+        web.Login("f2t", "admin");
         web.Get("landing.aspx");
         return web;
     }

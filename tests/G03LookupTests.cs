@@ -45,7 +45,15 @@ public class G03LookupTests
     {
         string html = rowText == null ? web.Html
             : Regex.Matches(web.Html, "<tr[^>]*>(?:(?!<tr).)*?</tr>", RegexOptions.Singleline).Cast<Match>().First(m => m.Value.Contains(rowText)).Value;
-        return Regex.Match(html, "__doPostBack\\((?:'|&#39;)([^'&]*" + id + ")(?:'|&#39;)").Groups[1].Value;
+        return Regex.Match(html, "Post[Bb]ack\\((?:'|&#39;|&quot;)([^'&]*" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
+    }
+
+    /// <summary>Opens the page that the landing page's menu entry links to.</summary>
+    static void FromMenu(SiteClient web, string entry)
+    {
+        web.Get("landing.aspx");
+        var href = Regex.Match(web.Html, "<li id='" + entry + "'><a href='([^']*)'").Groups[1].Value;
+        web.Get(new Uri(web.Url, href).PathAndQuery.TrimStart('/'));
     }
 
     static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
@@ -64,7 +72,8 @@ public class G03LookupTests
         Lookup(3, NewName(), Lookup(2, used, country));
         using (var web = LoggedIn())
         {
-            web.Get("Masters/TA_UI_Master_StateList.aspx");
+            FromMenu(web, "Menu_StateList");
+            Assert.EndsWith("/Masters/TA_UI_Master_StateList.aspx", web.Url.AbsolutePath);
             Assert.Contains(free, web.Html);
             web.PostBack(eventTarget: Target(web, "btnDelete", used));
             Assert.Contains("alert('This state cannot be deleted: it has cities or is in use.')", web.Html);
@@ -132,11 +141,13 @@ public class G03LookupTests
     }
 
     [Fact]
-    public void TheLookupListLinksTheStateAndReligionLists()
+    public void TheStateListsBackLeadsToTheLookupListThatLinksTheStateAndReligionLists()
     {
         using (var web = LoggedIn())
         {
-            web.Get("Masters/TA_UI_Masters_Generic_List.aspx");
+            web.Get("Masters/TA_UI_Master_StateList.aspx");
+            web.PostBack(eventTarget: Target(web, "btn_Cancel"));
+            Assert.EndsWith("/Masters/TA_UI_Masters_Generic_List.aspx", web.Url.AbsolutePath);
             Assert.Matches("href=\"TA_UI_Master_StateList.aspx\"><span[^>]*>State</span>", web.Html);
             Assert.Matches("href=\"TA_UI_Master_ReligionList.aspx\"><span[^>]*>Religion</span>", web.Html);
         }
@@ -201,7 +212,7 @@ public class G03LookupTests
         Employee(Religion(used), 0);
         using (var web = LoggedIn())
         {
-            web.Get("Masters/TA_UI_Master_ReligionList.aspx");
+            FromMenu(web, "Menu_ReligionList");
             web.PostBack(eventTarget: Target(web, "btnDelete", used));
             Assert.Contains("alert('This record cannot be deleted: it is already in use.')", web.Html);
             web.Get("Masters/TA_UI_Master_ReligionList.aspx");
@@ -242,8 +253,13 @@ public class G03LookupTests
         int id = Religion(name);
         using (var web = LoggedIn())
         {
+            web.Get("Masters/TA_UI_Master_ReligionList.aspx");
+            Assert.Contains("href='TA_UI_Master_ReligionView.aspx?ReligionId=" + id + "'", web.Html);
             web.Get("Masters/TA_UI_Master_ReligionView.aspx?ReligionId=" + id);
             Assert.Contains(">" + name + "<", web.Html);
+            web.PostBack(submitButton: "btn_Modify");
+            Assert.Contains("value=\"" + name + "\"", web.Html);
+            web.Get("Masters/TA_UI_Master_ReligionView.aspx?ReligionId=" + id);
             web.PostBack(submitButton: "btn_Delete");
             Assert.Contains("alert('Religion deleted successfully.')", web.Html);
             web.Get("Masters/TA_UI_Master_ReligionList.aspx");

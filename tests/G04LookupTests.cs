@@ -39,19 +39,19 @@ public class G04LookupTests
     static SiteClient LoggedIn()
     {
         var web = new SiteClient();
-        web.Login("admin", "admin");
+        web.Login("g04dev", "admin");
         return web;
     }
 
     /// <summary>The form name of the page's control with this id.</summary>
     static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
-    /// <summary>The postback target of a link button with this id, in the grid row that shows the text (or anywhere).</summary>
+    /// <summary>The postback target (plain or with validation) of a link button with this id, in the grid row that shows the text (or anywhere).</summary>
     static string Target(SiteClient web, string id, string rowText = null)
     {
         string html = rowText == null ? web.Html
             : Regex.Matches(web.Html, "<tr[^>]*>(?:(?!<tr).)*?</tr>", RegexOptions.Singleline).Cast<Match>().First(m => m.Value.Contains(rowText)).Value;
-        return Regex.Match(html, "__doPostBack\\((?:'|&#39;)([^'&]*" + id + ")(?:'|&#39;)").Groups[1].Value;
+        return Regex.Match(html, "(?:__doPostBack|WebForm_DoPostback)\\((?:'|&#39;|&quot;)([^'&]*" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
     }
 
     static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
@@ -65,14 +65,18 @@ public class G04LookupTests
     public void TheGradeListShowsItsGradesDeletesAFreeOneAndRefusesOneInUse()
     {
         string free = NewName(), used = NewName();
-        Grade(free);
-        Title(NewName(), Company(), Grade(used));
+        int company = Company(), freeId = Grade(free);
+        Title(NewName(), company, Grade(used));
         using (var web = LoggedIn())
         {
             web.Get("Masters/TA_UI_Master_GradeList.aspx");
             Assert.Contains(free, web.Html);
-            web.PostBack(eventTarget: Target(web, "btnDelete", used));
+            // A grade in use has its row's delete link disabled; one taken into use after the list was shown is refused on the click.
+            Assert.Equal("", Target(web, "btnDelete", used));
+            int title = Title(NewName(), company, freeId);
+            web.PostBack(eventTarget: Target(web, "btnDelete", free));
             Assert.Contains("alert('The grade is in use and cannot be deleted.')", web.Html);
+            Db.Scalar("delete from TA_Tbl_Title where TitleId=@T", ("@T", title));
             web.Get("Masters/TA_UI_Master_GradeList.aspx");
             web.PostBack(eventTarget: Target(web, "btnDelete", free));
             Assert.Contains("alert('Grade deleted successfully.')", web.Html);
@@ -90,7 +94,7 @@ public class G04LookupTests
         using (var web = LoggedIn())
         {
             web.Get("Masters/TA_UI_Master_GradeList.aspx");
-            Assert.Contains("href=\"TA_UI_Master_GradeView.aspx?Id=" + id + "\"", web.Html);
+            Assert.Contains("href='TA_UI_Master_GradeView.aspx?Id=" + id + "'", web.Html);
             web.Get("Masters/TA_UI_Master_GradeView.aspx?Id=" + id);
             Assert.Contains(">" + name + "<", web.Html);
             Assert.Contains("id=\"lbl_GradeLevel\">7<", web.Html);

@@ -135,9 +135,9 @@ public class G05LookupTests
         using (var web = LoggedIn())
         {
             web.Get("Masters/TA_UI_Master_PunchTypes_Modify.aspx?PunchType_Id=" + id);
-            web.PostBack(fields: Fields(web, "ddl_PunchTypes", "Shift In", "txt_Value", "62"), eventTarget: Field(web, "btn_add"));
+            web.PostBack(fields: Fields(web, "ddl_PunchTypes", "Shift In", "txt_Value", "62"), eventTarget: Target(web, "btn_add"));
             Assert.Contains("alert('This terminal already has a punch type with this value.')", web.Html);
-            web.PostBack(fields: Fields(web, "ddl_PunchTypes", "Shift In", "txt_Value", "63"), eventTarget: Field(web, "btn_add"));
+            web.PostBack(fields: Fields(web, "ddl_PunchTypes", "Shift In", "txt_Value", "63"), eventTarget: Target(web, "btn_add"));
             Assert.Contains("alert('Punch type modified successfully.');location.replace('TA_UI_Master_PunchTypes_List.aspx')", web.Html);
             web.Get("Masters/TA_UI_Master_PunchTypes_List.aspx");
             Assert.Contains("63", Row(web, "Shift In"));
@@ -176,9 +176,9 @@ public class G05LookupTests
         {
             web.Get("Masters/TA_UI_Master_AttandanceCodeModify.aspx?Id=" + id);
             Assert.Matches("value=\"" + code + "\"", web.Html);
-            web.PostBack(fields: Fields(web, "txt_AttandanceCode", other), eventTarget: Field(web, "btn_add"));
+            web.PostBack(fields: Fields(web, "txt_AttandanceCode", other), eventTarget: Target(web, "btn_add"));
             Assert.Contains("alert('The attendance code already exists for this company.')", web.Html);
-            web.PostBack(fields: Fields(web, "txt_AttandanceCode", changed, "ddlAttandance", "Leave"), eventTarget: Field(web, "btn_add"));
+            web.PostBack(fields: Fields(web, "txt_AttandanceCode", changed, "ddlAttandance", "Leave"), eventTarget: Target(web, "btn_add"));
             Assert.Contains("alert('Attendance code modified successfully.')", web.Html);
             web.Get("Masters/TA_UI_Master_AttandanceCode.aspx");
             Assert.Contains("Leave", Row(web, changed));
@@ -197,7 +197,7 @@ public class G05LookupTests
         {
             web.Get("Masters/TA_UI_Master_OverTimeType.aspx");
             Assert.Contains("Weekly Off", Row(web, gone));
-            web.PostBack(fields: Fields(web, "hdnSelectRow", id.ToString()), eventTarget: Field(web, "btn_Delete"));
+            web.PostBack(fields: Fields(web, "hdnSelectRow", id.ToString()), eventTarget: Target(web, "btn_Delete"));
             Assert.Contains("alert('Overtime type deleted successfully.')", web.Html);
             web.Get("Masters/TA_UI_Master_OverTimeType.aspx");
             Assert.DoesNotContain(gone, web.Html);
@@ -214,10 +214,10 @@ public class G05LookupTests
         {
             web.Get("Masters/TA_UI_Master_OverTimeTypeAdd.aspx");
             var fields = Fields(web, "ddlCompany", company.ToString(), "ddlOt", "WorkingDay", "txt_OverTimeType", name);
-            web.PostBack(fields: fields, eventTarget: Field(web, "btn_add"));
+            web.PostBack(fields: fields, eventTarget: Target(web, "btn_add"));
             Assert.Contains("alert('Overtime type saved successfully.');location.replace('TA_UI_Master_OverTimeType.aspx')", web.Html);
             web.Get("Masters/TA_UI_Master_OverTimeTypeAdd.aspx");
-            web.PostBack(fields: Fields(web, "ddlCompany", company.ToString(), "ddlOt", "Holiday", "txt_OverTimeType", name), eventTarget: Field(web, "btn_add"));
+            web.PostBack(fields: Fields(web, "ddlCompany", company.ToString(), "ddlOt", "Holiday", "txt_OverTimeType", name), eventTarget: Target(web, "btn_add"));
             Assert.Contains("alert('The overtime type already exists for this company.')", web.Html);
             web.Get("Masters/TA_UI_Master_OverTimeType.aspx");
             Assert.Contains("Working Day", Row(web, name));
@@ -235,9 +235,9 @@ public class G05LookupTests
         {
             web.Get("Masters/TA_UI_Master_OverTimeTypeModify.aspx?Id=" + id);
             Assert.Contains("value=\"" + name + "\"", web.Html);
-            web.PostBack(fields: Fields(web, "txt_OverTimeType", other), eventTarget: Field(web, "btn_add"));
+            web.PostBack(fields: Fields(web, "txt_OverTimeType", other), eventTarget: Target(web, "btn_add"));
             Assert.Contains("alert('The overtime type already exists for this company.')", web.Html);
-            web.PostBack(fields: Fields(web, "txt_OverTimeType", changed, "ddlOt", "WeeklyOff"), eventTarget: Field(web, "btn_add"));
+            web.PostBack(fields: Fields(web, "txt_OverTimeType", changed, "ddlOt", "WeeklyOff"), eventTarget: Target(web, "btn_add"));
             Assert.Contains("alert('Overtime type modified successfully.')", web.Html);
             web.Get("Masters/TA_UI_Master_OverTimeType.aspx");
             Assert.Contains("Weekly Off", Row(web, changed));

@@ -60,7 +60,6 @@ public class G37LicenceTests : IDisposable
     {
         web.Get(Settings + "SystemSetting_LicenseRequest.aspx");
         Assert.Contains("Licence Request Generation", web.Html);
-        File.WriteAllText("/tmp/g37pre.html", web.Url + "\n" + Target(web, "btnGenerateLicenseRequest") + "\n" + web.Html);
         web.PostBack(fields: Fields(web, "txtName", company, "txtAddress1", "1 Main Road", "txtCity", "Kochi", "txtState", "Kerala", "ddlCountry", "India",
             "txtTelephoneNo", "0484 100200", "txtMobileNo", "9800000000", "txtEmailId", "licence@example.com",
             "txtNoOfConcurrentUser", concurrentUsers, "txtNoOfEmployee", employees, "txtNoOfTerminal", "1"), eventTarget: Target(web, "btnGenerateLicenseRequest"));
@@ -81,7 +80,6 @@ public class G37LicenceTests : IDisposable
             Assert.Contains("btnLicenseRequest", web.Html);
             string company = Tag + " Company";
             Request(web, company, "2", "10");
-            File.WriteAllText("/tmp/g37debug.html", web.Url + "\n" + Target(web, "btnGenerateLicenseRequest") + "\n" + web.Html);
             if (NetworkInterface.GetIsNetworkAvailable())
                 Assert.Contains("alert('Unable to send the licence request.')", web.Html);
             else

@@ -9,4 +9,30 @@ public partial class DemoVersion
     {
         return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_YearSettings")) < 2;
     }
+
+    // G06: employees within the count the licence (mode "License") allows.
+
+    /// <summary>How many live active employees there are.</summary>
+    static int ActiveEmployees()
+    {
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_Employee where Is_Deleted=0 and Is_Active=1"));
+    }
+
+    /// <summary>Whether another active employee may be added: fewer live active employees than allowed.</summary>
+    public bool DVCheckEmployeeCreation(string mode, int allowedEmployees)
+    {
+        return ActiveEmployees() < allowedEmployees;
+    }
+
+    /// <summary>Whether an employee may be saved: making an inactive one active (1) counts as another active employee; anything else may be saved.</summary>
+    public bool DVCheckEmployeeCreation(string mode, int allowedEmployees, bool wasActive, int isActive)
+    {
+        return wasActive || isActive != 1 || DVCheckEmployeeCreation(mode, allowedEmployees);
+    }
+
+    /// <summary>Whether a deleted active employee may be restored: fewer live active employees than allowed.</summary>
+    public bool RestoreCheckEmployeeCreation(string mode, int allowedEmployees)
+    {
+        return DVCheckEmployeeCreation(mode, allowedEmployees);
+    }
 }

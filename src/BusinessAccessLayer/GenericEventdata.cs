@@ -6,7 +6,7 @@ using DataAccessLayer;
 public partial class GenericEventdata
 {
     /// <summary>Names reach the business methods with their quotes doubled for SQL text; parameters take them plain.</summary>
-    static string Plain(string name)
+    internal static string Plain(string name)
     {
         return (name ?? "").Trim().Replace("''", "'");
     }

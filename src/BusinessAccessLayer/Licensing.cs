@@ -7,6 +7,8 @@ public partial class Licensing
     /// <summary>Activates the first employees up to the licensed count and deactivates the rest.</summary>
     public void ActivateEmployeeBasedOnLicence(string noOfEmployees)
     {
+        // Without a licensed count (the session holds none) the employees stay as they are.
+        if (string.IsNullOrEmpty(noOfEmployees)) return;
         DBHelper.ExecuteNonQuery(
             "update TA_Tbl_Employee e left join (select Employee_Auto_Id from TA_Tbl_Employee order by Employee_Auto_Id limit " + Convert.ToInt32(noOfEmployees) + ") f " +
             "on f.Employee_Auto_Id=e.Employee_Auto_Id set e.Licence_Activated = (f.Employee_Auto_Id is not null)");

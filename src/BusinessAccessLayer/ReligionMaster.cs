@@ -7,12 +7,6 @@ namespace BusinessAccessLayer
     /// <summary>Religions (TA_Tbl_Religion): list, add, change, delete, restore.</summary>
     public partial class ReligionMaster
     {
-        /// <summary>Texts reach these methods with their quotes doubled for SQL text; parameters take them plain.</summary>
-        static string Plain(string text)
-        {
-            return (text ?? "").Trim().Replace("''", "'");
-        }
-
         /// <summary>The religions for the list; deleted ones only for SuperAdmin.</summary>
         public DataSet GetReligions(string userGroupName)
         {
@@ -29,20 +23,20 @@ namespace BusinessAccessLayer
         /// <summary>The new religion's id, or "-1" when a live religion has that name.</summary>
         public string InsertReligionDetails(string name, string description)
         {
-            if (Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_Religion where Religion_Name=@Name and Is_Deleted=0", "@Name", Plain(name))) > 0)
+            if (Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_Religion where Religion_Name=@Name and Is_Deleted=0", "@Name", GenericEventdata.Plain(name))) > 0)
                 return "-1";
             return Convert.ToString(DBHelper.ExecuteScalar("insert into TA_Tbl_Religion(Religion_Name, Description, Modified_Date) values(@Name, @Desc, now()); select last_insert_id()",
-                "@Name", Plain(name), "@Desc", Plain(description)));
+                "@Name", GenericEventdata.Plain(name), "@Desc", GenericEventdata.Plain(description)));
         }
 
         /// <summary>The religion's id, or "-1" (nothing changed) when another live religion has that name.</summary>
         public string UpdateReligionDetails(string name, string description, int id)
         {
             if (Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_Religion where Religion_Name=@Name and Is_Deleted=0 and Religion_Id<>@Id",
-                "@Name", Plain(name), "@Id", id)) > 0)
+                "@Name", GenericEventdata.Plain(name), "@Id", id)) > 0)
                 return "-1";
             DBHelper.ExecuteNonQuery("update TA_Tbl_Religion set Religion_Name=@Name, Description=@Desc, Modified_Date=now() where Religion_Id=@Id",
-                "@Name", Plain(name), "@Desc", Plain(description), "@Id", id);
+                "@Name", GenericEventdata.Plain(name), "@Desc", GenericEventdata.Plain(description), "@Id", id);
             return id.ToString();
         }
 

@@ -9,11 +9,11 @@ public partial class YearSettingsEventData
     // A year's period as the pages show it, e.g. "January 2026 - December 2026".
     internal const string Period = "concat(monthname(From_Date),' ',year(From_Date),' - ',monthname(To_Date),' ',year(To_Date))";
 
-    /// <summary>The active year: YearSettings_Id, StartMonth, StartYear, EndMonth, EndYear, YearSetting; no row when none is active.</summary>
+    /// <summary>The active year: YearSettings_Id, StartMonth, StartYear, EndMonth, EndYear, YearSetting, FromDate, ToDate; no row when none is active.</summary>
     public DataSet GetActiveYearSettings()
     {
         return DBHelper.ExecuteDataSet("select YearSettings_Id, monthname(From_Date) as StartMonth, year(From_Date) as StartYear, monthname(To_Date) as EndMonth, " +
-            "year(To_Date) as EndYear, " + Period + " as YearSetting from TA_Tbl_YearSettings where Is_Active=1 order by YearSettings_Id desc limit 1");
+            "year(To_Date) as EndYear, " + Period + " as YearSetting, From_Date as FromDate, To_Date as ToDate from TA_Tbl_YearSettings where Is_Active=1 order by YearSettings_Id desc limit 1");
     }
 
     /// <summary>Every year (YearSettings_Id, YearSetting), earliest first.</summary>

@@ -85,6 +85,12 @@ public partial class cls_Common
         return parentLevels;
     }
 
+    /// <summary>A level's name (levelName); no row for an unknown level.</summary>
+    public DataSet GetOrgLevel_FromLevelID(int levelId)
+    {
+        return DBHelper.ExecuteDataSet("select Level_Name as levelName from TA_Tbl_Level where Level_Id=@Id", "@Id", levelId);
+    }
+
     /// <summary>The ids of the units from the top down to a unit.</summary>
     public DataTable GetParentLevelIdsForEmailScheduler(int unitId)
     {

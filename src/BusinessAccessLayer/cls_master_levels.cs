@@ -14,6 +14,12 @@ public partial class cls_master_levels
             "@Parent", parentId, "@Type", levelType, "@Rights", levelRights ?? "");
     }
 
+    /// <summary>The live units (id, name) directly under a unit (0: the top units).</summary>
+    public DataSet getLevel(int unitId)
+    {
+        return DBHelper.ExecuteDataSet("select Level_Id as id, Level_Name as name from TA_Tbl_OrgLevel where Parent_Id=@Id and Is_Deleted=0 order by Level_Name", "@Id", unitId);
+    }
+
     /// <summary>How many levels the organization has.</summary>
     public int getNoLevel()
     {

@@ -57,12 +57,12 @@ public partial class org_levelsEventData
             "from TA_Tbl_OrgLevel where Level_Type=@Level and (@Parent=0 or Parent_Id=@Parent) order by Level_Name", "@Level", levelId, "@Parent", parentId);
     }
 
-    /// <summary>A unit's row (parentId, name, description, address, logo).</summary>
+    /// <summary>A unit's row (parentId, name, description, address, logo, Isdeleted).</summary>
     public DataSet selectOrgDetails(short unitId)
     {
         return DBHelper.ExecuteDataSet(
             "select Level_Id as id, Parent_Id as parentId, Level_Type as levelId, Level_Name as name, Description as description, City as city, State as state, Country as country, " +
-            "Zip as zip, Phone1 as phone1, Phone2 as phone2, Fax1 as fax1, Fax2 as fax2, Email as email, Web_Address as webAddress, Logo as logo from TA_Tbl_OrgLevel where Level_Id=@Id", "@Id", unitId);
+            "Zip as zip, Phone1 as phone1, Phone2 as phone2, Fax1 as fax1, Fax2 as fax2, Email as email, Web_Address as webAddress, Logo as logo, Is_Deleted=1 as Isdeleted from TA_Tbl_OrgLevel where Level_Id=@Id", "@Id", unitId);
     }
 
     /// <summary>Result 1 when the parent unit stands at the level just above the level (0 for a top level), else 0.</summary>
@@ -129,12 +129,18 @@ public partial class org_levelsEventData
     /// <summary>Finds the units from the top down to a unit, for GetOrgParentLevels.</summary>
     public void GetOrgParentLevels_FromID(int unitId)
     {
-        orgParentLevels = DBHelper.ExecuteDataSet(Chain("TA_Tbl_OrgLevel", "Parent_Id", "Level_Id as Id, Level_Name as Name, Level_Type as LevelID, Parent_Id as ParentId"), "@Id", unitId);
+        orgParentLevels = DBHelper.ExecuteDataSet(Chain("TA_Tbl_OrgLevel", "Parent_Id", "Level_Id as Id, Level_Name as Name, Level_Id as LevelID, Parent_Id as ParentId"), "@Id", unitId);
     }
 
-    /// <summary>The units that GetOrgParentLevels_FromID found (Id, Name, LevelID, ParentId), top first.</summary>
+    /// <summary>The units that GetOrgParentLevels_FromID found (Id, Name, LevelID: the id again, ParentId), top first: the first row is the company.</summary>
     public DataSet GetOrgParentLevels()
     {
         return orgParentLevels;
+    }
+
+    /// <summary>G06: the live units (id, name) directly under a unit (0: the top units), for the employee code check that walks a company's units.</summary>
+    public DataSet selectChildLevel(int unitId)
+    {
+        return DBHelper.ExecuteDataSet("select Level_Id as id, Level_Name as name from TA_Tbl_OrgLevel where Parent_Id=@Id and Level_Id<>@Id and Is_Deleted=0 order by Level_Id", "@Id", unitId);
     }
 }

@@ -5,10 +5,37 @@ using DataAccessLayer;
 /// <summary>User group rights.</summary>
 public partial class userRightsEventData
 {
-    /// <summary>The organization levels a user group may see (LevelId: comma separated level ids).</summary>
+    /// <summary>The organization units a user group may see: a first row with all their ids (LevelId: a comma list), then a row for each live unit in it.</summary>
     public DataSet SelectLevelRights(int userGroupId)
     {
-        return DBHelper.ExecuteDataSet("select LevelId from TA_Tbl_LevelRights where UserGroup_Id=@Group", "@Group", userGroupId);
+        return DBHelper.ExecuteDataSet("select LevelId from (select 0 as k, LevelId from TA_Tbl_LevelRights where UserGroup_Id=@Group union all " +
+            "select 1, cast(o.Level_Id as char) from TA_Tbl_LevelRights r join TA_Tbl_OrgLevel o on find_in_set(o.Level_Id, r.LevelId) and o.Is_Deleted=0 where r.UserGroup_Id=@Group) x order by k",
+            "@Group", userGroupId);
+    }
+
+    /// <summary>A user group's name (groupName).</summary>
+    public DataSet getUserGroupNameById(int userGroupId)
+    {
+        return DBHelper.ExecuteDataSet("select GroupName as groupName from TA_Tbl_UserGroup where UserGroup_Id=@Id", "@Id", userGroupId);
+    }
+
+    /// <summary>Clears a user group's level rights.</summary>
+    public void DeleteLevelWiseRights(int userGroupId)
+    {
+        DBHelper.ExecuteNonQuery("delete from TA_Tbl_LevelRights where UserGroup_Id=@Group", "@Group", userGroupId);
+    }
+
+    /// <summary>Keeps the level rights of the rows (GroupId, LevelId), a comma list for each group; a group without rows keeps none.</summary>
+    public void InsertInto_TATblLevelRights(DataTable levelRights)
+    {
+        var groups = new System.Collections.Generic.Dictionary<int, string>();
+        foreach (DataRow row in levelRights.Rows)
+        {
+            int group = System.Convert.ToInt32(row["GroupId"]);
+            groups[group] = groups.ContainsKey(group) ? groups[group] + "," + row["LevelId"] : System.Convert.ToString(row["LevelId"]);
+        }
+        foreach (var group in groups)
+            DBHelper.ExecuteNonQuery("replace into TA_Tbl_LevelRights(UserGroup_Id, LevelId) values(@Group, @Levels)", "@Group", group.Key, "@Levels", group.Value);
     }
 
     /// <summary>Adds an entry on a day and week for each unit of a level list (XML), or changes entry id to the first unit: first cell "1" when saved, "Exists" when a unit already has a live entry on that day and week, "0" when only a deleted one.</summary>

@@ -1,7 +1,8 @@
 // Stand-in for the DevExpress.Web library, written from this program's callers: the grid,
 // built on the framework's DataBoundControl. It binds from DataSource or DataSourceID, renders
 // its rows as a table (header captions, visible columns, pager), instantiates each column's
-// DataItemTemplate per row and raises the row and cell events while binding.
+// DataItemTemplate per row and raises the row and cell events while binding; a command column edits
+// a row in place and hands the values to the data source's update.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -74,6 +75,9 @@ namespace DevExpress.Web
         }
 
         public int VisibleRowCount { get { return (int?)ViewState["RowCount"] ?? 0; } }
+
+        /// <summary>The row being edited (a command column's Edit link), -1 when none.</summary>
+        public int EditingRowVisibleIndex { get { return (int?)ViewState["Edit"] ?? -1; } }
 
         public event ASPxGridViewTableRowEventHandler HtmlRowCreated;
         public event ASPxGridViewTableRowEventHandler HtmlRowPrepared;
@@ -202,6 +206,12 @@ namespace DevExpress.Web
                         column.DataItemTemplate.InstantiateIn(container);
                         row.Containers.Add(container);
                     }
+                    else if (row.VisibleIndex == EditingRowVisibleIndex && !column.ReadOnly && column.FieldName != KeyFieldName)
+                    {
+                        TextBox editor = new TextBox { ID = "e" + c };
+                        cell.Controls.Add(editor);
+                        if (binding) editor.Text = Convert.ToString(Eval(items[r], column.FieldName));
+                    }
                     else if (binding)
                     {
                         cell.Text = HttpUtility.HtmlEncode(Convert.ToString(Eval(items[r], column.FieldName)));
@@ -228,12 +238,36 @@ namespace DevExpress.Web
         void IPostBackEventHandler.RaisePostBackEvent(string eventArgument)
         {
             Page.ClientScript.ValidateEvent(UniqueID, eventArgument);
+            if (eventArgument.StartsWith("EDIT") || eventArgument == "CANCEL" || eventArgument == "UPDATE")
+            {
+                if (eventArgument == "UPDATE") UpdateEditingRow();
+                ViewState["Edit"] = eventArgument.StartsWith("EDIT") ? int.Parse(eventArgument.Substring(4)) : -1;
+                RequiresDataBinding = true;
+                return;
+            }
             int page;
             if (!eventArgument.StartsWith("PN") || !int.TryParse(eventArgument.Substring(2), out page)) return;
             PageIndex = page;
             List<object> before = boundRows;
             if (PageIndexChanged != null) PageIndexChanged(this, EventArgs.Empty);
             if (boundRows == before && DataSource != null && DataSourceID.Length == 0) DataBind();
+        }
+
+        /// <summary>Hands the editing row's key and edited values to the data source's update.</summary>
+        void UpdateEditingRow()
+        {
+            int r = EditingRowVisibleIndex - (int)ViewState["First"];
+            object[] keys = (object[])ViewState["Keys"];
+            if (r < 0 || keys == null || r >= keys.Length) return;
+            var keyValues = new System.Collections.Specialized.OrderedDictionary { { KeyFieldName, keys[r] } };
+            var values = new System.Collections.Specialized.OrderedDictionary();
+            for (int c = 0; c < Columns.Count; c++)
+            {
+                GridViewDataColumn column = Columns[c] as GridViewDataColumn;
+                if (column != null && column.DataItemTemplate == null && !column.ReadOnly && column.FieldName.Length > 0 && column.FieldName != KeyFieldName)
+                    values[column.FieldName] = Page.Request.Form[UniqueID + IdSeparator + "r" + r + IdSeparator + "e" + c];
+            }
+            GetData().Update(keyValues, values, new System.Collections.Specialized.OrderedDictionary(), (count, ex) => ex == null);
         }
 
         protected override void Render(HtmlTextWriter writer)
@@ -253,11 +287,19 @@ namespace DevExpress.Web
                     {
                         if (i >= row.Cells.Count) continue;
                         if (!column.Visible) row.Cells[i].Visible = false;
+                        else if (column is GridViewCommandColumn) row.Cells[i].Text = CommandLinks(row.VisibleIndex);
                         if (column.HasCellStyle) row.Cells[i].MergeStyle(column.CellStyle);
                     }
                 }
             }
             base.Render(writer);
+        }
+
+        /// <summary>A command cell: Edit, or Update and Cancel on the editing row.</summary>
+        string CommandLinks(int visibleIndex)
+        {
+            Func<string, string, string> link = (argument, text) => "<a href=\"" + HttpUtility.HtmlAttributeEncode(Page.ClientScript.GetPostBackClientHyperlink(this, argument, true)) + "\">" + text + "</a> ";
+            return visibleIndex == EditingRowVisibleIndex ? link("UPDATE", "Update") + link("CANCEL", "Cancel") : link("EDIT" + visibleIndex, "Edit");
         }
 
         protected override void RenderContents(HtmlTextWriter writer)
@@ -367,6 +409,19 @@ namespace DevExpress.Web
 
         [Browsable(false), PersistenceMode(PersistenceMode.InnerProperty), TemplateContainer(typeof(GridViewDataItemTemplateContainer))]
         public ITemplate DataItemTemplate { get; set; }
+
+        /// <summary>Not edited in the editing row.</summary>
+        public bool ReadOnly
+        {
+            get { return (bool?)ViewState["ReadOnly"] ?? false; }
+            set { ViewState["ReadOnly"] = value; }
+        }
+    }
+
+    /// <summary>A column of Edit links (ShowEditButton): the row's values are edited in place and handed to the data source's update.</summary>
+    public class GridViewCommandColumn : GridViewColumn
+    {
+        public bool ShowEditButton { get; set; }
     }
 
     public class GridViewDataTextColumn : GridViewDataColumn
@@ -375,7 +430,7 @@ namespace DevExpress.Web
 
     public class GridViewColumnCollection : StateManagedCollection
     {
-        static readonly Type[] KnownTypes = { typeof(GridViewDataTextColumn), typeof(GridViewDataColumn), typeof(GridViewColumn) };
+        static readonly Type[] KnownTypes = { typeof(GridViewDataTextColumn), typeof(GridViewDataColumn), typeof(GridViewColumn), typeof(GridViewCommandColumn) };
 
         public GridViewColumn this[int index] { get { return (GridViewColumn)((IList)this)[index]; } }
 

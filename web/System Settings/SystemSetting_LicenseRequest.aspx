@@ -2,7 +2,6 @@
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajax" %>
 <asp:Content ID="Content0" ContentPlaceHolderID="head" runat="server"><script type="text/javascript" src="../js/Common.js"></script></asp:Content>
 <asp:Content ID="Content1" ContentPlaceHolderID="BodyContentPH" runat="server">
-  <asp:ScriptManager ID="ScriptManager1" runat="server" />
   <h3><asp:Label ID="lbl_Header" runat="server" /></h3>
   <asp:SiteMapPath ID="site" runat="server" />
   <asp:Label ID="lbl_IndicatesMandatoryFields" runat="server" />

@@ -1,7 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="System_Settings_SystemSetting_LicenseUpdater" MasterPageFile="~/TimeCheck.master" %>
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajax" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="BodyContentPH" runat="server">
-  <asp:ScriptManager ID="ScriptManager1" runat="server" />
   <h3><asp:Label ID="lbl_Header" runat="server" /></h3>
   <asp:SiteMapPath ID="site" runat="server" />
   <asp:Label ID="lbl_IndicatesMandatoryFields" runat="server" />
