@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Every test signs in as admin, and a new login ends the older session's pages (the masters' single-login check): one test at a time.
+// The tests sign in as the administrator, and a newer login of a user ends the older session's pages (the masters' single-login check): one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>F2: the main master page (header, menu from the page rows, footer) around the landing page, its links and logout, and the menu and rights rules.</summary>

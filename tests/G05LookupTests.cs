@@ -45,22 +45,24 @@ public class G05LookupTests
     static int OtType(string name, string value, int company) =>
         Insert("insert into TA_Tbl_OverTimeType(OtType, OtValue, CompanyID) values(@N, @V, @C)", ("@N", name), ("@V", value), ("@C", company));
 
+    /// <summary>Signs in as an administrator of its own (the newest login of a name wins, so other tests' admin logins don't end this session).</summary>
     static SiteClient LoggedIn()
     {
+        Db.Scalar("insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g05t', 'ISMvKXpXpadDiUoOSoAfww==', 1, 1)");
         var web = new SiteClient();
-        web.Login("admin", "admin");
+        web.Login("g05t", "admin");
         return web;
     }
 
     /// <summary>The form name of the page's control with this id.</summary>
     static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
-    /// <summary>The postback target of a link button with this id, in the grid row that shows the text (or anywhere).</summary>
+    /// <summary>The postback target of a link button with this id (plain, or with its validation), in the grid row that shows the text (or anywhere).</summary>
     static string Target(SiteClient web, string id, string rowText = null)
     {
         string html = rowText == null ? web.Html
             : Regex.Matches(web.Html, "<tr[^>]*>(?:(?!<tr).)*?</tr>", RegexOptions.Singleline).Cast<Match>().First(m => m.Value.Contains(rowText)).Value;
-        return Regex.Match(html, "__doPostBack\\((?:'|&#39;)([^'&]*" + id + ")(?:'|&#39;)").Groups[1].Value;
+        return Regex.Match(html, "(?:__doPostBack\\((?:'|&#39;)|WebForm_DoPostback\\(&quot;)([^'&]*" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
     }
 
     static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)

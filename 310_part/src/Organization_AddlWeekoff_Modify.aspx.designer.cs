@@ -6,7 +6,7 @@ public partial class Organization_Settings_Organization_AddlWeekoff_Modify
     protected global::System.Web.UI.WebControls.Label lbl_selectedweek;
     protected global::System.Web.UI.WebControls.Label lbl_Weekof;
     protected global::System.Web.UI.WebControls.Label lbl_Error;
-    protected global::UserControls_TA_uc_LevelsModify ucLevels;
+    protected global::UserControls_TA_uc_OrgLevel_Filter_Modify ucLevels;
     protected global::System.Web.UI.WebControls.DropDownList ddl_Day;
     protected global::System.Web.UI.WebControls.DropDownList ddl_Week;
     protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator1;

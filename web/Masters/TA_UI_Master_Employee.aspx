@@ -4,7 +4,6 @@
 <%@ Register Src="~/UserControls/TA_uc_OrganizationLevels.ascx" TagName="TA_uc_OrganizationLevels" TagPrefix="uc1" %>
 <asp:Content ID="Content0" ContentPlaceHolderID="head" runat="server"><script type="text/javascript" src="../js/Common.js"></script><script type="text/javascript" src="../js/Employee.js"></script></asp:Content>
 <asp:Content ID="Content1" ContentPlaceHolderID="BodyContentPH" runat="server">
-  <asp:ScriptManager ID="ScriptManager1" runat="server" />
   <h3><asp:Label ID="lbl_HeaderEmployeeMaster" runat="server" /></h3>
   <asp:SiteMapPath ID="site" runat="server" />
   <iframe id="iframePopup" runat="server" style="display:none"></iframe>

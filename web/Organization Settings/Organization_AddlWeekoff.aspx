@@ -7,7 +7,6 @@
       <asp:HyperLinkField DataTextField="Name" DataNavigateUrlFields="Addl_WeeklyOff_Id" DataNavigateUrlFormatString="Organization_AddlWeekoffView.aspx?AddlWeekoff_Id={0}" />
       <asp:BoundField DataField="Addl_WeekOff_Day" />
       <asp:BoundField DataField="Addl_WeekOff_Week" />
-      <asp:BoundField DataField="Isdeleted" />
     </Columns>
   </asp:GridView>
   <asp:ObjectDataSource ID="odsAddlWeekoff" runat="server" TypeName="AddlWeekOffEventData" SelectMethod="SelectAddlWeekoff">

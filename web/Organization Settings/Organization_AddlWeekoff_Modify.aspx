@@ -1,9 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Organization_Settings_Organization_AddlWeekoff_Modify" MasterPageFile="~/Organization Settings/Organization.master" %>
-<%@ Register Src="~/UserControls/TA_uc_LevelsModify.ascx" TagName="TA_uc_LevelsModify" TagPrefix="uc1" %>
+<%@ Register Src="~/UserControls/TA_uc_OrgLevel_Filter_Modify.ascx" TagName="TA_uc_OrgLevel_Filter_Modify" TagPrefix="uc1" %>
 <asp:Content ContentPlaceHolderID="BodyContentPH" runat="server">
   <h3><asp:Label ID="lbl_Header" runat="server" /></h3>
   <asp:Label ID="lbl_man" runat="server" />
-  <uc1:TA_uc_LevelsModify ID="ucLevels" runat="server" />
+  <uc1:TA_uc_OrgLevel_Filter_Modify ID="ucLevels" runat="server" />
   <asp:Label ID="lbl_selectedweek" runat="server" />
   <asp:DropDownList ID="ddl_Day" runat="server">
     <asp:ListItem Value="0" /><asp:ListItem Value="Sunday" /><asp:ListItem Value="Monday" /><asp:ListItem Value="Tuesday" /><asp:ListItem Value="Wednesday" /><asp:ListItem Value="Thursday" /><asp:ListItem Value="Friday" /><asp:ListItem Value="Saturday" />
