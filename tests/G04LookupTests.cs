@@ -39,7 +39,7 @@ public class G04LookupTests
     static SiteClient LoggedIn()
     {
         var web = new SiteClient();
-        web.Login("g04dev", "admin");
+        web.Login("admin", "admin");
         return web;
     }
 

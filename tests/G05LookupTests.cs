@@ -247,6 +247,39 @@ public class G05LookupTests
         }
     }
 
+    [Fact]
+    public void ThePunchTypeListsSyncTakesTheNewPunchTypesOfTheAccessControlDatabase()
+    {
+        int terminal = Terminal();
+        string reader = Convert.ToString(Db.Scalar("select Terminal_ReaderID from TA_Tbl_Terminal where Terminal_Id=@T", ("@T", terminal)));
+        PunchType(terminal, "In", "71");
+        // The access-control database (an RDBMS terminal data type of brand 3) is, here, a table of the test database.
+        string connection = Encryption.Encrypt(Db.ConnectionString, "");
+        Db.Scalar("create table if not exists PunchTypes(nReaderIdn varchar(50), PunchType varchar(50), `Value` varchar(50)); delete from PunchTypes; " +
+            "insert into PunchTypes values(@R, 'Out', '72'), (@R, 'Break In', '71'), ('G05t-unknown', 'In', '73'); " +
+            "insert into TA_Tbl_TerminalDatatype(FileType, BrandId, ConnectionString) values('RDBMS', 3, @C)", ("@R", reader), ("@C", connection));
+        try
+        {
+            using (var web = LoggedIn())
+            {
+                web.Get("Masters/TA_UI_Master_PunchTypes_List.aspx");
+                web.PostBack(eventTarget: Target(web, "btnsync"));
+                Assert.Contains("alert('Punch types synchronized successfully.');location.replace('TA_UI_Master_PunchTypes_List.aspx')", web.Html);
+                web.Get("Masters/TA_UI_Master_PunchTypes_List.aspx");
+                var rows = Regex.Matches(web.Html, "<tr[^>]*>(?:(?!<tr).)*?</tr>", RegexOptions.Singleline).Cast<Match>()
+                    .Select(m => Regex.Replace(m.Value, "<[^>]*>", " ")).Where(r => r.Contains(reader)).ToList();
+                // The new value comes in; a value the terminal already has and an unknown reader's don't.
+                Assert.Equal(2, rows.Count);
+                Assert.Contains(rows, r => r.Contains(" Out ") && r.Contains(" 72 "));
+                Assert.DoesNotContain(rows, r => r.Contains("Break In"));
+            }
+        }
+        finally
+        {
+            Db.Scalar("drop table PunchTypes; delete from TA_Tbl_TerminalDatatype where ConnectionString=@C", ("@C", connection));
+        }
+    }
+
     // ---- Business rules ----
 
     [Fact]

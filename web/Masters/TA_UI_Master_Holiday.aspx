@@ -17,8 +17,8 @@
       <dx:GridViewDataTextColumn FieldName="Holiday_Date" />
       <dx:GridViewDataTextColumn FieldName="Holiday_Description" />
       <dx:GridViewDataTextColumn><DataItemTemplate><asp:Label ID="lblHType1" runat="server" Text='<%# Eval("Holiday_Type") %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
-      <dx:GridViewDataTextColumn FieldName="Levels" />
-      <dx:GridViewDataTextColumn FieldName="Holiday_Days" />
+      <dx:GridViewDataTextColumn FieldName="Levels" Caption="Organization units" />
+      <dx:GridViewDataTextColumn FieldName="Holiday_Days" Caption="Days" />
       <dx:GridViewDataTextColumn><DataItemTemplate><asp:LinkButton ID="EditLinkButton" runat="server" CommandName='<%# Eval("Holiday_Id") %>' Text='<%# Session["Edit"] %>' OnClick="EditLinkButton_Click" /></DataItemTemplate></dx:GridViewDataTextColumn>
       <dx:GridViewDataTextColumn><DataItemTemplate><asp:LinkButton ID="btnDelete" runat="server" CommandName='<%# Eval("Holiday_Id") %>' Text='<%# Session["Delete"] %>' OnClick="btn_delete_Click_1" /></DataItemTemplate></dx:GridViewDataTextColumn>
     </Columns>
