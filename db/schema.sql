@@ -32,7 +32,7 @@ CREATE TABLE TA_Tbl_Employee (
   Vehicle_Type VARCHAR(50) NULL, Vehicle_No VARCHAR(50) NULL, Anniversary_Date DATE NULL, District VARCHAR(100) NULL,
   Spouse_No INT NOT NULL DEFAULT 0, Children_No INT NOT NULL DEFAULT 0, Level_Id INT NULL, Level_EffDate DATE NULL,
   UserGroup_Ids VARCHAR(200) NULL, Title_EffDate DATE NULL, Date_Of_Joining DATE NULL, Reporting_To INT NULL,
-  Leave_Sanc_Authority INT NULL, Prev_Experience DECIMAL(6,2) NOT NULL DEFAULT 0, Basic_Salary DECIMAL(12,2) NOT NULL DEFAULT 0,
+  Leave_Sanc_Authority INT NULL, Prev_Experience DECIMAL(6,2) NOT NULL DEFAULT 0, Basic_Salary DOUBLE NOT NULL DEFAULT 0,
   Basic_Salary_EffDate DATE NULL, Hostel TINYINT(1) NOT NULL DEFAULT 0, User_Name VARCHAR(100) NULL, Emp_Password VARCHAR(200) NULL,
   Qual_JoiningTime VARCHAR(500) NULL, Qual_Employment VARCHAR(500) NULL, OutDoorJob TINYINT(1) NOT NULL DEFAULT 0,
   OT_Eligible TINYINT(1) NOT NULL DEFAULT 0, CompOff_Eligible TINYINT(1) NOT NULL DEFAULT 0, ESI_Eligible TINYINT(1) NOT NULL DEFAULT 0,

@@ -70,7 +70,7 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
   (228, 1, 'Menu_Grade', '../Masters/TA_UI_Master_GradeList.aspx', 30),
   (17, 1, 'Menu_Designation', '../Masters/TA_UI_Master_TitleFirstAdd.aspx', 31),
   (95, 1, 'Menu_EmployeeType', '../Masters/TA_UI_Master_EmployeeTypeList.aspx', 32),
-  (94, 1, 'Menu_EmployeeCategory', '../Masters/TA_UI_Master_EmployeeCatagory.aspx', 33);
+  (94, 1, 'Menu_EmployeeCategory', '../Masters/TA_UI_Master_EmployeeCategorylist.aspx', 33);
 
 -- F2: the organization settings report (its code names no page id: 400), under Reports.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES

@@ -221,16 +221,16 @@ public class G04LookupTests
         string name = NewName();
         using (var web = LoggedIn())
         {
-            web.Get("Masters/TA_UI_Master_EmployeeCategoryAdd_Angler.aspx");
+            web.Get("Masters/TA_UI_Master_EmployeeCategoryAdd.aspx");
             web.PostBack(fields: Fields(web, "txtCategory", name, "txt_MonToSatWorkHrs", "170", "txt_WeekdayWorkHrs", "8"), eventTarget: Target(web, "btn_save"));
             Assert.Contains("alert('Minimum Mandatory Cumulative Work Hrs Per Week should be Lesser than 168 Hrs')", web.Html);
             for (int i = 0; i < 2; i++)
             {
-                web.Get("Masters/TA_UI_Master_EmployeeCategoryAdd_Angler.aspx");
+                web.Get("Masters/TA_UI_Master_EmployeeCategoryAdd.aspx");
                 web.PostBack(fields: Fields(web, "txtCategory", name, "txt_MonToSatWorkHrs", "45:30", "txt_WeekdayWorkHrs", "8"), eventTarget: Target(web, "btn_save"));
                 Assert.Contains(i == 0 ? "alert('Employee category saved successfully.')" : "alert('The employee category already exists.')", web.Html);
             }
-            web.Get("Masters/TA_UI_Master_EmployeeCatagory.aspx");
+            web.Get("Masters/TA_UI_Master_EmployeeCategorylist.aspx");
             Assert.Contains(name, web.Html);
             // "45:30" is kept as 45.30; without the payroll page the Saturday and statutory hours take 0 and 48.
             Assert.Equal("45.30 0.00 48.00", Db.Scalar("select concat_ws(' ', MonToSat_WorkHrs, Sat_WorkHrs, ARMIS_WorkHrs) from TA_Tbl_EmployeeCategory where CategoryName=@N", ("@N", name)));
@@ -244,9 +244,9 @@ public class G04LookupTests
         Category(old);
         using (var web = LoggedIn())
         {
-            web.Get("Masters/TA_UI_Master_EmployeeCatagory.aspx");
+            web.Get("Masters/TA_UI_Master_EmployeeCategorylist.aspx");
             web.PostBack(eventTarget: Target(web, "EditLinkButton", old));
-            Assert.Contains("TA_UI_Master_EmployeeCategoryModify_Angler.aspx", web.Url.AbsolutePath);
+            Assert.Contains("TA_UI_Master_EmployeeCategoryModify.aspx", web.Url.AbsolutePath);
             string modify = web.Url.PathAndQuery.TrimStart('/');
             Assert.Contains("value=\"40.00\"", web.Html);
             web.PostBack(fields: Fields(web, "txtCategory", renamed, "txt_WeekdayWorkHrs", "25"), eventTarget: Target(web, "btn_save"));
@@ -254,7 +254,7 @@ public class G04LookupTests
             web.Get(modify);
             web.PostBack(fields: Fields(web, "txtCategory", renamed, "txt_WeekdayWorkHrs", "9"), eventTarget: Target(web, "btn_save"));
             Assert.Contains("alert('Employee category saved successfully.')", web.Html);
-            web.Get("Masters/TA_UI_Master_EmployeeCatagory.aspx");
+            web.Get("Masters/TA_UI_Master_EmployeeCategorylist.aspx");
             Assert.Contains(renamed, web.Html);
             Assert.DoesNotContain(old, web.Html);
         }
@@ -269,13 +269,13 @@ public class G04LookupTests
         Category(kept);
         using (var web = LoggedIn())
         {
-            web.Get("Masters/TA_UI_Master_EmployeeCatagory.aspx");
+            web.Get("Masters/TA_UI_Master_EmployeeCategorylist.aspx");
             web.PostBack(fields: Fields(web, "hdnSelectRow", firstId + "," + secondId), eventTarget: Target(web, "btn_PermanentDelete"));
             Assert.Contains("alert('Employee category deleted successfully.')", web.Html);
-            web.Get("Masters/TA_UI_Master_EmployeeCatagory.aspx");
+            web.Get("Masters/TA_UI_Master_EmployeeCategorylist.aspx");
             web.PostBack(eventTarget: Target(web, "btnDelete", third));
             Assert.Contains("alert('Employee category deleted successfully.')", web.Html);
-            web.Get("Masters/TA_UI_Master_EmployeeCatagory.aspx");
+            web.Get("Masters/TA_UI_Master_EmployeeCategorylist.aspx");
             foreach (var gone in new[] { first, second, third }) Assert.DoesNotContain(gone, web.Html);
             Assert.Contains(kept, web.Html);
         }

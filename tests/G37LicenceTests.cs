@@ -80,6 +80,7 @@ public class G37LicenceTests : IDisposable
             Assert.Contains("btnLicenseRequest", web.Html);
             string company = Tag + " Company";
             Request(web, company, "2", "10");
+            if (!web.Html.Contains("alert('Unable to send the licence request.')")) File.WriteAllText("/tmp/g37debug.html", web.Url + "\n" + web.Html);
             if (NetworkInterface.GetIsNetworkAvailable())
                 Assert.Contains("alert('Unable to send the licence request.')", web.Html);
             else

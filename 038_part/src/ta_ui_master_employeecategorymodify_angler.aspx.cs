@@ -200,7 +200,7 @@ public partial class Masters_TA_UI_Master_EmployeeCategoryModify_Angler : Base.B
                             string strSetAlert = "";
                             strSetAlert += "<script language='javascript'>";
                             strSetAlert += "alert('" + rm.GetString("Alert_EmployeeCategorysavedsuccessfully", ci) + "');";
-                            strSetAlert += "location.replace('TA_UI_Master_EmployeeCatagory.aspx');";
+                            strSetAlert += "location.replace('TA_UI_Master_EmployeeCategorylist.aspx');";
                             strSetAlert += "</script>";
                             // addScriptTags is false because the string already carries its own
                             // script element.
@@ -232,6 +232,6 @@ public partial class Masters_TA_UI_Master_EmployeeCategoryModify_Angler : Base.B
 
     protected void btn_Cancel_Click(object sender, EventArgs e)
     {
-        Response.Redirect("TA_UI_Master_EmployeeCatagory.aspx");
+        Response.Redirect("TA_UI_Master_EmployeeCategorylist.aspx");
     }
 }

@@ -199,7 +199,7 @@ public class Masters_TA_UI_Master_EmployeeCatagory : Base.BasePage
 
     protected void btn_add_Click(Object sender, EventArgs e)
     {
-        Response.Redirect("TA_UI_Master_EmployeeCategoryAdd_Angler.aspx");
+        Response.Redirect("TA_UI_Master_EmployeeCategoryAdd.aspx");
     }
     protected void btn_Delete_Click(Object sender, EventArgs e)
     {
@@ -208,7 +208,7 @@ public class Masters_TA_UI_Master_EmployeeCatagory : Base.BasePage
         {
             CategoryEventData ED = new CategoryEventData();
             ED.DeleteCategory(hdnSelectRow.Value, Convert.ToInt16(Session["EmpAutoID"]));
-            String scriptString = "alert('" + rm.GetString("Alert_EmployeeCategorydeletedsuccessfully", ci) + "');location.replace('TA_UI_Master_EmployeeCatagory.aspx');";
+            String scriptString = "alert('" + rm.GetString("Alert_EmployeeCategorydeletedsuccessfully", ci) + "');location.replace('TA_UI_Master_EmployeeCategorylist.aspx');";
             this.Page.ClientScript.RegisterStartupScript(this.GetType(), "alertBox", scriptString, true); 
         }
         else
@@ -248,7 +248,7 @@ public class Masters_TA_UI_Master_EmployeeCatagory : Base.BasePage
             }
             CategoryEventData ED = new CategoryEventData();
             ED.RestoreCategory(hdnSelectRow.Value, Convert.ToInt16(Session["EmpAutoID"]));
-            String scriptString = "alert('" + rm.GetString("Alert_EmployeeCategoryrestoredsuccessfully", ci) + "');location.replace('TA_UI_Master_EmployeeCatagory.aspx');";
+            String scriptString = "alert('" + rm.GetString("Alert_EmployeeCategoryrestoredsuccessfully", ci) + "');location.replace('TA_UI_Master_EmployeeCategorylist.aspx');";
             this.Page.ClientScript.RegisterStartupScript(this.GetType(), "alertBox", scriptString, true); 
         }
         else
@@ -271,7 +271,7 @@ public class Masters_TA_UI_Master_EmployeeCatagory : Base.BasePage
             ED.DeletePermanentCategory(hdnSelectRow.Value, Convert.ToInt16(Session["EmpAutoID"]));
 
 
-            String scriptString = "alert('" + rm.GetString("Alert_EmployeeCategorydeletedsuccessfully", ci) + "');location.replace('TA_UI_Master_EmployeeCatagory.aspx');";
+            String scriptString = "alert('" + rm.GetString("Alert_EmployeeCategorydeletedsuccessfully", ci) + "');location.replace('TA_UI_Master_EmployeeCategorylist.aspx');";
             this.Page.ClientScript.RegisterStartupScript(this.GetType(), "alertBox", scriptString, true); 
         }
         else
@@ -289,7 +289,7 @@ public class Masters_TA_UI_Master_EmployeeCatagory : Base.BasePage
     {
         LinkButton lb = sender as LinkButton;
         int user_ID = Convert.ToInt32(lb.CommandName);
-        Response.Redirect("TA_UI_Master_EmployeeCategoryModify_Angler.aspx?CatID=" + user_ID);
+        Response.Redirect("TA_UI_Master_EmployeeCategoryModify.aspx?CatID=" + user_ID);
     }
 
     protected void btn_delete_Click_1(object sender, EventArgs e)
@@ -299,7 +299,7 @@ public class Masters_TA_UI_Master_EmployeeCatagory : Base.BasePage
         CategoryEventData ED = new CategoryEventData();
         ED.DeletePermanentCategory(Convert.ToString(CatId), Convert.ToInt16(Session["EmpAutoID"]));
        
-        String scriptString = "alert('" + rm.GetString("Alert_EmployeeCategorydeletedsuccessfully", ci) + "');location.replace('TA_UI_Master_EmployeeCatagory.aspx');";
+        String scriptString = "alert('" + rm.GetString("Alert_EmployeeCategorydeletedsuccessfully", ci) + "');location.replace('TA_UI_Master_EmployeeCategorylist.aspx');";
                 this.Page.ClientScript.RegisterStartupScript(this.GetType(), "alertBox", scriptString, true); 
 
     }

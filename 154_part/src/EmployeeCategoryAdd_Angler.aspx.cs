@@ -182,7 +182,7 @@ public class Masters_TA_UI_Master_EmployeeCategoryAdd_Angler : Base.BasePage
                         strSetAlert = strSetAlert + "alert('" + rm.GetString("Alert_EmployeeCategorysavedsuccessfully", ci) + "');";
                         // location.replace swaps the current history entry, so Back does not
                         // return to this form after a save.
-                        strSetAlert = strSetAlert + "location.replace('TA_UI_Master_EmployeeCatagory.aspx');";
+                        strSetAlert = strSetAlert + "location.replace('TA_UI_Master_EmployeeCategorylist.aspx');";
                         strSetAlert = strSetAlert + "</script>";
                         
                         // false is passed because strSetAlert already carries its own script tags.
@@ -215,6 +215,6 @@ public class Masters_TA_UI_Master_EmployeeCategoryAdd_Angler : Base.BasePage
     }
     protected void btn_Cancel_Click(object sender, EventArgs e)
     {
-        Response.Redirect("TA_UI_Master_EmployeeCatagory.aspx");
+        Response.Redirect("TA_UI_Master_EmployeeCategorylist.aspx");
     }
 }

@@ -137,7 +137,7 @@ public partial class Masters_TA_UI_Master_LevelChildView : Base.BasePage
         }
         //Enable or Diable the delete button based on the level mapping
         org_levelsEventData objlvl = new org_levelsEventData();
-        int levelid = Convert.ToInt16(Session["levelid"]);
+        int levelid = Request.QueryString["chID"] != null ? Convert.ToInt16(Request.QueryString["chID"]) : Convert.ToInt16(Session["levelid"]);
         DataSet ds = new DataSet();
         ds = objlvl.CheckForDel(levelid, "C", "");
         if (ds.Tables[0].Rows.Count > 0)

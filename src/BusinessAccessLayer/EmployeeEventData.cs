@@ -475,4 +475,14 @@ public partial class EmployeeEventData
         DBHelper.ExecuteNonQuery("delete from TA_Tbl_YearClosure where Employee_Auto_Id=@Emp and YearSettings_Id=@Year and Is_Closed=0 and not find_in_set(LeaveType_Id, @Kept)",
             "@Emp", employeeId, "@Year", yearSettingsId, "@Kept", keptLeaveTypes ?? "");
     }
+
+    /// <summary>The live employees (Employee_Id, Employee_Code_Id, Employee_Name) of a unit and the units under it (0: every unit), for the employee filter.</summary>
+    public DataSet SelectEmployeesByLevel(int level)
+    {
+        return DBHelper.ExecuteDataSet(
+            "with recursive u as (select Level_Id, 0 as Depth from TA_Tbl_OrgLevel where Level_Id=@Level union all " +
+            "select o.Level_Id, u.Depth+1 from TA_Tbl_OrgLevel o join u on o.Parent_Id=u.Level_Id where u.Depth<50) " +
+            "select e.Employee_Auto_Id as Employee_Id, e.Employee_Code_Id, " + FullName + " as Employee_Name from TA_Tbl_Employee e " +
+            "where e.Is_Deleted=0 and (@Level<=0 or e.Level_Id in (select Level_Id from u)) order by Employee_Name", "@Level", level);
+    }
 }

@@ -1,5 +1,4 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Masters_TA_UI_Master_EmployeeTypeModify" MasterPageFile="~/TimeCheck.master" %>
-<asp:Content ID="Content0" ContentPlaceHolderID="head" runat="server"><script type="text/javascript" src="../js/Common.js"></script></asp:Content>
 <asp:Content ID="Content1" ContentPlaceHolderID="BodyContentPH" runat="server">
   <h3><asp:Label ID="lbl_Header" runat="server" /></h3>
   <asp:SiteMapPath ID="site" runat="server" />

@@ -1,6 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Masters_TA_UI_Master_GradeList" MasterPageFile="~/TimeCheck.master" %>
 <%@ Register Assembly="DevExpress.Web" Namespace="DevExpress.Web" TagPrefix="dx" %>
-<asp:Content ID="Content0" ContentPlaceHolderID="head" runat="server"><script type="text/javascript" src="../js/Common.js"></script></asp:Content>
 <asp:Content ID="Content1" ContentPlaceHolderID="BodyContentPH" runat="server">
   <h3><asp:Label ID="lbl_HeaderGrade" runat="server" /></h3>
   <asp:SiteMapPath ID="site" runat="server" />

@@ -1,7 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Masters_TA_UI_Master_Holiday" MasterPageFile="~/TimeCheck.master" %>
 <%@ Register Assembly="DevExpress.Web" Namespace="DevExpress.Web" TagPrefix="dx" %>
 <asp:Content ContentPlaceHolderID="BodyContentPH" runat="server">
-  <script type="text/javascript" src="../js/Common.js"></script>
   <h3><asp:Label ID="lbl_HeaderHolidays" runat="server" /></h3>
   <asp:SiteMapPath ID="site" runat="server" />
   <asp:LinkButton ID="btn_Add" runat="server" OnClick="btn_Add_Click" />

@@ -119,6 +119,29 @@ document.addEventListener("change", function (e) {
 });
 window.addEventListener("load", function () {
     var level = document.getElementById("hdf_orgLevel");
-    if (!level || level.value != "" || typeof orgArray == "undefined") return;
+    if (!level || (level.value != "" && level.value != "0") || typeof orgArray == "undefined") return;
     for (var i = orgArray.length - 1; i >= 0; i--) if (orgArray[i]) { level.value = orgArray[i]; break; }
 });
+
+// The save's messages (SetAlertMessages: as Common.js keeps its first two, all of them here; 44: the employee ID
+// exists, 45: the card number exists), and the checks of the code and card typed, answered beside the page.
+function SetAlertMessages() {
+    MsgEnterDate = arguments[0]; MsgEnterToDate = arguments[1];
+    MsgEmployee.all = Array.prototype.slice.call(arguments);
+}
+
+function EmpCheck(url, box, message) {
+    if (box.value == "") return;
+    var req = new XMLHttpRequest();
+    req.open("GET", url + "&t=" + new Date().getTime(), true);
+    req.onload = function () { if (req.responseText == "Fail") { alert(message); box.value = ""; } };
+    req.send();
+}
+
+function EmpCodeCheck(box, empId) {
+    EmpCheck("AjaxEmpCodeValid.aspx?EmpCode=" + encodeURIComponent(box.value) + (empId ? "&AutoID=" + empId : ""), box, MsgEmployee.all ? MsgEmployee.all[44] : "");
+}
+
+function EmpCardCheck(box, type, empId) {
+    EmpCheck("AjaxEmpSwipeCardValid.aspx?EmpSwipeCard=" + encodeURIComponent(box.value) + "&inType=" + type + "&AutoID=" + (empId || ""), box, MsgEmployee.all ? MsgEmployee.all[45] : "");
+}
