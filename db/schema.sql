@@ -9,7 +9,9 @@ CREATE TABLE TA_Tbl_UserGroup (
   UserGroup_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   GroupName VARCHAR(100) NOT NULL,
   HasSpecialRights TINYINT NOT NULL DEFAULT 0,
-  IndividualUsers TINYINT NOT NULL DEFAULT 0
+  IndividualUsers TINYINT NOT NULL DEFAULT 0,
+  -- G35: the group page's reports choice (0: level rights, 1: reporting-to mapping) and past-day leave approval; who changed it last.
+  Reports_BasedOn TINYINT NOT NULL DEFAULT 0, Allow_LeaveApproval_PastEntry TINYINT NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
 
 CREATE TABLE TA_Tbl_Employee (
@@ -233,7 +235,29 @@ CREATE TABLE TA_Tbl_TerminalDatatype (
   FileType VARCHAR(50) NULL,
   BrandId INT NOT NULL DEFAULT 0,
   ConnectionString VARCHAR(1000) NULL,
-  IsDeleted TINYINT(1) NOT NULL DEFAULT 0
+  IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+  -- G13: the data type's name, its file (Delimiter, Fixed Length) or database (RDBMS, MDB) layout; *Bit: 1 date and time in one field, 0 apart.
+  Raw_Data_Format VARCHAR(200) NULL, File_SourcePath VARCHAR(500) NULL, File_BackupPath VARCHAR(500) NULL, File_BackupType VARCHAR(2) NULL,
+  Delimiter_NoOfFields INT NULL, Delimiter_Delimiter VARCHAR(10) NULL, Delimiter_StringEnclosedBy VARCHAR(10) NULL,
+  Delimiter_ReaderNo VARCHAR(50) NULL, Delimiter_CardNo VARCHAR(50) NULL, Delimiter_DateTimeBit TINYINT(1) NULL, Delimiter_Date VARCHAR(50) NULL,
+  Delimiter_Time VARCHAR(50) NULL, Delimiter_DateTime VARCHAR(50) NULL, Delimiter_Type VARCHAR(50) NULL, Delimiter_TransactionIdentifier VARCHAR(50) NULL,
+  FixedLength_ReaderNoFrom INT NULL, FixedLength_ReaderNoTo INT NULL, FixedLength_CardNoFrom INT NULL, FixedLength_CardNoTo INT NULL,
+  FixedLength_DateTimeBit TINYINT(1) NULL, FixedLength_DateFrom INT NULL, FixedLength_DateTo INT NULL, FixedLength_TimeFrom INT NULL, FixedLength_TimeTo INT NULL,
+  FixedLength_DateTimeFrom INT NULL, FixedLength_DateTimeTo INT NULL, FixedLength_TypeFrom INT NULL, FixedLength_TypeTo INT NULL,
+  FixedLength_TransactionIdentifierFrom INT NULL, FixedLength_TransactionIdentifierTo INT NULL, TableName VARCHAR(200) NULL,
+  MDB_ReaderNo VARCHAR(100) NULL, MDB_CardNo VARCHAR(100) NULL, MDB_DateTimeBit TINYINT(1) NULL, MDB_Date VARCHAR(100) NULL, MDB_Time VARCHAR(100) NULL,
+  MDB_DateTime VARCHAR(100) NULL, MDB_Type VARCHAR(100) NULL, MDB_TransactionIdentifier VARCHAR(100) NULL,
+  RDBMS_ReaderNo VARCHAR(100) NULL, RDBMS_CardNo VARCHAR(100) NULL, RDBMS_DateTimeBit TINYINT(1) NULL, RDBMS_Date VARCHAR(100) NULL, RDBMS_Time VARCHAR(100) NULL,
+  RDBMS_DateTime VARCHAR(100) NULL, RDBMS_Type VARCHAR(100) NULL, RDBMS_TransactionIdentifier VARCHAR(100) NULL, RDBMS_MDB_Flag VARCHAR(100) NULL,
+  IsEmployeeId TINYINT(1) NOT NULL DEFAULT 0, DateTimeFormat VARCHAR(50) NULL, DateFormat VARCHAR(50) NULL, TimeFormat VARCHAR(50) NULL,
+  IsEncrypted TINYINT(1) NOT NULL DEFAULT 0, TransactionIdentifierBit TINYINT(1) NOT NULL DEFAULT 0, TransactionIdentifierValue VARCHAR(50) NULL,
+  IsFreeScan TINYINT(1) NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL
+);
+
+-- G13: the terminal makes a data type is for (TA_Tbl_TerminalDatatype.BrandId).
+CREATE TABLE TA_Tbl_TerminalBrand (
+  KeyValue INT NOT NULL PRIMARY KEY,
+  DisplayName VARCHAR(100) NOT NULL
 );
 
 CREATE TABLE TA_Tbl_Terminal (
@@ -350,8 +374,46 @@ CREATE TABLE TA_Tbl_Shift (
   Shift_StartTime TIME NOT NULL,
   Shift_EndTime TIME NOT NULL,
   Level_Id INT NOT NULL DEFAULT 0,
-  Isdeleted TINYINT(1) NOT NULL DEFAULT 0
+  Isdeleted TINYINT(1) NOT NULL DEFAULT 0,
+  -- G08: the rest of the shift pages' fields (times of the halves and breaks; grace and overtime texts, e.g. '00:10';
+  -- ShiftType 1: free scan, 0: function key; DefaultShift: the company's default shift).
+  Shift_Description VARCHAR(500) NULL,
+  Shift_FirstHalf_StartTime TIME NULL, Shift_FirstHalf_EndTime TIME NULL,
+  Shift_SecondHalf_StartTime TIME NULL, Shift_SecondHalf_EndTime TIME NULL,
+  Shift_BreakStartTime1 TIME NULL, Shift_BreakEndTime1 TIME NULL,
+  Shift_BreakStartTime2 TIME NULL, Shift_BreakEndTime2 TIME NULL,
+  Shift_BreakStartTime3 TIME NULL, Shift_BreakEndTime3 TIME NULL,
+  Shift_GraceInTime VARCHAR(10) NULL, Shift_GraceOutTime VARCHAR(10) NULL,
+  Shift_MinTimeOT VARCHAR(10) NULL, Shift_MaxTimeOT VARCHAR(10) NULL,
+  Shift_WorkingDay_OverTime FLOAT NOT NULL DEFAULT 0,
+  Shift_TotalWorkingHours VARCHAR(10) NULL,
+  Shift_FirstHalfWorkingHours VARCHAR(10) NULL, Shift_SecondHalfWorkingHours VARCHAR(10) NULL,
+  DefaultShift TINYINT(1) NOT NULL DEFAULT 0,
+  ShiftType TINYINT(1) NOT NULL DEFAULT 1,
+  `24HrsShift` TINYINT(1) NOT NULL DEFAULT 0,
+  Created_By INT NULL, Created_Date DATETIME NULL, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
+
+-- G08: the shift master procedure that ShiftMasterBL calls through SQL Server's client (operation 1: add, 2: change the
+-- shift of the code; status 1: live). Dates come as 'MM/dd/yyyy'.
+DELIMITER //
+CREATE PROCEDURE spTMGShiftMaster(IN operation INT, IN ShiftName VARCHAR(100), IN ShiftCode VARCHAR(20), IN CreateDate VARCHAR(30),
+  IN Status TINYINT, IN CreateUserKey INT, IN ShiftInTime TIME, IN ShiftOutTime TIME, IN BreakStartTime1 DATETIME,
+  IN BreakEndTime1 DATETIME, IN BreakStartTime2 DATETIME, IN BreakEndTime2 DATETIME)
+BEGIN
+  IF operation = 1 THEN
+    INSERT INTO TA_Tbl_Shift (Shift_Name, Shift_ShortName, Shift_StartTime, Shift_EndTime, Isdeleted, Shift_BreakStartTime1, Shift_BreakEndTime1,
+      Shift_BreakStartTime2, Shift_BreakEndTime2, Created_By, Created_Date)
+    VALUES (ShiftName, ShiftCode, ShiftInTime, ShiftOutTime, NOT Status, TIME(BreakStartTime1), TIME(BreakEndTime1), TIME(BreakStartTime2),
+      TIME(BreakEndTime2), CreateUserKey, IFNULL(STR_TO_DATE(CreateDate, '%m/%d/%Y'), NOW()));
+  ELSEIF operation = 2 THEN
+    UPDATE TA_Tbl_Shift SET Shift_Name = ShiftName, Shift_StartTime = ShiftInTime, Shift_EndTime = ShiftOutTime, Isdeleted = NOT Status,
+      Shift_BreakStartTime1 = TIME(BreakStartTime1), Shift_BreakEndTime1 = TIME(BreakEndTime1), Shift_BreakStartTime2 = TIME(BreakStartTime2),
+      Shift_BreakEndTime2 = TIME(BreakEndTime2), Modified_By = CreateUserKey, Modified_Date = NOW()
+    WHERE Shift_ShortName = ShiftCode;
+  END IF;
+END //
+DELIMITER ;
 
 -- G10: temporary weekdays (days off that units work until a closing time, e.g. '06:00 PM'), with their units and shifts.
 CREATE TABLE TA_Tbl_Temporary_WeeklyOff (
@@ -446,4 +508,97 @@ CREATE TABLE TA_Tbl_TransportRoute (
   Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Route_Name VARCHAR(100) NOT NULL,
   Is_Deleted TINYINT(1) NOT NULL DEFAULT 0
+);
+
+-- G15: the SMS gateway (one row: the service URL and the names of its number and text fields, and a phone number),
+-- the SMS templates (Receivers: the user groups' names, ';' between; Status 1: enabled), the tags each kind of
+-- template may use, and the log of every SMS tried (Status 1: the gateway took it).
+CREATE TABLE TA_Tbl_SMSGateway (
+  Gateway_Id INT NOT NULL PRIMARY KEY,
+  ServiceUrl VARCHAR(500) NOT NULL,
+  DestinationKey VARCHAR(100) NOT NULL,
+  MessageKey VARCHAR(100) NOT NULL,
+  PhNo VARCHAR(30) NULL,
+  Modified_By INT NULL,
+  Modified_Date DATETIME NULL
+);
+CREATE TABLE TA_Tbl_SMSTemplate (
+  TemplateId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  TemplateName VARCHAR(100) NOT NULL,
+  Message VARCHAR(1000) NOT NULL DEFAULT '',
+  Tags VARCHAR(500) NULL,
+  Receivers VARCHAR(1000) NULL,
+  Filters VARCHAR(1000) NULL,
+  ReportType VARCHAR(100) NULL,
+  First_TriggeringTime VARCHAR(20) NULL,
+  Second_TriggeringTime VARCHAR(20) NULL,
+  LessHrsLimitation VARCHAR(20) NULL,
+  Continue_AbsentDays INT NOT NULL DEFAULT 0,
+  ToEmployee TINYINT(1) NOT NULL DEFAULT 0,
+  Status TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL,
+  Modified_Date DATETIME NULL
+);
+CREATE TABLE TA_Tbl_SMSTags (
+  Template_Kind VARCHAR(50) NOT NULL,
+  Tags VARCHAR(50) NOT NULL,
+  PRIMARY KEY (Template_Kind, Tags)
+);
+CREATE TABLE TA_Tbl_SMSLog (
+  Log_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  TemplateName VARCHAR(100) NOT NULL,
+  Receiver_Code VARCHAR(50) NULL,
+  Receiver_Name VARCHAR(200) NULL,
+  Mobile_Number VARCHAR(30) NULL,
+  Employee_Code_Id VARCHAR(50) NULL,
+  Message VARCHAR(1000) NULL,
+  Status TINYINT(1) NOT NULL DEFAULT 0,
+  Reason VARCHAR(500) NULL,
+  Triggered_Time DATETIME NOT NULL
+);
+-- G15: the mail server settings as the mail configuration page saved them last (one row; Password encrypted).
+CREATE TABLE TA_Tbl_MailConfiguration (
+  Config_Id INT NOT NULL PRIMARY KEY,
+  From_Id VARCHAR(200) NULL,
+  SMTP_Host VARCHAR(200) NULL,
+  SMTP_Port VARCHAR(10) NULL,
+  SSL_Enable TINYINT NOT NULL DEFAULT 0,
+  Authentication TINYINT NOT NULL DEFAULT 0,
+  User_Name VARCHAR(200) NULL,
+  Password VARCHAR(500) NULL,
+  Modified_Date DATETIME NULL
+);
+
+-- G09: shift patterns of a company (Level_Id): Shift_days days, each day's Shift_Id, -1 (off) or 0 (not chosen). The day
+-- columns follow Shift_days (the view page reads them from index 3); the modify page saves through a data adapter over select *.
+CREATE TABLE TA_Tbl_ShiftPattern (
+  ShiftPattern_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Pattern_Name VARCHAR(100) NOT NULL,
+  Shift_days INT NOT NULL,
+  Day1_Shift INT NOT NULL DEFAULT 0, Day2_Shift INT NOT NULL DEFAULT 0, Day3_Shift INT NOT NULL DEFAULT 0,
+  Day4_Shift INT NOT NULL DEFAULT 0, Day5_Shift INT NOT NULL DEFAULT 0, Day6_Shift INT NOT NULL DEFAULT 0,
+  Day7_Shift INT NOT NULL DEFAULT 0, Day8_Shift INT NOT NULL DEFAULT 0, Day9_Shift INT NOT NULL DEFAULT 0,
+  Day10_Shift INT NOT NULL DEFAULT 0, Day11_Shift INT NOT NULL DEFAULT 0, Day12_Shift INT NOT NULL DEFAULT 0,
+  Day13_Shift INT NOT NULL DEFAULT 0, Day14_Shift INT NOT NULL DEFAULT 0, Day15_Shift INT NOT NULL DEFAULT 0,
+  Day16_Shift INT NOT NULL DEFAULT 0, Day17_Shift INT NOT NULL DEFAULT 0, Day18_Shift INT NOT NULL DEFAULT 0,
+  Day19_Shift INT NOT NULL DEFAULT 0, Day20_Shift INT NOT NULL DEFAULT 0, Day21_Shift INT NOT NULL DEFAULT 0,
+  Day22_Shift INT NOT NULL DEFAULT 0, Day23_Shift INT NOT NULL DEFAULT 0, Day24_Shift INT NOT NULL DEFAULT 0,
+  Day25_Shift INT NOT NULL DEFAULT 0, Day26_Shift INT NOT NULL DEFAULT 0, Day27_Shift INT NOT NULL DEFAULT 0,
+  Day28_Shift INT NOT NULL DEFAULT 0, Day29_Shift INT NOT NULL DEFAULT 0, Day30_Shift INT NOT NULL DEFAULT 0,
+  Day31_Shift INT NOT NULL DEFAULT 0,
+  Level_Id INT NOT NULL DEFAULT 0,
+  Isdeleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL
+);
+
+-- G09: shift rosters of a company: NumberOfPatterns patterns in order (0: none). IsDeleted is read as 0/1 (not TINYINT(1)).
+CREATE TABLE TA_Tbl_ShiftRoaster (
+  ShiftRoaster_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ShiftRoaster_Name VARCHAR(100) NOT NULL,
+  NumberOfPatterns INT NOT NULL,
+  Pattern1 INT NOT NULL DEFAULT 0, Pattern2 INT NOT NULL DEFAULT 0, Pattern3 INT NOT NULL DEFAULT 0, Pattern4 INT NOT NULL DEFAULT 0, Pattern5 INT NOT NULL DEFAULT 0,
+  Pattern6 INT NOT NULL DEFAULT 0, Pattern7 INT NOT NULL DEFAULT 0, Pattern8 INT NOT NULL DEFAULT 0, Pattern9 INT NOT NULL DEFAULT 0, Pattern10 INT NOT NULL DEFAULT 0,
+  Level_Id INT NOT NULL DEFAULT 0,
+  IsDeleted TINYINT NOT NULL DEFAULT 0,
+  Modified_By INT NULL
 );

@@ -95,6 +95,67 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
   (18, 1, 'Menu_EmployeeMaster', '../Masters/TA_UI_Master_Employee.aspx', 5);
 INSERT INTO TA_Tbl_Religion (Religion_Id, Religion_Name, Description) VALUES (1, 'Not specified', 'The religion an employee has until another is chosen');
 
+-- G15: the SMS configuration (243), templates (244) and log (245), and the mail configuration (106), under System settings.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (243, 5, 'Menu_SMSConfiguration', '../Masters/SMS_Configuration.aspx', 60),
+  (244, 5, 'Menu_SMSTemplates', '../Masters/SMS_TemplateList.aspx', 61),
+  (245, 5, 'Menu_SMSLogDetails', '../Masters/SMS_LogDetails.aspx', 62),
+  (106, 5, 'Menu_MailConfiguration', '../System Settings/SystemSetting_MailConfiguration.aspx', 63);
+-- G15: the SMS gateway (the stand-in on this machine, stubs/servers/sms_gateway.py), the templates (disabled until
+-- configured) and the tags that each kind of template may use.
+INSERT INTO TA_Tbl_SMSGateway (Gateway_Id, ServiceUrl, DestinationKey, MessageKey, PhNo) VALUES (1, 'http://127.0.0.1:8091/sms', 'to', 'text', '9800000000');
+INSERT INTO TA_Tbl_SMSTemplate (TemplateName, Message, Tags) VALUES
+  ('Late Entry', 'Dear {User Name}, {Employee Name} ({Employee Code}) came late on {Date}.', '{User Name},{Employee Name},{Employee Code},{Date}'),
+  ('Early Exit', 'Dear {User Name}, {Employee Name} ({Employee Code}) left early on {Date}.', '{User Name},{Employee Name},{Employee Code},{Date}'),
+  ('Less Hours Worked', 'Dear {User Name}, {Employee Name} ({Employee Code}) worked less hours on {Date}.', '{User Name},{Employee Name},{Employee Code},{Date}'),
+  ('Absent - Single Day', 'Dear {User Name}, {Employee Name} ({Employee Code}) was absent on {Date}.', '{User Name},{Employee Name},{Employee Code},{Date}'),
+  ('Continuous Absent', 'Dear {User Name}, {Employee Name} ({Employee Code}) has been absent since {Date}.', '{User Name},{Employee Name},{Employee Code},{Date}'),
+  ('Leave Application - Apply', 'Dear {User Name}, {Employee Name} ({Employee Code}) applied for {Leave Type} for {Period} ({No Of Days} days).', '{User Name},{Employee Name},{Employee Code},{Leave Type},{Period},{No Of Days}'),
+  ('Leave Application - Forward', 'Dear {User Name}, the {Leave Type} of {Employee Name} ({Employee Code}) for {Period} was forwarded.', '{User Name},{Employee Name},{Employee Code},{Leave Type},{Period}'),
+  ('Leave Application - Approved', 'Dear {User Name}, the {Leave Type} of {Employee Name} ({Employee Code}) for {Period} was approved.', '{User Name},{Employee Name},{Employee Code},{Leave Type},{Period}'),
+  ('Leave Application - Rejected', 'Dear {User Name}, the {Leave Type} of {Employee Name} ({Employee Code}) for {Period} was rejected.', '{User Name},{Employee Name},{Employee Code},{Leave Type},{Period}'),
+  ('Permission Application - Apply', 'Dear {User Name}, {Employee Name} ({Employee Code}) asked permission for {Period} ({No Of Hours} hours).', '{User Name},{Employee Name},{Employee Code},{Period},{No Of Hours}'),
+  ('Permission Application - Forward', 'Dear {User Name}, the permission of {Employee Name} ({Employee Code}) for {Period} was forwarded.', '{User Name},{Employee Name},{Employee Code},{Period}'),
+  ('Permission Application - Approved', 'Dear {User Name}, the permission of {Employee Name} ({Employee Code}) for {Period} was approved.', '{User Name},{Employee Name},{Employee Code},{Period}'),
+  ('Permission Application - Rejected', 'Dear {User Name}, the permission of {Employee Name} ({Employee Code}) for {Period} was rejected.', '{User Name},{Employee Name},{Employee Code},{Period}'),
+  ('OnDuty - Apply', 'Dear {User Name}, {Employee Name} ({Employee Code}) applied for on duty for {Period}.', '{User Name},{Employee Name},{Employee Code},{Period}'),
+  ('OnDuty - Forward', 'Dear {User Name}, the on duty of {Employee Name} ({Employee Code}) for {Period} was forwarded.', '{User Name},{Employee Name},{Employee Code},{Period}'),
+  ('OnDuty - Approved', 'Dear {User Name}, the on duty of {Employee Name} ({Employee Code}) for {Period} was approved.', '{User Name},{Employee Name},{Employee Code},{Period}'),
+  ('OnDuty - Rejected', 'Dear {User Name}, the on duty of {Employee Name} ({Employee Code}) for {Period} was rejected.', '{User Name},{Employee Name},{Employee Code},{Period}');
+INSERT INTO TA_Tbl_SMSTags (Template_Kind, Tags) VALUES
+  ('LateEntry', '{User Name}'), ('LateEntry', '{Employee Name}'), ('LateEntry', '{Employee Code}'), ('LateEntry', '{Date}'),
+  ('EarlyExit', '{User Name}'), ('EarlyExit', '{Employee Name}'), ('EarlyExit', '{Employee Code}'), ('EarlyExit', '{Date}'),
+  ('LessHours', '{User Name}'), ('LessHours', '{Employee Name}'), ('LessHours', '{Employee Code}'), ('LessHours', '{Date}'),
+  ('AbsentSingleDay', '{User Name}'), ('AbsentSingleDay', '{Employee Name}'), ('AbsentSingleDay', '{Employee Code}'), ('AbsentSingleDay', '{Date}'),
+  ('AbsentContinuousDay', '{User Name}'), ('AbsentContinuousDay', '{Employee Name}'), ('AbsentContinuousDay', '{Employee Code}'), ('AbsentContinuousDay', '{Date}'),
+  ('LeaveApplication', '{User Name}'), ('LeaveApplication', '{Employee Name}'), ('LeaveApplication', '{Employee Code}'), ('LeaveApplication', '{Leave Type}'),
+  ('LeaveApplication', '{Period}'), ('LeaveApplication', '{No Of Days}'),
+  ('PermissionApplication', '{User Name}'), ('PermissionApplication', '{Employee Name}'), ('PermissionApplication', '{Employee Code}'),
+  ('PermissionApplication', '{Period}'), ('PermissionApplication', '{No Of Hours}'),
+  ('OnDuty', '{User Name}'), ('OnDuty', '{Employee Name}'), ('OnDuty', '{Employee Code}'), ('OnDuty', '{Period}');
+
+-- G35: the user groups (21: their list, group page, rights and delete) under Masters; change password (54) and reset password (55) under System settings.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (21, 1, 'Menu_Masters_UserGroups', '../Masters/TA_UI_Master_groupView.aspx', 60),
+  (54, 5, 'Menu_ChangePassword', '../System Settings/System_ChangePassword.aspx', 10),
+  (55, 5, 'Menu_ResetPassword', '../System Settings/System_ResetPassword.aspx', 11);
+-- G35: the mail that tells an employee the administrator has reset the password.
+INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
+  ('ResetPassword', '<p><<employee>>,</p><p>Your password has been reset to the default password by the administrator. Please log in with it and change it.</p>');
+
+-- G13: terminal data types (223), under Masters; the terminal makes a data type can be for.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (223, 1, 'Menu_TerminalDatatype', '../Masters/TA_UI_Master_TerminalDatatype.aspx', 55);
+INSERT INTO TA_Tbl_TerminalBrand (KeyValue, DisplayName) VALUES (1, 'Generic');
+
+-- G09: shift patterns (20: the list, its view, add and modify pages), under Masters.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (20, 1, 'Menu_ShiftPattern', '../Masters/TA_UI_Master_ShiftPattern.aspx', 42);
+
+-- G08: shifts (19: the list, its view, add and modify pages), under Masters.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (19, 1, 'Menu_ShiftMaster', '../Masters/TA_UI_Master_ShiftDetails.aspx', 41);
+
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)
   SELECT 1, Page_Id, 1, 1, 1, 1 FROM TA_Tbl_Page;
@@ -103,6 +164,10 @@ INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deleteP
 -- views, whose lists are not built, and the employee page (18), on whose add right the city add page depends.
 INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES
   (1, 225, 1, 1, 1, 1), (1, 227, 1, 1, 1, 1), (1, 18, 1, 1, 1, 1);
+-- G09: the rights that the shift roster view and modify pages check (69), without a menu row (the roster list is in no part).
+INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES (1, 69, 1, 1, 1, 1);
+-- G13 (and G12): the rights that the terminal and terminal data type pages check (page 10), without a menu row.
+INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES (1, 10, 1, 1, 1, 1);
 
 -- G37: the licence mails (to the licence administrators, to the customer, on activation).
 INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES

@@ -35,7 +35,8 @@ namespace Cryptographys
             using (var aes = Create(key))
             using (var dec = aes.CreateDecryptor())
             {
-                byte[] data = Convert.FromBase64String(cipherText ?? "");
+                // A query string hands a "+" back as a space.
+                byte[] data = Convert.FromBase64String((cipherText ?? "").Replace(' ', '+'));
                 return Encoding.UTF8.GetString(dec.TransformFinalBlock(data, 0, data.Length));
             }
         }

@@ -10,6 +10,21 @@ public class Global : HttpApplication
     {
         base.Init();
         BeginRequest += MendPreviousPage;
+        BeginRequest += MendDesignators;
+    }
+
+    /// <summary>Mono's en-GB writes "am"/"pm" where Windows' writes "AM"/"PM", and the shift pages read "AM"/"PM" from their "hh:mm tt" times:
+    /// the request's culture gets Windows' designators.</summary>
+    void MendDesignators(object sender, EventArgs e)
+    {
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        if (culture.DateTimeFormat.AMDesignator == "am")
+        {
+            culture = (System.Globalization.CultureInfo)culture.Clone();
+            culture.DateTimeFormat.AMDesignator = "AM";
+            culture.DateTimeFormat.PMDesignator = "PM";
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
     }
 
     /// <summary>Mono writes a validating postback's own address (__PREVIOUSPAGE) URL-encoded, then takes it for another page's where

@@ -46,6 +46,7 @@ public class Index : Page
         Session["EmpAutoId"] = user["Employee_Auto_Id"];
         Session["EmployeeCodeId"] = user["Employee_Code_Id"];
         Session["userGroup_Id"] = user["UserGroup_Id"];
+        Session["Ses_UserId"] = user["UserGroup_Id"];
         Session["UserGroupName"] = user["GroupName"];
         Session["GradeLevel"] = Convert.ToString(user["Grade_Level"]);
         Session["loginEmailId"] = Convert.ToString(user["Email_Id"]);

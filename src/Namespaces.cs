@@ -64,3 +64,25 @@ namespace ClsEvent
 namespace ClsEventData
 {
 }
+// G35: the group page's imports.
+namespace BLL
+{
+}
+namespace DAL
+{
+}
+// G15: the SMS template list's and the SMS log's imports (the converter namespace of an older NPOI).
+namespace BusinessLayer
+{
+}
+namespace NPOI.HSSF.Converter
+{
+}
+// G09: the shift pattern view's imports.
+namespace TA_BusinessLogicLayer.Configuration
+{
+}
+// G13: the terminal data type list's imports.
+namespace SMS_Attendance
+{
+}

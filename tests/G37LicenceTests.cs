@@ -80,7 +80,6 @@ public class G37LicenceTests : IDisposable
             Assert.Contains("btnLicenseRequest", web.Html);
             string company = Tag + " Company";
             Request(web, company, "2", "10");
-            if (!web.Html.Contains("alert('Unable to send the licence request.')")) File.WriteAllText("/tmp/g37debug.html", web.Url + "\n" + web.Html);
             if (NetworkInterface.GetIsNetworkAvailable())
                 Assert.Contains("alert('Unable to send the licence request.')", web.Html);
             else
@@ -105,7 +104,7 @@ public class G37LicenceTests : IDisposable
             Assert.Contains("alert('Please browse the licence file.')", web.Html);
             Upload(web, "licence.txt", "not a licence");
             Assert.Contains("alert('The selected file is not a licence file.')", web.Html);
-            Upload(web, Tag + ".lic", "not a licence");
+            Upload(web, Tag + ".lic", "not a licence");   // the code cannot decrypt it and ends on the error page
             Assert.EndsWith("/ErrorPage.aspx", web.Url.AbsolutePath);
             Assert.Equal(0L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_Protection")));
         }

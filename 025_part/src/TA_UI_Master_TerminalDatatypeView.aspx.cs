@@ -792,7 +792,7 @@ public partial class Masters_TA_UI_Master_TerminalDatatypeView : Base.BasePage
     /// <param name="e"></param>
     protected void btnModify_Click(object sender, EventArgs e)
     {
-        Response.Redirect("TA_UI_Master_TerminalDatatypeModify.aspx?TerminalDatatype_ID=" + gintTerminalDatatypeID);
+        Response.Redirect("TA_UI_Master_TerminalDatatypeModify.aspx?TerminalDatatype_ID=" + Server.UrlEncode(Cryptographys.Cryptography.Encrypt(Convert.ToString(gintTerminalDatatypeID), "ENCRYPTION_KEY_PLACEHOLDER")));
     }
 
     /// <summary>

@@ -940,7 +940,7 @@ namespace ASP {
                 gstrUserGroupName = Convert.ToString(Session["UserGroupName"]);
             }
             try {
-                TerminalDatatypeID = Convert.ToInt16(Cryptographys.Cryptography.Decrypt(Convert.ToString(Request.QueryString["TerminalDatatype_ID"]), "QUERYSTRING_KEY_PLACEHOLDER"));
+                TerminalDatatypeID = Convert.ToInt16(Cryptographys.Cryptography.Decrypt(Convert.ToString(Request.QueryString["TerminalDatatype_ID"]), "ENCRYPTION_KEY_PLACEHOLDER"));
             } catch {
                 Response.Redirect("MasterLandingPage.aspx");
             }

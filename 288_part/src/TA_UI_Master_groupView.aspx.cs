@@ -88,7 +88,7 @@ public partial class Masters_TA_UI_Master_groupView : Base.BasePage
         if(txt_group == string.Empty)
         {
             Message(rm.GetString("Alert_Pleasetypethegroupnametosearch", ci));
-            grdViewUserGroup.Columns.Clear();
+            grdViewUserGroup.Columns.Clear(); grdViewUserGroup.DataSourceID = "";
             txt_GroupName.Focus();
         }
         else

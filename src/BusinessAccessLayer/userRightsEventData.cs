@@ -50,4 +50,93 @@ public partial class userRightsEventData
             "set @Result=(select case when max(Is_Deleted=0) then 'Exists' when count(*)>0 then '0' else '1' end from TA_Tbl_Additional_WeeklyOff " +
             "where Addl_WeekOff_Day=@Day and Addl_WeekOff_Week=@Week and Addl_WeeklyOff_Id<>@Id and LevelId in (" + units + ")); " + save + "select @Result as Result", args.ToArray());
     }
+    /// <summary>The modules that rights are given on: the top menu rows that open a page or hold pages (pageId, displayName, path, pageGroupId), in the edition given ("": every edition).</summary>
+    public DataSet GetPageName(string version)
+    {
+        return DBHelper.ExecuteDataSet(
+            "select p.Page_Id as pageId, p.Display_Name as displayName, p.Page_Path as path, p.Parent_Id as pageGroupId from TA_Tbl_Page p " +
+            "where p.Parent_Id=0 and (p.Page_Path<>'' or exists(select 1 from TA_Tbl_Page c where c.Parent_Id=p.Page_Id)) " +
+            "and (ifnull(@Version,'')='' or ifnull(p.Edition,'')='' or find_in_set(@Version, p.Edition)) order by p.Page_Order, p.Page_Id", "@Version", version ?? "");
+    }
+
+    /// <summary>The pages under a module at any depth, in menu order, without the headings between (pageid, displayName, parentid: the row above, ReportMenus: 1 under Reports).</summary>
+    public DataSet GetChildMenus(int moduleId)
+    {
+        return DBHelper.ExecuteDataSet(
+            "with recursive c as (select Page_Id, Parent_Id, Display_Name, cast(concat(lpad(Page_Order,6,'0'), lpad(Page_Id,8,'0')) as char(420)) as Sort from TA_Tbl_Page where Parent_Id=@Module " +
+            "union all select p.Page_Id, p.Parent_Id, p.Display_Name, concat(c.Sort, lpad(p.Page_Order,6,'0'), lpad(p.Page_Id,8,'0')) from TA_Tbl_Page p join c on p.Parent_Id=c.Page_Id where length(c.Sort)<400) " +
+            "select Page_Id as pageid, Display_Name as displayName, Parent_Id as parentid, if(@Module=3,1,0) as ReportMenus from c " +
+            "where not exists(select 1 from TA_Tbl_Page s where s.Parent_Id=c.Page_Id) order by Sort", "@Module", moduleId);
+    }
+
+    /// <summary>A user group's rights rows (pageId; addPrv, modifyPrv, deletePrv, viewPrv as True/False).</summary>
+    public DataSet getUserRights(int userGroupId)
+    {
+        DataSet rows = DBHelper.ExecuteDataSet("select Page_Id as pageId, addPrv, modifyPrv, deletePrv, viewPrv from TA_Tbl_UserRights where UserGroup_Id=@Group", "@Group", userGroupId);
+        DataTable rights = new DataTable();
+        rights.Columns.Add("pageId", typeof(int));
+        foreach (string c in new[] { "addPrv", "modifyPrv", "deletePrv", "viewPrv" }) rights.Columns.Add(c, typeof(bool));
+        foreach (DataRow r in rows.Tables[0].Rows)
+            rights.Rows.Add(r["pageId"], System.Convert.ToInt32(r["addPrv"]) == 1, System.Convert.ToInt32(r["modifyPrv"]) == 1, System.Convert.ToInt32(r["deletePrv"]) == 1, System.Convert.ToInt32(r["viewPrv"]) == 1);
+        DataSet ds = new DataSet();
+        ds.Tables.Add(rights);
+        return ds;
+    }
+
+    /// <summary>Keeps a group's rights on a page (page 0: nothing), then gives each row above it the rights that any page under that row holds, so that the menu leads down to the page.</summary>
+    public void insertUserRights(int userGroupId, int pageId, int pageGroupId, int add, int modify, int delete, int view, int modifiedBy)
+    {
+        if (pageId == 0) return;
+        DBHelper.ExecuteNonQuery("insert into TA_Tbl_UserRights(UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) values(@Group, @Page, @Add, @Modify, @Delete, @View) " +
+            "on duplicate key update addPrv=@Add, modifyPrv=@Modify, deletePrv=@Delete, viewPrv=@View",
+            "@Group", userGroupId, "@Page", pageId, "@Add", add, "@Modify", modify, "@Delete", delete, "@View", view);
+        for (int parent = pageGroupId, depth = 0; parent != 0 && parent != pageId && depth < 10; depth++)
+            parent = System.Convert.ToInt32(DBHelper.ExecuteScalar(
+                "insert into TA_Tbl_UserRights(UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) " +
+                "select @Group, @Parent, ifnull(max(r.addPrv),0), ifnull(max(r.modifyPrv),0), ifnull(max(r.deletePrv),0), ifnull(max(r.viewPrv),0) " +
+                "from TA_Tbl_Page p join TA_Tbl_UserRights r on r.Page_Id=p.Page_Id and r.UserGroup_Id=@Group where p.Parent_Id=@Parent " +
+                "on duplicate key update addPrv=values(addPrv), modifyPrv=values(modifyPrv), deletePrv=values(deletePrv), viewPrv=values(viewPrv); " +
+                "select ifnull((select Parent_Id from TA_Tbl_Page where Page_Id=@Parent), 0)", "@Group", userGroupId, "@Parent", parent));
+    }
+
+    /// <summary>A user group's name ("" for an unknown group).</summary>
+    public string selectUserGroupName(int userGroupId)
+    {
+        return System.Convert.ToString(DBHelper.ExecuteScalar("select GroupName from TA_Tbl_UserGroup where UserGroup_Id=@Id", "@Id", userGroupId));
+    }
+
+    /// <summary>The user groups whose name holds the text (groupId, groupName; the flags as True/False: IndividualUsers, HasSpecialRights, ReportsBasedOn, AllowLeaveApprovalPastEntry).</summary>
+    public DataSet SelectUserGroups(string groupName)
+    {
+        return DBHelper.ExecuteDataSet(
+            "select UserGroup_Id as groupId, GroupName as groupName, if(IndividualUsers=1,'True','False') as IndividualUsers, if(HasSpecialRights=1,'True','False') as HasSpecialRights, " +
+            "if(Reports_BasedOn=1,'True','False') as ReportsBasedOn, if(Allow_LeaveApproval_PastEntry=1,'True','False') as AllowLeaveApprovalPastEntry " +
+            "from TA_Tbl_UserGroup where GroupName like concat('%', @Name, '%') order by GroupName", "@Name", (groupName ?? "").Trim());
+    }
+
+    /// <summary>"I" adds a user group, "U" changes group userGroupId; the name comes quoted for SQL ('' for '). The fourth value is not kept.</summary>
+    public void insertUserGroup(string mode, int userGroupId, string groupName, int unused, int individualUsers, int specialRights, string modifiedBy, System.DateTime modifiedDate,
+        int reportsBasedOn, int allowLeaveApprovalPastEntry)
+    {
+        object[] args = { "@Id", userGroupId, "@Name", (groupName ?? "").Replace("''", "'").Trim(), "@Individual", individualUsers, "@Special", specialRights, "@By", modifiedBy,
+            "@Date", modifiedDate, "@Reports", reportsBasedOn, "@Leave", allowLeaveApprovalPastEntry };
+        DBHelper.ExecuteNonQuery(mode == "I"
+            ? "insert into TA_Tbl_UserGroup(GroupName, IndividualUsers, HasSpecialRights, Reports_BasedOn, Allow_LeaveApproval_PastEntry, Modified_By, Modified_Date) values(@Name, @Individual, @Special, @Reports, @Leave, @By, @Date)"
+            : "update TA_Tbl_UserGroup set GroupName=@Name, IndividualUsers=@Individual, HasSpecialRights=@Special, Reports_BasedOn=@Reports, Allow_LeaveApproval_PastEntry=@Leave, " +
+              "Modified_By=@By, Modified_Date=@Date where UserGroup_Id=@Id", args);
+    }
+
+    /// <summary>"C": how many logins and employees a user group is given to (recCount); while any, it can't be deleted.</summary>
+    public DataSet CheckUserGroupForDel(int userGroupId, string mode)
+    {
+        return DBHelper.ExecuteDataSet("select (select count(*) from TA_Tbl_Login where UserGroup_Id=@Id) + " +
+            "(select count(*) from TA_Tbl_Employee where find_in_set(@Id, replace(ifnull(UserGroup_Ids,''),' ',''))) as recCount", "@Id", userGroupId);
+    }
+
+    /// <summary>"D": deletes a user group with its page and level rights.</summary>
+    public void DelUserGroup(int userGroupId, string mode)
+    {
+        DBHelper.ExecuteNonQuery("delete from TA_Tbl_UserRights where UserGroup_Id=@Id; delete from TA_Tbl_LevelRights where UserGroup_Id=@Id; " +
+            "delete from TA_Tbl_UserGroup where UserGroup_Id=@Id", "@Id", userGroupId);
+    }
 }

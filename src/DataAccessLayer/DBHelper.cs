@@ -11,6 +11,9 @@ namespace DataAccessLayer
     /// </summary>
     public static class DBHelper
     {
+        /// <summary>What a save procedure does (ShiftMasterBL: spTMGShiftMaster's operation).</summary>
+        public enum Operation { Inserted = 1, Update = 2 }
+
         static MySqlCommand Command(MySqlConnection con, string sql, object[] args)
         {
             var cmd = new MySqlCommand(sql, con);

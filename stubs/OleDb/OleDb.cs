@@ -3,7 +3,8 @@
 // HDR=NO'"), lists its sheets with GetOleDbSchemaTable(OleDbSchemaGuid.Tables) and fills a DataTable
 // from "select * from [Sheet$]": here NPOI reads the .xls/.xlsx. The terminal set-up pages (257, 307)
 // build SQLOLEDB and Jet .mdb connection strings with OleDbConnectionStringBuilder and check tables
-// through OleDbCommand: those providers are not on this machine, so Open() says so.
+// through OleDbCommand: those providers are not on this machine, so Open() says so, unless the source
+// (the server name) is a workbook: then the SQL Server catalog checks they ask (sysobjects, syscolumns) see its sheets as tables.
 // Compiled into the site so these names win over the framework's.
 using System.Collections.Generic;
 using System.Data.Common;
@@ -39,7 +40,7 @@ namespace System.Data.OleDb
             var b = new DbConnectionStringBuilder { ConnectionString = ConnectionString };
             string provider = Value(b, "Provider"), source = Value(b, "Data Source"), ext = Value(b, "Extended Properties");
             if (ext.IndexOf("Excel", StringComparison.OrdinalIgnoreCase) < 0 && !Regex.IsMatch(source, @"\.xlsx?$", RegexOptions.IgnoreCase))
-                throw new NotSupportedException("The OLE DB provider '" + provider + "' is not available here: only Excel workbooks (.xls, .xlsx) can be opened.");
+                throw new NotSupportedException("The OLE DB provider \"" + provider + "\" is not available here: only Excel workbooks (.xls, .xlsx) can be opened.");
             header = !Regex.IsMatch(ext, @"HDR\s*=\s*NO", RegexOptions.IgnoreCase);
             if (Path.DirectorySeparatorChar == '/') source = source.Replace('\\', '/');
             using (var file = File.OpenRead(source)) book = WorkbookFactory.Create(file);
@@ -110,6 +111,28 @@ namespace System.Data.OleDb
             return t;
         }
 
+        // "select id, name from sysobjects where ... name = ?": the sheet's position (from 1); "select name from syscolumns where id = N|? and name = ?":
+        // the column of that sheet's first row; null when there is none. Other SQL: a sheet's rows.
+        internal object Scalar(string sql, List<OleDbParameter> parameters)
+        {
+            var values = parameters.Select(p => Convert.ToString(p.Value)).ToList();
+            if (Regex.IsMatch(sql, @"\bfrom\s+sysobjects\b", RegexOptions.IgnoreCase))
+            {
+                int index = Sheets().ToList().FindIndex(s => string.Equals(s.SheetName, values.LastOrDefault(), StringComparison.OrdinalIgnoreCase));
+                return index < 0 ? null : (object)(index + 1);
+            }
+            Match m = Regex.Match(sql, @"\bfrom\s+syscolumns\s+where\s+id\s*=\s*(\d+|\?)", RegexOptions.IgnoreCase);
+            if (m.Success)
+            {
+                int id = Convert.ToInt32(m.Groups[1].Value == "?" ? values[0] : m.Groups[1].Value);
+                ISheet sheet = id < 1 || id > book.NumberOfSheets ? null : book.GetSheetAt(id - 1);
+                DataTable t = sheet == null ? new DataTable() : Select("select * from [" + sheet.SheetName + "$]");
+                return t.Columns.Cast<DataColumn>().Select(c => c.ColumnName).FirstOrDefault(c => string.Equals(c, values.LastOrDefault(), StringComparison.OrdinalIgnoreCase));
+            }
+            DataTable rows = Select(sql);
+            return rows.Rows.Count == 0 || rows.Columns.Count == 0 ? null : rows.Rows[0][0];
+        }
+
         static string Value(DbConnectionStringBuilder b, string key)
         {
             object v;
@@ -147,8 +170,7 @@ namespace System.Data.OleDb
 
         public object ExecuteScalar()
         {
-            DataTable t = connection.Select(text);
-            return t.Rows.Count == 0 || t.Columns.Count == 0 ? null : t.Rows[0][0];
+            return connection.Scalar(text, Parameters);
         }
     }
 

@@ -7,6 +7,7 @@
   <a class="leftMenu" href="../Masters/TA_UI_Master_TitleFirstAdd.aspx">Designations</a>
   <a class="leftMenu" href="../Masters/TA_UI_Master_EmployeeTypeList.aspx">Employee types</a>
   <a class="leftMenu" href="../Masters/TA_UI_Master_EmployeeCategorylist.aspx">Employee categories</a>
+  <a class="leftMenu" href="../Masters/TA_UI_Master_ShiftDetails.aspx">Shifts</a>
   <a class="leftMenu" href="../Masters/TA_UI_Master_PunchTypes_List.aspx">Punch types</a>
   <a class="leftMenu" href="../Masters/TA_UI_Master_AttandanceCode.aspx">Attendance codes</a>
   <a class="leftMenu" href="../Masters/TA_UI_Master_OverTimeType.aspx">Overtime types</a>

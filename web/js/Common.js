@@ -1,7 +1,10 @@
 // Messages that the pages hand to the client-side checks, in the user's language.
 var MsgMaximumLength, MsgEnterDate, MsgEnterToDate, MsgCheckDate = [];
 
-function MaxLengthh(message) { MsgMaximumLength = message; }
+// The user groups list hands over its delete question too.
+var MsgConfirmDelete;
+
+function MaxLengthh(message, confirmDelete) { MsgMaximumLength = message; MsgConfirmDelete = confirmDelete; }
 
 // Every page's messages are kept in order too (MsgAlerts), for the checks of the pages that hand over more.
 var MsgAlerts = [];

@@ -15,13 +15,15 @@ namespace Base
         /// <summary>The application object, as the compiled page classes give it.</summary>
         protected HttpApplication ApplicationInstance { get { return Context.ApplicationInstance; } }
 
-        /// <summary>Access check: a group without the view right on the page (0: no page named) goes back to the landing page.</summary>
-        protected void CheckPages(int pageId)
+        /// <summary>Access check: a group without the view right on the page (0: no page named) goes back to the landing page (false).</summary>
+        protected bool CheckPages(int pageId)
         {
             if (pageId != 0 && new Cls_CheckUser().checkRights(pageId, Convert.ToInt32(Session["userGroup_Id"]), "viewPrv").Tables[0].Rows.Count == 0)
             {
                 Response.Redirect("~/landing.aspx");
+                return false;
             }
+            return true;
         }
 
         protected virtual void Page_Load(object sender, EventArgs e)
