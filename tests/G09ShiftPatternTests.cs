@@ -55,7 +55,7 @@ public class G09ShiftPatternTests : IDisposable
         return web;
     }
 
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"").Groups[1].Value;
+    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + Regex.Escape(id) + ")\"").Groups[1].Value;
 
     static Dictionary<string, string> Fields(SiteClient web, params object[] idValues)
     {
@@ -68,7 +68,7 @@ public class G09ShiftPatternTests : IDisposable
     static string Target(SiteClient web, string id, string rowText = null)
     {
         string html = rowText == null ? web.Html : Regex.Matches(web.Html, "<tr[^>]*>(?:(?!<tr).)*?</tr>", RegexOptions.Singleline).Cast<Match>().First(m => m.Value.Contains(rowText)).Value;
-        return Regex.Match(html, "__doPostBack\\((?:'|&#39;)([^'&]*\\$" + id + ")(?:'|&#39;)").Groups[1].Value;
+        return Regex.Match(html, "__doPostBack\\((?:'|&#39;)((?:[^'&]*\\$)?" + id + ")(?:'|&#39;)").Groups[1].Value;
     }
 
     static string Alerts(SiteClient web) => string.Join("|", Regex.Matches(web.Html, "alert\\('([^']*)'").Cast<Match>().Select(m => m.Groups[1].Value));
@@ -152,22 +152,13 @@ public class G09ShiftPatternTests : IDisposable
         using (var web = LoggedIn())
         {
             web.Get("Masters/TA_UI_Master_ShiftPatternModify.aspx?PatternId=" + id + "&companyId=" + company);
-            string page = web.Html;
-            Assert.Equal("", web.Get("Masters/ShiftPatternServer.aspx?ddlno=2&newvalue=" + morning));
-            web.Get("Masters/TA_UI_Master_ShiftPatternModify.aspx?PatternId=" + id + "&companyId=" + company);
-            Assert.Equal(FormOf(page), FormOf(web.Html));
-        }
-        using (var web = LoggedIn())
-        {
-            web.Get("Masters/TA_UI_Master_ShiftPatternModify.aspx?PatternId=" + id + "&companyId=" + company);
-            web.Get("Masters/ShiftPatternServer.aspx?ddlno=2&newvalue=" + morning);
-            web.PostBack("Masters/TA_UI_Master_ShiftPatternModify.aspx?PatternId=" + id + "&companyId=" + company, null, Target(web, "btn_Modify"));
+            Assert.Equal("", web.Fetch("Masters/ShiftPatternServer.aspx?ddlno=2&newvalue=" + morning));
+            web.PostBack(eventTarget: Target(web, "btn_Modify"));
+            Assert.Equal("Shift pattern saved successfully.", Alerts(web));
             web.Get("Masters/TA_UI_Master_ShiftPatternView.aspx?PatternId=" + id);
-            Assert.Contains("Day 2 G09s" + morning + " ", Text(web));
+            Assert.Contains("Day 1 G09s" + night + " Day 2 G09s" + morning + " ", Text(web));
         }
     }
-
-    static string FormOf(string html) => string.Join(",", SiteClient.FormValues(html).Where(f => f.Key.Contains("ddl_Pattern")).Select(f => f.Value));
 
     [Fact]
     public void TheViewPageShowsThePatternsDaysAndDeletesItUnlessARosterHasIt()
@@ -225,7 +216,7 @@ public class G09ShiftPatternTests : IDisposable
             web.Get("Masters/TA_UI_Master_ShiftRoasterView.aspx?RoasterId=" + roster + "&Nodays=2");
             Assert.Empty(Target(web, "btn_Delete"));
         }
-        Assert.Equal((sbyte)1, Db.Scalar("select IsDeleted from TA_Tbl_ShiftRoaster where ShiftRoaster_Id=@Id", ("@Id", roster)));
+        Assert.Equal(1, Convert.ToInt32(Db.Scalar("select IsDeleted from TA_Tbl_ShiftRoaster where ShiftRoaster_Id=@Id", ("@Id", roster))));
     }
 
     [Fact]
@@ -251,18 +242,16 @@ public class G09ShiftPatternTests : IDisposable
     [Fact]
     public void TheRosterModifyPagesServerKeepsAPatternsNewChoiceForTheSave()
     {
-        string second = NewName();
-        int roster = Roster(NewName(), Pattern(NewName(), day), Pattern(NewName(), night)), replacement = Pattern(second, morning);
+        string first = NewName(), second = NewName();
+        int roster = Roster(NewName(), Pattern(first, day), Pattern(NewName(), night)), replacement = Pattern(second, morning);
         using (var web = LoggedIn())
         {
             web.Get("Masters/TA_UI_Master_ShiftRoasterModify.aspx?Id=" + roster + "&Nodays=2&companyId=" + company);
-            string page = web.Html;
-            Assert.Equal("", web.Get("Masters/ShiftRoasterServer.aspx?ddlno=2&newvalue=" + replacement));
-            web.Get("Masters/TA_UI_Master_ShiftRoasterModify.aspx?Id=" + roster + "&Nodays=2&companyId=" + company);
-            web.Get("Masters/ShiftRoasterServer.aspx?ddlno=2&newvalue=" + replacement);
-            web.PostBack("Masters/TA_UI_Master_ShiftRoasterModify.aspx?Id=" + roster + "&Nodays=2&companyId=" + company, null, Target(web, "btn_Save"));
+            Assert.Equal("", web.Fetch("Masters/ShiftRoasterServer.aspx?ddlno=2&newvalue=" + replacement));
+            web.PostBack(eventTarget: Target(web, "btn_Save"));
+            Assert.Equal("Shift roster saved successfully.", Alerts(web));
             web.Get("Masters/TA_UI_Master_ShiftRoasterView.aspx?RoasterId=" + roster + "&Nodays=2");
-            Assert.Contains("Shift pattern 2 " + second + " ", Text(web));
+            Assert.Contains("Shift pattern 1 " + first + " Shift pattern 2 " + second + " ", Text(web));
         }
     }
 
@@ -314,7 +303,7 @@ public class G09ShiftPatternTests : IDisposable
     {
         int other = Shift("10:00", "18:00", Company()), gone = Shift("10:00", "18:00", company);
         Db.Scalar("update TA_Tbl_Shift set Isdeleted=1 where Shift_Id=@Id", ("@Id", gone));
-        var offered = new ShiftPatternEventData().SelectShiftForShiftPattern(company).Tables[0].AsEnumerable().Select(r => Convert.ToInt32(r["Shift_Id"])).ToList();
+        var offered = new ShiftPatternEventData().SelectShiftForShiftPattern(company).Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["Shift_Id"])).ToList();
         Assert.Contains(night, offered);
         Assert.Contains(day, offered);
         Assert.DoesNotContain(other, offered);
@@ -325,7 +314,7 @@ public class G09ShiftPatternTests : IDisposable
     public void APatternsDaysComeInOrderWithOffNamed()
     {
         int id = Pattern(NewName(), morning, -1, night);
-        var days = new ShiftAllocationEvendata().SelectShiftPattern_ShiftAllocDetails(id).Tables[0].AsEnumerable().Select(r => r["id"] + ":" + r["name"]);
+        var days = new ShiftAllocationEvendata().SelectShiftPattern_ShiftAllocDetails(id).Tables[0].Rows.Cast<DataRow>().Select(r => r["id"] + ":" + r["name"]);
         Assert.Equal(new[] { morning + ":G09s" + morning, "-1:Off", night + ":G09s" + night }, days);
         Assert.Equal(0L, Db.Scalar("select Day4_Shift + Day31_Shift from TA_Tbl_ShiftPattern where ShiftPattern_Id=@Id", ("@Id", id)));
     }

@@ -152,6 +152,7 @@ public class G35UserGroupTests : IDisposable
             Assert.Contains("alert('Please type the group name to search.')", web.Html);
             web.PostBack(fields: Fields(web, "txt_GroupName", oldName.Substring(4)), eventTarget: Target(web, "btn_Search"));
             Assert.Single(Regex.Matches(web.Html, "TA_UI_Master_groupEdit.aspx").Cast<Match>());
+            System.IO.File.WriteAllText("/tmp/g35dbg5.html", Row(web, oldName) + "\n-----\n" + web.Html);
             Open(web, "Masters", Regex.Match(Row(web, oldName), "href='(TA_UI_Master_groupEdit.aspx[^']*)'").Groups[1].Value);
             System.IO.File.WriteAllText("/tmp/g35dbg4.html", web.Url + "\n" + web.Html);
             Assert.Equal(oldName, SiteClient.FormValues(web.Html)[Field(web, "txt_groupName")]);

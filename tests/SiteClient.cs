@@ -53,6 +53,9 @@ public class SiteClient : IDisposable
         return part;
     }
 
+    /// <summary>GETs an answer aside, as a page's script does: the last page (Html, Url) stays for the next postback.</summary>
+    public string Fetch(string path) => http.GetStringAsync(path).GetAwaiter().GetResult();
+
     /// <summary>Opens the login page and signs in.</summary>
     public string Login(string user, string password)
     {

@@ -1,5 +1,4 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Masters_TA_UI_Master_LevelRights" MasterPageFile="~/TimeCheck.master" %>
-<asp:Content ContentPlaceHolderID="head" runat="server"><script type="text/javascript" src="../js/Common.js"></script></asp:Content>
 <asp:Content ContentPlaceHolderID="BodyContentPH" runat="server">
   <asp:SiteMapPath ID="site" runat="server" />
   <h3><asp:Label ID="lblHeading" runat="server" /></h3>
