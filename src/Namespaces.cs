@@ -86,3 +86,16 @@ namespace TA_BusinessLogicLayer.Configuration
 namespace SMS_Attendance
 {
 }
+// G11: the organization settings pages' imports (the news list's table adapters: BusinessAccessLayer/NewsEventData.cs).
+namespace DatabaseAccessLayer
+{
+}
+namespace DataAcessLayer
+{
+}
+namespace HumanResources
+{
+}
+namespace ClsDataAccess
+{
+}

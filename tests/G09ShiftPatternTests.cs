@@ -68,7 +68,7 @@ public class G09ShiftPatternTests : IDisposable
     static string Target(SiteClient web, string id, string rowText = null)
     {
         string html = rowText == null ? web.Html : Regex.Matches(web.Html, "<tr[^>]*>(?:(?!<tr).)*?</tr>", RegexOptions.Singleline).Cast<Match>().First(m => m.Value.Contains(rowText)).Value;
-        return Regex.Match(html, "__doPostBack\\((?:'|&#39;)((?:[^'&]*\\$)?" + id + ")(?:'|&#39;)").Groups[1].Value;
+        return Regex.Match(html, "Post[Bb]ack\\((?:'|&#39;|&quot;)((?:[^'&]*\\$)?" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
     }
 
     static string Alerts(SiteClient web) => string.Join("|", Regex.Matches(web.Html, "alert\\('([^']*)'").Cast<Match>().Select(m => m.Groups[1].Value));

@@ -52,11 +52,11 @@ public class G35UserGroupTests : IDisposable
         Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Parent_Id, Level_Name, Level_Type, Is_Deleted) values(@P, @N, 1, @D); select last_insert_id()",
             ("@P", parent), ("@N", name), ("@D", deleted)));
 
-    /// <summary>Signed in as a new user whose group manages the user groups and resets passwords.</summary>
+    /// <summary>Signed in as a new user whose group manages the user groups and resets passwords (the group page asks for the view right on 228 too).</summary>
     static SiteClient Manager()
     {
         var web = new SiteClient();
-        web.Login(User(Group(NewName("managers"), 1, 21, 5, 54, 55), "manage1").login, "manage1");
+        web.Login(User(Group(NewName("managers"), 1, 21, 228, 5, 54, 55), "manage1").login, "manage1");
         return web;
     }
 
@@ -148,13 +148,10 @@ public class G35UserGroupTests : IDisposable
         {
             web.Get("Masters/TA_UI_Master_groupView.aspx");
             web.PostBack(fields: Fields(web, "txt_GroupName", " "), eventTarget: Target(web, "btn_Search"));
-            System.IO.File.WriteAllText("/tmp/g35dbg1.html", web.Status + "\n" + web.Html);
             Assert.Contains("alert('Please type the group name to search.')", web.Html);
             web.PostBack(fields: Fields(web, "txt_GroupName", oldName.Substring(4)), eventTarget: Target(web, "btn_Search"));
             Assert.Single(Regex.Matches(web.Html, "TA_UI_Master_groupEdit.aspx").Cast<Match>());
-            System.IO.File.WriteAllText("/tmp/g35dbg5.html", Row(web, oldName) + "\n-----\n" + web.Html);
             Open(web, "Masters", Regex.Match(Row(web, oldName), "href='(TA_UI_Master_groupEdit.aspx[^']*)'").Groups[1].Value);
-            System.IO.File.WriteAllText("/tmp/g35dbg4.html", web.Url + "\n" + web.Html);
             Assert.Equal(oldName, SiteClient.FormValues(web.Html)[Field(web, "txt_groupName")]);
             web.PostBack(fields: Fields(web, "txt_groupName", newName, "rbtnIndUsers", "Yes", "cbSpecialRights", "on"), eventTarget: Target(web, "btn_save"));
             Assert.Contains("alert('Saved successfully.');location.replace('TA_UI_Master_groupView.aspx');", web.Html);
@@ -194,7 +191,6 @@ public class G35UserGroupTests : IDisposable
             web.PostBack(fields: Fields(web, "txt_EmployeeId", "G35TNOBODY"), eventTarget: Target(web, "btn_Reset1"));
             Assert.Contains("alert('Invalid employee ID.')", web.Html);
             web.PostBack(fields: Fields(web, "txt_EmployeeId", staff.code), eventTarget: Target(web, "btn_Reset1"));
-            System.IO.File.WriteAllText("/tmp/g35dbg2.html", web.Status + "\n" + web.Html);
             Assert.Contains("alert('The password has been reset and the employee has been informed by e-mail.')", web.Html);
         }
         Assert.Equal("<ENCRYPTED_DEFAULT_PASSWORD>", Db.Scalar("select Password from TA_Tbl_Login where Login_Name=@L", ("@L", staff.login)));
@@ -220,10 +216,10 @@ public class G35UserGroupTests : IDisposable
             web.Get("Masters/TA_UI_Master_getOrg.aspx?level=" + unit + "&ses=0&ctr=1");
             web.Get("System%20Settings/Resetpassword_Popup.aspx?Txt=ctl00_BodyContentPH_txt_EmployeeId");
             web.PostBack(eventTarget: "butGo");
-            System.IO.File.WriteAllText("/tmp/g35dbg3.html", web.Status + "\n" + web.Html);
-            Assert.Matches("type=\"radio\"[^>]*value=\"" + staff.code + "\"[^>]*checked", web.Html);
+            Assert.Matches("<input value=\"" + staff.code + "\"[^>]*type=\"radio\"[^>]*checked", web.Html);
             Assert.Contains("<td>" + staff.code + "</td>", web.Html);
-            Assert.Matches("id=\"hdnTxtField\" value=\"ctl00_BodyContentPH_txt_EmployeeId\"", web.Html);
+            Assert.Equal("ctl00_BodyContentPH_txt_EmployeeId", SiteClient.FormValues(web.Html)["hdnTxtField"]);
+            Assert.Equal(staff.code, SiteClient.FormValues(web.Html)["hdnEmployeeCodeId"]);
         }
     }
 

@@ -36,7 +36,9 @@ public class SiteClient : IDisposable
         if (submitButton != null) form[submitButton] = Attr(Regex.Match(Html, "<input[^>]*name=\"" + Regex.Escape(submitButton) + "\"[^>]*>").Value, "value") ?? submitButton;
         var action = Attr(Regex.Match(Html, "<form[^>]*>", RegexOptions.IgnoreCase).Value, "action");
         var target = string.IsNullOrEmpty(action) ? Url : new Uri(Url, WebUtility.HtmlDecode(action));
-        HttpContent content = new FormUrlEncodedContent(form);
+        // Encoded here: FormUrlEncodedContent refuses a value over 65519 characters (a large view state).
+        HttpContent content = new StringContent(string.Join("&", form.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value))),
+            System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
         if (files != null)
         {
             var multi = new MultipartFormDataContent();

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using System.DirectoryServices;
-using Cryptography;
 using Cryptographys;
 
 

@@ -58,8 +58,7 @@ public partial class ShiftPatternEventData
     /// <summary>The live shifts a company's pattern may use: the company's own and those of every unit (Level_Id 0).</summary>
     public DataSet SelectShiftForShiftPattern(int companyId)
     {
-        return DBHelper.ExecuteDataSet(
-            "select Shift_Id, Shift_ShortName from TA_Tbl_Shift where Isdeleted=0 and (Level_Id=0 or Level_Id=@Company) order by Shift_ShortName", "@Company", companyId);
+        return new ShiftEvenData().SearchShift(0, companyId);
     }
 
     /// <summary>How many other live patterns of the company have the name.</summary>

@@ -159,23 +159,22 @@ public partial class cls_Common
         message.IsBodyHtml = true;
         client.Send(message);
     }
-    /// <summary>How many logins of the employee have this password hash (0: a wrong password).</summary>
+
+    /// <summary>How many logins of the employee have this password hash (0: a wrong password); only the signed-in login when there is one.</summary>
     public int CheckPassword(string employeeId, string passwordHash)
     {
-        return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_Login where Employee_Auto_Id=@Emp and Password=@Password" + SignedInLogin(),
-            "@Emp", employeeId, "@Password", passwordHash, "@Login", SignedInLoginName()));
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_Login where Employee_Auto_Id=@Emp and Password=@Password and (@Login='' or Login_Name=@Login)",
+            "@Emp", employeeId, "@Password", passwordHash, "@Login", SignedInLogin()));
     }
 
-    /// <summary>Sets the employee's password hash: on the signed-in login when there is one, else on every login of the employee.</summary>
+    /// <summary>Sets the password hash of the employee's signed-in login, or of all the employee's logins when no one is signed in.</summary>
     public void UpdatePassword(string employeeId, string passwordHash)
     {
-        DBHelper.ExecuteNonQuery("update TA_Tbl_Login set Password=@Password where Employee_Auto_Id=@Emp" + SignedInLogin(),
-            "@Emp", employeeId, "@Password", passwordHash, "@Login", SignedInLoginName());
+        DBHelper.ExecuteNonQuery("update TA_Tbl_Login set Password=@Password where Employee_Auto_Id=@Emp and (@Login='' or Login_Name=@Login)",
+            "@Emp", employeeId, "@Password", passwordHash, "@Login", SignedInLogin());
     }
 
-    static string SignedInLogin() { return " and (@Login='' or Login_Name=@Login)"; }
-
-    static string SignedInLoginName()
+    static string SignedInLogin()
     {
         var context = System.Web.HttpContext.Current;
         return context != null && context.Session != null ? Convert.ToString(context.Session["UserID"]) : "";

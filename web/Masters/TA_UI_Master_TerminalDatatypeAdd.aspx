@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Masters_TA_UI_Master_TerminalDatatypeAdd" MasterPageFile="~/TimeCheck.master" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Masters_TA_UI_Master_TerminalDatatypeAdd" MasterPageFile="~/TimeCheck.master" EnableEventValidation="false" %>
 <asp:Content ContentPlaceHolderID="head" runat="server"><script type="text/javascript" src="../js/TerminalDatatype.js"></script></asp:Content>
 <asp:Content ContentPlaceHolderID="BodyContentPH" runat="server">
   <asp:SiteMapPath ID="site" runat="server" /> <asp:Label ID="lbl_HeaderTerminalDatatype" runat="server" /> <asp:Label ID="lbl_IndicatesMandatoryFields" runat="server" /><br />
