@@ -220,7 +220,9 @@ CREATE TABLE TA_Tbl_NewsEvents (
   NewsEventToDate DATE NULL,
   NewsEventActive TINYINT NOT NULL DEFAULT 1,
   Left_News TINYINT NOT NULL DEFAULT 0,
-  Right_News TINYINT NOT NULL DEFAULT 0
+  Right_News TINYINT NOT NULL DEFAULT 0,
+  -- G11: news deleted from the list (to be restored), who changed it last.
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
 
 -- The customer logo shown in the headers.
@@ -602,3 +604,52 @@ CREATE TABLE TA_Tbl_ShiftRoaster (
   IsDeleted TINYINT NOT NULL DEFAULT 0,
   Modified_By INT NULL
 );
+
+-- G11: a company's shift settings (one row per company; times as 'hh:mm' texts). The general tab ("Gen") and the overtime and
+-- comp-off tab ("OT") each save their own columns; the OT round-off ranges of a setting (times 'hh:mm' and in minutes).
+CREATE TABLE TA_Tbl_ShiftSettings (
+  ShiftSettingId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  CompanyId INT NOT NULL UNIQUE,
+  maxHoursBeforeShift VARCHAR(10) NULL, maxHoursAfterShift VARCHAR(10) NULL, ShiftBreak VARCHAR(10) NULL, ShiftMaxBreak VARCHAR(10) NULL,
+  WorkingHoursMonth VARCHAR(10) NULL, WorkingHoursWeek VARCHAR(10) NULL, MaxHoursBeforeShift_24HrsShift VARCHAR(10) NULL,
+  WeeklyOffStartHours_24HrsShift VARCHAR(10) NULL, DefaultMonthClosureDate DATE NULL, WeeklyOffStartHours VARCHAR(10) NULL,
+  IgnoreDuplicatePunch INT NOT NULL DEFAULT 0, PunchInterval VARCHAR(10) NULL, NoOfSuccessiveDaysInYear INT NOT NULL DEFAULT 0,
+  LateEntry INT NOT NULL DEFAULT 0, EarlyEntry INT NOT NULL DEFAULT 0, EarlyExit INT NOT NULL DEFAULT 0, LateExit INT NOT NULL DEFAULT 0,
+  IsLunchDeduction TINYINT(1) NOT NULL DEFAULT 0, LunchDeductionHours VARCHAR(10) NOT NULL DEFAULT '00:00',
+  CumulativeWeekStartDay VARCHAR(2) NOT NULL DEFAULT '1', CumulativeWeekEndDay VARCHAR(2) NOT NULL DEFAULT '7',
+  DefaultLunchHours VARCHAR(10) NOT NULL DEFAULT '01:00', MaxLunchHours VARCHAR(10) NOT NULL DEFAULT '00:10', MaxWorkPlaceInHours VARCHAR(10) NOT NULL DEFAULT '00:40',
+  FirstAndLast TINYINT(1) NOT NULL DEFAULT 0, No_Instances INT NOT NULL DEFAULT 0, No_LeaveDeduction DOUBLE NOT NULL DEFAULT 0,
+  HolidayOT VARCHAR(10) NULL, WeekOffOT VARCHAR(10) NULL, otOption VARCHAR(20) NOT NULL DEFAULT 'Holiday', IsFlexible INT NOT NULL DEFAULT 0,
+  FlexibleFlag INT NOT NULL DEFAULT 0, OTRoundoffEnable INT NOT NULL DEFAULT 0, FullDayAttendance INT NOT NULL DEFAULT 1, halfdayAttendance INT NOT NULL DEFAULT 1,
+  AfterShiftTime INT NOT NULL DEFAULT 0, BeforeShiftTime INT NOT NULL DEFAULT 0, DefinedWorkhrs INT NOT NULL DEFAULT 0,
+  CompensationValitityDays INT NOT NULL DEFAULT 0, HalfDayCompOff VARCHAR(10) NOT NULL DEFAULT '00:00', FullDayCompOff VARCHAR(10) NOT NULL DEFAULT '00:00',
+  VaildityCompOffDays INT NOT NULL DEFAULT 0, Flexi_AfterShiftTime INT NOT NULL DEFAULT 0, Flexi_BeforeShiftTime INT NOT NULL DEFAULT 0,
+  Flexi_DefinedWorkhrs INT NOT NULL DEFAULT 0, Carry_Forward_COff_Year INT NOT NULL DEFAULT 0, isRequestingforCompOff INT NOT NULL DEFAULT 0,
+  Modified_By INT NULL, Modified_Date DATETIME NULL
+);
+CREATE TABLE TA_Tbl_OTRoundoff (
+  OTRoundoff_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ShiftSettingId INT NOT NULL,
+  StartTime VARCHAR(5) NOT NULL, EndTime VARCHAR(5) NOT NULL, StartMinutes FLOAT NOT NULL, EndMinutes FLOAT NOT NULL, RoundedAs VARCHAR(5) NOT NULL
+);
+
+-- G11: whether a company's shift patterns, rosters, overtime, leave, permission, manual entry and on duty need approval.
+CREATE TABLE TA_Tbl_ApprovalSettings (
+  CompanyId INT NOT NULL PRIMARY KEY,
+  Pattern TINYINT(1) NOT NULL DEFAULT 0, Roster TINYINT(1) NOT NULL DEFAULT 0, OTApproval TINYINT(1) NOT NULL DEFAULT 0,
+  LeaveSanction TINYINT(1) NOT NULL DEFAULT 0, PermissionSanction TINYINT(1) NOT NULL DEFAULT 0, ManualEntry TINYINT(1) NOT NULL DEFAULT 0,
+  ODEntry TINYINT(1) NOT NULL DEFAULT 0, Approval TINYINT(1) NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL
+);
+
+-- G11: CC mail groups: for a company's (LevelID) designation, the user groups that get a copy of the planned and unplanned
+-- leave, other and on-duty approval mails, and whether the second level gets the planned and unplanned ones.
+CREATE TABLE TA_Tbl_CCGroup (
+  CCGroupID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  LevelID INT NOT NULL, DesignationID INT NOT NULL,
+  MailTo_SecondLevel_Planned TINYINT NOT NULL DEFAULT 0, MailTo_SecondLevel_UnPlanned TINYINT NOT NULL DEFAULT 0,
+  UNIQUE (LevelID, DesignationID)
+);
+CREATE TABLE TA_Tbl_CCGroup_Planned (CCGroupID INT NOT NULL, CC_Planned INT NOT NULL, PRIMARY KEY (CCGroupID, CC_Planned));
+CREATE TABLE TA_Tbl_CCGroup_UnPlanned (CCGroupID INT NOT NULL, CC_UnPlanned INT NOT NULL, PRIMARY KEY (CCGroupID, CC_UnPlanned));
+CREATE TABLE TA_Tbl_CCGroup_Others (CCGroupID INT NOT NULL, CC_Others INT NOT NULL, PRIMARY KEY (CCGroupID, CC_Others));
+CREATE TABLE TA_Tbl_CCGroup_ODApproval (CCGroupID INT NOT NULL, CC_ODApproval INT NOT NULL, PRIMARY KEY (CCGroupID, CC_ODApproval));

@@ -60,7 +60,10 @@ public class Index : Page
         foreach (DataRow row in settings.Rows)
         {
             string name = Convert.ToString(row["Setting_Name"]);
-            if (name == "MDateFormat" || name == "MTimeFormat" || name == "IDateFormat" || name == "ITimeFormat" || name == "ReportsBasedOn")
+            // G11: the shift settings page's report week and month, and its directory sign-in settings (My preferences).
+            if (name == "MDateFormat" || name == "MTimeFormat" || name == "IDateFormat" || name == "ITimeFormat" || name == "ReportsBasedOn" || name == "WeekStartDay"
+                || name == "WeekEndDay" || name == "MonthStartDay" || name == "MonthEndDay" || name == "IsDomain" || name == "DomainName" || name == "DomainAdminUserName"
+                || name == "DomainAdminPassword")
                 Session[name] = Convert.ToString(row["Setting_Value"]);
         }
         Session["DateFormat"] = Session["MDateFormat"];

@@ -86,7 +86,10 @@ namespace TA_BusinessLogicLayer.Configuration
 namespace SMS_Attendance
 {
 }
-// G11: the organization settings pages' imports (the news list's table adapters: BusinessAccessLayer/NewsEventData.cs).
+// G11: the organization settings pages' imports (the news list's data source is NewsEventData).
+namespace BusinessAccessLayer.Masters.NewsEventsTableAdapters
+{
+}
 namespace DatabaseAccessLayer
 {
 }
@@ -97,5 +100,21 @@ namespace HumanResources
 {
 }
 namespace ClsDataAccess
+{
+}
+// G40: the report viewer's imports.
+namespace BusinessAccessLayer.Admin
+{
+}
+namespace BusinessAccessLayer.Main.AttendanceReports
+{
+}
+namespace Bdev.Net.Dal
+{
+}
+namespace TA_SubP.Employee.Reports
+{
+}
+namespace iTextSharp.text.pdf
 {
 }

@@ -75,4 +75,17 @@ public class FoundationTests
             Assert.Contains("TA_UI_Valid.CheckDemo", web.Html);
         }
     }
+
+    [Theory]
+    [InlineData("btnLicenseRequest", "/System%20Settings/SystemSetting_LicenseRequest.aspx")]
+    [InlineData("btnUpdateLicense", "/System%20Settings/SystemSetting_LicenseUpdater.aspx")]
+    public void TheGatesLicenceButtonsOpenTheLicencePages(string button, string page)
+    {
+        using (var web = new SiteClient())
+        {
+            web.Login("admin", "admin");
+            web.PostBack(eventTarget: button);
+            Assert.Equal(page, web.Url.AbsolutePath);
+        }
+    }
 }

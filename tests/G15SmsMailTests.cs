@@ -242,7 +242,10 @@ public class G15SmsMailTests : IDisposable
         }
         finally
         {
+            // The settings as they were; the site restarts on the change (as on the save): the next request waits for it.
             if (!File.ReadAllBytes(config).SequenceEqual(original)) File.WriteAllBytes(config, original);
+            System.Threading.Thread.Sleep(2000);
+            using (var web = new SiteClient()) web.Get("Index.aspx");
         }
     }
 

@@ -13,8 +13,6 @@ using System.IO;
 
 public partial class Reports_ReportViewer : System.Web.UI.Page
 {
-    public DataTable dtHdr;
-    public DataTable dtSource;
 
     //------------------------------------------------Audit Trail Report Details---------------------------------------------------------------------//
     public void LoadAuditTrailReport()

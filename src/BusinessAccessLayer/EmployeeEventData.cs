@@ -485,4 +485,10 @@ public partial class EmployeeEventData
             "select e.Employee_Auto_Id as Employee_Id, e.Employee_Code_Id, " + FullName + " as Employee_Name from TA_Tbl_Employee e " +
             "where e.Is_Deleted=0 and (@Level<=0 or e.Level_Id in (select Level_Id from u)) order by Employee_Name", "@Level", level);
     }
+
+    /// <summary>G11: the log-out time of a login that the login list signs out.</summary>
+    public void UpdateLastLogout(string loginName)
+    {
+        InsertUpdateLastLogout(loginName);
+    }
 }

@@ -145,4 +145,20 @@ public partial class ShiftEvenData
         SaveShift(levelId, shiftId, name, shortName, description, new[] { shiftIn, shiftOut, firstHalfStart, firstHalfEnd, secondHalfStart, secondHalfEnd, break1Start, break1End,
             break2Start, break2End, break3Start, break3End }, graceIn, graceOut, minOT, maxOT, overTimeWorkingDays, totalHours, firstHalfHours, secondHalfHours, modifiedBy, defaultShift, freeScan, 0);
     }
+
+    // G11: the approval settings of a company (the shift settings page saves them, its approval answer reads them).
+    /// <summary>The company's approval flags (Pattern, Roster, ManualEntry, LeaveSanction, ODEntry, PermissionSanction, OTApproval, Approval); no row when never saved.</summary>
+    public DataSet SelectApprovalSettings(int companyId)
+    {
+        return DBHelper.ExecuteDataSet("select Pattern, Roster, ManualEntry, LeaveSanction, ODEntry, PermissionSanction, OTApproval, Approval from TA_Tbl_ApprovalSettings " +
+            "where CompanyId=@Company", "@Company", companyId);
+    }
+
+    public void InsertUpdateApprovalSettings(int companyId, int pattern, int roster, int overTime, int leaveSanction, int permissionSanction, int manualEntry, int onDuty,
+        int approval, int modifiedBy)
+    {
+        DBHelper.ExecuteNonQuery("replace into TA_Tbl_ApprovalSettings(CompanyId, Pattern, Roster, OTApproval, LeaveSanction, PermissionSanction, ManualEntry, ODEntry, Approval, " +
+            "Modified_By, Modified_Date) values(@Company, @P, @R, @OT, @L, @PS, @M, @OD, @A, @By, now())", "@Company", companyId, "@P", pattern, "@R", roster, "@OT", overTime,
+            "@L", leaveSanction, "@PS", permissionSanction, "@M", manualEntry, "@OD", onDuty, "@A", approval, "@By", modifiedBy);
+    }
 }

@@ -12,4 +12,14 @@ public partial class ShiftExchange
             "SSL_Enable=@Ssl, Authentication=@Auth, User_Name=@User, Password=@Pw, Modified_Date=now()",
             "@From", fromId, "@Host", host, "@Port", port, "@Ssl", sslEnable, "@Auth", authentication, "@User", authentication == 1 ? userName : "", "@Pw", password);
     }
+
+    /// <summary>G11: the date and time formats (shown and, through Web.config, typed) and the directory sign-in settings of My preferences; the next login reads them.</summary>
+    public void InsertorUpdate_DateandTimeFormat(string dateFormat, string timeFormat, int modifiedBy, int isDomain, string domainName, string domainAdminUserName, string domainAdminPassword)
+    {
+        var settings = System.Configuration.ConfigurationManager.AppSettings;
+        DBHelper.ExecuteNonQuery("replace into TA_Tbl_Settings(Setting_Name, Setting_Value) values('MDateFormat', @MD), ('MTimeFormat', @MT), ('IDateFormat', @ID), " +
+            "('ITimeFormat', @IT), ('IsDomain', @IsDomain), ('DomainName', @Domain), ('DomainAdminUserName', @User), ('DomainAdminPassword', @Pw)",
+            "@MD", dateFormat, "@MT", timeFormat, "@ID", settings[dateFormat] ?? dateFormat, "@IT", settings[timeFormat] ?? timeFormat, "@IsDomain", isDomain,
+            "@Domain", domainName, "@User", domainAdminUserName, "@Pw", domainAdminPassword);
+    }
 }

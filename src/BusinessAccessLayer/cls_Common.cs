@@ -129,7 +129,7 @@ public partial class cls_Common
     public DataSet getNewsBanner(string position)
     {
         return DBHelper.ExecuteDataSet(
-            "select NewsEvent_Id, NewsEventTitle, NewsEventDescription from TA_Tbl_NewsEvents where NewsEventActive=1 " +
+            "select NewsEvent_Id, NewsEventTitle, NewsEventDescription from TA_Tbl_NewsEvents where NewsEventActive=1 and Is_Deleted=0 " +
             "and (case when @Position='RightNewsEvent' then Right_News else Left_News end)=1 " +
             "and curdate() between ifnull(NewsEventFromDate, curdate()) and ifnull(NewsEventToDate, curdate()) order by NewsEvent_Id desc",
             "@Position", position);
@@ -178,5 +178,11 @@ public partial class cls_Common
     {
         var context = System.Web.HttpContext.Current;
         return context != null && context.Session != null ? Convert.ToString(context.Session["UserID"]) : "";
+    }
+
+    /// <summary>G11: a date ("D") typed in the display format as yyyy-MM-dd, as DateConvertion.</summary>
+    public string DateTimeConvertion(string format, string date, string kind)
+    {
+        return DateConvertion(format, date);
     }
 }

@@ -1,0 +1,6 @@
+using System.Data;
+
+/// <summary>Report header tables.</summary>
+public partial class HeaderInformation
+{
+}

@@ -1,0 +1,2 @@
+<%@ Page Language="C#" %>
+<% Response.Redirect("~/System Settings/SystemSetting_LicenseUpdater.aspx"); %>
