@@ -268,7 +268,27 @@ CREATE TABLE TA_Tbl_Terminal (
   Terminal_Name VARCHAR(200) NULL,
   Terminal_Description VARCHAR(500) NULL,
   TerminalDatatype_ID INT NOT NULL DEFAULT 0,
-  IsDeleted TINYINT(1) NOT NULL DEFAULT 0
+  IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL, Modified_Date DATETIME NULL -- G12
+);
+
+-- G12: entrances (a unit's door: its in and out terminals, in order; Reader_Id is the Terminal_Id).
+CREATE TABLE TA_Tbl_Entrance (
+  Entrance_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Entrance_Name VARCHAR(200) NOT NULL,
+  Entrance_Description VARCHAR(500) NULL,
+  Level_Id INT NOT NULL DEFAULT 0,
+  NoOfInTerminals INT NOT NULL DEFAULT 0,
+  NoOfOutTerminals INT NOT NULL DEFAULT 0,
+  IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL, Modified_Date DATETIME NULL
+);
+CREATE TABLE TA_Tbl_EntranceTerminal (
+  Entrance_Id INT NOT NULL,
+  Direction VARCHAR(3) NOT NULL,
+  Position INT NOT NULL,
+  Reader_Id INT NOT NULL,
+  PRIMARY KEY (Entrance_Id, Direction, Position)
 );
 
 -- Raw punches as read from the terminals: a punch type whose terminal and value were recorded can't be changed or deleted.
@@ -605,6 +625,29 @@ CREATE TABLE TA_Tbl_ShiftRoaster (
   Modified_By INT NULL
 );
 
+-- G40 (the shift reports; the shift allocation pages write them): an employee's shift of each day of a month, permanent and
+-- temporary (which goes before the permanent one): a shift id, -1 off, 0 none.
+CREATE TABLE TA_Tbl_PermanentShiftAllocation (
+  EmployeeId INT NOT NULL, Year INT NOT NULL, Month INT NOT NULL,
+  Day1Shift INT NOT NULL DEFAULT 0, Day2Shift INT NOT NULL DEFAULT 0, Day3Shift INT NOT NULL DEFAULT 0, Day4Shift INT NOT NULL DEFAULT 0, Day5Shift INT NOT NULL DEFAULT 0, Day6Shift INT NOT NULL DEFAULT 0,
+  Day7Shift INT NOT NULL DEFAULT 0, Day8Shift INT NOT NULL DEFAULT 0, Day9Shift INT NOT NULL DEFAULT 0, Day10Shift INT NOT NULL DEFAULT 0, Day11Shift INT NOT NULL DEFAULT 0, Day12Shift INT NOT NULL DEFAULT 0,
+  Day13Shift INT NOT NULL DEFAULT 0, Day14Shift INT NOT NULL DEFAULT 0, Day15Shift INT NOT NULL DEFAULT 0, Day16Shift INT NOT NULL DEFAULT 0, Day17Shift INT NOT NULL DEFAULT 0, Day18Shift INT NOT NULL DEFAULT 0,
+  Day19Shift INT NOT NULL DEFAULT 0, Day20Shift INT NOT NULL DEFAULT 0, Day21Shift INT NOT NULL DEFAULT 0, Day22Shift INT NOT NULL DEFAULT 0, Day23Shift INT NOT NULL DEFAULT 0, Day24Shift INT NOT NULL DEFAULT 0,
+  Day25Shift INT NOT NULL DEFAULT 0, Day26Shift INT NOT NULL DEFAULT 0, Day27Shift INT NOT NULL DEFAULT 0, Day28Shift INT NOT NULL DEFAULT 0, Day29Shift INT NOT NULL DEFAULT 0, Day30Shift INT NOT NULL DEFAULT 0,
+  Day31Shift INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (EmployeeId, Year, Month)
+);
+CREATE TABLE TA_Tbl_TemporaryShiftAllocation (
+  EmployeeId INT NOT NULL, Year INT NOT NULL, Month INT NOT NULL,
+  Day1Shift INT NOT NULL DEFAULT 0, Day2Shift INT NOT NULL DEFAULT 0, Day3Shift INT NOT NULL DEFAULT 0, Day4Shift INT NOT NULL DEFAULT 0, Day5Shift INT NOT NULL DEFAULT 0, Day6Shift INT NOT NULL DEFAULT 0,
+  Day7Shift INT NOT NULL DEFAULT 0, Day8Shift INT NOT NULL DEFAULT 0, Day9Shift INT NOT NULL DEFAULT 0, Day10Shift INT NOT NULL DEFAULT 0, Day11Shift INT NOT NULL DEFAULT 0, Day12Shift INT NOT NULL DEFAULT 0,
+  Day13Shift INT NOT NULL DEFAULT 0, Day14Shift INT NOT NULL DEFAULT 0, Day15Shift INT NOT NULL DEFAULT 0, Day16Shift INT NOT NULL DEFAULT 0, Day17Shift INT NOT NULL DEFAULT 0, Day18Shift INT NOT NULL DEFAULT 0,
+  Day19Shift INT NOT NULL DEFAULT 0, Day20Shift INT NOT NULL DEFAULT 0, Day21Shift INT NOT NULL DEFAULT 0, Day22Shift INT NOT NULL DEFAULT 0, Day23Shift INT NOT NULL DEFAULT 0, Day24Shift INT NOT NULL DEFAULT 0,
+  Day25Shift INT NOT NULL DEFAULT 0, Day26Shift INT NOT NULL DEFAULT 0, Day27Shift INT NOT NULL DEFAULT 0, Day28Shift INT NOT NULL DEFAULT 0, Day29Shift INT NOT NULL DEFAULT 0, Day30Shift INT NOT NULL DEFAULT 0,
+  Day31Shift INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (EmployeeId, Year, Month)
+);
+
 -- G11: a company's shift settings (one row per company; times as 'hh:mm' texts). The general tab ("Gen") and the overtime and
 -- comp-off tab ("OT") each save their own columns; the OT round-off ranges of a setting (times 'hh:mm' and in minutes).
 CREATE TABLE TA_Tbl_ShiftSettings (
@@ -653,3 +696,66 @@ CREATE TABLE TA_Tbl_CCGroup_Planned (CCGroupID INT NOT NULL, CC_Planned INT NOT 
 CREATE TABLE TA_Tbl_CCGroup_UnPlanned (CCGroupID INT NOT NULL, CC_UnPlanned INT NOT NULL, PRIMARY KEY (CCGroupID, CC_UnPlanned));
 CREATE TABLE TA_Tbl_CCGroup_Others (CCGroupID INT NOT NULL, CC_Others INT NOT NULL, PRIMARY KEY (CCGroupID, CC_Others));
 CREATE TABLE TA_Tbl_CCGroup_ODApproval (CCGroupID INT NOT NULL, CC_ODApproval INT NOT NULL, PRIMARY KEY (CCGroupID, CC_ODApproval));
+
+-- G39: the month closures (a company's pay period: OrgLevel_Id, month name, year, dates) whose processed payroll is exported.
+CREATE TABLE TA_Tbl_MonthClosure (
+  MonthClosure_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  OrgLevel_Id INT NOT NULL, MonthClosure_Month VARCHAR(20) NOT NULL, MonthClosure_Year INT NOT NULL,
+  MonthClosure_StartDate DATE NOT NULL, MonthClosure_EndDate DATE NOT NULL, MonthClosure_ClosingDate DATE NULL,
+  YearSettings_Id INT NULL, Process_Flag TINYINT NOT NULL DEFAULT 0, Created_By INT NULL, Created_Date DATETIME NULL
+);
+-- G39: the processed payroll of a month closure that the data export reads: per employee (summarized), per day (daily), leave.
+CREATE TABLE TA_Tbl_PayrollSummary (
+  MonthClosure_Id INT NOT NULL, Employee_Auto_Id INT NOT NULL,
+  PresentDays DECIMAL(6,2) NOT NULL DEFAULT 0, AbsentDays DECIMAL(6,2) NOT NULL DEFAULT 0, LeaveDays DECIMAL(6,2) NOT NULL DEFAULT 0,
+  WeekOffDays DECIMAL(6,2) NOT NULL DEFAULT 0, HolidayDays DECIMAL(6,2) NOT NULL DEFAULT 0, WorkedHours DECIMAL(8,2) NOT NULL DEFAULT 0,
+  NormOTMins INT NOT NULL DEFAULT 0, WeekOffOTMins INT NOT NULL DEFAULT 0, HolidayOTMins INT NOT NULL DEFAULT 0,
+  LateMins INT NOT NULL DEFAULT 0, EarlyMins INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (MonthClosure_Id, Employee_Auto_Id)
+);
+CREATE TABLE TA_Tbl_PayrollDaily (
+  MonthClosure_Id INT NOT NULL, Employee_Auto_Id INT NOT NULL, Att_Date DATE NOT NULL,
+  Attn_Code VARCHAR(10) NOT NULL DEFAULT '', In_Time DATETIME NULL, Out_Time DATETIME NULL,
+  WorkedHours DECIMAL(6,2) NOT NULL DEFAULT 0, OTMins INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (MonthClosure_Id, Employee_Auto_Id, Att_Date)
+);
+CREATE TABLE TA_Tbl_PayrollLeave (
+  Leave_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  MonthClosure_Id INT NOT NULL, Employee_Auto_Id INT NOT NULL, Leave_FromDate DATE NOT NULL, Leave_Todate DATE NOT NULL,
+  LeaveType VARCHAR(50) NOT NULL, NoOfDays DECIMAL(6,2) NOT NULL, TransactionType VARCHAR(20) NOT NULL DEFAULT 'New',
+  FTP_Uploaded TINYINT NOT NULL DEFAULT 0
+);
+-- G39: the export's FTP server (one row; Password encrypted), and the export's custom formats and field names per
+-- option (All, OT, Attendance, Leave), data type (S: summarized, D: daily) and company.
+CREATE TABLE TA_Tbl_FTPConfiguration (
+  FTP_Id INT NOT NULL PRIMARY KEY, Address VARCHAR(300) NOT NULL, UserName VARCHAR(100) NOT NULL DEFAULT '',
+  Password VARCHAR(300) NOT NULL DEFAULT '', Port VARCHAR(10) NOT NULL DEFAULT ''
+);
+CREATE TABLE TA_Tbl_ExportCustomFormat (
+  OptionType VARCHAR(20) NOT NULL, DataType VARCHAR(5) NOT NULL, CompanyID INT NOT NULL,
+  DateFormat VARCHAR(50) NOT NULL DEFAULT '', TimeFormat VARCHAR(50) NOT NULL DEFAULT '', DateTimeFormat VARCHAR(50) NOT NULL DEFAULT '',
+  XML_RootTag VARCHAR(100) NOT NULL DEFAULT '', XML_FirstChildTag VARCHAR(100) NOT NULL DEFAULT '',
+  PRIMARY KEY (OptionType, DataType, CompanyID)
+);
+CREATE TABLE TA_Tbl_ExportCustomFields (
+  Field_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  OptionType VARCHAR(20) NOT NULL, DataType VARCHAR(5) NOT NULL, CompanyID INT NOT NULL,
+  FieldName VARCHAR(100) NOT NULL, UserDefinedFieldName VARCHAR(100) NOT NULL DEFAULT '', FieldType VARCHAR(20) NOT NULL DEFAULT 'Normal'
+);
+
+-- G07: the employee import's rows that could not be imported (the advanced template's columns as typed, all text), with what is wrong
+-- with each (Error_Message: the faults joined by '~'), until they are mended on the import page or the next file is uploaded.
+CREATE TABLE TA_Tbl_ImportMaster (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Emp_FirstName VARCHAR(200) NULL, Emp_MiddleName VARCHAR(100) NULL, Emp_LastName VARCHAR(100) NULL, Father_Name VARCHAR(100) NULL, Mother_Name VARCHAR(100) NULL,
+  DateOfBirth VARCHAR(50) NULL, DateOfBirth_Record VARCHAR(50) NULL, Blood_Group VARCHAR(50) NULL, Email_Id VARCHAR(200) NULL, Contact_Address VARCHAR(500) NULL,
+  Permanent_Address VARCHAR(500) NULL, Phone_Number VARCHAR(50) NULL, Mobile_Number VARCHAR(50) NULL, Gender VARCHAR(50) NULL, Marital_Status VARCHAR(50) NULL,
+  Nationality VARCHAR(100) NULL, Religion VARCHAR(100) NULL, Personal_EmailID VARCHAR(200) NULL, Passport_No VARCHAR(50) NULL, Passport_ExpiryDate VARCHAR(50) NULL,
+  Visa_No VARCHAR(50) NULL, Visa_ExpiryDate VARCHAR(50) NULL, Employee_Code VARCHAR(50) NULL, DateOfJoining VARCHAR(50) NULL, Qualification_joiningtime VARCHAR(500) NULL,
+  Qualification_Employement VARCHAR(500) NULL, CompOff_Eligible VARCHAR(10) NULL, OT_Eligible VARCHAR(10) NULL, Report_Exclude VARCHAR(10) NULL,
+  Employee_Status VARCHAR(10) NULL, IsDeleted VARCHAR(10) NULL, Hostel VARCHAR(10) NULL, Designation VARCHAR(200) NULL, Grade VARCHAR(100) NULL, GradeNo VARCHAR(10) NULL,
+  Employee_Type VARCHAR(100) NULL, Employee_Category VARCHAR(100) NULL, BasicSalary VARCHAR(50) NULL, Card_Number VARCHAR(50) NULL,
+  Level1 VARCHAR(200) NULL, Level2 VARCHAR(200) NULL, Level3 VARCHAR(200) NULL, Level4 VARCHAR(200) NULL, Level5 VARCHAR(200) NULL,
+  Level6 VARCHAR(200) NULL, Level7 VARCHAR(200) NULL, Level8 VARCHAR(200) NULL, Level9 VARCHAR(200) NULL, Level10 VARCHAR(200) NULL,
+  Error_Message VARCHAR(2000) NULL
+);

@@ -118,3 +118,16 @@ namespace TA_SubP.Employee.Reports
 namespace iTextSharp.text.pdf
 {
 }
+// G07: the employee import's, the employee history report's and the flexi timing page's imports.
+namespace CommonFunctions
+{
+}
+namespace EAP.BusinessObject
+{
+}
+namespace EAP.EventData
+{
+}
+namespace Microsoft.Reporting.WebForms
+{
+}

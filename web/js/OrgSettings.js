@@ -97,6 +97,7 @@ function LoadShiftSetting(list, tab) {
             document.getElementById("divOTRoundoff").innerHTML = v[0];
             OrgField("hdf_controlID").value = v[46];
         } else {
+            if (v[7] == "0") OrgField("txtMonthClosureDate").value = "";
             OrgYes("rbtIgnoreDuplicatesYes", "rbtIgnoreDuplicatesNo", v[13]);
             var boxes = document.querySelectorAll("[id*='chkboxExceptionDetails'] input[type=checkbox]");
             for (k = 0; k < 4; k++) boxes[k].checked = v[25 + k] == "1";
