@@ -489,6 +489,26 @@ CREATE TABLE TA_Tbl_EmployeeEntrance (
 CREATE TABLE TA_Tbl_LeaveType (
   LeaveType_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   LeaveType VARCHAR(100) NOT NULL,
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
+  -- G16: description, the one count-factor type, and whom the type is for (0 / 'Both': anyone).
+  LeaveDescription VARCHAR(250) NOT NULL DEFAULT '', CountFactor TINYINT(1) NOT NULL DEFAULT 0,
+  Category_Id INT NOT NULL DEFAULT 0, Type_Id INT NOT NULL DEFAULT 0, Gender VARCHAR(10) NOT NULL DEFAULT 'Both', Religion_Id INT NOT NULL DEFAULT 0,
+  Modified_By INT NULL, Modified_Date DATETIME NULL
+);
+-- G16: a policy's leave types (yearly days), and leave applications (a leave type in use can't change).
+CREATE TABLE TA_Tbl_LeavePolicyDetails (
+  Policy_Id INT NOT NULL,
+  LeaveType_Id INT NOT NULL,
+  MaxDays_applicable INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (Policy_Id, LeaveType_Id)
+);
+CREATE TABLE TA_Tbl_LeaveApplication (
+  LeaveApp_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Employee_Auto_Id INT NOT NULL,
+  LeaveType_Id INT NOT NULL,
+  From_Date DATE NOT NULL,
+  To_Date DATE NOT NULL,
+  No_Of_Days DECIMAL(6,2) NOT NULL DEFAULT 0,
   Is_Deleted TINYINT(1) NOT NULL DEFAULT 0
 );
 CREATE TABLE TA_Tbl_EmpLeavePolicy (

@@ -156,6 +156,21 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (19, 1, 'Menu_ShiftMaster', '../Masters/TA_UI_Master_ShiftDetails.aspx', 41);
 
+-- G39: the data export (66: the page id both export pages check; the organization settings export), and the export with FTP
+-- (its code checks page 66 too: 401), under Organization settings and System settings.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (66, 4, 'Menu_ExportData', '../Organization Settings/Organization_ExportData.aspx', 60),
+  (401, 5, 'Menu_ExportDataFTP', '../System Settings/ExportDataForORCL.aspx', 70);
+
+-- G11: shift settings (51), news (53), logins (72) and CC mail groups (115: the add page; the group list is in no part), under Organization settings;
+-- the directory sign-in is off (IsDomain 1: no) until My preferences turns it on.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (51, 4, 'Menu_ShiftSetting', '../Organization Settings/Organization_ShiftSetting.aspx', 34),
+  (53, 4, 'Menu_NewsEvents', '../Organization Settings/Organization_NewsView.aspx', 35),
+  (72, 4, 'Menu_LoginList', '../Organization Settings/LoginList.aspx', 36),
+  (115, 4, 'Menu_CCMailGroup', '../Organization Settings/Organization_CCMailGroupAdd.aspx', 37);
+INSERT INTO TA_Tbl_Settings (Setting_Name, Setting_Value) VALUES ('IsDomain', '1');
+
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)
   SELECT 1, Page_Id, 1, 1, 1, 1 FROM TA_Tbl_Page;

@@ -11,6 +11,8 @@ public class Global : HttpApplication
         base.Init();
         BeginRequest += MendPreviousPage;
         BeginRequest += MendDesignators;
+        // The data export writes its files here before it sends them (the folder is not kept in the tree).
+        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(HttpRuntime.AppDomainAppPath, "System Settings", "Download"));
     }
 
     /// <summary>Mono's en-GB writes "am"/"pm" where Windows' writes "AM"/"PM", and the shift pages read "AM"/"PM" from their "hh:mm tt" times:

@@ -131,3 +131,32 @@ namespace EAP.EventData
 namespace Microsoft.Reporting.WebForms
 {
 }
+// G12: the entrance and terminal pages' imports.
+namespace SmartAdminEmailAlerts
+{
+}
+namespace SQLDBUtil
+{
+}
+namespace Business
+{
+}
+namespace BusinessAccessLayer.Elements
+{
+}
+// G16: the leave policy pages' imports.
+namespace ESS.classes
+{
+}
+namespace TimeWatch.UsersAudit
+{
+}
+namespace Configuration
+{
+}
+namespace BL_LeaveEvents
+{
+}
+namespace CheckUserRights
+{
+}

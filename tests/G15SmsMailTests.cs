@@ -234,7 +234,6 @@ public class G15SmsMailTests : IDisposable
                 web.PostBack(fields: Fields(web, "Authentication", "rbtnAuthenticationYes", "txtUserName", ""), eventTarget: Target(web, "btn_Add"));
                 Assert.Contains("alert('Please enter the user name.')", web.Html);
                 web.PostBack(fields: Fields(web, "Authentication", "rbtnAuthenticationNo", "txtMailId", "g15t.sender@localhost"), eventTarget: Target(web, "btn_Add"));
-                File.WriteAllText("/tmp/g15dbg.html", web.Url + "\n" + web.Status + "\n" + web.Html);
                 Assert.Contains("alert('Mail configuration saved successfully.');location.href='../Index.aspx';", web.Html);
             }
             Assert.Contains("<add key=\"FromId\" value=\"g15t.sender@localhost\" />", File.ReadAllText(config));

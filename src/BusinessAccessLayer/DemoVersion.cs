@@ -35,4 +35,26 @@ public partial class DemoVersion
     {
         return DVCheckEmployeeCreation(mode, allowedEmployees);
     }
+
+    // G12: terminals within the count the licence allows.
+
+    /// <summary>Whether another terminal may be added: fewer live terminals than allowed.</summary>
+    public bool DVCheckTerminalCreation(string mode, int allowedTerminals)
+    {
+        return new TerminalDatatypeEventData().intTerminalCreationCount() < allowedTerminals;
+    }
+
+    /// <summary>Whether a deleted terminal may be restored: fewer live terminals than allowed.</summary>
+    public bool RestoreCheckTerminalCreation(string mode, int allowedTerminals)
+    {
+        return DVCheckTerminalCreation(mode, allowedTerminals);
+    }
+
+    // G07: the employee import.
+
+    /// <summary>How many live active employees there are, which an import adds to before it compares with the licence's count.</summary>
+    public int DVCheckEmployeeCreationImport(string mode, int allowedEmployees)
+    {
+        return ActiveEmployees();
+    }
 }

@@ -408,11 +408,41 @@ public partial class EmployeeEventData
         DBHelper.ExecuteNonQuery("delete from TA_Tbl_EmpLeavePolicyDetails where Employee_Auto_Id=@Emp; delete from TA_Tbl_EmpLeavePolicy where Employee_Auto_Id=@Emp", "@Emp", employeeId);
     }
 
-    /// <summary>An employee's leave policies (Emp_LeavePolicy_Id, policy_Id, PolicyName, From_Date, To_Date), the newest first.</summary>
+    /// <summary>An employee's leave policies (Emp_LeavePolicy_Id, policy_Id, PolicyName, From_Date, To_Date), the newest first, one row per leave type of each (G16: Emp_LeavePolicyId, LeaveType, No_Of_Days).</summary>
     public DataSet select_EmpLeavepolicyLeaveDetails(int employeeId)
     {
-        return DBHelper.ExecuteDataSet("select ep.Emp_LeavePolicy_Id, ep.Policy_Id as policy_Id, p.PolicyName, ep.From_Date, ep.To_Date from TA_Tbl_EmpLeavePolicy ep " +
-            "join TA_Tbl_LeavePolicy p on p.Policy_Id=ep.Policy_Id where ep.Employee_Auto_Id=@Emp order by ep.From_Date desc, ep.Emp_LeavePolicy_Id desc", "@Emp", employeeId);
+        return DBHelper.ExecuteDataSet("select ep.Emp_LeavePolicy_Id, ep.Emp_LeavePolicy_Id as Emp_LeavePolicyId, ep.Policy_Id as policy_Id, p.PolicyName, ep.From_Date, ep.To_Date, " +
+            "ifnull(lt.LeaveType,'') as LeaveType, ifnull(d.No_Of_Days,0) as No_Of_Days from TA_Tbl_EmpLeavePolicy ep join TA_Tbl_LeavePolicy p on p.Policy_Id=ep.Policy_Id " +
+            "left join TA_Tbl_EmpLeavePolicyDetails d on d.Emp_LeavePolicy_Id=ep.Emp_LeavePolicy_Id left join TA_Tbl_LeaveType lt on lt.LeaveType_Id=d.LeaveType_Id " +
+            "where ep.Employee_Auto_Id=@Emp order by ep.From_Date desc, ep.Emp_LeavePolicy_Id desc, d.LeaveType_Id", "@Emp", employeeId);
+    }
+
+    /// <summary>G16: an employee's leave policies by period (LeavePolicy_Id, PolicyName, FromDate, ToDate), the oldest first.</summary>
+    public DataSet select_EmpLeavepolicyDetails(int employeeId)
+    {
+        return DBHelper.ExecuteDataSet("select ep.Policy_Id as LeavePolicy_Id, p.PolicyName, ep.From_Date as FromDate, ep.To_Date as ToDate from TA_Tbl_EmpLeavePolicy ep " +
+            "join TA_Tbl_LeavePolicy p on p.Policy_Id=ep.Policy_Id where ep.Employee_Auto_Id=@Emp order by ep.From_Date, ep.Emp_LeavePolicy_Id", "@Emp", employeeId);
+    }
+
+    /// <summary>G16: a leave policy's leave types with their yearly days (PolicyName, LeaveType_Id, LeaveType, MaxDays_applicable).</summary>
+    public DataSet select_EmpLeavePolicyDetails(int policyId)
+    {
+        return DBHelper.ExecuteDataSet("select p.PolicyName, d.LeaveType_Id, lt.LeaveType, d.MaxDays_applicable from TA_Tbl_LeavePolicy p join TA_Tbl_LeavePolicyDetails d on d.Policy_Id=p.Policy_Id " +
+            "join TA_Tbl_LeaveType lt on lt.LeaveType_Id=d.LeaveType_Id where p.Policy_Id=@Policy order by lt.LeaveType", "@Policy", policyId);
+    }
+
+    /// <summary>G16: how many live leave applications of the employee fall in the period (dates yyyy-MM-dd or parseable): a policy period in use can't be removed.</summary>
+    public int CheckLeaveAndPermissionIsExistsWhileDeleteEmpLeavePolicy(int employeeId, string fromDate, string toDate)
+    {
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_LeaveApplication where Is_Deleted=0 and Employee_Auto_Id=@Emp and From_Date<=@To and To_Date>=@From",
+            "@Emp", employeeId, "@From", Convert.ToDateTime(fromDate).Date, "@To", Convert.ToDateTime(toDate).Date));
+    }
+
+    /// <summary>G16: the leave type's name and the days of it the employee has taken (LeaveType, Leave_Taken: null when none).</summary>
+    public DataSet GetCurrentLeaveQuota(int employeeId, int leaveTypeId)
+    {
+        return DBHelper.ExecuteDataSet("select lt.LeaveType, (select sum(a.No_Of_Days) from TA_Tbl_LeaveApplication a where a.Is_Deleted=0 and a.Employee_Auto_Id=@Emp and a.LeaveType_Id=lt.LeaveType_Id) as Leave_Taken " +
+            "from TA_Tbl_LeaveType lt where lt.LeaveType_Id=@Type", "@Emp", employeeId, "@Type", leaveTypeId);
     }
 
     public DataSet select_EmpLP(int employeeId)
@@ -490,5 +520,19 @@ public partial class EmployeeEventData
     public void UpdateLastLogout(string loginName)
     {
         InsertUpdateLastLogout(loginName);
+    }
+
+    // G07: the employee pages' spouse and children answers.
+
+    /// <summary>An employee's spouses (Name, DOB), in the order they were added.</summary>
+    public DataSet select_SpouseDetails(int employeeId)
+    {
+        return DBHelper.ExecuteDataSet("select Name, DOB from TA_Tbl_EmployeeFamily where Employee_Auto_Id=@Emp and Relation='S' order by Family_Id", "@Emp", employeeId);
+    }
+
+    /// <summary>An employee's children (Name, DOB), in the order they were added.</summary>
+    public DataSet select_ChildrenDetails(int employeeId)
+    {
+        return DBHelper.ExecuteDataSet("select Name, DOB from TA_Tbl_EmployeeFamily where Employee_Auto_Id=@Emp and Relation='C' order by Family_Id", "@Emp", employeeId);
     }
 }

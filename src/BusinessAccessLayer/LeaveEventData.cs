@@ -25,4 +25,158 @@ public partial class LeaveEventData
             "and (Type_Id=0 or @Type<=0 or Type_Id=@Type) and (Gender='Both' or ifnull(@Gender,'')='' or Gender=@Gender) and (Religion_Id=0 or @Religion<=0 or Religion_Id=@Religion) order by PolicyName",
             "@Category", (int)categoryId, "@Type", (int)typeId, "@Gender", (gender ?? "").Trim(), "@Religion", (int)religionId);
     }
+
+    /// <summary>G16: the same for the policy picker's remote (ids as int).</summary>
+    public DataSet SelectLeavePolicyDetailsBasedOnFilter(int categoryId, int typeId, string gender, int religionId)
+    {
+        return SelectLeavePolicyDetailsBasedOnFilter((short)categoryId, (short)typeId, gender, (short)religionId);
+    }
+
+    // G16: leave types and the leave policy list. Names come with quotes doubled (the pages' old escaping): undone here.
+    static string Plain(string s) { return (s ?? "").Replace("''", "'"); }
+
+    /// <summary>A comma separated id list ("3, 7") as a safe SQL list ("3,7"; "0" when empty).</summary>
+    static string IdList(string ids)
+    {
+        var list = new System.Collections.Generic.List<string>();
+        foreach (string id in (ids ?? "").Split(','))
+            if (id.Trim().Length > 0) list.Add(Convert.ToInt32(id.Trim()).ToString());
+        return list.Count == 0 ? "0" : string.Join(",", list);
+    }
+
+    /// <summary>The leave types for the list (SuperAdmin also sees deleted ones).</summary>
+    public DataSet SelectLeaveTypeList(string userGroupName)
+    {
+        return DBHelper.ExecuteDataSet("select LeaveType_Id, LeaveType, LeaveDescription, CountFactor, Is_Deleted as IsDeleted from TA_Tbl_LeaveType " +
+            "where Is_Deleted=0 or @Group='SuperAdmin' order by LeaveType", "@Group", userGroupName ?? "");
+    }
+
+    /// <summary>How many live leave types have this name.</summary>
+    public int CheckLeaveType_Insert(string leaveType)
+    {
+        return CheckLeaveType_Update(leaveType, 0);
+    }
+
+    /// <summary>How many live leave types other than this one have this name.</summary>
+    public int CheckLeaveType_Update(string leaveType, int leaveTypeId)
+    {
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_LeaveType where Is_Deleted=0 and LeaveType=@Name and LeaveType_Id<>@Id",
+            "@Name", Plain(leaveType).Trim(), "@Id", leaveTypeId));
+    }
+
+    /// <summary>"count,names" of the live count-factor leave types other than this one (only one may count).</summary>
+    public string CheckCountFacorLeaveTypes(int leaveTypeId)
+    {
+        DataTable dt = DBHelper.ExecuteDataTable("select count(*) as Cnt, ifnull(group_concat(LeaveType separator ' / '),'') as Names from TA_Tbl_LeaveType " +
+            "where Is_Deleted=0 and CountFactor=1 and LeaveType_Id<>@Id", "@Id", leaveTypeId);
+        return Convert.ToString(dt.Rows[0]["Cnt"]) + "," + Convert.ToString(dt.Rows[0]["Names"]).Replace(",", " ");
+    }
+
+    /// <summary>Adds a leave type.</summary>
+    public void InsertLeaveTypeDetails(string leaveType, string description, string modifiedBy, int categoryId, int typeId, string gender, int religionId, int countFactor)
+    {
+        DBHelper.ExecuteNonQuery("insert into TA_Tbl_LeaveType(LeaveType, LeaveDescription, CountFactor, Category_Id, Type_Id, Gender, Religion_Id, Modified_By, Modified_Date) " +
+            "values(@Name, @Desc, @Count, @Cat, @Type, @Gender, @Rel, @By, now())", "@Name", Plain(leaveType).Trim(), "@Desc", Plain(description).Trim(), "@Count", countFactor,
+            "@Cat", categoryId, "@Type", typeId, "@Gender", string.IsNullOrEmpty(gender) ? "Both" : gender, "@Rel", religionId, "@By", Convert.ToInt32(modifiedBy));
+    }
+
+    /// <summary>Changes a leave type.</summary>
+    public void UpdateLeaveTypeDetails(string leaveType, string description, int leaveTypeId, int modifiedBy, int countFactor, short categoryId, short typeId, string gender, short religionId)
+    {
+        DBHelper.ExecuteNonQuery("update TA_Tbl_LeaveType set LeaveType=@Name, LeaveDescription=@Desc, CountFactor=@Count, Category_Id=@Cat, Type_Id=@Type, Gender=@Gender, " +
+            "Religion_Id=@Rel, Modified_By=@By, Modified_Date=now() where LeaveType_Id=@Id", "@Name", Plain(leaveType).Trim(), "@Desc", Plain(description).Trim(), "@Count", countFactor,
+            "@Cat", (int)categoryId, "@Type", (int)typeId, "@Gender", string.IsNullOrEmpty(gender) ? "Both" : gender, "@Rel", (int)religionId, "@By", modifiedBy, "@Id", leaveTypeId);
+    }
+
+    /// <summary>A leave type with its filter ids (EmployeeCategorys, EmployeeTypes, Religions) and names (EmployeeCategory, EmployeeType, Religion; empty: all).</summary>
+    public DataSet SelectLeaveTypeDetailsById(int leaveTypeId, string userGroupName)
+    {
+        return DBHelper.ExecuteDataSet("select l.LeaveType_Id, l.LeaveType, l.LeaveDescription, l.CountFactor, l.Is_Deleted as IsDeleted, l.Gender, " +
+            "l.Category_Id as EmployeeCategorys, l.Type_Id as EmployeeTypes, l.Religion_Id as Religions, ifnull(c.CategoryName,'') as EmployeeCategory, " +
+            "ifnull(t.TypeName,'') as EmployeeType, ifnull(r.Religion_Name,'') as Religion from TA_Tbl_LeaveType l " +
+            "left join TA_Tbl_EmployeeCategory c on c.CategoryId=l.Category_Id left join TA_Tbl_EmployeeType t on t.TypeId=l.Type_Id " +
+            "left join TA_Tbl_Religion r on r.Religion_Id=l.Religion_Id where l.LeaveType_Id=@Id and (l.Is_Deleted=0 or @Group='SuperAdmin')",
+            "@Id", leaveTypeId, "@Group", userGroupName ?? "");
+    }
+
+    /// <summary>How many leave policies (and employees' policies) use the leave type.</summary>
+    public int CheckLeaveType(int leaveTypeId)
+    {
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select (select count(*) from TA_Tbl_LeavePolicyDetails d join TA_Tbl_LeavePolicy p on p.Policy_Id=d.Policy_Id where p.Is_Deleted=0 and d.LeaveType_Id=@Id) " +
+            "+ (select count(*) from TA_Tbl_EmpLeavePolicyDetails where LeaveType_Id=@Id)", "@Id", leaveTypeId));
+    }
+
+    /// <summary>How many live leave applications use the leave type.</summary>
+    public int CheckLeaveType_LeaveApp(int leaveTypeId)
+    {
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_LeaveApplication where Is_Deleted=0 and LeaveType_Id=@Id", "@Id", leaveTypeId));
+    }
+
+    /// <summary>Marks leave types (comma separated ids) deleted.</summary>
+    public void Delete_LeaveTypes(string ids, int modifiedBy)
+    {
+        DBHelper.ExecuteNonQuery("update TA_Tbl_LeaveType set Is_Deleted=1, Modified_By=@By, Modified_Date=now() where LeaveType_Id in (" + IdList(ids) + ")", "@By", modifiedBy);
+    }
+
+    /// <summary>How many live leave types have the name of this deleted one (a restore would repeat it).</summary>
+    public int CheckRestoreLeaveType(int leaveTypeId)
+    {
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_LeaveType l join TA_Tbl_LeaveType d on d.LeaveType=l.LeaveType " +
+            "where d.LeaveType_Id=@Id and l.LeaveType_Id<>@Id and l.Is_Deleted=0", "@Id", leaveTypeId));
+    }
+
+    /// <summary>Brings deleted leave types back.</summary>
+    public void RestoreLeaveTypes(string ids, int modifiedBy)
+    {
+        DBHelper.ExecuteNonQuery("update TA_Tbl_LeaveType set Is_Deleted=0, Modified_By=@By, Modified_Date=now() where LeaveType_Id in (" + IdList(ids) + ")", "@By", modifiedBy);
+    }
+
+    /// <summary>How many uses (policies, applications) the leave types have.</summary>
+    public int CheckPermanentDeleteLeaveTypes(string ids)
+    {
+        int count = 0;
+        foreach (string id in IdList(ids).Split(','))
+            count += CheckLeaveType(Convert.ToInt32(id)) + CheckLeaveType_LeaveApp(Convert.ToInt32(id));
+        return count;
+    }
+
+    /// <summary>Removes leave types for good.</summary>
+    public void PermanentDeleteLeaveTypes(string ids, int modifiedBy)
+    {
+        DBHelper.ExecuteNonQuery("delete from TA_Tbl_LeaveType where LeaveType_Id in (" + IdList(ids) + ")");
+    }
+
+    /// <summary>The leave policies for the list (SuperAdmin also sees deleted ones).</summary>
+    public DataSet SelectLeavePolicyList(string userGroupName)
+    {
+        return DBHelper.ExecuteDataSet("select Policy_Id, PolicyName, Is_Deleted as IsDeleted from TA_Tbl_LeavePolicy where Is_Deleted=0 or @Group='SuperAdmin' order by PolicyName",
+            "@Group", userGroupName ?? "");
+    }
+
+    /// <summary>How many employees hold the leave policy.</summary>
+    public int CheckLeavePolicy(int policyId)
+    {
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_EmpLeavePolicy where Policy_Id=@Id", "@Id", policyId));
+    }
+
+    /// <summary>Removes leave policies (not those employees hold) for good, with their leave types.</summary>
+    public void PermanentDeleteLeavePolicies(string ids, int modifiedBy)
+    {
+        string list = IdList(ids);
+        DBHelper.ExecuteNonQuery("delete from TA_Tbl_LeavePolicyDetails where Policy_Id in (" + list + ") and Policy_Id not in (select Policy_Id from TA_Tbl_EmpLeavePolicy); " +
+            "delete from TA_Tbl_LeavePolicy where Policy_Id in (" + list + ") and Policy_Id not in (select Policy_Id from TA_Tbl_EmpLeavePolicy)");
+    }
+
+    /// <summary>Count: live policies with this deleted policy's name; Count1: code clashes (policies have no code: 0).</summary>
+    public DataSet CheckLeavePolicyDuplicate(int policyId)
+    {
+        return DBHelper.ExecuteDataSet("select count(*) as Count, 0 as Count1 from TA_Tbl_LeavePolicy l join TA_Tbl_LeavePolicy d on d.PolicyName=l.PolicyName " +
+            "where d.Policy_Id=@Id and l.Policy_Id<>@Id and l.Is_Deleted=0", "@Id", policyId);
+    }
+
+    /// <summary>Brings deleted leave policies back.</summary>
+    public void RestoreLeavePolicies(string ids, int modifiedBy)
+    {
+        DBHelper.ExecuteNonQuery("update TA_Tbl_LeavePolicy set Is_Deleted=0 where Policy_Id in (" + IdList(ids) + ")");
+    }
 }

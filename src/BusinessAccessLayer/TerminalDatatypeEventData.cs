@@ -111,4 +111,28 @@ public partial class TerminalDatatypeEventData
             new OleDbCommand(script, connection).ExecuteScalar();
         }
     }
+
+    // G12: the terminal list's count and device sync.
+
+    /// <summary>How many live terminals there are.</summary>
+    public int intTerminalCreationCount()
+    {
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_Terminal where IsDeleted=0"));
+    }
+
+    /// <summary>The readers (nReaderIdn, sName, DataType) in the punch table of the RDBMS data types that use this database (read through OLE DB): each reader number once, with the data type's id.</summary>
+    public DataSet Select_DeviceFromBiostar(string connectionString)
+    {
+        DataSet ds = new DataSet();
+        DataTable readers = ds.Tables.Add();
+        foreach (string column in new[] { "nReaderIdn", "sName", "DataType" }) readers.Columns.Add(column);
+        foreach (DataRow type in DBHelper.ExecuteDataTable("select TerminalDatatype_ID, TableName, RDBMS_ReaderNo from TA_Tbl_TerminalDatatype where IsDeleted=0 and FileType='RDBMS' and ConnectionString=@Conn",
+            "@Conn", Encryption.Encrypt(connectionString ?? "", "")).Rows)
+        {
+            DataTable found = new DataTable();
+            new OleDbDataAdapter("select distinct " + type["RDBMS_ReaderNo"] + " from " + type["TableName"], connectionString).Fill(found);
+            foreach (DataRow reader in found.Rows) readers.Rows.Add(reader[0], reader[0], type["TerminalDatatype_ID"]);
+        }
+        return ds;
+    }
 }

@@ -50,6 +50,9 @@ namespace CrystalDecisions.CrystalReports.Engine
             response.ContentType = Output.ContentType(formatType);
             response.AddHeader("Content-Disposition", (asAttachment ? "attachment" : "inline") + "; filename=\"" + attachmentName + Output.Extension(formatType) + "\"");
             response.BinaryWrite(Output.Export(this, null, formatType));
+            // Sent now, and nothing after it: under Mono a Response.End that follows does not always stop the page from rendering on.
+            response.Flush();
+            response.SuppressContent = true;
         }
 
         public object Clone()

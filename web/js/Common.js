@@ -99,3 +99,16 @@ function AddlWeekoffCheck() {
     if (msg) alert(msg);
     return !msg;
 }
+
+// A report's filter page opened by an e-mail schedule to edit its saved filters (?ScheduleId=): takes the schedule's filters and company
+// from the opener's hidden fields (hdnFilters, hdnCompanyId), then posts them back through the page's IDTest1 button, which loads them.
+function GethiddenValue() {
+    function pick(doc, id) { return doc ? doc.querySelector("[id$='" + id + "']") : null; }
+    var from = window.opener && window.opener.parent ? window.opener.parent.document : null;
+    var filters = pick(from, "hdnFilters"), company = pick(from, "hdnCompanyId"), mine = pick(document, "hdnReportFilters"), myCompany = pick(document, "hdnCompanyId1");
+    var button = pick(document, "IDTest1");
+    if (!filters || !mine || !button) return;
+    mine.value = filters.value;
+    if (company && myCompany) myCompany.value = company.value;
+    button.click();
+}
