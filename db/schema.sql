@@ -779,3 +779,36 @@ CREATE TABLE TA_Tbl_ImportMaster (
   Level6 VARCHAR(200) NULL, Level7 VARCHAR(200) NULL, Level8 VARCHAR(200) NULL, Level9 VARCHAR(200) NULL, Level10 VARCHAR(200) NULL,
   Error_Message VARCHAR(2000) NULL
 );
+
+-- G36 audit trail: the tables it offers (page name shown), what the settings page saved (tables, their fields and
+-- the actions recorded), and the log its triggers write.
+CREATE TABLE TA_Tbl_Audit_TableList (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  TableName VARCHAR(100) NOT NULL UNIQUE,
+  Description VARCHAR(200) NOT NULL
+);
+CREATE TABLE TA_Tbl_Audit_Table_Name (
+  TableID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  TableName VARCHAR(100) NOT NULL UNIQUE,
+  PageName VARCHAR(200) NULL,
+  Status TINYINT(1) NOT NULL DEFAULT 0
+);
+CREATE TABLE TA_Tbl_Audit_Field (
+  FieldID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  TableID INT NOT NULL,
+  FieldName VARCHAR(100) NOT NULL,
+  LabelName VARCHAR(200) NULL,
+  InsertBit TINYINT(1) NOT NULL DEFAULT 0,
+  UpdateBit TINYINT(1) NOT NULL DEFAULT 0,
+  DeleteBit TINYINT(1) NOT NULL DEFAULT 0,
+  Status TINYINT(1) NOT NULL DEFAULT 0
+);
+CREATE TABLE TA_Tbl_AuditTrail (
+  Audit_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Table_Name VARCHAR(100) NOT NULL,
+  Operation VARCHAR(10) NOT NULL,
+  Field_Name VARCHAR(100) NOT NULL,
+  Old_Value TEXT NULL,
+  New_Value TEXT NULL,
+  Changed_Date DATETIME NOT NULL
+);

@@ -171,6 +171,35 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
   (115, 4, 'Menu_CCMailGroup', '../Organization Settings/Organization_CCMailGroupAdd.aspx', 37);
 INSERT INTO TA_Tbl_Settings (Setting_Name, Setting_Value) VALUES ('IsDomain', '1');
 
+-- G12: terminals (224: the list, its view, add and modify pages check page 10) and entrances (15: the add page, the entrance list is in no part), under Masters.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (224, 1, 'Menu_Terminal', '../Masters/TA_UI_Master_Terminal.aspx', 56),
+  (15, 1, 'Menu_Entrance', '../Masters/TA_UI_Master_EntranceAdd.aspx', 57);
+
+-- G36: date and time format (67), branding (77), language selection (75), audit trail (78), under System settings.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (67, 5, 'Menu_SystemSettings_DateandTimeFormat', '../System Settings/System_DateTimeFormat.aspx', 80),
+  (77, 5, 'System_Branding', '../System Settings/System_Branding.aspx', 81),
+  (75, 5, 'SystemSettings_MultiLingualSelection', '../System Settings/System_MultiLingual.aspx', 82),
+  (78, 5, 'Report_Audit_Trail', '../System Settings/System_AuditTrail.aspx', 83);
+
+-- G16: leave (7: the leave page, linking the leave types (195) and leave policies (196)), under Masters.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (7, 1, 'Menu_Leave', '../Masters/TA_UI_MasterLeaveMain.aspx', 60),
+  (195, 1, 'Menu_LeaveType', '../Masters/TA_UI_MasterLeaveTypeList.aspx', 61),
+  (196, 1, 'Menu_LeavePolicy', '../Masters/TA_UI_MasterLeavePolicyList.aspx', 62);
+
+-- G07: the employees' flexible timings (103) under Organization settings, the employee import (104) under System settings,
+-- the employee history report (84) under Reports.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (103, 4, 'Menu_EmployeeFlexiEligible', '../Organization Settings/Organization_EmployeeFlexiEligible.aspx', 34),
+  (104, 5, 'Menu_ImportEmployee', '../System Settings/ImportEmployee.aspx', 20),
+  (84, 3, 'Menu_EmployeeHistory', '../Reports/TA_UI_Report_EmployeeHistory.aspx', 20);
+
+-- G36: the tables the audit trail offers.
+INSERT INTO TA_Tbl_Audit_TableList (TableName, Description) VALUES
+  ('TA_Tbl_Employee', 'Employees'), ('TA_Tbl_Login', 'Logins'), ('TA_Tbl_UserGroup', 'User groups'), ('TA_Tbl_Settings', 'Settings');
+
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)
   SELECT 1, Page_Id, 1, 1, 1, 1 FROM TA_Tbl_Page;

@@ -51,7 +51,9 @@ public class Index : Page
         Session["GradeLevel"] = Convert.ToString(user["Grade_Level"]);
         Session["loginEmailId"] = Convert.ToString(user["Email_Id"]);
         Session["LoginEmailId"] = Convert.ToString(user["Email_Id"]);
-        Session["Session_ActiveLanguage"] = "Resources.Resource_EN";
+        // G36: the language the user chose on the language selection page, else English.
+        DataSet lingual = new MultiLingualEventData().GetEmployeeLingual(Convert.ToInt32(user["Employee_Auto_Id"]));
+        Session["Session_ActiveLanguage"] = lingual.Tables[0].Rows.Count > 0 ? "Resources." + lingual.Tables[0].Rows[0]["Resource_File_Name"] : "Resources.Resource_EN";
         Session["SiteMapProvider"] = "English";
         Session["GridCSS"] = "../bootstrap/css/GridView.css";
         Session["LevelRights"] = "0";

@@ -179,4 +179,29 @@ public partial class LeaveEventData
     {
         DBHelper.ExecuteNonQuery("update TA_Tbl_LeavePolicy set Is_Deleted=0 where Policy_Id in (" + IdList(ids) + ")");
     }
+    /// <summary>G36: the auto-complete suggestions of live, active employees whose card number, name or code (field CardNo, EmployeeName, EmployeeId) starts with the text typed, under the user's unit (empty or 0: any); at most 20.</summary>
+    public DataSet SelectAutoCompleteExtender(string prefixText, string field, string empId, string levelId)
+    {
+        return SelectAutoComplete(prefixText, field, levelId, true);
+    }
+
+    /// <summary>G36: the same for the report filters, inactive employees included.</summary>
+    public DataSet SelectAutoCompleteExtenderForReports(string prefixText, string field, string empId, string levelId)
+    {
+        return SelectAutoComplete(prefixText, field, levelId, false);
+    }
+
+    DataSet SelectAutoComplete(string prefixText, string field, string levelId, bool activeOnly)
+    {
+        string column = field == "CardNo" ? "SwipeCardNo" : field == "EmployeeName" ? "Employee_Name" : "Employee_Code_Id";
+        int parent;
+        int.TryParse(levelId, out parent);
+        return DBHelper.ExecuteDataSet(
+            "with recursive u as (select Level_Id, 0 as Depth from TA_Tbl_OrgLevel where Level_Id=@Parent union all " +
+            "select o.Level_Id, u.Depth+1 from TA_Tbl_OrgLevel o join u on o.Parent_Id=u.Level_Id where u.Depth<50) " +
+            "select SwipeCardNo as swipecardno, Employee_Name as Employee_firstName, Employee_Code_Id from TA_Tbl_Employee e where e.Is_Deleted=0 " +
+            "and (@Active=0 or e.Is_Active=1) and " + column + " like concat(@Prefix, '%') and (@Parent<=0 or e.Level_Id in (select Level_Id from u)) " +
+            "order by " + column + " limit 20",
+            "@Prefix", (prefixText ?? "").Replace("%", "").Replace("_", "\\_"), "@Active", activeOnly ? 1 : 0, "@Parent", parent);
+    }
 }

@@ -110,8 +110,9 @@
     <p><asp:Label ID="lbl_AnniversaryDate" runat="server" /> <asp:TextBox ID="txt_AnniversaryDate" runat="server" MaxLength="11" /></p>
     <p><span id="divlblEntrance" runat="server"><asp:Label ID="lbl_EntranceName" runat="server" /></span>
       <span id="divddlEntrance" runat="server"><asp:DropDownList ID="ddl_EntranceName" runat="server" /></span></p>
-    <p><asp:Label ID="lbl_NoofSpouse" runat="server" /> <input type="text" id="txt_SpouseNo" runat="server" maxlength="2" />
-      <asp:Label ID="lbl_NoofChildren" runat="server" /> <input type="text" id="txt_ChildrenNo" runat="server" maxlength="2" /></p>
+    <p><asp:Label ID="lbl_NoofSpouse" runat="server" /> <input type="text" id="txt_SpouseNo" runat="server" maxlength="2" onchange="EmpSpouseRows(this)" />
+      <asp:Label ID="lbl_NoofChildren" runat="server" /> <input type="text" id="txt_ChildrenNo" runat="server" maxlength="2" onchange="EmpChildRows(this)" /></p>
+    <div id="div_Spouse"></div><div id="div_Children"></div>
     <p><asp:Label ID="lblCustomField1" runat="server" /> <asp:TextBox ID="txtCustomField1" runat="server" MaxLength="200" /></p>
     <p><asp:Label ID="lblCustomField2" runat="server" /> <asp:TextBox ID="txtCustomField2" runat="server" MaxLength="200" /></p>
     <p><asp:Label ID="lblCustomField3" runat="server" /> <asp:TextBox ID="txtCustomField3" runat="server" MaxLength="200" /></p>

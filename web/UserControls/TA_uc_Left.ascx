@@ -11,4 +11,5 @@
   <a class="leftMenu" href="../Masters/TA_UI_Master_PunchTypes_List.aspx">Punch types</a>
   <a class="leftMenu" href="../Masters/TA_UI_Master_AttandanceCode.aspx">Attendance codes</a>
   <a class="leftMenu" href="../Masters/TA_UI_Master_OverTimeType.aspx">Overtime types</a>
+  <a class="leftMenu" href="../Masters/TA_UI_Master_TerminalDatatype.aspx">Terminal data types</a>
 </div>

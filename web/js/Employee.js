@@ -61,21 +61,59 @@ function EmpFetch(url, targetId) {
     req.open("GET", url + (url.indexOf("?") < 0 ? "?" : "&") + "t=" + new Date().getTime(), true);
     req.onload = function () {
         var target = document.getElementById(targetId);
-        if (req.status == 200 && req.responseText != "Fail" && target) target.innerHTML = req.responseText;
+        if (req.status == 200 && req.responseText != "Fail" && target) { target.innerHTML = req.responseText; EmpFamilyKeep(); }
     };
     req.send();
 }
 
 function EmpCount(id) {
-    var box = document.getElementById(id);
-    return box ? box.value : "";
+    var box = document.getElementById(id) || document.querySelector("[id$='_" + id + "']");
+    return box ? (box.value !== undefined ? box.value : box.textContent) : "";
 }
 
 // The children and spouses of an employee: the view shows them, the modify page lets them be changed.
 function ajaxfunctionView(empId) { EmpFetch("Emp_ChildrenView.aspx?EmpID=" + empId, "div_Children"); }
-function ajaxfunctionView_spouse(empId) { EmpFetch("Emp_SpouseModify.aspx?EmpID=" + empId + "&No=" + EmpCount("txt_SpouseNo"), "div_Spouse"); }
+function ajaxfunctionView_spouse(empId) { EmpFetch("Emp_SpouseModify.aspx?EmpID=" + empId + "&No=" + EmpCount("lbl_SpouseNo"), "div_Spouse"); }
 function ajaxfunctionModify(empId) { EmpFetch("Emp_ChildrenModify.aspx?EmpID=" + empId + "&No=" + EmpCount("txt_ChildrenNo"), "div_Children"); }
 function ajaxfunctionModify_spouse(empId) { EmpFetch("Emp_SpouseModify.aspx?EmpID=" + empId + "&No=" + EmpCount("txt_SpouseNo"), "div_Spouse"); }
+
+// G07: the add page's rows for the number of spouses and children typed (Employee/Spouse.aspx, Emp_ChildrenModify.aspx of no employee yet).
+function EmpSpouseRows(box) { EmpFetch("Employee/Spouse.aspx?No=" + box.value, "div_Spouse"); }
+function EmpChildRows(box) { EmpFetch("Emp_ChildrenModify.aspx?EmpID=0&No=" + box.value, "div_Children"); }
+
+// G07: the spouse and children rows keep the names and dates typed as "name,date*name,date" in the page's hidden fields, which the save reads.
+function EmpFamilyKeep() {
+    EmpFamilyField("hid_Spouse", "txt_SpName", "txt_SpouseDOB");
+    EmpFamilyField("hid_Children", "txt_ChName", "txt_ChildDOB");
+    return true;
+}
+
+function EmpFamilyField(hiddenId, nameId, dateId) {
+    var hidden = document.querySelector("[id$='" + hiddenId + "']");
+    if (!hidden) return;
+    var rows = [], names = document.querySelectorAll("input[id^='" + nameId + "']");
+    for (var i = 0; i < names.length; i++) {
+        var date = document.getElementById(dateId + names[i].id.substring(nameId.length));
+        if (names[i].value.replace(/\s/g, "") != "") rows.push(names[i].value.replace(/[,*]/g, " ") + "," + (date ? date.value : ""));
+    }
+    hidden.value = rows.join("*");
+}
+
+function assign_hidden_spouse() { return EmpFamilyKeep(); }
+function assign_hiddenModify_spouse() { return EmpFamilyKeep(); }
+function assign_hiddenModify() { return EmpFamilyKeep(); }
+
+// Names take letters, spaces and dots; a date box shows the date format it takes (typed in, no picker).
+function character_only(e, box) {
+    var key = e.which || e.keyCode;
+    return key < 32 || /[A-Za-z .]/.test(String.fromCharCode(key));
+}
+function key_press_nokey(e) { return true; }
+function DynamicDatePicker(format, id) {
+    var box = document.getElementById(id);
+    if (box) box.placeholder = format;
+    return true;
+}
 
 // The modify page keeps the leave policies the employee has ("MappedPolicy@~%") unless new ones are given.
 function ajaxLeavePolicyMod(empId, flag, message) {
