@@ -58,6 +58,10 @@ public class SiteClient : IDisposable
     /// <summary>GETs an answer aside, as a page's script does: the last page (Html, Url) stays for the next postback.</summary>
     public string Fetch(string path) => http.GetStringAsync(path).GetAwaiter().GetResult();
 
+    /// <summary>Posts JSON aside, as a script service's caller does (the last page stays).</summary>
+    public string PostJson(string path, string json) =>
+        http.PostAsync(path, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).GetAwaiter().GetResult().Content.ReadAsStringAsync().GetAwaiter().GetResult();
+
     /// <summary>Opens the login page and signs in.</summary>
     public string Login(string user, string password)
     {

@@ -202,6 +202,6 @@ public partial class LeaveEventData
             "select SwipeCardNo as swipecardno, Employee_Name as Employee_firstName, Employee_Code_Id from TA_Tbl_Employee e where e.Is_Deleted=0 " +
             "and (@Active=0 or e.Is_Active=1) and " + column + " like concat(@Prefix, '%') and (@Parent<=0 or e.Level_Id in (select Level_Id from u)) " +
             "order by " + column + " limit 20",
-            "@Prefix", (prefixText ?? "").Replace("%", "").Replace("_", "\\_"), "@Active", activeOnly ? 1 : 0, "@Parent", parent);
+            "@Prefix", (prefixText ?? "").Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_"), "@Active", activeOnly ? 1 : 0, "@Parent", parent);
     }
 }
