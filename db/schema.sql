@@ -546,10 +546,22 @@ CREATE TABLE TA_Tbl_YearClosure (
   PRIMARY KEY (Employee_Auto_Id, LeaveType_Id, YearSettings_Id)
 );
 -- G06: transport routes (the employee pages list them).
+-- G14: each route's organization level, vehicle and description; the vehicles.
 CREATE TABLE TA_Tbl_TransportRoute (
   Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Route_Name VARCHAR(100) NOT NULL,
-  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
+  Level_ID INT NULL,
+  VehicleID INT NULL,
+  Route_Description VARCHAR(250) NULL,
+  Modified_By INT NULL
+);
+CREATE TABLE TA_Tbl_TransportVehicle (
+  VehicleId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  VehicleNo VARCHAR(50) NOT NULL,
+  VehicleDescription VARCHAR(250) NULL,
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
+  Modified_By INT NULL
 );
 
 -- G15: the SMS gateway (one row: the service URL and the names of its number and text fields, and a phone number),
