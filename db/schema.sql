@@ -151,7 +151,11 @@ CREATE TABLE TA_Tbl_LeavePolicy (
   PolicyName VARCHAR(200) NOT NULL,
   -- G06: whom the policy is for (0 / 'Both': anyone): employee category, type, gender, religion.
   Category_Id INT NOT NULL DEFAULT 0, Type_Id INT NOT NULL DEFAULT 0, Gender VARCHAR(10) NOT NULL DEFAULT 'Both', Religion_Id INT NOT NULL DEFAULT 0,
-  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
+  -- G17: permission hours (hh:mm; '' = no permission) and comp-off (OtMinHrs: half-day minimum hours; '' = no comp-off).
+  Permission_MaxHrs_Month VARCHAR(10) NOT NULL DEFAULT '', Permission_MaxInstances_Month INT NOT NULL DEFAULT 0, Permission_MaxHrs_Instance VARCHAR(10) NOT NULL DEFAULT '',
+  PermissionBeforeLeave TINYINT(1) NOT NULL DEFAULT 0, PermissionAfterLeave TINYINT(1) NOT NULL DEFAULT 0, OtHourWise TINYINT(1) NOT NULL DEFAULT 0, OtDayWise TINYINT(1) NOT NULL DEFAULT 0,
+  OtMinHrs VARCHAR(10) NOT NULL DEFAULT '', FullDayOTMinHrs VARCHAR(10) NOT NULL DEFAULT '', CompOffValidDays INT NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
 
 -- Lookups (G03): countries (Lookup_Type 1), states (2, Parent_Id: the country) and cities (3, Parent_Id: the state).
@@ -500,6 +504,12 @@ CREATE TABLE TA_Tbl_LeavePolicyDetails (
   Policy_Id INT NOT NULL,
   LeaveType_Id INT NOT NULL,
   MaxDays_applicable INT NOT NULL DEFAULT 0,
+  -- G17: the leave type's rules in the policy (days per month, per spell, spells a year, carry-over, loss of pay, week-off counting, count factor).
+  MaxDays_Month FLOAT NOT NULL DEFAULT 0, MaxDays_avail FLOAT NOT NULL DEFAULT 0, MinDays_avail FLOAT NOT NULL DEFAULT 0, Spells INT NOT NULL DEFAULT 0, MaxDays_Acc FLOAT NOT NULL DEFAULT 0,
+  LossOfPay TINYINT(1) NOT NULL DEFAULT 0, Max_LOP_Days FLOAT NOT NULL DEFAULT 0, Count_BeforeWeeklyOff TINYINT(1) NOT NULL DEFAULT 0, Count_AfterWeeklyOff TINYINT(1) NOT NULL DEFAULT 0,
+  Count_Intervening TINYINT(1) NOT NULL DEFAULT 0, Borrow_FromNextYear TINYINT(1) NOT NULL DEFAULT 0, Carry_ToNextYear TINYINT(1) NOT NULL DEFAULT 0, Encashment TINYINT(1) NOT NULL DEFAULT 0,
+  Calc_Factor FLOAT NOT NULL DEFAULT 0, MinWorkDays FLOAT NOT NULL DEFAULT 0, WeekDays TINYINT(1) NOT NULL DEFAULT 0, WeekOff TINYINT(1) NOT NULL DEFAULT 0, `Leave` TINYINT(1) NOT NULL DEFAULT 0,
+  Holidays TINYINT(1) NOT NULL DEFAULT 0, ApplicableAfterDays FLOAT NOT NULL DEFAULT 0, Modified_By INT NULL,
   PRIMARY KEY (Policy_Id, LeaveType_Id)
 );
 CREATE TABLE TA_Tbl_LeaveApplication (
@@ -824,3 +834,16 @@ CREATE TABLE TA_Tbl_AuditTrail (
   New_Value TEXT NULL,
   Changed_Date DATETIME NOT NULL
 );
+
+-- G38: e-mail schedules of reports (Frequency Daily/Weekly/Monthly; EmailSendType 0 link, 1 attachment; Authentication 1: the link asks
+-- for a login; Status Enabled/Disabled/Deleted), their mail template, the report filters chosen for them and their To/CC addresses.
+CREATE TABLE TA_Tbl_EmailSchedule (
+  ScheduleId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ScheduleName VARCHAR(200) NOT NULL, ReportId INT NOT NULL, ReportName VARCHAR(200) NULL,
+  Frequency VARCHAR(10) NOT NULL, DayToSend VARCHAR(20) NULL, DayFrom VARCHAR(20) NULL, DayTo VARCHAR(20) NULL,
+  DateToSend INT NOT NULL DEFAULT 0, DateFrom INT NOT NULL DEFAULT 0, DateTo INT NOT NULL DEFAULT 0, TimeToSend VARCHAR(20) NULL,
+  CreatedBy INT NOT NULL DEFAULT 0, EmailSendType TINYINT NOT NULL DEFAULT 0, Authentication TINYINT NOT NULL DEFAULT 0,
+  FileType VARCHAR(20) NULL, Status VARCHAR(10) NOT NULL DEFAULT 'Enabled', Created_Date DATETIME NULL
+);
+CREATE TABLE TA_Tbl_EmailScheduleTemplate (ScheduleId INT NOT NULL PRIMARY KEY, Subject VARCHAR(500) NULL, EmailContent TEXT NULL);
+CREATE TABLE TA_Tbl_EmailScheduleFilters (ScheduleId INT NOT NULL PRIMARY KEY, Filters TEXT NULL, ReportType VARCHAR(50) NULL, CompanyId INT NOT NULL DEFAULT 0);
+CREATE TABLE TA_Tbl_EmailScheduleMailIds (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ScheduleId INT NOT NULL, MailType VARCHAR(5) NOT NULL, Email_Id VARCHAR(200) NOT NULL);

@@ -196,6 +196,13 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
   (104, 5, 'Menu_ImportEmployee', '../System Settings/ImportEmployee.aspx', 20),
   (84, 3, 'Menu_EmployeeHistory', '../Reports/TA_UI_Report_EmployeeHistory.aspx', 20);
 
+-- G14: transportation (12: the transport page, whose rights every vehicle and route page checks, linking the vehicles (230)
+-- and the routes (231)), under Organization settings (its code names that menu).
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (12, 4, 'Menu_Transportation', '../Masters/TA_UI_MasterTransportationMappingMain.aspx', 38),
+  (230, 4, 'Menu_TransportationVehicle', '../Masters/TA_UI_MasterTransportationVehicleList.aspx', 39),
+  (231, 4, 'Menu_TransportationRoute', '../Masters/TA_UI_MasterTransportationRouteList.aspx', 40);
+
 -- G36: the tables the audit trail offers.
 INSERT INTO TA_Tbl_Audit_TableList (TableName, Description) VALUES
   ('TA_Tbl_Employee', 'Employees'), ('TA_Tbl_Login', 'Logins'), ('TA_Tbl_UserGroup', 'User groups'), ('TA_Tbl_Settings', 'Settings');

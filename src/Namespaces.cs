@@ -160,3 +160,13 @@ namespace BL_LeaveEvents
 namespace CheckUserRights
 {
 }
+// G14: the transport pages' imports.
+namespace Raltevan.Data.BLL.Layer
+{
+}
+namespace Raltevan.Data.BO.Layer
+{
+}
+namespace Common.DataBaseConnectionFactory
+{
+}

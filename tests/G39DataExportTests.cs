@@ -74,7 +74,8 @@ public class G39DataExportTests : IDisposable
         throw new DirectoryNotFoundException(path);
     }
 
-    static string ExportTarget(SiteClient web) => Regex.Match(web.Html, "__doPostBack\\(&#39;([^&]*\\$btn_Export)&#39;").Groups[1].Value;
+    /// <summary>The export link's postback target (a validating postback once the page's validators are set up).</summary>
+    static string ExportTarget(SiteClient web) => Regex.Match(web.Html, "[\\w$]*\\$btn_Export(?=&#39;|&quot;|\")").Value;
 
     [Fact]
     public void TheFtpConfigurationIsSavedAndAnAddressThatIsNoAddressIsRefused()
@@ -109,7 +110,6 @@ public class G39DataExportTests : IDisposable
             web.PostBack(null, Fields(web, "ddlCompany", company.ToString()), Field(web, "ddlCompany"));
             web.PostBack(null, Fields(web, "ddlDuration", closure.ToString(), "hdn_SelectedFieldNames", "employee_code,PresentDays,HolidayOTMins", "ExportType", "rbExportToCSV",
                 "FTP", "rbFTPYes"), ExportTarget(web));
-            File.WriteAllText("/tmp/g39dbg.html", web.Html);
             Assert.Matches("^" + name + "_Payroll_January_2025_.*\\.csv : Uploaded sucessfully$", Alerts(web));
             string file = Directory.GetFiles(Project(".run/ftp/export"), name + "_Payroll_January_2025_*.csv").Single(f => File.GetLastWriteTime(f) >= start);
             string[] lines = File.ReadAllLines(file);
@@ -157,7 +157,7 @@ public class G39DataExportTests : IDisposable
             web.PostBack(null, Fields(web, "ddlCompany", company.ToString()), Field(web, "ddlCompany"));
             string[] boxes = Regex.Matches(web.Html, "name=\"([^\"]*\\$txtUserDEfinedField)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
             Assert.Equal(15, boxes.Length);
-            string save = Regex.Match(web.Html, "__doPostBack\\(&#39;([^&]*\\$btnSave)&#39;").Groups[1].Value;
+            string save = Regex.Match(web.Html, "__doPostBack\\(&#39;(btnSave)&#39;").Groups[1].Value;
             web.PostBack(null, new Dictionary<string, string> { { boxes[0], "EmpNo" }, { boxes[1], "EmpNo" } }, save);
             Assert.Equal("Duplicate field name exists for EmpNo", Alerts(web));
             Assert.Equal(0, export.GetCustomFieldNamesForExportData("All", "S", company).Tables[0].Rows.Count);

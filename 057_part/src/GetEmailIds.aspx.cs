@@ -21,8 +21,6 @@ using System.Net.Mail;
 using System.Data.Sql;
 using System.Configuration.Provider;
 using System.Web.UI.WebControls.Expressions;
-using System.Web.UI.HtmlControls.Adapters;
-using ClosedXML.Excel;
 using AjaxControlToolkit;
 using System.Windows;
 using System.Collections.Generic;

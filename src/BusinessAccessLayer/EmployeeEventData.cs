@@ -535,4 +535,25 @@ public partial class EmployeeEventData
     {
         return DBHelper.ExecuteDataSet("select Name, DOB from TA_Tbl_EmployeeFamily where Employee_Auto_Id=@Emp and Relation='C' order by Family_Id", "@Emp", employeeId);
     }
+
+    /// <summary>The live employees with an e-mail address in the units of a comma list and the units under them ("" or "0": every unit),
+    /// matching a name and a code (parts); none for a group of individual users: Employee_Id, Employee_Code_Id, Employee_Name, EmailId, LevelId.</summary>
+    public DataSet SelectEmployeeEmailId(string nodes, string name, string code, string userGroupName, string gradeLevel)
+    {
+        return DBHelper.ExecuteDataSet(
+            "with recursive u as (select Level_Id, 0 as Depth from TA_Tbl_OrgLevel where find_in_set(Level_Id, @Nodes) union all " +
+            "select o.Level_Id, u.Depth+1 from TA_Tbl_OrgLevel o join u on o.Parent_Id=u.Level_Id where u.Depth<50) " +
+            "select e.Employee_Auto_Id as Employee_Id, e.Employee_Code_Id, e.Employee_Name, e.Email_Id as EmailId, e.Level_Id as LevelId from TA_Tbl_Employee e " +
+            "where e.Is_Deleted=0 and ifnull(e.Email_Id,'')<>'' and e.Employee_Name like concat('%',@Name,'%') and e.Employee_Code_Id like concat('%',@Code,'%') " +
+            "and (@Nodes in ('','0') or e.Level_Id in (select Level_Id from u)) " +
+            "and (ifnull((select IndividualUsers from TA_Tbl_UserGroup where GroupName=@Group limit 1),0)<>1) order by e.Employee_Name",
+            "@Nodes", (nodes ?? "").Replace(" ", ""), "@Name", name ?? "", "@Code", code ?? "", "@Group", userGroupName ?? "");
+    }
+
+    /// <summary>The e-mail addresses of a comma list of employee ids, joined by ';', in one row (Email).</summary>
+    public DataSet GetEmployeeEmailIds(string employeeIds)
+    {
+        return DBHelper.ExecuteDataSet("select ifnull(group_concat(Email_Id order by Employee_Auto_Id separator ';'),'') as Email from TA_Tbl_Employee " +
+            "where find_in_set(Employee_Auto_Id, @Ids) and ifnull(Email_Id,'')<>''", "@Ids", (employeeIds ?? "").Replace(" ", ""));
+    }
 }

@@ -179,6 +179,100 @@ public partial class LeaveEventData
     {
         DBHelper.ExecuteNonQuery("update TA_Tbl_LeavePolicy set Is_Deleted=0 where Policy_Id in (" + IdList(ids) + ")");
     }
+    // G17: leave policy add and modify. Filters: a numeric id (0 / empty / other text: any); gender 'Male' or 'Female' (else any).
+    static int FilterId(string value) { int id; return int.TryParse((value ?? "").Trim(), out id) && id > 0 ? id : 0; }
+    static string FilterGender(string gender) { gender = (gender ?? "").Trim(); return gender == "Male" || gender == "Female" ? gender : "Both"; }
+
+    /// <summary>The live leave types (LeaveType_Id, LeaveType, CountFactor) for employees of this category, type, gender and religion.</summary>
+    public DataSet SelectLeavePolicyDetails(string strWhere, string categoryId, string typeId, string gender, string religionId)
+    {
+        return DBHelper.ExecuteDataSet("select LeaveType_Id, LeaveType, CountFactor from TA_Tbl_LeaveType where Is_Deleted=0 and (Category_Id=0 or @Cat=0 or Category_Id=@Cat) " +
+            "and (Type_Id=0 or @Type=0 or Type_Id=@Type) and (Gender='Both' or @Gender='Both' or Gender=@Gender) and (Religion_Id=0 or @Rel=0 or Religion_Id=@Rel) order by LeaveType",
+            "@Cat", FilterId(categoryId), "@Type", FilterId(typeId), "@Gender", FilterGender(gender), "@Rel", FilterId(religionId));
+    }
+
+    /// <summary>Every live leave type (LeaveType_Id, LeaveType, CountFactor).</summary>
+    public DataSet SelectLeaveTypeDetails(string strWhere)
+    {
+        return SelectLeavePolicyDetails(strWhere, null, null, null, null);
+    }
+
+    /// <summary>A policy's leave types with their rules.</summary>
+    public DataSet SelectLeavePolicyDetails(int policyId)
+    {
+        return DBHelper.ExecuteDataSet("select d.*, t.LeaveType, t.CountFactor from TA_Tbl_LeavePolicyDetails d join TA_Tbl_LeaveType t on t.LeaveType_Id=d.LeaveType_Id " +
+            "where d.Policy_Id=@Id order by t.LeaveType", "@Id", policyId);
+    }
+
+    /// <summary>A policy with its settings; filter ids as text in EmployeeCategory(s), EmployeeType(s), Religion(s) (0: all). SuperAdmin also sees a deleted one.</summary>
+    public DataSet SelectLeavePolicyByID(int policyId, string userGroupName)
+    {
+        return DBHelper.ExecuteDataSet("select p.*, p.Is_Deleted as IsDeleted, cast(p.Category_Id as char) as EmployeeCategory, cast(p.Category_Id as char) as EmployeeCategorys, " +
+            "cast(p.Type_Id as char) as EmployeeType, cast(p.Type_Id as char) as EmployeeTypes, cast(p.Religion_Id as char) as Religion, cast(p.Religion_Id as char) as Religions " +
+            "from TA_Tbl_LeavePolicy p where p.Policy_Id=@Id and (p.Is_Deleted=0 or @Group='SuperAdmin')", "@Id", policyId, "@Group", userGroupName ?? "");
+    }
+
+    /// <summary>The newest policy's id (0: none).</summary>
+    public int selectMAXLeavePolicyID()
+    {
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select ifnull(max(Policy_Id),0) from TA_Tbl_LeavePolicy"));
+    }
+
+    /// <summary>How many live policies have this name.</summary>
+    public int LeavePolicyName(string policyName)
+    {
+        return CheckPolicyName(0, policyName);
+    }
+
+    /// <summary>How many live policies other than this one have this name.</summary>
+    public int CheckPolicyName(int policyId, string policyName)
+    {
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_LeavePolicy where Is_Deleted=0 and PolicyName=@Name and Policy_Id<>@Id",
+            "@Name", Plain(policyName).Trim(), "@Id", policyId));
+    }
+
+    /// <summary>Adds a leave policy with its permission and comp-off settings.</summary>
+    public void InsertLeavePolicy(string policyName, string maxHrsMonth, int maxInstancesMonth, string maxHrsInstance, int modifiedBy, int beforeLeave, int afterLeave,
+        int otHourWise, int otDayWise, string fullDayComoff, int categoryId, int typeId, string gender, int religionId, string halfDayComoff, int validDays)
+    {
+        DBHelper.ExecuteNonQuery("insert into TA_Tbl_LeavePolicy(PolicyName, Category_Id, Type_Id, Gender, Religion_Id, Modified_By, Modified_Date) values(@Name, 0, 0, 'Both', 0, @By, now())",
+            "@Name", Plain(policyName).Trim(), "@By", modifiedBy);
+        UpdateLeavePolicy(selectMAXLeavePolicyID(), policyName, maxHrsMonth, maxInstancesMonth, maxHrsInstance, modifiedBy, beforeLeave, afterLeave, otHourWise, otDayWise,
+            fullDayComoff, categoryId, (short)typeId, gender, (short)religionId, halfDayComoff, validDays);
+    }
+
+    /// <summary>Changes a leave policy and its settings.</summary>
+    public void UpdateLeavePolicy(int policyId, string policyName, string maxHrsMonth, int maxInstancesMonth, string maxHrsInstance, int modifiedBy, int beforeLeave, int afterLeave,
+        int otHourWise, int otDayWise, string fullDayComoff, int categoryId, short typeId, string gender, short religionId, string halfDayComoff, int validDays)
+    {
+        DBHelper.ExecuteNonQuery("update TA_Tbl_LeavePolicy set PolicyName=@Name, Permission_MaxHrs_Month=@HrsMonth, Permission_MaxInstances_Month=@Inst, Permission_MaxHrs_Instance=@HrsInst, " +
+            "PermissionBeforeLeave=@Before, PermissionAfterLeave=@After, OtHourWise=@OtHour, OtDayWise=@OtDay, OtMinHrs=@Half, FullDayOTMinHrs=@Full, CompOffValidDays=@Valid, " +
+            "Category_Id=@Cat, Type_Id=@Type, Gender=@Gender, Religion_Id=@Rel, Modified_By=@By, Modified_Date=now() where Policy_Id=@Id",
+            "@Name", Plain(policyName).Trim(), "@HrsMonth", (maxHrsMonth ?? "").Trim(), "@Inst", maxInstancesMonth, "@HrsInst", (maxHrsInstance ?? "").Trim(), "@Before", beforeLeave != 0,
+            "@After", afterLeave != 0, "@OtHour", otHourWise != 0, "@OtDay", otDayWise != 0, "@Half", (halfDayComoff ?? "").Trim(), "@Full", (fullDayComoff ?? "").Trim(), "@Valid", validDays,
+            "@Cat", Math.Max(categoryId, 0), "@Type", Math.Max((int)typeId, 0), "@Gender", FilterGender(gender), "@Rel", Math.Max((int)religionId, 0), "@By", modifiedBy, "@Id", policyId);
+    }
+
+    /// <summary>Adds (or replaces) a leave type's rules in a policy.</summary>
+    public void InsertLeavePolicyDetails(int policyId, int leaveTypeId, float applicableDays, float maxDaysMonth, float maxDaysAvail, float minDaysAvail, int spells, float maxDaysAcc,
+        bool lossOfPay, float maxLopDays, bool beforeWeekOff, bool afterWeekOff, bool intervening, bool borrow, bool carry, bool encash, float calcFactor, float minWorkDays,
+        bool weekDays, bool weekOff, bool leave, bool holidays, float applicableAfterDays, int modifiedBy)
+    {
+        DBHelper.ExecuteNonQuery("replace into TA_Tbl_LeavePolicyDetails(Policy_Id, LeaveType_Id, MaxDays_applicable, MaxDays_Month, MaxDays_avail, MinDays_avail, Spells, MaxDays_Acc, " +
+            "LossOfPay, Max_LOP_Days, Count_BeforeWeeklyOff, Count_AfterWeeklyOff, Count_Intervening, Borrow_FromNextYear, Carry_ToNextYear, Encashment, Calc_Factor, MinWorkDays, " +
+            "WeekDays, WeekOff, `Leave`, Holidays, ApplicableAfterDays, Modified_By) values(@P, @T, @App, @Month, @Max, @Min, @Spells, @Acc, @Lop, @MaxLop, @BWo, @AWo, @Int, " +
+            "@Borrow, @Carry, @Encash, @Calc, @MinWork, @WDays, @WOff, @Leave, @Hol, @After, @By)",
+            "@P", policyId, "@T", leaveTypeId, "@App", (int)Math.Round(applicableDays), "@Month", maxDaysMonth, "@Max", maxDaysAvail, "@Min", minDaysAvail, "@Spells", spells,
+            "@Acc", maxDaysAcc, "@Lop", lossOfPay, "@MaxLop", maxLopDays, "@BWo", beforeWeekOff, "@AWo", afterWeekOff, "@Int", intervening, "@Borrow", borrow, "@Carry", carry,
+            "@Encash", encash, "@Calc", calcFactor, "@MinWork", minWorkDays, "@WDays", weekDays, "@WOff", weekOff, "@Leave", leave, "@Hol", holidays, "@After", applicableAfterDays, "@By", modifiedBy);
+    }
+
+    /// <summary>Removes a policy's leave types (the modify page saves them again).</summary>
+    public void PermanentDeleteLeavePolicyDetails(int policyId)
+    {
+        DBHelper.ExecuteNonQuery("delete from TA_Tbl_LeavePolicyDetails where Policy_Id=@Id", "@Id", policyId);
+    }
+
     /// <summary>G36: the auto-complete suggestions of live, active employees whose card number, name or code (field CardNo, EmployeeName, EmployeeId) starts with the text typed, under the user's unit (empty or 0: any); at most 20.</summary>
     public DataSet SelectAutoCompleteExtender(string prefixText, string field, string empId, string levelId)
     {

@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>G17: leave policy add and modify, through the running site, then their business rules.</summary>
+public class G17LeavePolicyTests
+{
+    public G17LeavePolicyTests()
+    {
+        Db.Scalar("delete d from TA_Tbl_LeavePolicyDetails d join TA_Tbl_LeavePolicy p on p.Policy_Id=d.Policy_Id where p.PolicyName like 'G17t%'; " +
+            "delete d from TA_Tbl_LeavePolicyDetails d join TA_Tbl_LeaveType t on t.LeaveType_Id=d.LeaveType_Id where t.LeaveType like 'G17t%'; " +
+            "delete from TA_Tbl_LeavePolicy where PolicyName like 'G17t%'; delete from TA_Tbl_LeaveType where LeaveType like 'G17t%'");
+    }
+
+    static string NewName() => "G17t" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+    static int Insert(string sql, params (string, object)[] values) => Convert.ToInt32(Db.Scalar(sql + "; select last_insert_id()", values));
+
+    static int LeaveType(string name, bool countFactor = false, string gender = "Both") =>
+        Insert("insert into TA_Tbl_LeaveType(LeaveType, LeaveDescription, CountFactor, Gender) values(@N, 'd', @C, @G)", ("@N", name), ("@C", countFactor ? 1 : 0), ("@G", gender));
+
+    /// <summary>Signs in as an administrator of its own (the newest login of a name wins).</summary>
+    static SiteClient LoggedIn()
+    {
+        Db.Scalar("insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g17t', 'ISMvKXpXpadDiUoOSoAfww==', 1, 1)");
+        var web = new SiteClient();
+        web.Login("g17t", "admin");
+        return web;
+    }
+
+    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
+
+    static string Target(SiteClient web, string id) =>
+        Regex.Match(web.Html, "(?:__doPostBack\\((?:'|&#39;)|WebForm_DoPostback\\(&quot;|WebForm_PostBackOptions\\(&quot;)([^'&]*" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
+
+    /// <summary>The row number that the policy grid gives this leave type (its controls' ids end in it).</summary>
+    static string RowOf(SiteClient web, string leaveType) =>
+        Regex.Matches(web.Html.Substring(0, web.Html.IndexOf(">" + leaveType + "<")), "\\$Applicable(\\d+)\"").Cast<Match>().Last().Groups[1].Value;
+
+    /// <summary>Ticks the leave type's row and types its applicable days, days per spell and spells a year.</summary>
+    static Dictionary<string, string> Row(SiteClient web, string leaveType, string days, Dictionary<string, string> fields)
+    {
+        string n = RowOf(web, leaveType);
+        fields[Field(web, "Applicable" + n)] = "on";
+        fields[Field(web, "total" + n)] = days;
+        fields[Field(web, "Max" + n)] = "5";
+        fields[Field(web, "Min" + n)] = "1";
+        fields[Field(web, "Spell" + n)] = "4";
+        return fields;
+    }
+
+    static int PolicyId(string name) => Convert.ToInt32(Db.Scalar("select ifnull(max(Policy_Id),0) from TA_Tbl_LeavePolicy where PolicyName=@N", ("@N", name)));
+
+    // ---- Through the running site ----
+
+    [Fact]
+    public void AnAddedPolicyShowsInTheListAndARepeatedNameIsRefused()
+    {
+        string name = NewName(), type = NewName();
+        LeaveType(type);
+        using (var web = LoggedIn())
+        {
+            web.Get("Masters/TA_UI_MasterLeavePolicyAdd.aspx");
+            web.PostBack(null, null, Target(web, "btn_View"));
+            System.IO.File.WriteAllText("/tmp/g17/view.html", web.Html);
+            Assert.Contains(type, web.Html);
+            web.PostBack(null, Row(web, type, "12", new Dictionary<string, string> { [Field(web, "txt_PolicyName")] = name }), Target(web, "btn_save"));
+            Assert.Contains("Leave policy saved successfully", web.Html);
+            Assert.Equal(12L, Convert.ToInt64(Db.Scalar("select MaxDays_applicable from TA_Tbl_LeavePolicyDetails where Policy_Id=@P", ("@P", PolicyId(name)))));
+            web.Get("Masters/TA_UI_MasterLeavePolicyList.aspx");
+            Assert.Contains(name, web.Html);
+
+            web.Get("Masters/TA_UI_MasterLeavePolicyAdd.aspx");
+            web.PostBack(null, null, Target(web, "btn_View"));
+            web.PostBack(null, Row(web, type, "12", new Dictionary<string, string> { [Field(web, "txt_PolicyName")] = name }), Target(web, "btn_save"));
+            Assert.Contains("Policy name already exists", web.Html);
+            Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_LeavePolicy where PolicyName=@N", ("@N", name))));
+        }
+    }
+}
