@@ -847,3 +847,13 @@ CREATE TABLE TA_Tbl_EmailSchedule (
 CREATE TABLE TA_Tbl_EmailScheduleTemplate (ScheduleId INT NOT NULL PRIMARY KEY, Subject VARCHAR(500) NULL, EmailContent TEXT NULL);
 CREATE TABLE TA_Tbl_EmailScheduleFilters (ScheduleId INT NOT NULL PRIMARY KEY, Filters TEXT NULL, ReportType VARCHAR(50) NULL, CompanyId INT NOT NULL DEFAULT 0);
 CREATE TABLE TA_Tbl_EmailScheduleMailIds (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ScheduleId INT NOT NULL, MailType VARCHAR(5) NOT NULL, Email_Id VARCHAR(200) NOT NULL);
+
+-- G34: the help page's topics (Help_Content is HTML); the dashboard's data items (BoardName AttendanceData, ApprovalData, ExceptionData)
+-- and what each user group sees of them (ViewPrev 1: shown; the display flags: summary, grid, chart).
+CREATE TABLE TA_Tbl_HelpContent (Help_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Help_Title VARCHAR(200) NOT NULL, Help_Content TEXT NULL, Help_Order INT NOT NULL DEFAULT 0);
+CREATE TABLE TA_Tbl_DashboardData (DataId INT NOT NULL PRIMARY KEY, BoardName VARCHAR(50) NOT NULL, BoardChildName VARCHAR(100) NOT NULL);
+CREATE TABLE TA_Tbl_DashboardRights (
+  UserGroup_Id INT NOT NULL, DataId INT NOT NULL, ViewPrev TINYINT NOT NULL DEFAULT 0, Dash_Display TINYINT NOT NULL DEFAULT 0,
+  Grid_Display TINYINT NOT NULL DEFAULT 0, Chart_Display TINYINT NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL,
+  PRIMARY KEY (UserGroup_Id, DataId)
+);

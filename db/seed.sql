@@ -207,6 +207,16 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 INSERT INTO TA_Tbl_Audit_TableList (TableName, Description) VALUES
   ('TA_Tbl_Employee', 'Employees'), ('TA_Tbl_Login', 'Logins'), ('TA_Tbl_UserGroup', 'User groups'), ('TA_Tbl_Settings', 'Settings');
 
+-- G38: the e-mail schedules (177: the list, add and modify; its code also checks page 136, rights row below), under Masters.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (177, 1, 'Masters_EmailConfiguration', '../Masters/TA_UI_EmailScheduleList.aspx', 60);
+
+-- G34: the calendar (246, at the top beside the dashboard), the user's profile (page 250: its code names no id) and the help (249), under System settings.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (246, 0, 'Menu_Master_MyCalendar', '../MyCalendar.aspx', 7),
+  (250, 5, 'Menu_UserProfile', '../Masters/UserProfile.aspx', 90),
+  (249, 5, 'Menu_help', '../Help/Help.aspx', 91);
+
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)
   SELECT 1, Page_Id, 1, 1, 1, 1 FROM TA_Tbl_Page;
@@ -225,3 +235,17 @@ INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
   ('License Request', '<p><<licenserequestdetails>></p><p><<lblemployee>>: <<employee>><br/><<lblconcurrentusers>>: <<concurrentusers>><br/><<lblterminals>>: <<terminals>><br/><<lblversion>>: <<version>></p><p><<regards>><br/><<clientname>></p>'),
   ('License Request Client', '<p><<licenserequestusername>>,</p><p><<licenserequestdetails>></p><p><<lblemployee>>: <<employee>><br/><<lblconcurrentusers>>: <<concurrentusers>><br/><<lblterminals>>: <<terminals>><br/><<lblversion>>: <<version>></p><p><<regards>><br/><<clientname>></p>'),
   ('License Activation', '<p><<licenserequestdetails>></p><p><<lblemployee>>: <<employee>><br/><<lblconcurrentusers>>: <<concurrentusers>><br/><<lblterminals>>: <<terminals>><br/><<lblversion>>: <<version>></p><p><<regards>><br/><<clientname>></p>');
+-- G38: the right that the e-mail schedule list checks on opening (136), without a menu row.
+INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES (1, 136, 1, 1, 1, 1);
+-- G34: the dashboard's data items, the administrator's dashboard rights, and the help topics.
+INSERT INTO TA_Tbl_DashboardData (DataId, BoardName, BoardChildName) VALUES
+  (1, 'AttendanceData', 'Present'), (2, 'AttendanceData', 'Absent'), (3, 'AttendanceData', 'Leave Taken'), (4, 'AttendanceData', 'OnDuty'),
+  (5, 'AttendanceData', 'Punctuality'), (6, 'AttendanceData', 'Attendance Summary'), (7, 'AttendanceData', 'Approved Leave'), (8, 'AttendanceData', 'Approved Onduty'),
+  (9, 'ApprovalData', 'Leave'), (10, 'ApprovalData', 'Onduty'), (11, 'ApprovalData', 'Permission'),
+  (12, 'ExceptionData', 'Late Entry'), (13, 'ExceptionData', 'Early Exit'), (14, 'ExceptionData', 'Less Hours Worked'), (15, 'ExceptionData', 'Overtime'),
+  (16, 'ExceptionData', 'Discrepancy'), (17, 'ExceptionData', 'Approved Overtime'), (18, 'ExceptionData', 'Non Processed Record');
+INSERT INTO TA_Tbl_DashboardRights (UserGroup_Id, DataId, ViewPrev, Dash_Display, Grid_Display, Chart_Display) SELECT 1, DataId, 1, 1, 1, 1 FROM TA_Tbl_DashboardData;
+INSERT INTO TA_Tbl_HelpContent (Help_Title, Help_Content, Help_Order) VALUES
+  ('Signing in', 'Type your user name and password on the start page. A new sign-in of the same user ends the user''s other sessions.', 1),
+  ('Your profile', 'Open <b>My profile</b> to change your name, contact details, marital status, family and photo, then save.', 2),
+  ('Your calendar', 'The calendar shows your holidays, leave and attendance of each month; a manager also sees the team.', 3);

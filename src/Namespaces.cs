@@ -170,3 +170,10 @@ namespace Raltevan.Data.BO.Layer
 namespace Common.DataBaseConnectionFactory
 {
 }
+// G34: the help page's imports.
+namespace BusinessAccessLayer.Communication
+{
+}
+namespace DataAccessLayer.Communication
+{
+}

@@ -80,11 +80,11 @@ public class G07EmployeeMoreTests : IDisposable
 
     static readonly string[] SimpleHeader = { "*Emp_FirstName", "*Card_Number", "*Employee_ID(LoginID)", "Email_Id", "*DateOfJoining", "*Designation", "*Company", "Branch" };
 
-    static readonly string[] AdvancedHeader = ("*Emp_FirstName|Emp_MiddleName|Emp_LastName|Father_Name|Mother_Name|*DateOfBirth|DateOfBirth_Record|Blood_Group|Email_Id|" +
-        "*Contact_Address|Permanent_Address|Phone_Number|Mobile_Number|*Gender(Male | Female)|Marital_Status(Single | Married)|Nationality|Religion(Religion Name)|" +
-        "Personal_EmailID|Passport_No|Passport_ExpiryDate|Visa_No|Visa_ExpiryDate|*Employee_Code|*DateOfJoining|Qualification_joiningtime|Qualification_Employement|" +
-        "CompOff_Eligible(0 | 1)|OT_Eligible(0 | 1)|Report_Exclude(0 | 1)|Employee_Status(0 | 1)|IsDeleted(0 | 1)|Hostel|*Designation|*Employee_Type|*Employee_Category|" +
-        "BasicSalary|Card_Number|*Company|Branch|Department").Split('|');
+    static readonly string[] AdvancedHeader = ("*Emp_FirstName;Emp_MiddleName;Emp_LastName;Father_Name;Mother_Name;*DateOfBirth;DateOfBirth_Record;Blood_Group;Email_Id;" +
+        "*Contact_Address;Permanent_Address;Phone_Number;Mobile_Number;*Gender(Male | Female);Marital_Status(Single | Married);Nationality;Religion(Religion Name);" +
+        "Personal_EmailID;Passport_No;Passport_ExpiryDate;Visa_No;Visa_ExpiryDate;*Employee_Code;*DateOfJoining;Qualification_joiningtime;Qualification_Employement;" +
+        "CompOff_Eligible(0 | 1);OT_Eligible(0 | 1);Report_Exclude(0 | 1);Employee_Status(0 | 1);IsDeleted(0 | 1);Hostel;*Designation;*Employee_Type;*Employee_Category;" +
+        "BasicSalary;Card_Number;*Company;Branch;Department").Split(';');
 
     /// <summary>An advanced template row: first name, date of birth, gender, code, company (the rest filled as a right row).</summary>
     static string[] AdvancedRow(string name, string birth, string gender, string code, string company) =>
@@ -189,7 +189,8 @@ public class G07EmployeeMoreTests : IDisposable
             "txt_SwipeCardNo", "C" + code }.Concat(idValue).ToArray());
         var photo = new Dictionary<string, (string, byte[])> { { Field(web, "fup_Photo"), ("", new byte[0]) } };
         web.PostBack(fields: fields, submitButton: Field(web, "ButSave"), files: photo);
-        Assert.Contains("alert('The employee information was saved successfully')", web.Html);
+        System.IO.File.WriteAllText("/tmp/g07add.html", web.Url + "\n" + web.Html);
+        Assert.Equal("alert('The employee information was saved successfully')", Regex.Match(web.Html, "(alert|ShowOffical)\\('[^']*'\\)").Value);
     }
 
     [Fact]

@@ -69,7 +69,7 @@ public class G11OrganizationSettingsTests : IDisposable
     /// <summary>The form name of a control (or of a radio group) with this id, and the postback target of a link button.</summary>
     static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
-    static string Target(SiteClient web, string id) => Regex.Match(web.Html, "([\\w$]*\\$" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
+    static string Target(SiteClient web, string id) => Regex.Match(web.Html, "([\\w$]*\\$" + id + ")(?:\\\\?(?:'|&#39;|&quot;)|\")").Groups[1].Value;
 
     /// <summary>The name of a check box list's box for a value.</summary>
     static string Box(SiteClient web, string list, object value) =>
@@ -294,11 +294,12 @@ public class G11OrganizationSettingsTests : IDisposable
 
     // ---- Rules of the business methods ----
 
-    static int News(string title, string image = "", string mode = "I", int id = 0)
+    /// <summary>Adds (or with an id changes) a left news of today; its id.</summary>
+    static int News(string title, int id = 0)
     {
-        string today = DateTime.Today.ToString("yyyy-MM-dd");
-        new NewsEventData().insertNews(today, today, title, "G11t description", 1, image, 1, 0, 0, 0, "1", mode, id);
-        return Convert.ToInt32(Db.Scalar("select max(NewsEvent_Id) from TA_Tbl_NewsEvents"));
+        string today = DateTime.Today.ToString("yyyy-MM-dd"), marker = NewName("description");
+        new NewsEventData().insertNews(today, today, title, marker, 1, "", 1, 0, 0, 0, "1", id == 0 ? "I" : "U", id);
+        return Convert.ToInt32(Db.Scalar("select NewsEvent_Id from TA_Tbl_NewsEvents where NewsEventDescription=@D", ("@D", marker)));
     }
 
     static DataTable Rows(string column, int ccGroupId, params int[] groups)
@@ -383,7 +384,7 @@ public class G11OrganizationSettingsTests : IDisposable
     {
         int added = News("G11t O&#39;&#39;Neil");
         Assert.Equal("G11t O&#39;Neil", new NewsEventData().getNews(added).Tables[0].Rows[0]["NewsEventTitle"]);
-        News("G11t O&#39;&#39;Brien", "", "U", added);
+        News("G11t O&#39;&#39;Brien", added);
         Assert.Equal("G11t O&#39;&#39;Brien", new NewsEventData().getNews(added).Tables[0].Rows[0]["NewsEventTitle"]);
     }
 

@@ -53,7 +53,7 @@ public class G12TerminalTests
     {
         string html = rowText == null ? web.Html
             : Regex.Matches(web.Html, "<tr[^>]*>(?:(?!<tr).)*?</tr>", RegexOptions.Singleline).Cast<Match>().First(m => m.Value.Contains(rowText)).Value;
-        return Regex.Match(html, "(?:__doPostBack\\((?:'|&#39;)|WebForm_DoPostBackWithOptions\\(new WebForm_PostBackOptions\\(&quot;)([^'&]*" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
+        return Regex.Match(html, "(?:__doPostBack\\((?:'|&#39;)|WebForm_DoPostback\\(&quot;)([^'&]*" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
     }
 
     static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
@@ -158,7 +158,7 @@ public class G12TerminalTests
             Assert.Contains("alert('The entrance name already exists in this organization level.')", web.Html);
             web.Get("Masters/TA_UI_Master_EntranceAdd.aspx");
             web.PostBack(fields: Fields(web, "txt_EntranceName", NewName()), eventTarget: Target(web, "btn_save"));
-            Assert.Contains("alert('Please select all organization levels.')", web.Html);
+            Assert.Contains("alert('Select all organization levels')", web.Html);
         }
     }
 

@@ -56,7 +56,7 @@ public class G39DataExportTests : IDisposable
         return web;
     }
 
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"").Groups[1].Value;
+    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + Regex.Escape(id) + ")\"").Groups[1].Value;
 
     static Dictionary<string, string> Fields(SiteClient web, params string[] idValues)
     {

@@ -537,13 +537,14 @@ public partial class EmployeeEventData
     }
 
     /// <summary>The live employees with an e-mail address in the units of a comma list and the units under them ("" or "0": every unit),
-    /// matching a name and a code (parts); none for a group of individual users: Employee_Id, Employee_Code_Id, Employee_Name, EmailId, LevelId.</summary>
+    /// matching a name and a code (parts); none for a group of individual users: Employee_Id, Employee_Code_Id, Employee_Name, Designation, EmailId, LevelId.</summary>
     public DataSet SelectEmployeeEmailId(string nodes, string name, string code, string userGroupName, string gradeLevel)
     {
         return DBHelper.ExecuteDataSet(
             "with recursive u as (select Level_Id, 0 as Depth from TA_Tbl_OrgLevel where find_in_set(Level_Id, @Nodes) union all " +
             "select o.Level_Id, u.Depth+1 from TA_Tbl_OrgLevel o join u on o.Parent_Id=u.Level_Id where u.Depth<50) " +
-            "select e.Employee_Auto_Id as Employee_Id, e.Employee_Code_Id, e.Employee_Name, e.Email_Id as EmailId, e.Level_Id as LevelId from TA_Tbl_Employee e " +
+            "select e.Employee_Auto_Id as Employee_Id, e.Employee_Code_Id, e.Employee_Name, t.TitleName as Designation, e.Email_Id as EmailId, e.Level_Id as LevelId " +
+            "from TA_Tbl_Employee e left join TA_Tbl_Title t on t.TitleId=e.Title_Id " +
             "where e.Is_Deleted=0 and ifnull(e.Email_Id,'')<>'' and e.Employee_Name like concat('%',@Name,'%') and e.Employee_Code_Id like concat('%',@Code,'%') " +
             "and (@Nodes in ('','0') or e.Level_Id in (select Level_Id from u)) " +
             "and (ifnull((select IndividualUsers from TA_Tbl_UserGroup where GroupName=@Group limit 1),0)<>1) order by e.Employee_Name",
@@ -555,5 +556,18 @@ public partial class EmployeeEventData
     {
         return DBHelper.ExecuteDataSet("select ifnull(group_concat(Email_Id order by Employee_Auto_Id separator ';'),'') as Email from TA_Tbl_Employee " +
             "where find_in_set(Employee_Auto_Id, @Ids) and ifnull(Email_Id,'')<>''", "@Ids", (employeeIds ?? "").Replace(" ", ""));
+    }
+
+    /// <summary>G34: the user's own profile (names come quote-doubled from the page; a photo of null keeps none).</summary>
+    public void UpdateEmployeeProfile(int employeeId, string firstName, string middleName, string lastName, string fatherName, string motherName, string bloodGroup,
+        string dateOfBirth, string personalMailId, string permanentAddress, string mobileNo, string maritalStatus, int spouseNo, int childrenNo, byte[] photo)
+    {
+        Func<string, string> plain = v => (v ?? "").Replace("''", "'");
+        DBHelper.ExecuteNonQuery("update TA_Tbl_Employee set Employee_Name=@First, Employee_MiddleName=@Middle, Employee_LastName=@Last, Father_Name=@Father, Mother_Name=@Mother, " +
+            "Blood_Group=@Blood, DateofBirth=@Dob, Personal_MailId=@Mail, Permanent_Address=@Address, Mobile_Number=@Mobile, Marital_Status=@Status, Spouse_No=@Spouse, " +
+            "Children_No=@Children, Photo=@Photo, Modified_By=@Emp, Modified_Date=now() where Employee_Auto_Id=@Emp",
+            "@First", plain(firstName), "@Middle", plain(middleName), "@Last", plain(lastName), "@Father", plain(fatherName), "@Mother", plain(motherName),
+            "@Blood", bloodGroup, "@Dob", Day(dateOfBirth), "@Mail", personalMailId, "@Address", permanentAddress, "@Mobile", mobileNo, "@Status", maritalStatus,
+            "@Spouse", spouseNo, "@Children", childrenNo, "@Photo", (object)photo ?? DBNull.Value, "@Emp", employeeId);
     }
 }

@@ -139,4 +139,23 @@ public partial class userRightsEventData
         DBHelper.ExecuteNonQuery("delete from TA_Tbl_UserRights where UserGroup_Id=@Id; delete from TA_Tbl_LevelRights where UserGroup_Id=@Id; " +
             "delete from TA_Tbl_UserGroup where UserGroup_Id=@Id", "@Id", userGroupId);
     }
+
+    /// <summary>G34: a group's dashboard items (attendance, approval, exception: DataId, BoardChildName, ViewPrev), its display flags and its name.</summary>
+    public DataSet SelectDashboardRights(int userGroupId)
+    {
+        const string items = "select d.DataId, d.BoardChildName, ifnull(r.ViewPrev,0) as ViewPrev from TA_Tbl_DashboardData d " +
+            "left join TA_Tbl_DashboardRights r on r.DataId=d.DataId and r.UserGroup_Id=@Group where d.BoardName='{0}' order by d.DataId; ";
+        return DBHelper.ExecuteDataSet(string.Format(items, "AttendanceData") + string.Format(items, "ApprovalData") + string.Format(items, "ExceptionData") +
+            "select max(Dash_Display) as Dash_Display, max(Grid_Display) as Grid_Display, max(Chart_Display) as Chart_Display from TA_Tbl_DashboardRights " +
+            "where UserGroup_Id=@Group having count(*)>0; select GroupName as groupName from TA_Tbl_UserGroup where UserGroup_Id=@Group", "@Group", userGroupId);
+    }
+
+    /// <summary>G34: whether the group (by name) sees a dashboard item, and the group's display flags.</summary>
+    public void InsertDashboardRightDetails(string groupName, int dataId, int dash, int grid, int chart, int modifiedBy, int view)
+    {
+        DBHelper.ExecuteNonQuery("insert into TA_Tbl_DashboardRights(UserGroup_Id, DataId, ViewPrev, Dash_Display, Grid_Display, Chart_Display, Modified_By, Modified_Date) " +
+            "select UserGroup_Id, @Data, @View, @Dash, @Grid, @Chart, @By, now() from TA_Tbl_UserGroup where GroupName=@Name " +
+            "on duplicate key update ViewPrev=@View, Dash_Display=@Dash, Grid_Display=@Grid, Chart_Display=@Chart, Modified_By=@By, Modified_Date=now()",
+            "@Data", dataId, "@View", view, "@Dash", dash, "@Grid", grid, "@Chart", chart, "@By", modifiedBy, "@Name", groupName);
+    }
 }

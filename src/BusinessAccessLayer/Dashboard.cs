@@ -1,0 +1,119 @@
+using System;
+using System.Data;
+using System.Linq;
+using DataAccessLayer;
+
+/// <summary>G34: the calendar's and the dashboards' data: the day's attendance from the punches, holidays and leave applications.</summary>
+public partial class Dashboard
+{
+    /// <summary>The user's holidays of the year and leave applications, as the calendar's script takes them: "yyyy-MM-dd~text" joined by "|".</summary>
+    public DataSet GetMyCalendarData(string userGroupName, string employeeId)
+    {
+        return DBHelper.ExecuteDataSet("select ifnull(group_concat(concat(d, '~', t) order by d separator '|'),'') as MyCalendarOutput from (" +
+            "select date_format(h.Holiday_FromDate,'%Y-%m-%d') as d, h.Holiday_Description as t from TA_Tbl_Holiday h where " + HolidayOf("@Emp") +
+            " and year(h.Holiday_FromDate)=year(curdate()) union all select date_format(l.From_Date,'%Y-%m-%d'), concat(t.LeaveType, ' ', " +
+            "date_format(l.From_Date,'%Y-%m-%d'), ' - ', date_format(l.To_Date,'%Y-%m-%d')) from TA_Tbl_LeaveApplication l join TA_Tbl_LeaveType t on t.LeaveType_Id=l.LeaveType_Id " +
+            "where l.Employee_Auto_Id=@Emp and l.Is_Deleted=0 and year(l.From_Date)=year(curdate())) x", "@Emp", ToInt(employeeId));
+    }
+
+    /// <summary>The leave of the user's team this month (SuperAdmin: everyone's): "name~from~to" joined by "|".</summary>
+    public DataSet GetMyCalendarDataTeam(string userGroupName, string employeeId)
+    {
+        return DBHelper.ExecuteDataSet("select ifnull(group_concat(concat(e.Employee_Name, '~', date_format(l.From_Date,'%Y-%m-%d'), '~', date_format(l.To_Date,'%Y-%m-%d')) " +
+            "order by l.From_Date separator '|'),'') as MyCalendarOutput from TA_Tbl_LeaveApplication l join TA_Tbl_Employee e on e.Employee_Auto_Id=l.Employee_Auto_Id " +
+            "where l.Is_Deleted=0 and l.From_Date<=last_day(curdate()) and l.To_Date>=date_format(curdate(),'%Y-%m-01') and (@Group='SuperAdmin' or " +
+            "(l.Employee_Auto_Id<>@Emp and (e.Reporting_To=@Emp or e.Leave_Sanc_Authority=@Emp)))", "@Emp", ToInt(employeeId), "@Group", userGroupName ?? "");
+    }
+
+    /// <summary>The employees whose leave the user sanctions or who report to the user (none: the user has no team).</summary>
+    public DataSet GetIsSanctionUser(string employeeId)
+    {
+        return DBHelper.ExecuteDataSet("select Employee_Auto_Id from TA_Tbl_Employee where Is_Deleted=0 and Employee_Auto_Id<>@Emp and (Reporting_To=@Emp or Leave_Sanc_Authority=@Emp)",
+            "@Emp", ToInt(employeeId));
+    }
+
+    /// <summary>Each day of the month of the date (yyyy-MM-dd; none: this month): its shift, first in and last out punch, hours, late and early minutes and
+    /// mark (L leave, H holiday, P present, A absent, empty: to come); then the month's counts.</summary>
+    public DataSet GetMyCalendarDataforIndividual(string shiftDate, string employeeId)
+    {
+        DateTime day;
+        if (!DateTime.TryParse(shiftDate, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out day)) day = DateTime.Today;
+        DateTime first = new DateTime(day.Year, day.Month, 1), last = first.AddMonths(1).AddDays(-1);
+        int emp = ToInt(employeeId);
+        DataSet data = DBHelper.ExecuteDataSet(
+            "select date(r.PunchTime) as d, min(r.PunchTime) as inTime, max(r.PunchTime) as outTime from TA_Tbl_RawData r join TA_Tbl_Employee e on e.SwipeCardNo=r.SwipeCardNo " +
+            "where e.Employee_Auto_Id=@Emp and ifnull(e.SwipeCardNo,'')<>'' and r.PunchTime>=@First and r.PunchTime<@Next group by date(r.PunchTime); " +
+            "select h.Holiday_FromDate as f, h.Holiday_ToDate as t from TA_Tbl_Holiday h where " + HolidayOf("@Emp") + " and h.Holiday_FromDate<=@Last and h.Holiday_ToDate>=@First; " +
+            "select From_Date as f, To_Date as t from TA_Tbl_LeaveApplication where Employee_Auto_Id=@Emp and Is_Deleted=0 and From_Date<=@Last and To_Date>=@First; " +
+            "select * from TA_Tbl_PermanentShiftAllocation where EmployeeId=@Emp and Year=@Year and Month=@Month",
+            "@Emp", emp, "@First", first, "@Last", last, "@Next", last.AddDays(1), "@Year", first.Year, "@Month", first.Month);
+        DataTable shifts = DBHelper.ExecuteDataTable("select Shift_Id, Shift_Name, Shift_StartTime, Shift_EndTime, Shift_TotalWorkingHours, DefaultShift from TA_Tbl_Shift where Isdeleted=0");
+        DataRow allocation = data.Tables[3].Rows.Count > 0 ? data.Tables[3].Rows[0] : null;
+        DataRow defaultShift = shifts.Rows.Cast<DataRow>().FirstOrDefault(r => Convert.ToInt32(r["DefaultShift"]) == 1);
+
+        DataTable days = new DataTable();
+        foreach (string c in new[] { "Date", "ShiftName", "hrsWork", "InTime", "OutTime", "LateIn", "EarlyOut", "LunchHrs", "AttendanceData", "Shift_TotalWorkingHours", "BrackHrs" })
+            days.Columns.Add(c);
+        int present = 0, absent = 0, leave = 0, holiday = 0;
+        for (DateTime d = first; d <= last; d = d.AddDays(1))
+        {
+            DataRow shift = defaultShift;
+            if (allocation != null && Convert.ToInt32(allocation["Day" + d.Day + "Shift"]) > 0)
+                shift = shifts.Rows.Cast<DataRow>().FirstOrDefault(s => Convert.ToInt32(s["Shift_Id"]) == Convert.ToInt32(allocation["Day" + d.Day + "Shift"])) ?? defaultShift;
+            DataRow punch = data.Tables[0].Rows.Cast<DataRow>().FirstOrDefault(r => Convert.ToDateTime(r["d"]) == d);
+            string mark = Covers(data.Tables[2], d) ? "L" : Covers(data.Tables[1], d) ? "H" : punch != null ? "P" : d < DateTime.Today ? "A" : "";
+            if (mark == "L") leave++; else if (mark == "H") holiday++; else if (mark == "P") present++; else if (mark == "A") absent++;
+            DataRow row = days.NewRow();
+            row["Date"] = d.ToString("yyyy-MM-dd");
+            row["ShiftName"] = shift == null ? "" : Convert.ToString(shift["Shift_Name"]);
+            row["Shift_TotalWorkingHours"] = shift == null ? "" : Convert.ToString(shift["Shift_TotalWorkingHours"]);
+            row["AttendanceData"] = mark;
+            row["LunchHrs"] = row["BrackHrs"] = "00:00";
+            row["hrsWork"] = row["InTime"] = row["OutTime"] = row["LateIn"] = row["EarlyOut"] = "";
+            if (punch != null)
+            {
+                DateTime inTime = Convert.ToDateTime(punch["inTime"]), outTime = Convert.ToDateTime(punch["outTime"]);
+                row["InTime"] = inTime.ToString("HH:mm");
+                row["OutTime"] = outTime.ToString("HH:mm");
+                row["hrsWork"] = Hours(outTime - inTime);
+                if (shift != null)
+                {
+                    row["LateIn"] = Hours(inTime - d.Add((TimeSpan)shift["Shift_StartTime"]));
+                    row["EarlyOut"] = Hours(d.Add((TimeSpan)shift["Shift_EndTime"]) - outTime);
+                }
+            }
+            days.Rows.Add(row);
+        }
+        DataTable summary = new DataTable();
+        foreach (string c in new[] { "Present", "Absent", "Leave", "Holiday", "WeeklyOff", "MonthName" }) summary.Columns.Add(c);
+        summary.Rows.Add(present, absent, leave, holiday, 0, first.ToString("MMMM yyyy", System.Globalization.CultureInfo.InvariantCulture));
+        DataSet result = new DataSet();
+        result.Tables.Add(days);
+        result.Tables.Add(summary);
+        return result;
+    }
+
+    /// <summary>The condition that a holiday (alias h, global 'G') is the employee's: for the whole organization, no unit, or the employee's unit.</summary>
+    static string HolidayOf(string employee)
+    {
+        return "h.Is_Deleted=0 and h.Holiday_Type='G' and (not exists(select 1 from TA_Tbl_Holiday_Levels hl where hl.Holiday_Id=h.Holiday_Id) or exists(select 1 from TA_Tbl_Holiday_Levels hl " +
+            "where hl.Holiday_Id=h.Holiday_Id and (hl.LevelId=0 or hl.LevelId=(select Level_Id from TA_Tbl_Employee where Employee_Auto_Id=" + employee + "))))";
+    }
+
+    static bool Covers(DataTable periods, DateTime day)
+    {
+        return periods.Rows.Cast<DataRow>().Any(r => Convert.ToDateTime(r["f"]) <= day && Convert.ToDateTime(r["t"]) >= day);
+    }
+
+    /// <summary>A time span as HH:mm; none when not positive.</summary>
+    static string Hours(TimeSpan span)
+    {
+        return span <= TimeSpan.Zero ? "" : ((int)span.TotalHours).ToString("00") + ":" + span.Minutes.ToString("00");
+    }
+
+    static int ToInt(string value)
+    {
+        int result;
+        return int.TryParse(value, out result) ? result : 0;
+    }
+}
