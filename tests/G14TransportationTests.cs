@@ -122,7 +122,7 @@ public class G14TransportationTests : IDisposable
         using (var web = LoggedIn())
         {
             web.Get("Masters/TA_UI_MasterTransportationVehicleView.aspx?VehicleId=" + used);
-            Assert.Contains("disabled", Regex.Match(web.Html, "<a[^>]*btn_Delete[^>]*>").Value);
+            Assert.Contains("aspNetDisabled", Regex.Match(web.Html, "<a[^>]*btn_Delete[^>]*>").Value);
             web.Get("Masters/TA_UI_MasterTransportationVehicleView.aspx?VehicleId=" + free);
             web.PostBack(null, null, Target(web, "btn_Delete"));
             Assert.Contains("alert('Vehicle deleted successfully.')", web.Html);
