@@ -37,6 +37,8 @@ namespace Cryptographys
             {
                 // A query string hands a "+" back as a space.
                 byte[] data = Convert.FromBase64String((cipherText ?? "").Replace(' ', '+'));
+                // Nothing decrypts to nothing (as on the framework; Mono's decryptor refuses an empty block): a data type without a connection string.
+                if (data.Length == 0) return "";
                 return Encoding.UTF8.GetString(dec.TransformFinalBlock(data, 0, data.Length));
             }
         }

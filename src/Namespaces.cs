@@ -177,3 +177,7 @@ namespace BusinessAccessLayer.Communication
 namespace DataAccessLayer.Communication
 {
 }
+// G34: the second dashboard's imports.
+namespace Npgsql
+{
+}

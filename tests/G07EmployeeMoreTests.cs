@@ -189,7 +189,6 @@ public class G07EmployeeMoreTests : IDisposable
             "txt_SwipeCardNo", "C" + code }.Concat(idValue).ToArray());
         var photo = new Dictionary<string, (string, byte[])> { { Field(web, "fup_Photo"), ("", new byte[0]) } };
         web.PostBack(fields: fields, submitButton: Field(web, "ButSave"), files: photo);
-        System.IO.File.WriteAllText("/tmp/g07add.html", web.Url + "\n" + web.Html);
         Assert.Equal("alert('The employee information was saved successfully')", Regex.Match(web.Html, "(alert|ShowOffical)\\('[^']*'\\)").Value);
     }
 

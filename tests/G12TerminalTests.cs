@@ -121,16 +121,19 @@ public class G12TerminalTests
     }
 
     [Fact]
-    public void TheTerminalListRefusesToDeleteATerminalInAnEntrance()
+    public void TheTerminalListDeletesAFreeTerminalAndLocksOneInAnEntrance()
     {
-        int terminal = Terminal();
-        Entrance(NewName(), Company(), terminal.ToString(), "");
+        int free = Terminal(), used = Terminal();
+        Entrance(NewName(), Company(), used.ToString(), "");
         using (var web = LoggedIn())
         {
             web.Get("Masters/TA_UI_Master_Terminal.aspx");
-            Assert.Contains(Reader(terminal), web.Html);
-            web.PostBack(fields: Fields(web, "hdnSelectRow", terminal.ToString()), eventTarget: Target(web, "btn_Delete"));
-            Assert.Contains("alert('The terminal is in use and cannot be deleted.')", web.Html);
+            Assert.Equal("", Target(web, "btnDelete", Reader(used)));
+            web.PostBack(eventTarget: Target(web, "btnDelete", Reader(free)));
+            Assert.Contains("alert('Terminal deleted successfully.')", web.Html);
+            web.Get("Masters/TA_UI_Master_Terminal.aspx");
+            Assert.DoesNotContain(Reader(free), web.Html);
+            Assert.Contains(Reader(used), web.Html);
         }
     }
 

@@ -1,0 +1,4 @@
+public partial class UserDashboard
+{
+    protected global::System.Web.UI.WebControls.GridView gvBoardDetails;
+}
