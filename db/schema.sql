@@ -519,7 +519,16 @@ CREATE TABLE TA_Tbl_LeaveApplication (
   From_Date DATE NOT NULL,
   To_Date DATE NOT NULL,
   No_Of_Days DECIMAL(6,2) NOT NULL DEFAULT 0,
-  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0
+  Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
+  -- G19: the application (Type_Of_Leave: Leave, Restricted Holiday (LeaveType_Id: the holiday), Comp Off, LOP; Leave_Status: Pending, Forwarded, Approved, Rejected, Cancelled).
+  Application_Date DATE NULL, Type_Of_Leave VARCHAR(30) NOT NULL DEFAULT 'Leave', Session_From VARCHAR(20) NULL, Session_To VARCHAR(20) NULL,
+  Reason VARCHAR(500) NULL, Borrow_Leave TINYINT(1) NOT NULL DEFAULT 0, YearSettings_Id INT NULL, Leave_Status VARCHAR(20) NOT NULL DEFAULT 'Pending',
+  Successive_Year TINYINT(1) NOT NULL DEFAULT 0, Intervening VARCHAR(20) NULL, Modified_By INT NULL, Modified_Date DATETIME NULL
+);
+-- G19: mails about applications that could not be sent, kept to be sent again.
+CREATE TABLE TA_Tbl_EmailTrigger (
+  Trigger_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Application_Id INT NOT NULL, From_Id VARCHAR(200) NULL, To_Id VARCHAR(200) NULL, CC_Id VARCHAR(200) NULL,
+  Subject VARCHAR(500) NULL, Body TEXT NULL, Bcc_Id VARCHAR(200) NULL, Application_Type VARCHAR(50) NOT NULL, Created_Date DATETIME NULL
 );
 CREATE TABLE TA_Tbl_EmpLeavePolicy (
   Emp_LeavePolicy_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -688,6 +697,12 @@ CREATE TABLE TA_Tbl_TemporaryShiftAllocation (
   Day25Shift INT NOT NULL DEFAULT 0, Day26Shift INT NOT NULL DEFAULT 0, Day27Shift INT NOT NULL DEFAULT 0, Day28Shift INT NOT NULL DEFAULT 0, Day29Shift INT NOT NULL DEFAULT 0, Day30Shift INT NOT NULL DEFAULT 0,
   Day31Shift INT NOT NULL DEFAULT 0,
   PRIMARY KEY (EmployeeId, Year, Month)
+);
+
+-- G28: the employees a login chose for a shift allocation or delete (EmpID the auto id, EmployeeId the code).
+CREATE TABLE TA_Tbl_TempShiftAllocation (
+  EmpID INT NOT NULL, EmployeeId VARCHAR(50) NOT NULL, EmployeeName VARCHAR(200) NULL, LoginEmployeeId INT NOT NULL,
+  PRIMARY KEY (LoginEmployeeId, EmpID)
 );
 
 -- G11: a company's shift settings (one row per company; times as 'hh:mm' texts). The general tab ("Gen") and the overtime and

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>G12: terminals and entrances, through the running site, then their business rules.</summary>
-public class G12TerminalTests
+public class G12TerminalTests : IDisposable
 {
     // Every name these tests type starts with the tag; each test first clears what earlier runs left.
     const string Tag = "G12t";
@@ -17,6 +17,9 @@ public class G12TerminalTests
             "delete from TA_Tbl_Terminal where Terminal_ReaderID like 'G12t%'; delete from TA_Tbl_TerminalDatatype where Raw_Data_Format like 'G12t%'; " +
             "delete from TA_Tbl_OrgLevel where Level_Name like 'G12t%'");
     }
+
+    /// <summary>Removes the test's own login.</summary>
+    public void Dispose() => Db.Scalar("delete from TA_Tbl_Login where Login_Name='g12t'");
 
     static string NewName() => Tag + Guid.NewGuid().ToString("N").Substring(0, 8);
 
@@ -109,6 +112,7 @@ public class G12TerminalTests
     public void TheTerminalViewShowsATerminalAndDeletesIt()
     {
         int terminal = Terminal();
+        string reader = Reader(terminal);
         using (var web = LoggedIn())
         {
             web.Get("Masters/TA_UI_Master_TerminalView.aspx?Terminal_Id=" + terminal);
@@ -116,7 +120,7 @@ public class G12TerminalTests
             web.PostBack(submitButton: "btn_delete");
             Assert.Contains("alert('Terminal deleted successfully.')", web.Html);
             web.Get("Masters/TA_UI_Master_Terminal.aspx");
-            Assert.DoesNotContain(Reader(terminal), web.Html);
+            Assert.DoesNotContain(reader, web.Html);
         }
     }
 
@@ -124,6 +128,7 @@ public class G12TerminalTests
     public void TheTerminalListDeletesAFreeTerminalAndLocksOneInAnEntrance()
     {
         int free = Terminal(), used = Terminal();
+        string freeReader = Reader(free);
         Entrance(NewName(), Company(), used.ToString(), "");
         using (var web = LoggedIn())
         {
@@ -132,7 +137,7 @@ public class G12TerminalTests
             web.PostBack(eventTarget: Target(web, "btnDelete", Reader(free)));
             Assert.Contains("alert('Terminal deleted successfully.')", web.Html);
             web.Get("Masters/TA_UI_Master_Terminal.aspx");
-            Assert.DoesNotContain(Reader(free), web.Html);
+            Assert.DoesNotContain(freeReader, web.Html);
             Assert.Contains(Reader(used), web.Html);
         }
     }

@@ -57,7 +57,7 @@ public class G14TransportationTests : IDisposable
     static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     static string Target(SiteClient web, string id) =>
-        Regex.Match(web.Html, "(?:__doPostBack\\((?:'|&#39;)|WebForm_PostBackOptions\\(&quot;)([^'&]*" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
+        Regex.Match(web.Html, "(?:__doPostBack\\((?:'|&#39;)|WebForm_DoPostback\\(&quot;|WebForm_PostBackOptions\\(&quot;)([^'&]*" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
 
     static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
     {

@@ -58,3 +58,14 @@ public partial class DemoVersion
         return ActiveEmployees();
     }
 }
+
+// G28
+public partial class DemoVersion
+{
+    /// <summary>Whether the demo may allocate shifts for the dates: both within the active year.</summary>
+    public bool CheckDVShiftAllocation(string fromDate, string toDate)
+    {
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_YearSettings where Is_Active=1 and @F>=From_Date and @T<=To_Date",
+            "@F", DateTime.Parse(fromDate).Date, "@T", DateTime.Parse(toDate).Date)) > 0;
+    }
+}

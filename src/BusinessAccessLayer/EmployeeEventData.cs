@@ -570,4 +570,19 @@ public partial class EmployeeEventData
             "@Blood", bloodGroup, "@Dob", Day(dateOfBirth), "@Mail", personalMailId, "@Address", permanentAddress, "@Mobile", mobileNo, "@Status", maritalStatus,
             "@Spouse", spouseNo, "@Children", childrenNo, "@Photo", (object)photo ?? DBNull.Value, "@Emp", employeeId);
     }
+
+    /// <summary>G19: an employee's first and last name.</summary>
+    public DataSet Select_EmployeeDetailsNewbyId(int employeeId)
+    {
+        return DBHelper.ExecuteDataSet("select Employee_Name as Employee_FirstName, ifnull(Employee_LastName,'') as Employee_LastName, Employee_Code_Id from TA_Tbl_Employee where Employee_Auto_Id=@Emp", "@Emp", employeeId);
+    }
+
+    /// <summary>G19: the year setting holding both dates; "Apply Induvial records" when they fall in two years, no row when in none.</summary>
+    public DataSet GetYearSettingsId(string fromDate, string toDate)
+    {
+        return DBHelper.ExecuteDataSet("select case when t.YearSettings_Id is null then 'Apply Induvial records' else cast(f.YearSettings_Id as char) end as YearSettings_Id " +
+            "from TA_Tbl_YearSettings f left join TA_Tbl_YearSettings t on t.YearSettings_Id=f.YearSettings_Id and @To between t.From_Date and t.To_Date where @From between f.From_Date and f.To_Date " +
+            "union all select 'Apply Induvial records' from TA_Tbl_YearSettings t where @To between t.From_Date and t.To_Date and not exists (select 1 from TA_Tbl_YearSettings f where @From between f.From_Date and f.To_Date) limit 1",
+            "@From", System.DateTime.Parse(fromDate), "@To", System.DateTime.Parse(toDate));
+    }
 }

@@ -358,3 +358,13 @@ public partial class GetReports
     public DataSet SelectDetailsReport(string date, string userGroupName, short parentLevelId, int shft, int empAutoId) => NoRows();
     public DataSet SelectReportData(string filters, string reportName, string reportType) => NoRows(2);
 }
+
+// G28
+public partial class GetReports
+{
+    /// <summary>Every shift's id and short name.</summary>
+    public DataTable GetShiftShortName()
+    {
+        return DBHelper.ExecuteDataTable("select Shift_Id, Shift_ShortName from TA_Tbl_Shift order by Shift_Id");
+    }
+}

@@ -161,4 +161,10 @@ public partial class ShiftEvenData
             "Modified_By, Modified_Date) values(@Company, @P, @R, @OT, @L, @PS, @M, @OD, @A, @By, now())", "@Company", companyId, "@P", pattern, "@R", roster, "@OT", overTime,
             "@L", leaveSanction, "@PS", permissionSanction, "@M", manualEntry, "@OD", onDuty, "@A", approval, "@By", modifiedBy);
     }
+
+    /// <summary>G19: the status a new application of the employee starts with under the approval flow ("Pending": the first level decides).</summary>
+    public string GetApprovalStatus(int loggedInEmployeeId, string employeeId, bool reportsBasedOn)
+    {
+        return "Pending";
+    }
 }

@@ -70,3 +70,13 @@ public partial class ShiftRoasterEventData
         return DBHelper.ExecuteDataSet("select @Result as Result", "@Result", clashes == 0 ? "Restored" : "Exists");
     }
 }
+
+// G28
+public partial class ShiftRoasterEventData
+{
+    /// <summary>A roster's row (NumberOfPatterns, Pattern1..Pattern10).</summary>
+    public DataSet SelectShiftRoasterById(int rosterId)
+    {
+        return DBHelper.ExecuteDataSet("select * from TA_Tbl_ShiftRoaster where ShiftRoaster_Id=@Id", "@Id", rosterId);
+    }
+}

@@ -6,10 +6,10 @@ using DataAccessLayer;
 /// <summary>Terminal data types (TA_Tbl_TerminalDatatype): how a terminal's punches are read (a file, or an RDBMS with its connection string).</summary>
 public partial class TerminalDatatypeEventData
 {
-    /// <summary>The data types; deleted ones only for SuperAdmin.</summary>
+    /// <summary>The data types (with the table and card columns the employee pages write new cards to); deleted ones only for SuperAdmin.</summary>
     public DataSet Select_TerminalDatatype(string userGroupName)
     {
-        return DBHelper.ExecuteDataSet("select TerminalDatatype_ID, Raw_Data_Format, FileType, BrandId, ConnectionString, IsDeleted from TA_Tbl_TerminalDatatype " +
+        return DBHelper.ExecuteDataSet("select TerminalDatatype_ID, Raw_Data_Format, FileType, BrandId, ConnectionString, IsDeleted, TableName, RDBMS_MDB_Flag, RDBMS_CardNo, MDB_CardNo from TA_Tbl_TerminalDatatype " +
             "where IsDeleted=0 or @Group='SuperAdmin' order by TerminalDatatype_ID", "@Group", userGroupName ?? "");
     }
 

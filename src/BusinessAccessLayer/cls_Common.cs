@@ -204,4 +204,10 @@ public partial class cls_Common
     {
         return DBHelper.ExecuteDataSet("select Help_Title, Help_Content from TA_Tbl_HelpContent order by Help_Order, Help_Id");
     }
+
+    /// <summary>G19: the year setting after the active one (YearSettings_Id), no row when none is defined.</summary>
+    public DataSet GetSuccessiveYearsetting()
+    {
+        return DBHelper.ExecuteDataSet("select n.YearSettings_Id from TA_Tbl_YearSettings n join TA_Tbl_YearSettings a on a.Is_Active=1 and n.From_Date>a.To_Date order by n.From_Date limit 1");
+    }
 }

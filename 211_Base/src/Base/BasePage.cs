@@ -26,6 +26,13 @@ namespace Base
             return true;
         }
 
+        /// <summary>G19: the company (top organization level) of an employee's unit; 0 when the employee has none.</summary>
+        protected int GetCompanyId(int employeeId)
+        {
+            return Convert.ToInt32(DataAccessLayer.DBHelper.ExecuteScalar("with recursive up as (select l.Level_Id, l.Parent_Id from TA_Tbl_OrgLevel l join TA_Tbl_Employee e on e.Level_Id=l.Level_Id " +
+                "where e.Employee_Auto_Id=@Emp union all select l.Level_Id, l.Parent_Id from TA_Tbl_OrgLevel l join up on l.Level_Id=up.Parent_Id) select ifnull((select Level_Id from up where ifnull(Parent_Id,0)=0 limit 1),0)", "@Emp", employeeId));
+        }
+
         protected virtual void Page_Load(object sender, EventArgs e)
         {
             bool sessionExpired = false;
