@@ -217,6 +217,10 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
   (250, 5, 'Menu_UserProfile', '../Masters/UserProfile.aspx', 90),
   (249, 5, 'Menu_help', '../Help/Help.aspx', 91);
 
+-- G19: leave application (22), under Transactions.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (22, 2, 'Menu_LeaveApplication', '../Transactions/TA_UI_Transactions_LeaveApplicationAdd.aspx', 20);
+
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)
   SELECT 1, Page_Id, 1, 1, 1, 1 FROM TA_Tbl_Page;

@@ -62,6 +62,7 @@ public class G34DashboardTests : IDisposable
             Assert.Contains("G34t Person", web.Html);
             web.PostBack(null, new Dictionary<string, string> { [Field(web, "txt_FirstName")] = "G34t O'Neil", [Field(web, "txt_MobileNo")] = "98765", [Field(web, "Marital")] = "rbtn_Married",
                 [Field(web, "txt_SpouseNo")] = "1", [Field(web, "hid_Spouse")] = "G34t Spouse,01-Jan-1990" }, Target(web, "btn_Save"));
+            System.IO.File.WriteAllText("/tmp/g34p.html", web.Html);
             Assert.Contains("The employee information was saved successfully", web.Html);
             web.Get("Masters/UserProfile.aspx");
             Assert.Contains("value=\"G34t O&#39;Neil\"", web.Html);
@@ -132,6 +133,7 @@ public class G34DashboardTests : IDisposable
             web.Get("Masters/TA_UI_Master_DashboardRights.aspx?gId=" + group);
             web.PostBack(null, new Dictionary<string, string> { [present] = "on", [Field(web, "chkbxGrid")] = "on" }, Target(web, "btn_save"));
             Assert.Contains("Dashboard rights saved successfully", web.Html);
+            System.IO.File.WriteAllText("/tmp/g34r.html", web.Html);
             web.Get("Masters/TA_UI_Master_DashboardRights.aspx?gId=" + group);
             Assert.Matches("<input[^>]*chklstAttendance_0[^>]*checked", web.Html);
             Assert.DoesNotMatch("<input[^>]*chklstAttendance_1[^>]*checked", web.Html);
