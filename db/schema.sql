@@ -39,6 +39,8 @@ CREATE TABLE TA_Tbl_Employee (
   Qual_JoiningTime VARCHAR(500) NULL, Qual_Employment VARCHAR(500) NULL, OutDoorJob TINYINT(1) NOT NULL DEFAULT 0,
   OT_Eligible TINYINT(1) NOT NULL DEFAULT 0, CompOff_Eligible TINYINT(1) NOT NULL DEFAULT 0, ESI_Eligible TINYINT(1) NOT NULL DEFAULT 0,
   PF_Eligible TINYINT(1) NOT NULL DEFAULT 0, Report_Exclude TINYINT(1) NOT NULL DEFAULT 0, SwipeCardNo VARCHAR(50) NULL,
+  -- G32: the data process's names: IsDeleted (0: active, from Is_Active) and Employee_ID (the card number).
+  IsDeleted TINYINT AS (NOT Is_Active) VIRTUAL, Employee_ID VARCHAR(50) AS (SwipeCardNo) VIRTUAL,
   Category_Id INT NULL, Category_EffDate DATE NULL, Type_Id INT NULL, Type_EffDate DATE NULL, Is_Flexible TINYINT(1) NOT NULL DEFAULT 0,
   InActive_Date DATE NULL, Bus_Id INT NULL, CustomField1 VARCHAR(200) NULL, CustomField2 VARCHAR(200) NULL, CustomField3 VARCHAR(200) NULL,
   CustomField4 VARCHAR(200) NULL, CustomField5 VARCHAR(200) NULL, Is_Deleted TINYINT(1) NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL
@@ -412,6 +414,7 @@ CREATE TABLE TA_Tbl_Shift (
   Shift_GraceInTime VARCHAR(10) NULL, Shift_GraceOutTime VARCHAR(10) NULL,
   Shift_MinTimeOT VARCHAR(10) NULL, Shift_MaxTimeOT VARCHAR(10) NULL,
   Shift_WorkingDay_OverTime FLOAT NOT NULL DEFAULT 0,
+  Shift_WeekOff_OverTime FLOAT NULL, Shift_HoliDay_OverTime FLOAT NULL, -- G32: week-off/holiday overtime thresholds (hours)
   Shift_TotalWorkingHours VARCHAR(10) NULL,
   Shift_FirstHalfWorkingHours VARCHAR(10) NULL, Shift_SecondHalfWorkingHours VARCHAR(10) NULL,
   DefaultShift TINYINT(1) NOT NULL DEFAULT 0,
@@ -719,7 +722,7 @@ CREATE TABLE TA_Tbl_ShiftSettings (
   CumulativeWeekStartDay VARCHAR(2) NOT NULL DEFAULT '1', CumulativeWeekEndDay VARCHAR(2) NOT NULL DEFAULT '7',
   DefaultLunchHours VARCHAR(10) NOT NULL DEFAULT '01:00', MaxLunchHours VARCHAR(10) NOT NULL DEFAULT '00:10', MaxWorkPlaceInHours VARCHAR(10) NOT NULL DEFAULT '00:40',
   FirstAndLast TINYINT(1) NOT NULL DEFAULT 0, No_Instances INT NOT NULL DEFAULT 0, No_LeaveDeduction DOUBLE NOT NULL DEFAULT 0,
-  HolidayOT VARCHAR(10) NULL, WeekOffOT VARCHAR(10) NULL, otOption VARCHAR(20) NOT NULL DEFAULT 'Holiday', IsFlexible INT NOT NULL DEFAULT 0,
+  HolidayOT VARCHAR(10) NULL, WeekOffOT VARCHAR(10) NULL, otOption VARCHAR(20) NOT NULL DEFAULT 'Holiday', IsFlexible TINYINT(1) NOT NULL DEFAULT 0,
   FlexibleFlag INT NOT NULL DEFAULT 0, OTRoundoffEnable INT NOT NULL DEFAULT 0, FullDayAttendance INT NOT NULL DEFAULT 1, halfdayAttendance INT NOT NULL DEFAULT 1,
   AfterShiftTime INT NOT NULL DEFAULT 0, BeforeShiftTime INT NOT NULL DEFAULT 0, DefinedWorkhrs INT NOT NULL DEFAULT 0,
   CompensationValitityDays INT NOT NULL DEFAULT 0, HalfDayCompOff VARCHAR(10) NOT NULL DEFAULT '00:00', FullDayCompOff VARCHAR(10) NOT NULL DEFAULT '00:00',
@@ -872,3 +875,44 @@ CREATE TABLE TA_Tbl_DashboardRights (
   Grid_Display TINYINT NOT NULL DEFAULT 0, Chart_Display TINYINT NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL,
   PRIMARY KEY (UserGroup_Id, DataId)
 );
+
+-- G32: processed attendance per employee (SwipeCardNo) and day (Date as the site's short date, dd/MM/yyyy); a raw punch
+-- keeps the day's first in and last out (HH:mm) here, the data process computes hours, late, early, overtime and marks P/A.
+CREATE TABLE TA_Tbl_ProcessedData (
+  Process_Rec_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Employee_Code_Id VARCHAR(50) NOT NULL, `Date` VARCHAR(10) NOT NULL, Shift_Id INT NOT NULL DEFAULT 1,
+  InTime VARCHAR(20) NOT NULL DEFAULT '', OutTime VARCHAR(20) NOT NULL DEFAULT '', HrsWork VARCHAR(20) NOT NULL DEFAULT '',
+  HrsOT VARCHAR(20) NOT NULL DEFAULT '0', NormOT VARCHAR(20) NOT NULL DEFAULT '0', OffOT VARCHAR(20) NOT NULL DEFAULT '0',
+  HolOT VARCHAR(20) NOT NULL DEFAULT '0', EarlyOut VARCHAR(20) NOT NULL DEFAULT '0', LateIn VARCHAR(20) NOT NULL DEFAULT '0',
+  LeaveType VARCHAR(10) NOT NULL DEFAULT '', WorkHrs VARCHAR(20) NOT NULL DEFAULT '', HrsLess VARCHAR(20) NOT NULL DEFAULT '0',
+  HrsExtra VARCHAR(20) NOT NULL DEFAULT '0', ActNormOTMins INT NULL, ActOffOTMins INT NULL,
+  UNIQUE KEY (Employee_Code_Id, `Date`)
+);
+-- G26: manual time entries (in and/or out punch typed by hand; times as typed, e.g. '09:00:00 AM'), their sanction (Status
+-- Pending, Forwarded, Approved, Rejected; Remarks of the sanctioning user) and whether it is an on-duty entry.
+CREATE TABLE TA_Tbl_ManualTimeEntry (
+  ManualTimeEntry_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Employee_Auto_Id INT NOT NULL, ManualTimeEntry_Date DATE NOT NULL,
+  ManualTimeEntry_InDate DATE NULL, ManualTimeEntry_InTime VARCHAR(20) NOT NULL DEFAULT '', ManualTimeEntry_InPunchType VARCHAR(50) NOT NULL DEFAULT '',
+  ManualTimeEntry_OutDate DATE NULL, ManualTimeEntry_OutTime VARCHAR(20) NOT NULL DEFAULT '', ManualTimeEntry_OutPunchType VARCHAR(50) NOT NULL DEFAULT '',
+  ManualTimeEntry_InReaderID INT NOT NULL DEFAULT 0, ManualTimeEntry_OutReaderID INT NOT NULL DEFAULT 0, Entrance_Id INT NULL,
+  ManualTimeEntry_Reason VARCHAR(500) NOT NULL DEFAULT '', ManualTimeEntry_Status VARCHAR(20) NOT NULL DEFAULT 'Pending', ManualTimeEntry_Remarks VARCHAR(500) NULL,
+  IsOnDuty TINYINT(1) NOT NULL DEFAULT 0, IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+  Sanctioned_By INT NULL, Sanctioned_Date DATETIME NULL, Modified_By INT NULL, Modified_Date DATETIME NULL
+);
+-- G32: each day's clock pair per card, from the raw punches.
+CREATE VIEW TA_Tbl_ClockDetails AS SELECT SwipeCardNo AS Clk_EmpId, DATE_FORMAT(PunchTime, '%d/%m/%Y') AS Clk_InDate,
+  DATE_FORMAT(MIN(PunchTime), '%H:%i') AS Clk_InTime, DATE_FORMAT(MAX(PunchTime), '%H:%i') AS Clk_OutTime
+  FROM TA_Tbl_RawData WHERE SwipeCardNo IS NOT NULL AND PunchTime IS NOT NULL GROUP BY SwipeCardNo, DATE(PunchTime);
+DELIMITER //
+CREATE TRIGGER TA_Trg_RawData_Processed AFTER INSERT ON TA_Tbl_RawData FOR EACH ROW
+BEGIN
+  IF NEW.SwipeCardNo IS NOT NULL AND NEW.PunchTime IS NOT NULL THEN
+    INSERT INTO TA_Tbl_ProcessedData (Employee_Code_Id, `Date`, InTime, OutTime, LeaveType)
+      VALUES (NEW.SwipeCardNo, DATE_FORMAT(NEW.PunchTime, '%d/%m/%Y'), DATE_FORMAT(NEW.PunchTime, '%H:%i'), DATE_FORMAT(NEW.PunchTime, '%H:%i'), '')
+      ON DUPLICATE KEY UPDATE
+        InTime = IF(InTime IN ('', '0') OR DATE_FORMAT(NEW.PunchTime, '%H:%i') < InTime, DATE_FORMAT(NEW.PunchTime, '%H:%i'), InTime),
+        OutTime = IF(OutTime IN ('', '0') OR DATE_FORMAT(NEW.PunchTime, '%H:%i') > OutTime, DATE_FORMAT(NEW.PunchTime, '%H:%i'), OutTime);
+  END IF;
+END //
+DELIMITER ;

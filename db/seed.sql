@@ -211,15 +211,33 @@ INSERT INTO TA_Tbl_Audit_TableList (TableName, Description) VALUES
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (177, 1, 'Masters_EmailConfiguration', '../Masters/TA_UI_EmailScheduleList.aspx', 60);
 
--- G34: the calendar (246, at the top beside the dashboard), the user's profile (page 250: its code names no id) and the help (249), under System settings.
+-- G34: the calendar (246) and the deviation dashboard (312), at the top beside the dashboard; the user's profile (page 250: its code names no id) and the help (249), under System settings.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (246, 0, 'Menu_Master_MyCalendar', '../MyCalendar.aspx', 7),
   (250, 5, 'Menu_UserProfile', '../Masters/UserProfile.aspx', 90),
-  (249, 5, 'Menu_help', '../Help/Help.aspx', 91);
+  (249, 5, 'Menu_help', '../Help/Help.aspx', 91),
+  (312, 0, 'Dashboard_Quavilor', '../Dashboard_Quavilor.aspx', 8);
 
--- G19: leave application (22), under Transactions.
+-- G19: leave application (22: the list, linking the add page), under Transactions.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
-  (22, 2, 'Menu_LeaveApplication', '../Transactions/TA_UI_Transactions_LeaveApplicationAdd.aspx', 20);
+  (22, 2, 'Menu_LeaveApplication', '../Transactions/TA_UI_Transactions_LeaveApplication.aspx', 20);
+
+-- G28: shift allocation (28), under Transactions.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (28, 2, 'Menu_Transactions_ShiftAllocation', '../Transactions/TA_UI_Transaction_ShiftAllocation.aspx', 10);
+
+-- G32: data processing (29), non-processed data (178, its code's id), month closure (27, its code's id), year closure (30), reprocessing (31), under Transactions.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (29, 2, 'Menu_DataProcess', '../Transactions/TA_UI_Transactions_DataProcess.aspx', 70),
+  (178, 2, 'Menu_NonProcessedData', '../Transactions/TA_UI_Transaction_NonProcessedData.aspx', 71),
+  (27, 2, 'Menu_MonthClosure', '../Transactions/TA_UI_Transactions_MonthClosure.aspx', 72),
+  (30, 2, 'Menu_YearClosure', '../Transactions/TA_UI_Transactions_YearClosure.aspx', 73),
+  (31, 2, 'Menu_DataReprocessing', '../Transactions/TA_UI_Transaction_DataReprocessing.aspx', 74);
+
+-- G26: manual time entry (26: its page of links) and its sanction (98), under Transactions.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (26, 2, 'Menu_ManualTimeEntry', '../Transactions/TA_UI_Transactions_ManualTimeEntryList.aspx', 30),
+  (98, 2, 'Menu_ManualTimeEntrySanction', '../Transactions/TA_UI_Transactions_ManualTimeEntrySanction.aspx', 31);
 
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)

@@ -181,3 +181,10 @@ namespace DataAccessLayer.Communication
 namespace Npgsql
 {
 }
+// G26: the manual entry view's imports.
+namespace BelbetixUI.BusinessAccessLayer
+{
+}
+namespace Welvelio.Attendance.BusinessAccessLayer
+{
+}

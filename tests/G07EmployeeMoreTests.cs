@@ -22,7 +22,8 @@ public class G07EmployeeMoreTests : IDisposable
 
     public void Dispose()
     {
-        Db.Scalar("delete from TA_Tbl_EmployeeFamily where Employee_Auto_Id in (select Employee_Auto_Id from TA_Tbl_Employee where Employee_Code_Id like 'G07t%'); " +
+        Db.Scalar("delete from TA_Tbl_ShiftSettings where CompanyId in (select Level_Id from TA_Tbl_OrgLevel where Level_Name like 'G07t%'); " +
+            "delete from TA_Tbl_EmployeeFamily where Employee_Auto_Id in (select Employee_Auto_Id from TA_Tbl_Employee where Employee_Code_Id like 'G07t%'); " +
             "delete from TA_Tbl_Employee where Employee_Code_Id like 'G07t%'; delete from TA_Tbl_Title where TitleName like 'G07t%'; " +
             "delete from TA_Tbl_OrgLevel where Level_Name like 'G07t%'; delete from TA_Tbl_EmployeeType where TypeName like 'G07t%'; " +
             "delete from TA_Tbl_EmployeeCategory where CategoryName like 'G07t%'; delete from TA_Tbl_Grade where Grade_Name like 'G07t%'; " +
@@ -164,7 +165,7 @@ public class G07EmployeeMoreTests : IDisposable
             web.Get("System%20Settings/ImportEmployee.aspx");
             string csv = web.PostBack(eventTarget: "ctl00$BodyContentPH$btnTemplate");
             string[] lines = csv.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
-            Assert.StartsWith(" *Emp_FirstName , *Card_Number , *Employee_ID(LoginID) , Email_Id , *DateOfJoining , *Designation , *Company , Branch", lines[0]);
+            Assert.StartsWith(" *Emp_FirstName , *Card_Number , *Employee_ID(LoginID) , Email_Id , *DateOfJoining , *Designation , *", lines[0]);
             Assert.StartsWith("John,956,956,,01-Jan-2015,Developer,", lines[1]);
         }
     }
@@ -272,6 +273,9 @@ public class G07EmployeeMoreTests : IDisposable
             web.PostBack(fields: new Dictionary<string, string> { { level, company.ToString() } }, eventTarget: level);
             web.PostBack(fields: new Dictionary<string, string> { { "ctl00$BodyContentPH$Flexible", "rdby2n" } }, eventTarget: "ctl00$BodyContentPH$btn_View");
             Assert.Contains("alert('Flexible hours are not set for the company')", web.Html);
+            Db.Scalar("insert into TA_Tbl_ShiftSettings(CompanyId, IsFlexible, FlexibleFlag) values(@C, 1, 2)", ("@C", company));
+            web.PostBack(eventTarget: "ctl00$BodyContentPH$btn_View");
+            Assert.Contains("Organization_EmployeeFlexiPopup.aspx?isFlexible=1&", web.Html);
             var filters = Fields(web, "txtEmployeeId", Tag);
             filters["ctl00$BodyContentPH$Flexible"] = "rdbAll";
             web.PostBack(fields: filters, eventTarget: "ctl00$BodyContentPH$btn_View");

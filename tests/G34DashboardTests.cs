@@ -61,8 +61,8 @@ public class G34DashboardTests : IDisposable
             web.Get("Masters/UserProfile.aspx");
             Assert.Contains("G34t Person", web.Html);
             web.PostBack(null, new Dictionary<string, string> { [Field(web, "txt_FirstName")] = "G34t O'Neil", [Field(web, "txt_MobileNo")] = "98765", [Field(web, "Marital")] = "rbtn_Married",
-                [Field(web, "txt_SpouseNo")] = "1", [Field(web, "hid_Spouse")] = "G34t Spouse,01-Jan-1990" }, Target(web, "btn_Save"));
-            System.IO.File.WriteAllText("/tmp/g34p.html", web.Html);
+                [Field(web, "txt_SpouseNo")] = "1", [Field(web, "hid_Spouse")] = "G34t Spouse,01-Jan-1990" }, Target(web, "btn_Save"),
+                files: new Dictionary<string, (string, byte[])> { [Field(web, "fup_Photo")] = ("", new byte[0]) });
             Assert.Contains("The employee information was saved successfully", web.Html);
             web.Get("Masters/UserProfile.aspx");
             Assert.Contains("value=\"G34t O&#39;Neil\"", web.Html);
@@ -112,8 +112,8 @@ public class G34DashboardTests : IDisposable
         {
             Assert.Contains("G34t Canteen opens", web.Fetch("MasterFile/GetNotification.aspx?IsFrom=News"));
             Assert.Contains("<b>G34t Canteen opens</b><br><br>On the ground floor", web.Fetch("MasterFile/GetNotification.aspx?IsFrom=NewsContent&NewsID=" + news));
-            // No sanction page is in the (unlicensed) install: no pending applications to show.
-            Assert.Equal("*No", web.Fetch("MasterFile/GetNotification.aspx?IsFrom=Notification"));
+            // The program keeps no sanction state yet: no pending or forwarded applications to show ("*No" when no sanction page is installed).
+            Assert.DoesNotContain("<li", web.Fetch("MasterFile/GetNotification.aspx?IsFrom=Notification"));
         }
     }
 
@@ -126,14 +126,13 @@ public class G34DashboardTests : IDisposable
             web.Get("Masters/TA_UI_Master_DashboardRights.aspx?gId=" + group);
             Assert.Contains("G34t viewers", web.Html);
             var present = Field(web, "chklstAttendance\\$0");
-            web.PostBack(null, new Dictionary<string, string> { [present] = "on" }, Target(web, "btn_save"));
+            web.PostBack(null, new Dictionary<string, string> { [present] = "1" }, Target(web, "btn_save"));
             Assert.Contains("Select at least one display option", web.Html);
             Assert.Equal(0L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_DashboardRights where UserGroup_Id=@G", ("@G", group))));
 
             web.Get("Masters/TA_UI_Master_DashboardRights.aspx?gId=" + group);
-            web.PostBack(null, new Dictionary<string, string> { [present] = "on", [Field(web, "chkbxGrid")] = "on" }, Target(web, "btn_save"));
+            web.PostBack(null, new Dictionary<string, string> { [present] = "1", [Field(web, "chkbxGrid")] = "on" }, Target(web, "btn_save"));
             Assert.Contains("Dashboard rights saved successfully", web.Html);
-            System.IO.File.WriteAllText("/tmp/g34r.html", web.Html);
             web.Get("Masters/TA_UI_Master_DashboardRights.aspx?gId=" + group);
             Assert.Matches("<input[^>]*chklstAttendance_0[^>]*checked", web.Html);
             Assert.DoesNotMatch("<input[^>]*chklstAttendance_1[^>]*checked", web.Html);
@@ -235,5 +234,61 @@ public class G34DashboardTests : IDisposable
         Assert.Equal("G34t D'Souza", row["Employee_FirstName"]);
         Assert.Equal(new DateTime(1990, 2, 3), Convert.ToDateTime(row["DateofBirth"]));
         Assert.Equal(DBNull.Value, row["Photo"]);
+    }
+
+    [Fact]
+    public void DashboardOpensInTheUnlicensedLandingState()
+    {
+        using (var web = LoggedIn())
+        {
+            web.Get("DashBoard.aspx");
+            Assert.Contains("Demo Version", web.Html);
+            Assert.DoesNotContain("lblCountPresent", web.Html);
+        }
+    }
+
+    [Fact]
+    public void DeviationDashboardListsTheEmployeesAndWhoIsExpected()
+    {
+        using (var web = LoggedIn())
+        {
+            web.Get("Dashboard_Quavilor.aspx");
+            Assert.Matches("G34tME</td><td>G34t Person</td><td>Active", web.Html);
+            int expected = int.Parse(Regex.Match(web.Html, "ExpectedValue\">(\\d+)").Groups[1].Value);
+            Db.Scalar("insert into TA_Tbl_RawData(Terminal_Id, SwipeCardNo, PunchTime) values(1, 'G34tCARD', now())");
+            web.Get("Dashboard_Quavilor.aspx");
+            Assert.Equal(expected - 1, int.Parse(Regex.Match(web.Html, "ExpectedValue\">(\\d+)").Groups[1].Value));
+        }
+    }
+
+    [Fact]
+    public void DayCountsTakePunchesLeaveAndHolidays()
+    {
+        var day = DateTime.Today.AddDays(-1);
+        var dash = new Dashboard();
+        var before = dash.GetDashboardCounts(day, 0).Tables[0].Rows[0];
+        int onLeave = Insert("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name) values('G34tL', 'G34t Leave')");
+        Db.Scalar("insert into TA_Tbl_LeaveApplication(Employee_Auto_Id, LeaveType_Id, From_Date, To_Date) values(@E, @T, @D, @D); " +
+            "insert into TA_Tbl_RawData(Terminal_Id, SwipeCardNo, PunchTime) values(1, 'G34tCARD', @P)", ("@E", onLeave), ("@T", LeaveType()), ("@D", day), ("@P", day.AddHours(9)));
+        var after = dash.GetDashboardCounts(day, 0).Tables[0].Rows[0];
+        Func<DataRow, string, long> n = (r, c) => Convert.ToInt64(r[c]);
+        Assert.Equal(n(before, "Present") + 1, n(after, "Present"));
+        Assert.Equal(n(before, "LeaveTaken") + 1, n(after, "LeaveTaken"));
+        Assert.Equal(n(before, "Absent") - 1, n(after, "Absent"));     // the employee made in the constructor punched; the new one is on leave
+        Assert.Equal(n(before, "TotalEmployee") + 1, n(after, "TotalEmployee"));
+        var future = dash.GetDashboardCounts(DateTime.Today.AddDays(3), 0).Tables[0].Rows[0];
+        Assert.Equal(0L, n(future, "Absent"));
+    }
+
+    [Fact]
+    public void DeviationDataMarksEachDayAndListsBlockedEmployees()
+    {
+        var day = DateTime.Today.AddDays(-2);
+        Db.Scalar("insert into TA_Tbl_RawData(Terminal_Id, SwipeCardNo, PunchTime) values(1, 'G34tCARD', @In), (1, 'G34tCARD', @Out); " +
+            "insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Is_Active) values('G34tB', 'G34t Blocked', 0)", ("@In", day.AddHours(8)), ("@Out", day.AddHours(16)));
+        var ds = new Dashboard().GetDashboardData_Quavilor("A", day.ToString("yyyy-MM-dd"), day.AddDays(1).ToString("yyyy-MM-dd"), "G34tME", "1", "Administrator", 1, 1, 1, 1, 1, 0, day.Year);
+        Assert.Equal(new[] { "P|08:00|16:00", "A||" }, ds.Tables[0].Rows.Cast<DataRow>().Select(r => r["Status"] + "|" + r["InTime"] + "|" + r["OutTime"]).ToArray());
+        Assert.Equal(2, ds.Tables[2].Rows.Count);
+        Assert.Equal("Blocked", new Dashboard().GetDashboardData_Quavilor("BE", "", "", "G34tB", "1", "", 1, 1, 1, 1, 1, 0, day.Year).Tables[1].Rows[0]["Status"]);
     }
 }

@@ -55,8 +55,8 @@ public partial class Transactions_TA_UI_Transactions_DataProcess : Base.BasePage
     {
         try
         {
-            // Selects employees whose IsDeleted column equals 1; only those rows are processed.
-            sqlComm = new SqlCommand(@"Select * From TA_Tbl_Employee where IsDeleted = 1", sqlConn);
+            // Selects the active employees (IsDeleted 0).
+            sqlComm = new SqlCommand(@"Select * From TA_Tbl_Employee where IsDeleted = 0", sqlConn);
             sqlAdap = new SqlDataAdapter(sqlComm);
             DataSet ds = new DataSet();
             sqlAdap.Fill(ds);
@@ -114,7 +114,7 @@ public partial class Transactions_TA_UI_Transactions_DataProcess : Base.BasePage
                                         // Shift 1 is always used, whatever shift the record holds.
                                         // If no such row exists, every shift setting stays 0 and
                                         // the start and end times stay empty.
-                                        string sqlShu = @"Select * From TA_Tbl_Shift Where Shift_Id = 1 and Isdeleted = 1";
+                                        string sqlShu = @"Select * From TA_Tbl_Shift Where Shift_Id = 1 and Isdeleted = 0";
                                         sqlAdap = new SqlDataAdapter(sqlShu, sqlConn);
                                         DataTable DTShu = new DataTable();
                                         sqlAdap.Fill(DTShu);

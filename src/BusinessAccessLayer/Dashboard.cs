@@ -116,4 +116,49 @@ public partial class Dashboard
         int result;
         return int.TryParse(value, out result) ? result : 0;
     }
+
+    /// <summary>The day's attendance of the active employees (of a shift by its permanent allocation; 0: all): present (punched), on leave, absent (neither, on a
+    /// working day gone by or today), and the employees counted.</summary>
+    public DataSet GetDashboardCounts(DateTime day, int shiftId)
+    {
+        return DBHelper.ExecuteDataSet("select count(*) as TotalEmployee, ifnull(sum(p),0) as Present, ifnull(sum(l),0) as LeaveTaken, " +
+            "ifnull(sum(case when p=0 and l=0 and h=0 and @Day<=curdate() then 1 else 0 end),0) as Absent from (select " +
+            "exists(select 1 from TA_Tbl_RawData r where r.SwipeCardNo=e.SwipeCardNo and ifnull(e.SwipeCardNo,'')<>'' and r.PunchTime>=@Day and r.PunchTime<@Next) as p, " +
+            "exists(select 1 from TA_Tbl_LeaveApplication a where a.Employee_Auto_Id=e.Employee_Auto_Id and a.Is_Deleted=0 and @Day between a.From_Date and a.To_Date) as l, " +
+            "exists(select 1 from TA_Tbl_Holiday h where " + HolidayOf("e.Employee_Auto_Id") + " and @Day between h.Holiday_FromDate and h.Holiday_ToDate) as h " +
+            "from TA_Tbl_Employee e where e.Is_Active=1 and e.Is_Deleted=0 and (@Shift=0 or exists(select 1 from TA_Tbl_PermanentShiftAllocation s where s.EmployeeId=e.Employee_Auto_Id " +
+            "and s.Year=year(@Day) and s.Month=month(@Day) and elt(day(@Day), " + string.Join(", ", Enumerable.Range(1, 31).Select(d => "s.Day" + d + "Shift")) + ")=@Shift))) x",
+            "@Day", day.Date, "@Next", day.Date.AddDays(1), "@Shift", shiftId);
+    }
+
+    /// <summary>The second dashboard's data for the dates (yyyy-MM-dd) and an employee code (none: all): 0 each employee's day (code, name, date, first in,
+    /// last out, status P/L/A), 1 the employees active or blocked, 2 each day's counts, 3 each month's present days of the year, 4 the employees expected
+    /// today who have not punched. The flags choose nothing here: every table comes back.</summary>
+    public DataSet GetDashboardData_Quavilor(string flag, string fromDate, string toDate, string employeeCode, string loginEmployeeId, string userGroupName,
+        int daily, int present, int weekly, int quarterly, int absent, int isExport, int selectedYear)
+    {
+        DateTime from, to;
+        if (!DateTime.TryParse(fromDate, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out from)) from = DateTime.Today;
+        if (!DateTime.TryParse(toDate, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out to) || to < from) to = from;
+        const string days = "(select adddate(@From, n) as d from (select a.i + b.i * 10 + c.i * 100 as n from (select 0 i union select 1 union select 2 union select 3 union select 4 " +
+            "union select 5 union select 6 union select 7 union select 8 union select 9) a, (select 0 i union select 1 union select 2 union select 3 union select 4 union select 5 " +
+            "union select 6 union select 7 union select 8 union select 9) b, (select 0 i union select 1 union select 2 union select 3) c) k where adddate(@From, n)<=@To)";
+        const string mark = "case when exists(select 1 from TA_Tbl_LeaveApplication a where a.Employee_Auto_Id=e.Employee_Auto_Id and a.Is_Deleted=0 and dd.d between a.From_Date and a.To_Date) " +
+            "then 'L' when r.inTime is not null then 'P' else 'A' end";
+        const string punches = "left join (select SwipeCardNo, date(PunchTime) as d, min(PunchTime) as inTime, max(PunchTime) as outTime from TA_Tbl_RawData " +
+            "where PunchTime>=@From and PunchTime<adddate(@To,1) group by SwipeCardNo, date(PunchTime)) r on r.SwipeCardNo=e.SwipeCardNo and r.d=dd.d ";
+        const string employees = "from TA_Tbl_Employee e join " + days + " dd " + punches + "where e.Is_Active=1 and e.Is_Deleted=0 and (@Code='' or e.Employee_Code_Id=@Code)";
+        return DBHelper.ExecuteDataSet(
+            "select e.Employee_Code_Id, e.Employee_Name, date_format(dd.d,'%Y-%m-%d') as Date, time_format(r.inTime,'%H:%i') as InTime, time_format(r.outTime,'%H:%i') as OutTime, " +
+            mark + " as Status " + employees + " order by dd.d, e.Employee_Code_Id; " +
+            "select Employee_Code_Id, Employee_Name, if(Is_Active=1,'Active','Blocked') as Status from TA_Tbl_Employee where Is_Deleted=0 and (@Code='' or Employee_Code_Id=@Code) order by Is_Active, Employee_Code_Id; " +
+            "select sum(st='P') as Present, sum(st='A') as Absent, sum(st='L') as LeaveTaken, count(*) as Total, date_format(d,'%Y-%m-%d') as Date from (select dd.d, " + mark + " as st " +
+            employees + ") x group by d order by d; " +
+            "select month(r.PunchTime) as Month, count(distinct e.Employee_Auto_Id, date(r.PunchTime)) as Present from TA_Tbl_RawData r join TA_Tbl_Employee e on e.SwipeCardNo=r.SwipeCardNo " +
+            "where year(r.PunchTime)=@Year and e.Is_Deleted=0 and (@Code='' or e.Employee_Code_Id=@Code) group by month(r.PunchTime) order by Month; " +
+            "select e.Employee_Code_Id, e.Employee_Name from TA_Tbl_Employee e where e.Is_Active=1 and e.Is_Deleted=0 and (@Code='' or e.Employee_Code_Id=@Code) and not exists(select 1 " +
+            "from TA_Tbl_RawData r where r.SwipeCardNo=e.SwipeCardNo and r.PunchTime>=curdate()) and not exists(select 1 from TA_Tbl_LeaveApplication a where " +
+            "a.Employee_Auto_Id=e.Employee_Auto_Id and a.Is_Deleted=0 and curdate() between a.From_Date and a.To_Date) order by e.Employee_Code_Id",
+            "@From", from.Date, "@To", to.Date, "@Code", (employeeCode ?? "").Trim(), "@Year", selectedYear);
+    }
 }

@@ -60,7 +60,7 @@ public partial class EntranceEventData
     /// <summary>The entrance's in ("In") or out ("Out") terminals in order (Reader_Id, Terminal_ReaderID).</summary>
     public DataSet SelectEntranceINOUTDetailsByIDview(int entranceId, string direction)
     {
-        return DBHelper.ExecuteDataSet("select et.Reader_Id, t.Terminal_ReaderID from TA_Tbl_EntranceTerminal et left join TA_Tbl_Terminal t on t.Terminal_Id=et.Reader_Id " +
+        return DBHelper.ExecuteDataSet("select et.Reader_Id, t.Terminal_ReaderID, t.Terminal_Name from TA_Tbl_EntranceTerminal et left join TA_Tbl_Terminal t on t.Terminal_Id=et.Reader_Id " +
             "where et.Entrance_Id=@Id and et.Direction=@Dir order by et.Position", "@Id", entranceId, "@Dir", direction);
     }
 

@@ -25,7 +25,7 @@ public partial class LeaveApplicationEventData
     public DataSet GetEmployeeDetails(int employeeId)
     {
         return DBHelper.ExecuteDataSet("select e.Employee_Name as Employee_FirstName, ifnull(e.Employee_LastName,'') as Employee_LastName, e.Employee_Code_Id, ifnull(l.Level_Name,'') as levelName, " +
-            "ifnull(e.Level_Id,0) as Level_Id, e.CompOff_Eligible, e.ESI_Eligible, e.Email_Id from TA_Tbl_Employee e left join TA_Tbl_OrgLevel l on l.Level_Id=e.Level_Id where e.Employee_Auto_Id=@Emp", "@Emp", employeeId);
+            "ifnull(e.Level_Id,0) as Level_Id, e.CompOff_Eligible, e.ESI_Eligible, e.Email_Id, ifnull(e.Email_Id,'') as emailId from TA_Tbl_Employee e left join TA_Tbl_OrgLevel l on l.Level_Id=e.Level_Id where e.Employee_Auto_Id=@Emp", "@Emp", employeeId);
     }
 
     /// <summary>The rules (MaxDays_Avail, MinDays_Avail, Spells...) of the leave type in the employee's policy in force over the period; no row when none.</summary>
@@ -100,7 +100,7 @@ public partial class LeaveApplicationEventData
     }
 
     /// <summary>Books days on the employee's leave balance of the year: A/AB (applied, borrowed) add them to the days availed, R/RB (revoked) take them off.</summary>
-    public void UpdateYearClosureByLeaveSanction(double days, int leaveTypeId, int employeeId, string mode, int modifiedBy, short yearSettingsId)
+    public void UpdateYearClosureByLeaveSanction(double days, int leaveTypeId, int employeeId, string mode, int modifiedBy, int yearSettingsId)
     {
         double sign = mode == "A" || mode == "AB" ? 1 : -1;
         DBHelper.ExecuteNonQuery("insert into TA_Tbl_EmpLeaveBalance(Employee_Auto_Id, LeaveType_Id, YearSettings_Id, NoOffLeaveAvailed) values(@Emp, @Type, @Year, greatest(@Days,0)) " +
@@ -120,4 +120,109 @@ public partial class LeaveApplicationEventData
 {
     /// <summary>Marks everyone's processed attendance of from–to for processing again (kept by data processing).</summary>
     public void UpdateProcessedDataFlagWithOutEmployeeID(int employeeId, string fromDate, string toDate, int mode) { }
+}
+
+// G26
+public partial class LeaveApplicationEventData
+{
+    /// <summary>How many employees report to the employee (RecordsCount).</summary>
+    public DataSet GetRecordsCountLeaveReportingTo(int empAutoId)
+    {
+        return DBHelper.ExecuteDataSet("select count(*) as RecordsCount from TA_Tbl_Employee where Reporting_To=@Id and Employee_Auto_Id<>@Id", "@Id", empAutoId);
+    }
+
+    /// <summary>How many employees have the employee as sanctioning authority (RecordsCount).</summary>
+    public DataSet GetRecordsCountLeaveSanction(int empAutoId)
+    {
+        return DBHelper.ExecuteDataSet("select count(*) as RecordsCount from TA_Tbl_Employee where Leave_Sanc_Authority=@Id and Employee_Auto_Id<>@Id", "@Id", empAutoId);
+    }
+
+    /// <summary>The user group (GroupName) of the login with this employee id; no row when none.</summary>
+    public DataSet GetEmployeeGroupName(int empAutoId)
+    {
+        return DBHelper.ExecuteDataSet("select g.GroupName from TA_Tbl_Login l join TA_Tbl_UserGroup g on g.UserGroup_Id=l.UserGroup_Id where l.Employee_Auto_Id=@Id limit 1", "@Id", empAutoId);
+    }
+
+    /// <summary>The company's number of successive leave days allowed in a year (shift settings of the unit), 0 when not set.</summary>
+    public int GetSuccessiveDaysCount(int levelId)
+    {
+        object o = DBHelper.ExecuteScalar("select NoOfSuccessiveDaysInYear from TA_Tbl_ShiftSettings where CompanyId=@Id", "@Id", levelId);
+        return o == null || o == System.DBNull.Value ? 0 : System.Convert.ToInt32(o);
+    }
+
+    // G19: the leave application list.
+
+    /// <summary>The applications not deleted, newest first: the employee's own, or everyone's (all); narrowed by code, name, card number and a leave period (dates in the display format).</summary>
+    public DataTable SelectLeaveApplicationList(int employeeId, bool all, string code, string name, string swipeCard, string fromDate, string toDate, string dateFormat)
+    {
+        var common = new cls_Common();
+        string from = common.DateConvertion(dateFormat, fromDate ?? ""), to = common.DateConvertion(dateFormat, toDate ?? "");
+        return DBHelper.ExecuteDataTable("select a.LeaveApp_Id as LeaveApplication_Id, date_format(a.Application_Date,'%d-%b-%Y') as ApplicationDate, a.Application_Date as Leave_ApplicationDate, " +
+            "e.Employee_Code_Id, trim(concat(e.Employee_Name,' ',ifnull(e.Employee_LastName,''))) as EmployeeName, ifnull(l.Level_Name,'') as levelName, " +
+            "concat(date_format(a.From_Date,'%d-%b-%Y'),' - ',date_format(a.To_Date,'%d-%b-%Y'),' (',a.No_Of_Days * 1e0,')') as Duration, " +
+            "case a.Type_Of_Leave when 'Leave' then concat('Leave / ', ifnull(t.LeaveType,'')) else a.Type_Of_Leave end as LeaveType, a.Leave_Status as Status, a.Reason, '' as Remarks " +
+            "from TA_Tbl_LeaveApplication a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id left join TA_Tbl_OrgLevel l on l.Level_Id=e.Level_Id " +
+            "left join TA_Tbl_LeaveType t on t.LeaveType_Id=a.LeaveType_Id where a.Is_Deleted=0 and (@All or a.Employee_Auto_Id=@Emp) " +
+            "and (@Code='' or e.Employee_Code_Id like concat('%',@Code,'%')) and (@Name='' or e.Employee_Name like concat('%',@Name,'%')) and (@Card='' or e.SwipeCardNo like concat('%',@Card,'%')) " +
+            "and (@From='' or a.To_Date>=@From) and (@To='' or a.From_Date<=@To) order by a.LeaveApp_Id desc",
+            "@Emp", employeeId, "@All", all, "@Code", (code ?? "").Trim(), "@Name", (name ?? "").Trim(), "@Card", (swipeCard ?? "").Trim(), "@From", from, "@To", to);
+    }
+
+    /// <summary>One application as the list and view read it (Status, Type, IsBorrow as True/False...).</summary>
+    public DataSet SelectLeaveApplication(int leaveApplicationId)
+    {
+        return DBHelper.ExecuteDataSet("select a.LeaveApp_Id as LeaveApplication_Id, a.Employee_Auto_Id as Employee_Id, ifnull(a.YearSettings_Id,0) as YearSettings_Id, a.Leave_Status as Status, " +
+            "a.Type_Of_Leave as Type, a.LeaveType_Id, a.From_Date as Leave_FromDate, a.To_Date as Leave_ToDate, if(a.Borrow_Leave=1,'True','False') as IsBorrow, a.No_Of_Days * 1e0 as NumberOfDays, " +
+            "a.Application_Date as Leave_ApplicationDate, a.Reason, case a.Type_Of_Leave when 'Leave' then ifnull(t.LeaveType,'') else a.Type_Of_Leave end as LeaveType, " +
+            "a.Session_From as Leave_SessionFrom, a.Session_To as Leave_SessionTo, e.Employee_Code_Id, trim(concat(e.Employee_Name,' ',ifnull(e.Employee_LastName,''))) as EmployeeName " +
+            "from TA_Tbl_LeaveApplication a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id left join TA_Tbl_LeaveType t on t.LeaveType_Id=a.LeaveType_Id where a.LeaveApp_Id=@Id",
+            "@Id", leaveApplicationId);
+    }
+
+    /// <summary>Deletes an application; a restricted holiday it took is free again.</summary>
+    public void Delete_LeaveApplication(int leaveApplicationId, int modifiedBy)
+    {
+        DBHelper.ExecuteNonQuery("delete r from TA_Tbl_LeaveRestrictedHoliday r join TA_Tbl_LeaveApplication a on a.Employee_Auto_Id=r.Employee_Auto_Id and a.LeaveType_Id=r.Holiday_Id " +
+            "where a.LeaveApp_Id=@Id and a.Type_Of_Leave='Restricted Holiday'; update TA_Tbl_LeaveApplication set Is_Deleted=1, Modified_By=@By, Modified_Date=now() where LeaveApp_Id=@Id",
+            "@Id", leaveApplicationId, "@By", modifiedBy);
+    }
+
+    /// <summary>How many borrowed applications of the leave type the employee has in force after the period (they must go first).</summary>
+    public int CheckBorrowLeaveExists(string fromDate, string toDate, int leaveTypeId, int employeeId)
+    {
+        return System.Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_LeaveApplication where Employee_Auto_Id=@Emp and LeaveType_Id=@Type and Borrow_Leave=1 and From_Date>@To and " + Live,
+            "@Emp", employeeId, "@Type", leaveTypeId, "@To", D(toDate)));
+    }
+
+    // G19: the leave quota window. A leave type's days are those of the employee's policy plus last year's balance, less the days availed in the year.
+    const string Quota = "from TA_Tbl_EmpLeavePolicy p join TA_Tbl_LeavePolicyDetails d on d.Policy_Id=p.Policy_Id join TA_Tbl_LeaveType t on t.LeaveType_Id=d.LeaveType_Id " +
+        "left join TA_Tbl_EmpLeaveBalance b on b.Employee_Auto_Id=p.Employee_Auto_Id and b.LeaveType_Id=d.LeaveType_Id and b.YearSettings_Id=@Year " +
+        "where p.Employee_Auto_Id=@Emp and (@Type=-1 or d.LeaveType_Id=@Type) and p.Emp_LeavePolicy_Id=(select max(Emp_LeavePolicy_Id) from TA_Tbl_EmpLeavePolicy where Employee_Auto_Id=@Emp) and d.LossOfPay=";
+
+    /// <summary>The days remaining (NumberOfDays) of each leave type (-1: every type) of the employee's policy in the year.</summary>
+    public DataSet GetRemainingNumberOfLeavesForLeaveApplication(int employeeId, int leaveTypeId, int yearSettingsId)
+    {
+        return DBHelper.ExecuteDataSet("select d.LeaveType_Id, t.LeaveType, (d.MaxDays_applicable + ifnull(b.PreviousYearBalance,0) - ifnull(b.NoOffLeaveAvailed,0)) * 1e0 as NumberOfDays " + Quota + "0 order by t.LeaveType",
+            "@Emp", employeeId, "@Type", leaveTypeId, "@Year", yearSettingsId);
+    }
+
+    /// <summary>The loss-of-pay days remaining (NumberOfDays) of each loss-of-pay leave type of the employee's policy in the year.</summary>
+    public DataSet GetRemainingNoOfLOP(int employeeId, int leaveTypeId, string fromDate, string toDate, int yearSettingsId)
+    {
+        return DBHelper.ExecuteDataSet("select d.LeaveType_Id, t.LeaveType, (d.Max_LOP_Days - ifnull(b.NoOffLeaveAvailed,0)) * 1e0 as NumberOfDays " + Quota + "1 order by t.LeaveType",
+            "@Emp", employeeId, "@Type", leaveTypeId, "@Year", yearSettingsId);
+    }
+
+    /// <summary>How many restricted holidays (-1: any) of the year the employee has taken (NumberOfDays).</summary>
+    public DataSet GetNumberOfHolidaysTaken(int employeeId, int holidayId, int yearSettingsId)
+    {
+        return DBHelper.ExecuteDataSet("select count(*) as NumberOfDays from TA_Tbl_LeaveRestrictedHoliday r join TA_Tbl_Holiday h on h.Holiday_Id=r.Holiday_Id " +
+            "where r.Employee_Auto_Id=@Emp and (@Holiday=-1 or r.Holiday_Id=@Holiday) and h.YearSettings_Id=@Year", "@Emp", employeeId, "@Holiday", holidayId, "@Year", yearSettingsId);
+    }
+
+    /// <summary>The employee's comp-off days (CompOffDays): none is earned yet (attendance processing brings it), so 0.</summary>
+    public DataSet GetCompOffDays(int employeeId, int yearSettingsId, string toDate)
+    {
+        return DBHelper.ExecuteDataSet("select 0 as CompOffDays");
+    }
 }

@@ -37,10 +37,11 @@ public partial class ShiftAllocationEvendata
         return DBHelper.ExecuteDataSet("select Employee_Code_Id, Employee_Name as `Employee Name` from TA_Tbl_Employee where Employee_Auto_Id=@E", "@E", empId);
     }
 
-    /// <summary>An employee by auto id (Employee_Id: the id the allocation rows carry).</summary>
-    public DataSet EmployeeInformation(string empAutoId)
+    /// <summary>An employee by code (what the view's rows show) or else by auto id; Employee_Id: the auto id the allocation rows carry.</summary>
+    public DataSet EmployeeInformation(string employee)
     {
-        return DBHelper.ExecuteDataSet("select Employee_Auto_Id as Employee_Id, Employee_Code_Id, Employee_Name from TA_Tbl_Employee where Employee_Auto_Id=@E", "@E", empAutoId);
+        return DBHelper.ExecuteDataSet("select Employee_Auto_Id as Employee_Id, Employee_Code_Id, Employee_Name from TA_Tbl_Employee where Is_Deleted=0 and (Employee_Code_Id=@E or Employee_Auto_Id=@E) " +
+            "order by Employee_Code_Id=@E desc limit 1", "@E", employee);
     }
 
     /// <summary>The live patterns of a company (and those of no company).</summary>
@@ -74,7 +75,7 @@ public partial class ShiftAllocationEvendata
     /// <summary>Runs the allocation's own update (built by the page from numbers and ids only).</summary>
     public void UpdateShiftAllocation(string updateSql)
     {
-        if (!string.IsNullOrEmpty(updateSql) && updateSql.Contains(" WHERE ")) DBHelper.ExecuteNonQuery(updateSql);
+        if (!string.IsNullOrEmpty(updateSql) && updateSql.StartsWith("UPDATE ") && updateSql.Contains(" WHERE ")) DBHelper.ExecuteNonQuery(updateSql);
     }
 
     /// <summary>Sets the days (a list "DayNShift=0,...") of a month of the employees the login chose, in the permanent and the temporary allocation.</summary>
@@ -164,5 +165,20 @@ public partial class ShiftAllocationEvendata
         if (bad.Rows.Count > 0) result.Tables.Add(bad);
         else { DataTable t = result.Tables.Add("Table"); t.Columns.Add("Message"); t.Rows.Add("Msg: " + done + " imported"); }
         return result;
+    }
+}
+
+public partial class ShiftAllocationEvendata
+{
+    /// <summary>The live, active employees in the units of the list that the user may see (a group of individual users: the user), narrowed by code, name (begins with),
+    /// category, type and religion (0: any): Employee_Id (auto id), Employee_Code_Id, "Employee Name".</summary>
+    public DataSet SelectEmployeeForShiftAlloc(int empAutoId, string nodes, string userGroupName, string gradeLevel, string empCode, int levelId, string empName, int category, int type, int religion)
+    {
+        return DBHelper.ExecuteDataSet(
+            "select e.Employee_Auto_Id as Employee_Id, e.Employee_Code_Id, e.Employee_Name as `Employee Name` from TA_Tbl_Employee e " +
+            "where e.Is_Deleted=0 and e.Is_Active=1 and find_in_set(e.Level_Id, @Nodes) and (@Code='' or e.Employee_Code_Id=@Code) and e.Employee_Name like concat(@Name, '%') " +
+            "and (@Cat=0 or e.Category_Id=@Cat) and (@Type=0 or e.Type_Id=@Type) and (@Rel=0 or e.Religion_Id=@Rel) " +
+            "and (ifnull((select IndividualUsers from TA_Tbl_UserGroup where GroupName=@Group limit 1),0)<>1 or e.Employee_Auto_Id=@Self) order by e.Employee_Code_Id",
+            "@Nodes", (nodes ?? "").Replace(" ", ""), "@Code", empCode ?? "", "@Name", (empName ?? "").Trim(), "@Cat", category, "@Type", type, "@Rel", religion, "@Group", userGroupName ?? "", "@Self", empAutoId);
     }
 }

@@ -167,4 +167,11 @@ public partial class ShiftEvenData
     {
         return "Pending";
     }
+
+    /// <summary>G34: the live shifts within the level rights (a unit id: 0 for any), for the dashboard's shift list.</summary>
+    public DataSet SelectShift(string userGroupName, string levelRights, int levelId)
+    {
+        return DBHelper.ExecuteDataSet("select Shift_Id, Shift_Name from TA_Tbl_Shift where Isdeleted=0 and (@Rights='0' or @Rights='' or Level_Id=0 or find_in_set(Level_Id, @Rights)) " +
+            "and (@Level=0 or Level_Id in (0, @Level)) order by Shift_Name", "@Rights", levelRights ?? "", "@Level", levelId);
+    }
 }

@@ -83,7 +83,7 @@
       <asp:CheckBox ID="chk_ReportsExcl" runat="server" /> <asp:CheckBox ID="chk_EligibleESI" runat="server" /> <asp:CheckBox ID="chk_EligiblePF" runat="server" />
       <asp:CheckBox ID="chk_OutdoorEmployee" runat="server" /></p>
     <p><asp:Label ID="lbl_HostelWorker" runat="server" /> <asp:RadioButton ID="rbtn_HostelYes" runat="server" GroupName="Hostel" /><asp:RadioButton ID="rbtn_HostelNo" runat="server" GroupName="Hostel" Checked="true" /></p>
-    <p><asp:Label ID="lblIsFlexibleTimings" runat="server" /> <asp:RadioButton ID="rbtnFlexibleTimingsYes" runat="server" GroupName="Flexible" /><asp:RadioButton ID="rbtnFlexibleTimingsNo" runat="server" GroupName="Flexible" Checked="true" /></p>
+    <p id="pFlexible"><asp:Label ID="lblIsFlexibleTimings" runat="server" /> <asp:RadioButton ID="rbtnFlexibleTimingsYes" runat="server" GroupName="Flexible" /><asp:RadioButton ID="rbtnFlexibleTimingsNo" runat="server" GroupName="Flexible" Checked="true" /></p>
     <p><asp:Label ID="lbl_Photo" runat="server" /> <asp:FileUpload ID="fup_Photo" runat="server" /></p>
     <asp:LinkButton ID="btn_Back1" runat="server" OnClientClick="return ShowTab(0);" /> <asp:LinkButton ID="btn_Next2" runat="server" OnClientClick="return ShowTab(2);" />
     <asp:LinkButton ID="btn_Cancel2" runat="server" OnClick="btn_Cancel_Click" CausesValidation="false" />

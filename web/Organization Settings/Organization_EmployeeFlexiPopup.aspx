@@ -32,8 +32,8 @@
         <asp:TemplateField><ItemTemplate><asp:Label ID="lblFlexi" runat="server" Text='<%# Eval("FlexibleHours") %>' /></ItemTemplate></asp:TemplateField>
       </Columns>
     </asp:GridView>
-    <asp:Button ID="btnFlexi" runat="server" OnClick="btnFlexi_Click" Visible="false" />
-    <asp:Button ID="btnNonFlexi" runat="server" OnClick="btnNonFlexi_Click" Visible="false" />
+    <asp:Button ID="btnFlexi" runat="server" OnClick="btnFlexi_Click" />
+    <asp:Button ID="btnNonFlexi" runat="server" OnClick="btnNonFlexi_Click" />
   </div>
 </form>
 </body>

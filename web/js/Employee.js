@@ -81,6 +81,17 @@ function ajaxfunctionModify_spouse(empId) { EmpFetch("Emp_SpouseModify.aspx?EmpI
 function EmpSpouseRows(box) { EmpFetch("Employee/Spouse.aspx?No=" + box.value, "div_Spouse"); }
 function EmpChildRows(box) { EmpFetch("Emp_ChildrenModify.aspx?EmpID=0&No=" + box.value, "div_Children"); }
 
+// G07: the add page offers its flexible timings choice only when employee categories or types work flexible timings
+// (EmployeeFlexibleTimings.aspx answers True or False for the company chosen, "Select" before one is).
+window.addEventListener("load", function () {
+    var row = document.getElementById("pFlexible"), level = document.querySelector("select[id$='ucOrganizationLevel_1']");
+    if (!row || !level) return;
+    var req = new XMLHttpRequest();
+    req.open("GET", "EmployeeFlexibleTimings.aspx?ID=" + encodeURIComponent(level.value) + "&t=" + new Date().getTime(), true);
+    req.onload = function () { row.style.display = req.responseText == "False" ? "none" : ""; };
+    req.send();
+});
+
 // G07: the spouse and children rows keep the names and dates typed as "name,date*name,date" in the page's hidden fields, which the save reads.
 function EmpFamilyKeep() {
     EmpFamilyField("hid_Spouse", "txt_SpName", "txt_SpouseDOB");

@@ -1,0 +1,211 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>G19: leave applications through the running site (an employee with a policy applies; refused ones show their message), then the rules of the business methods.</summary>
+public class G19LeaveApplicationTests : IDisposable
+{
+    readonly LeaveApplicationEventData leave = new LeaveApplicationEventData();
+    readonly int employee, leaveType, policy, company;
+    // Today and tomorrow (today twice on the year's last day): the page refuses past dates.
+    readonly DateTime from = DateTime.Today, to = DateTime.Today.Month == 12 && DateTime.Today.Day == 31 ? DateTime.Today : DateTime.Today.AddDays(1);
+
+    public G19LeaveApplicationTests()
+    {
+        Clear();
+        string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+        // The employee of a company of its own, whose approval settings ask no approval; the test's login is the employee's.
+        company = Insert("insert into TA_Tbl_OrgLevel(Parent_Id, Level_Name, Level_Type) values(0, @N, 1)", ("@N", "G19t company " + tag));
+        Db.Scalar("insert into TA_Tbl_ApprovalSettings(CompanyId, Approval) values(@C, 0)", ("@C", company));
+        employee = Insert("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Employee_LastName, Level_Id) values(@C, 'G19t', @C, @L)", ("@C", "G19t" + tag), ("@L", company));
+        Db.Scalar("insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g19t', @P, @E, 1)", ("@P", Index.PasswordHash("admin")), ("@E", employee));
+        leaveType = Insert("insert into TA_Tbl_LeaveType(LeaveType) values(@N)", ("@N", "G19t casual " + tag));
+        policy = Insert("insert into TA_Tbl_LeavePolicy(PolicyName) values(@N)", ("@N", "G19t policy " + tag));
+        Db.Scalar("insert into TA_Tbl_LeavePolicyDetails(Policy_Id, LeaveType_Id, MaxDays_applicable, MaxDays_avail, MinDays_avail, Spells) values(@P, @T, 12, 3, 0, 2); " +
+            "insert into TA_Tbl_EmpLeavePolicy(Employee_Auto_Id, Policy_Id) values(@E, @P)", ("@P", policy), ("@T", leaveType), ("@E", employee));
+    }
+
+    public void Dispose() => Clear();
+
+    static void Clear() =>
+        Db.Scalar("delete a from TA_Tbl_LeaveApplication a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id where e.Employee_Name='G19t'; " +
+            "delete b from TA_Tbl_EmpLeaveBalance b join TA_Tbl_Employee e on e.Employee_Auto_Id=b.Employee_Auto_Id where e.Employee_Name='G19t'; " +
+            "delete r from TA_Tbl_LeaveRestrictedHoliday r join TA_Tbl_Employee e on e.Employee_Auto_Id=r.Employee_Auto_Id where e.Employee_Name='G19t'; " +
+            "delete p from TA_Tbl_EmpLeavePolicy p join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id where e.Employee_Name='G19t'; " +
+            "delete d from TA_Tbl_LeavePolicyDetails d join TA_Tbl_LeavePolicy p on p.Policy_Id=d.Policy_Id where p.PolicyName like 'G19t%'; " +
+            "delete from TA_Tbl_LeavePolicy where PolicyName like 'G19t%'; delete from TA_Tbl_LeaveType where LeaveType like 'G19t%'; " +
+            "delete s from TA_Tbl_ApprovalSettings s join TA_Tbl_OrgLevel l on l.Level_Id=s.CompanyId where l.Level_Name like 'G19t%'; delete from TA_Tbl_OrgLevel where Level_Name like 'G19t%'; " +
+            "delete from TA_Tbl_Employee where Employee_Name='G19t'; delete from TA_Tbl_Login where Login_Name='g19t'");
+
+    static int Insert(string sql, params (string, object)[] values) => Convert.ToInt32(Db.Scalar(sql + "; select last_insert_id()", values));
+
+    static string D(DateTime date) => date.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
+
+    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
+
+    /// <summary>Opens the add page and saves an application of the leave type as the page's script would fill it (days applied, days remaining).</summary>
+    string Apply(SiteClient web, double days, double remaining, string sessionFrom = "First half", string sessionTo = "Second half")
+    {
+        web.Get("Transactions/TA_UI_Transactions_LeaveApplicationAdd.aspx");
+        var fields = new Dictionary<string, string>();
+        foreach (var (id, value) in new[] { ("hdnEmployeeId", employee.ToString()), ("ddl_Type", "Leave"), ("hdnTxtLeaveTypeId", leaveType.ToString()),
+            ("txtFromDate", D(from)), ("txtToDate", D(to)), ("ddl_SessionFrom", sessionFrom), ("ddl_SessionTo", sessionTo),
+            ("hdnNumberofDaysApplied", days.ToString(System.Globalization.CultureInfo.InvariantCulture)), ("hdnleaveRemaining", remaining.ToString(System.Globalization.CultureInfo.InvariantCulture)), ("txtReason", "G19t family visit") })
+            fields[Field(web, id)] = value;
+        return web.PostBack(fields: fields, submitButton: Field(web, "btnAdd"));
+    }
+
+    static SiteClient LoggedIn()
+    {
+        var web = new SiteClient();
+        web.Login("g19t", "admin");
+        return web;
+    }
+
+    int Count() => Convert.ToInt32(Db.Scalar("select count(*) from TA_Tbl_LeaveApplication where Employee_Auto_Id=@E and Is_Deleted=0", ("@E", employee)));
+
+    // The jobs, through the site.
+
+    [Fact]
+    public void AnEmployeeWithAPolicyAppliesForLeave()
+    {
+        using (var web = LoggedIn())
+        {
+            Apply(web, 2, 10);
+            Assert.Contains("alert('Leave application saved", web.Html);
+            Assert.Contains("location.replace('TA_UI_Transactions_LeaveApplication.aspx')", web.Html);
+            web.Get("Transactions/TA_UI_Transactions_LeaveApplication.aspx");
+            Assert.Contains("G19t family visit", web.Html);
+            Assert.Contains("Leave / G19t casual", web.Html);
+            Assert.Contains(D(from) + " - " + D(to) + " (2)", web.Html);
+        }
+        Assert.Equal(1, Count());
+        Assert.Equal("G19t family visit", Db.Scalar("select Reason from TA_Tbl_LeaveApplication where Employee_Auto_Id=@E", ("@E", employee)));
+        // No approval flow is installed: the application is approved at once and its days are booked on the balance.
+        Assert.Equal("Approved", Db.Scalar("select Leave_Status from TA_Tbl_LeaveApplication where Employee_Auto_Id=@E", ("@E", employee)));
+        Assert.Equal(2m, Db.Scalar("select NoOffLeaveAvailed from TA_Tbl_EmpLeaveBalance where Employee_Auto_Id=@E and LeaveType_Id=@T", ("@E", employee), ("@T", leaveType)));
+    }
+
+    [Fact]
+    public void AnApplicationDeletedFromTheListLeavesItAndGivesTheDaysBack()
+    {
+        using (var web = LoggedIn())
+        {
+            Apply(web, 2, 10);
+            web.Get("Transactions/TA_UI_Transactions_LeaveApplication.aspx");
+            string delete = Regex.Match(web.Html, "__doPostBack\\(&#39;([^&]*btn_delete)&#39;|__doPostBack\\('([^']*btn_delete)'").Groups.Cast<Group>().Skip(1).First(g => g.Success).Value;
+            web.PostBack(eventTarget: delete);
+            Assert.Contains("alert('Leave application deleted.')", web.Html);
+            web.Get("Transactions/TA_UI_Transactions_LeaveApplication.aspx");
+            Assert.DoesNotContain("G19t family visit", web.Html);
+        }
+        Assert.Equal(0, Count());
+        Assert.Equal(0m, Db.Scalar("select NoOffLeaveAvailed from TA_Tbl_EmpLeaveBalance where Employee_Auto_Id=@E and LeaveType_Id=@T", ("@E", employee), ("@T", leaveType)));
+    }
+
+    [Fact]
+    public void MoreDaysThanTheBalanceIsRefused()
+    {
+        using (var web = LoggedIn())
+        {
+            Apply(web, 2, 1);
+            Assert.Contains("alert('The number of days applied is more than the remaining leave.')", web.Html);
+        }
+        Assert.Equal(0, Count());
+    }
+
+    [Fact]
+    public void AnOverlappingApplicationIsRefused()
+    {
+        using (var web = LoggedIn())
+        {
+            Apply(web, 2, 10);
+            Apply(web, 2, 8);
+            Assert.Contains("alert('Leave is already applied for these dates.')", web.Html);
+        }
+        Assert.Equal(1, Count());
+    }
+
+    [Fact]
+    public void MoreDaysThanThePolicyAllowsAtATimeIsRefused()
+    {
+        using (var web = LoggedIn())
+        {
+            Apply(web, 4, 10);
+            Assert.Contains("alert('The number of days exceeds the maximum days that can be availed at a time.')", web.Html);
+        }
+        Assert.Equal(0, Count());
+    }
+
+    // The rules of the business methods.
+
+    string Day(DateTime d) => d.ToShortDateString();
+
+    [Fact]
+    public void OverlapAndHalfDaysOfTheOtherHalfAreTold()
+    {
+        leave.InsertLeaveApplication(employee, Day(from), leaveType, "Leave", Day(from), Day(from), "First half", "First half", 0.5m, "", 0, "1", "1", "", 0, "");
+        Assert.Equal(1, leave.CheckLeaveApplication(employee, Day(from), Day(from)));
+        Assert.Equal(0, leave.CheckHalfDayLeave(employee, Day(from), Day(from), "Second half", "Second half"));
+        Assert.Equal(1, leave.CheckHalfDayLeave(employee, Day(from), Day(from), "First half", "First half"));
+        Assert.Equal(1, leave.CheckHalfDayLeave(employee, Day(from), Day(to), "First half", "Second half"));
+        Assert.Equal(0, leave.CheckLeaveApplication(employee, Day(from.AddDays(-3)), Day(from.AddDays(-2))));
+    }
+
+    [Fact]
+    public void ANewApplicationIsPendingUnlessApprovedAndCountsAsASpell()
+    {
+        var row = leave.InsertLeaveApplication(employee, Day(from), leaveType, "Leave", Day(from), Day(to), "First half", "Second half", 2, "", 0, "1", "1", "", 0, "").Tables[0].Rows[0];
+        Assert.Equal("Pending", row["LeaveApplicationStatus"]);
+        Assert.Equal(1, Convert.ToInt32(leave.GetSpellCountByLeaveType(employee, leaveType).Tables[0].Rows[0]["SpellCount"]));
+        Assert.StartsWith("G19t casual", Convert.ToString(leave.GetLeaveApplicationByLeaveApplicationId(Convert.ToInt32(row["LeaveApplicationId"])).Rows[0]["LeaveType"]));
+        // A rejected application is no longer in force.
+        Db.Scalar("update TA_Tbl_LeaveApplication set Leave_Status='Rejected' where LeaveApp_Id=@Id", ("@Id", row["LeaveApplicationId"]));
+        Assert.Equal(0, leave.CheckLeaveApplication(employee, Day(from), Day(to)));
+        Assert.Equal(0, Convert.ToInt32(leave.GetSpellCountByLeaveType(employee, leaveType).Tables[0].Rows[0]["SpellCount"]));
+    }
+
+    [Fact]
+    public void ARestrictedHolidayIsNotedAsTaken()
+    {
+        Assert.Equal(0, leave.CheckLeaveApplicationRestrictedHolidays(employee, 77));
+        leave.InsertLeaveApplication(employee, Day(from), 77, "Restricted Holiday", Day(from), Day(from), "First half", "Second half", 1, "", 0, "1", "1", "Approved", 0, "");
+        Assert.Equal(1, leave.CheckLeaveApplicationRestrictedHolidays(employee, 77));
+    }
+
+    [Fact]
+    public void ThePolicyRowIsThatOfTheEmployeesPolicyAndLeaveType()
+    {
+        var rows = leave.GetLeavePolicyDetailsLeaveApplication(employee, leaveType, from, to).Tables[0].Rows;
+        Assert.Single(rows);
+        Assert.Equal(3.0, Convert.ToDouble(rows[0]["MaxDays_Avail"]));
+        Assert.Empty(leave.GetLeavePolicyDetailsLeaveApplication(employee, leaveType + 100000, from, to).Tables[0].Rows);
+    }
+
+    [Fact]
+    public void BookingAndRevokingMoveTheDaysAvailed()
+    {
+        short year = Convert.ToInt16(Db.Scalar("select YearSettings_Id from TA_Tbl_YearSettings where Is_Active=1"));
+        leave.UpdateYearClosureByLeaveSanction(2.5, leaveType, employee, "A", 1, year);
+        leave.UpdateYearClosureByLeaveSanction(1, leaveType, employee, "AB", 1, year);
+        leave.UpdateYearClosureByLeaveSanction(3, leaveType, employee, "R", 1, year);
+        Assert.Equal(0.5m, Db.Scalar("select NoOffLeaveAvailed from TA_Tbl_EmpLeaveBalance where Employee_Auto_Id=@E and LeaveType_Id=@T", ("@E", employee), ("@T", leaveType)));
+        leave.UpdateYearClosureByLeaveSanction(5, leaveType, employee, "RB", 1, year);
+        Assert.Equal(0m, Db.Scalar("select NoOffLeaveAvailed from TA_Tbl_EmpLeaveBalance where Employee_Auto_Id=@E and LeaveType_Id=@T", ("@E", employee), ("@T", leaveType)));
+    }
+
+    [Fact]
+    public void DatesInTwoYearsAskForSeparateApplications()
+    {
+        var ee = new EmployeeEventData();
+        var year = ee.GetYearSettingsId(Day(from), Day(to)).Tables[0];
+        Assert.Equal(Convert.ToString(Db.Scalar("select YearSettings_Id from TA_Tbl_YearSettings where Is_Active=1")), Convert.ToString(year.Rows[0][0]));
+        DateTime end = Convert.ToDateTime(Db.Scalar("select To_Date from TA_Tbl_YearSettings where Is_Active=1"));
+        if (Convert.ToInt32(Db.Scalar("select count(*) from TA_Tbl_YearSettings where @D between From_Date and To_Date", ("@D", end.AddDays(1)))) == 0)
+            Assert.Empty(ee.GetYearSettingsId(Day(end.AddDays(1)), Day(end.AddDays(2))).Tables[0].Rows);
+        else
+            Assert.Equal("Apply Induvial records", ee.GetYearSettingsId(Day(end), Day(end.AddDays(1))).Tables[0].Rows[0][0]);
+    }
+}

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>G32: data processing, non-processed data, month and year closure through the running site; then the rules of their business methods.</summary>
+public class G32ProcessingTests : IDisposable
+{
+    // Employees are coded "G32..." with cards "G32c...", companies named "G32t..."; each test clears what earlier runs left.
+    public G32ProcessingTests()
+    {
+        Dispose();
+        Db.Scalar("insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g32admin', @P, 1, 1)", ("@P", Index.PasswordHash("admin")));
+        Db.Scalar("insert ignore into TA_Tbl_Shift(Shift_Id, Shift_Name, Shift_ShortName, Shift_StartTime, Shift_EndTime, Shift_GraceInTime, Shift_GraceOutTime, Shift_TotalWorkingHours) " +
+            "values(1, 'G32 general', 'G32', '09:00', '17:00', '10', '10', '08:00')");
+    }
+
+    public void Dispose() => Db.Scalar(
+        "delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G32c%'; delete from TA_Tbl_RawData where SwipeCardNo like 'G32c%'; " +
+        "delete from TA_Tbl_MonthClosure where OrgLevel_Id in (select Level_Id from TA_Tbl_OrgLevel where Level_Name like 'G32t%'); " +
+        "delete from TA_Tbl_Employee where Employee_Code_Id like 'G32%'; delete from TA_Tbl_OrgLevel where Level_Name like 'G32t%'; delete from TA_Tbl_Login where Login_Name='g32admin'");
+
+    static string Tag() => Guid.NewGuid().ToString("N").Substring(0, 6);
+
+    static string Employee(out string card)
+    {
+        string tag = Tag();
+        card = "G32c" + tag;
+        Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, SwipeCardNo, Is_Active) values(@C, @C, @S, 1)", ("@C", "G32" + tag), ("@S", card));
+        return "G32" + tag;
+    }
+
+    static void Punch(string card, string at) => Db.Scalar("insert into TA_Tbl_RawData(Terminal_Id, SwipeCardNo, PunchTime) values(0, @S, @T)", ("@S", card), ("@T", DateTime.Parse(at)));
+
+    static string Processed(string card, string date, string column) =>
+        Convert.ToString(Db.Scalar("select " + column + " from TA_Tbl_ProcessedData where Employee_Code_Id=@S and `Date`=@D", ("@S", card), ("@D", date)));
+
+    static SiteClient LoggedIn()
+    {
+        var web = new SiteClient();
+        web.Login("g32admin", "admin");
+        return web;
+    }
+
+    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + Regex.Escape(id) + ")\"").Groups[1].Value;
+
+    [Fact]
+    public void DataProcessTurnsPunchesIntoTheDaysAttendance()
+    {
+        Employee(out string card);
+        Employee(out string absent);
+        Punch(card, "2026-03-10 09:30:00");
+        Punch(card, "2026-03-10 12:00:00");
+        Punch(card, "2026-03-10 16:00:00");
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_DataProcess.aspx");
+            web.PostBack(submitButton: Field(web, "btn_Submit"));
+            Assert.Contains("Datas has been Processed", web.Html);
+        }
+        Assert.Equal("P", Processed(card, "10/03/2026", "LeaveType"));
+        Assert.Equal("09:30", Processed(card, "10/03/2026", "InTime"));
+        Assert.Equal("16:00", Processed(card, "10/03/2026", "OutTime"));
+        Assert.Equal("06:30", Processed(card, "10/03/2026", "HrsWork"));
+        Assert.Equal("00:30:00", Processed(card, "10/03/2026", "LateIn"));
+        Assert.Equal("01:00", Processed(card, "10/03/2026", "EarlyOut"));
+        Assert.Equal("1:30", Processed(card, "10/03/2026", "HrsLess"));
+        Assert.Equal("A", Processed(absent, "10/03/2026", "LeaveType"));
+    }
+
+    [Fact]
+    public void NonProcessedDataListsTheDaysOpenPunches()
+    {
+        string code = Employee(out string card);
+        Punch(card, "2026-03-11 08:55:00");
+        Punch("G32c" + Tag(), "2026-03-11 09:05:00");
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transaction_NonProcessedData.aspx?Fromdate=11/03/2026");
+            Assert.Contains(code, web.Html);
+        }
+        var ds = new NonProcessed().SelectNonProcessedData("2026-03-11");
+        Assert.Single(ds.Tables[2].Select("Employee_Code_Id='" + code + "'"));
+        Assert.Single(ds.Tables[0].Select("SwipeCardNo like 'G32c%'"));
+        Db.Scalar("update TA_Tbl_ProcessedData set LeaveType='P' where Employee_Code_Id=@S", ("@S", card));
+        Assert.Empty(new NonProcessed().SelectNonProcessedData("2026-03-11").Tables[3].Select("SwipeCardNo='" + card + "'"));
+    }
+
+    [Fact]
+    public void RawPunchesKeepTheFirstInAndLastOut()
+    {
+        Employee(out string card);
+        Punch(card, "2026-03-12 12:00:00");
+        Punch(card, "2026-03-12 08:00:00");
+        Punch(card, "2026-03-12 18:15:00");
+        Assert.Equal("08:00", Processed(card, "12/03/2026", "InTime"));
+        Assert.Equal("18:15", Processed(card, "12/03/2026", "OutTime"));
+        Assert.Equal("", Processed(card, "12/03/2026", "LeaveType"));
+    }
+
+    [Fact]
+    public void MonthClosureAddedShowsInTheListAndAnOverlapIsRefused()
+    {
+        int company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values(@N, 1, 0); select last_insert_id()", ("@N", "G32t" + Tag())));
+        using (var web = LoggedIn())
+        {
+            for (int round = 0; round < 2; round++)
+            {
+                web.Get("Transactions/TA_UI_Transactions_MonthClosureAdd.aspx");
+                web.PostBack(fields: new Dictionary<string, string> { [Field(web, "ddlCompany")] = company.ToString(), [Field(web, "ddl_Month")] = "01",
+                    [Field(web, "ddl_Year")] = "2026", [Field(web, "txt_StartDate")] = "01-Jan-2026", [Field(web, "txt_EndDate")] = "31-Jan-2026" }, submitButton: Field(web, "btn_Save"));
+                Assert.Contains(round == 0 ? "Month closure added successfully" : "A month closure already covers this period", web.Html);
+            }
+            web.Get("Transactions/TA_UI_Transactions_MonthClosure.aspx");
+            Assert.Contains("January 2026", web.Html);
+            Assert.Contains("31-Jan-2026", web.Html);
+        }
+        var closures = new MonthClosureEventData();
+        Assert.Equal(1, closures.CheckMonthClosure_Insert(company, "2026-01-15", "2026-02-10"));
+        Assert.Equal(0, closures.CheckMonthClosure_Insert(company, "2026-02-01", "2026-02-28"));
+    }
+}
