@@ -106,6 +106,20 @@ public class G19LeaveApplicationTests : IDisposable
     }
 
     [Fact]
+    public void TheQuotaWindowShowsWhatRemains()
+    {
+        using (var web = LoggedIn())
+        {
+            Apply(web, 2, 10);
+            int year = Convert.ToInt32(Db.Scalar("select YearSettings_Id from TA_Tbl_YearSettings where Is_Active=1"));
+            web.Get("Transactions/PopUp/EmployeeLeaveQuota.aspx?EmpId=" + employee + "&ApplicationYearsetting=" + year + "&ToDate=" + D(to));
+            // 12 days a year, 2 availed.
+            Assert.Matches("G19t casual [0-9a-f]{6}</td><td>10</td>", web.Html);
+            Assert.Contains("Balance leave details", web.Html);
+        }
+    }
+
+    [Fact]
     public void MoreDaysThanTheBalanceIsRefused()
     {
         using (var web = LoggedIn())

@@ -119,4 +119,28 @@ public class G32ProcessingTests : IDisposable
         Assert.Equal(1, closures.CheckMonthClosure_Insert(company, "2026-01-15", "2026-02-10"));
         Assert.Equal(0, closures.CheckMonthClosure_Insert(company, "2026-02-01", "2026-02-28"));
     }
+
+    [Fact]
+    public void MonthClosurePreviewShowsTheProcessedDaysOfTheClosure()
+    {
+        int company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values(@N, 1, 0); select last_insert_id()", ("@N", "G32t" + Tag())));
+        string code = Employee(out string card);
+        Db.Scalar("update TA_Tbl_Employee set Level_Id=@L where Employee_Code_Id=@C", ("@L", company), ("@C", code));
+        int closure = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_MonthClosure(OrgLevel_Id, MonthClosure_Month, MonthClosure_Year, MonthClosure_StartDate, MonthClosure_EndDate) " +
+            "values(@C, 'February', 2026, '2026-02-01', '2026-02-28'); select last_insert_id()", ("@C", company)));
+        Db.Scalar("insert into TA_Tbl_ProcessedData(Employee_Code_Id, `Date`, HrsWork, NormOT, LateIn, LeaveType) values(@S, '02/02/2026', '08:30', '1:15', '00:20:00', 'P'), " +
+            "(@S, '03/02/2026', '0', '0', '0', 'A'), (@S, '04/03/2026', '09:00', '0', '0', 'P')", ("@S", card));
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_MonthClosurePreview.aspx?MonthClose_Id=" + closure);
+            web.PostBack(eventTarget: "ctl00$BodyContentPH$btn_View");
+            Assert.Contains(code, web.Html);
+        }
+        var row = new MonthClosureEventData().SelectTempPayrollDetails(closure, code, "").Tables[0].Rows[0];
+        Assert.Equal(8.5m, Convert.ToDecimal(row["HoursWorked"]));
+        Assert.Equal(1.25m, Convert.ToDecimal(row["NormalOT"]));
+        Assert.Equal(0.33m, Convert.ToDecimal(row["LateInHours"]));
+        Assert.Equal(1, Convert.ToInt32(row["PresentDays"]));
+        Assert.Equal(1, Convert.ToInt32(row["AbsentDays"]));
+    }
 }

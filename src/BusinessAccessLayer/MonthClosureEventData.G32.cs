@@ -37,8 +37,7 @@ public partial class MonthClosureEventData
     /// from the processed attendance of its period: hours worked, overtime, late and early hours, present, leave, holiday, absent days.</summary>
     public DataSet SelectTempPayrollDetails(int monthClosureId, string employeeCode, string employeeName)
     {
-        const string mins = "coalesce(substring_index(p.{0}, ':', 1) * 60 + if(p.{0} like '%:%', substring_index(substring_index(p.{0}, ':', 2), ':', -1), 0), 0)";
-        Func<string, string> hrs = c => "round(sum(" + string.Format(mins, c) + ") / 60, 2)";
+        Func<string, string> hrs = c => "round(sum(" + string.Format(Minutes, "p." + c) + ") / 60, 2)";
         return DBHelper.ExecuteDataSet("select e.Employee_Code_Id, e.Employee_Name, " + hrs("HrsWork") + " as HoursWorked, " + hrs("NormOT") + " as NormalOT, " +
             hrs("OffOT") + " as WeekOffOT, " + hrs("HolOT") + " as HolidayOT, " + hrs("LateIn") + " as LateInHours, " + hrs("EarlyOut") + " as EarlyOutHours, " +
             "sum(p.LeaveType='P') as PresentDays, sum(p.LeaveType='L') as LeaveDays, sum(p.LeaveType='H') as Holidays, sum(p.LeaveType='A') as AbsentDays, " +
@@ -55,5 +54,94 @@ public partial class MonthClosureEventData
     {
         object company = DBHelper.ExecuteScalar("select OrgLevel_Id from TA_Tbl_MonthClosure where MonthClosure_Id=@Id", "@Id", monthClosureId);
         return company == null ? "" : new Rpt_Common().getNodes(Convert.ToInt32(company), "0") ?? "";
+    }
+}
+
+public partial class MonthClosureEventData
+{
+    const string Period = "str_to_date(p.`Date`, '%d/%m/%Y') between @S and @E";
+    const string OfLevels = "join TA_Tbl_Employee e on e.SwipeCardNo=p.Employee_Code_Id and find_in_set(e.Level_Id, @Nodes)";
+
+    /// <summary>The closure's process flag (0: its payroll is not processed yet).</summary>
+    public int CheckMonthClosureProcessFlag(int monthClosureId)
+    {
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select coalesce(max(Process_Flag), 0) from TA_Tbl_MonthClosure where MonthClosure_Id=@Id", "@Id", monthClosureId));
+    }
+
+    /// <summary>Marks the closure's payroll processed.</summary>
+    public void UpdateMonthClosureProcessFlag(int monthClosureId)
+    {
+        DBHelper.ExecuteNonQuery("update TA_Tbl_MonthClosure set Process_Flag=1 where MonthClosure_Id=@Id", "@Id", monthClosureId);
+    }
+
+    /// <summary>Days of the units' employees in the period (yyyy-MM-dd) whose punches the data process has not processed yet.</summary>
+    public DataTable GetDiscrepanciesForPayroll(string startDate, string endDate, string levels, string userGroupName, int levelId)
+    {
+        return DBHelper.ExecuteDataTable("select e.Employee_Code_Id, e.Employee_Name, p.`Date` from TA_Tbl_ProcessedData p " + OfLevels + " where " + Period +
+            " and p.LeaveType='' order by e.Employee_Code_Id", "@S", startDate, "@E", endDate, "@Nodes", (levels ?? "").Replace(" ", ""));
+    }
+
+    /// <summary>Empty when every day of the units' employees in the period is processed, else a message with the number of employees left.</summary>
+    public string ProcessDataCountEmployees(string levels, DateTime start, DateTime end, string reprocessXml, string userGroupName, int levelId)
+    {
+        int n = Convert.ToInt32(DBHelper.ExecuteScalar("select count(distinct e.Employee_Auto_Id) from TA_Tbl_ProcessedData p " + OfLevels + " where " + Period + " and p.LeaveType=''",
+            "@S", start.Date, "@E", end.Date, "@Nodes", (levels ?? "").Replace(" ", "")));
+        return n == 0 ? string.Empty : "Data of " + n + " employee(s) in this period is not processed yet. Run the data processing first.";
+    }
+
+    /// <summary>As ProcessDataCountEmployees (no Arabic texts here).</summary>
+    public string ProcessDataCountEmployees_Arabic(string levels, DateTime start, DateTime end, string reprocessXml, string userGroupName, int levelId)
+    {
+        return ProcessDataCountEmployees(levels, start, end, reprocessXml, userGroupName, levelId);
+    }
+
+    /// <summary>The closure's processed payroll per employee.</summary>
+    public DataSet SelectMonthClosureDetailsForModifyGrid(int monthClosureId, int levelId, string startDate, string endDate, string closedDate)
+    {
+        return DBHelper.ExecuteDataSet("select e.Employee_Code_Id, e.Employee_Name, s.PresentDays, s.AbsentDays, s.LeaveDays, s.WeekOffDays, s.HolidayDays, s.WorkedHours, " +
+            "s.NormOTMins, s.LateMins, s.EarlyMins from TA_Tbl_PayrollSummary s join TA_Tbl_Employee e on e.Employee_Auto_Id=s.Employee_Auto_Id " +
+            "where s.MonthClosure_Id=@Id order by e.Employee_Code_Id", "@Id", monthClosureId);
+    }
+
+    /// <summary>Additional week-offs of the employee: none are kept here (Addl_WeekOff_Day, Addl_WeekOff_Week).</summary>
+    public DataTable GetAdditionalWeekOff(string employeeId, string date)
+    {
+        var t = new DataTable();
+        t.Columns.Add("Addl_WeekOff_Day");
+        t.Columns.Add("Addl_WeekOff_Week");
+        return t;
+    }
+
+    /// <summary>Drops the closure's leave rows before a reprocess.</summary>
+    public void DeletePayrollLeaveDetails(int monthClosureId)
+    {
+        DBHelper.ExecuteNonQuery("delete from TA_Tbl_PayrollLeave where MonthClosure_Id=@Id", "@Id", monthClosureId);
+    }
+
+    /// <summary>Deletes the closure with its processed payroll.</summary>
+    public void DeleteMonthCloureDetails(string monthClosureId, int userId)
+    {
+        DBHelper.ExecuteNonQuery("delete from TA_Tbl_PayrollSummary where MonthClosure_Id=@Id; delete from TA_Tbl_PayrollDaily where MonthClosure_Id=@Id; " +
+            "delete from TA_Tbl_PayrollLeave where MonthClosure_Id=@Id; delete from TA_Tbl_MonthClosure where MonthClosure_Id=@Id", "@Id", Convert.ToInt32(monthClosureId));
+    }
+
+    /// <summary>Minutes of an "h:m" or "h:m:s" text ('0', empty: 0).</summary>
+    public const string Minutes = "coalesce(substring_index({0}, ':', 1) * 60 + if({0} like '%:%', substring_index(substring_index({0}, ':', 2), ':', -1), 0), 0)";
+
+    /// <summary>Fills the closure's payroll (per day and per employee of the units) from the processed attendance of its period; returns the summary.</summary>
+    public DataSet ProcessPayroll(int monthClosureId, string levels)
+    {
+        Func<string, string> m = c => string.Format(Minutes, "p." + c);
+        const string from = " from TA_Tbl_MonthClosure mc join TA_Tbl_ProcessedData p on str_to_date(p.`Date`, '%d/%m/%Y') between mc.MonthClosure_StartDate and mc.MonthClosure_EndDate " +
+            "join TA_Tbl_Employee e on e.SwipeCardNo=p.Employee_Code_Id and find_in_set(e.Level_Id, @Nodes) where mc.MonthClosure_Id=@Id";
+        return DBHelper.ExecuteDataSet("delete from TA_Tbl_PayrollDaily where MonthClosure_Id=@Id; delete from TA_Tbl_PayrollSummary where MonthClosure_Id=@Id; " +
+            "insert into TA_Tbl_PayrollDaily(MonthClosure_Id, Employee_Auto_Id, Att_Date, Attn_Code, In_Time, Out_Time, WorkedHours, OTMins) " +
+            "select @Id, e.Employee_Auto_Id, str_to_date(p.`Date`, '%d/%m/%Y'), p.LeaveType, if(p.InTime like '%:%', timestamp(str_to_date(p.`Date`, '%d/%m/%Y'), p.InTime), null), " +
+            "if(p.OutTime like '%:%', timestamp(str_to_date(p.`Date`, '%d/%m/%Y'), p.OutTime), null), round(" + m("HrsWork") + " / 60, 2), " + m("NormOT") + from + "; " +
+            "insert into TA_Tbl_PayrollSummary(MonthClosure_Id, Employee_Auto_Id, PresentDays, AbsentDays, LeaveDays, WeekOffDays, HolidayDays, WorkedHours, NormOTMins, WeekOffOTMins, " +
+            "HolidayOTMins, LateMins, EarlyMins) select @Id, e.Employee_Auto_Id, sum(p.LeaveType='P'), sum(p.LeaveType='A'), sum(p.LeaveType='L'), sum(p.LeaveType='WO'), " +
+            "sum(p.LeaveType='H'), round(sum(" + m("HrsWork") + ") / 60, 2), sum(" + m("NormOT") + "), sum(" + m("OffOT") + "), sum(" + m("HolOT") + "), sum(" + m("LateIn") + "), " +
+            "sum(" + m("EarlyOut") + ")" + from + " group by e.Employee_Auto_Id; " +
+            "select * from TA_Tbl_PayrollSummary where MonthClosure_Id=@Id", "@Id", monthClosureId, "@Nodes", (levels ?? "").Replace(" ", ""));
     }
 }

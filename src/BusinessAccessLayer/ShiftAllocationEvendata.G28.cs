@@ -136,17 +136,19 @@ public partial class ShiftAllocationEvendata
         int done = 0;
         foreach (DataRow r in (ds.Tables.Count > 0 ? ds.Tables[0].Rows : new DataTable().Rows))
         {
-            string code = Convert.ToString(r["Employee_Code_Id"]).Trim();
+            // The xml has no schema: an empty cell of every row is no column at all.
+            Func<string, string> cell = c => r.Table.Columns.Contains(c) ? Convert.ToString(r[c]).Trim() : "";
+            string code = cell("Employee_Code_Id");
             object emp = DBHelper.ExecuteScalar("select Employee_Auto_Id from TA_Tbl_Employee where Employee_Code_Id=@C and Is_Deleted=0", "@C", code);
             int year, month;
-            int.TryParse(Convert.ToString(r["Year"]).Trim(), out year);
-            string mon = Convert.ToString(r["Mon"]).Trim();
+            int.TryParse(cell("Year"), out year);
+            string mon = cell("Mon");
             if (!int.TryParse(mon, out month)) { DateTime m; month = DateTime.TryParseExact(mon, new[] { "MMM", "MMMM" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out m) ? m.Month : 0; }
             string set = "";
             bool ok = emp != null && year > 1900 && month >= 1 && month <= 12;
             for (int d = 1; ok && d <= DateTime.DaysInMonth(year, month); d++)
             {
-                string s = Convert.ToString(r["Day" + d]).Trim();
+                string s = cell("Day" + d);
                 int shift = 0;
                 if (Array.IndexOf(off, ((int)new DateTime(year, month, d).DayOfWeek + 1).ToString()) >= 0 || s.Equals("Off", StringComparison.OrdinalIgnoreCase)) shift = -1;
                 else if (s != "")
@@ -156,7 +158,7 @@ public partial class ShiftAllocationEvendata
                 }
                 set += (set == "" ? "" : ",") + "Day" + d + "Shift=" + (skip ? "if(Day" + d + "Shift<>0,Day" + d + "Shift," + shift + ")" : shift.ToString());
             }
-            if (!ok) { bad.Rows.Add(code, r["Year"], r["Mon"], string.Join(",", r.ItemArray)); continue; }
+            if (!ok) { bad.Rows.Add(code, cell("Year"), mon, string.Join(",", r.ItemArray)); continue; }
             DBHelper.ExecuteNonQuery("insert ignore into TA_Tbl_PermanentShiftAllocation (EmployeeId, Year, Month) values (@E, @Y, @M); update TA_Tbl_PermanentShiftAllocation set " + set +
                 " where EmployeeId=@E and Year=@Y and Month=@M", "@E", emp, "@Y", year, "@M", month);
             done++;

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Transactions_Transaction_ManualTimeEntryModify" MasterPageFile="~/Transactions/Transaction.master" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Transactions_Transaction_ManualTimeEntryModify" EnableEventValidation="false" MasterPageFile="~/Transactions/Transaction.master" %>
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajax" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="BodyContentPH" runat="server">
   <script type="text/javascript" src="../js/ManualTimeEntry.js"></script>

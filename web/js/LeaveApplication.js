@@ -7,7 +7,7 @@ function IdOf(id) { var e = document.querySelector("[id$='" + id + "']"); return
 function Field(id) { return document.getElementById(IdOf(id)); }
 function hidedivBorrow() { var d = document.getElementById("divBorrow"); if (d) d.style.display = "none"; }
 function hidedivLeaveProcess() { }
-function OpenWindowLeaveQuota(employeeId) { if (employeeId) window.open("PopUp/EmployeeLeaveQuota.aspx?EmpId=" + employeeId, "LeaveQuota", "width=600,height=400,scrollbars=yes"); }
+function OpenWindowLeaveQuota(employeeId) { if (employeeId) window.open("PopUp/EmployeeLeaveQuota.aspx?EmpId=" + employeeId + "&ApplicationYearsetting=" + Field("hdnApplicationYear").value + "&ToDate=" + encodeURIComponent(Field("txtToDate").value), "LeaveQuota", "width=600,height=400,scrollbars=yes"); }
 function LeaveTypeChanged(list) { Field("hdnTxtLeaveTypeId").value = list.selectedIndex > 0 ? list.value : ""; }
 function ParseDate(text) { var d = new Date(text.replace(/-/g, " ")); return isNaN(d) ? null : d; }
 // Days from the from date to the to date, less half a day for a from date in the second half or a to date in the first half.
