@@ -528,6 +528,10 @@ CREATE TABLE TA_Tbl_LeaveApplication (
   Reason VARCHAR(500) NULL, Borrow_Leave TINYINT(1) NOT NULL DEFAULT 0, YearSettings_Id INT NULL, Leave_Status VARCHAR(20) NOT NULL DEFAULT 'Pending',
   Successive_Year TINYINT(1) NOT NULL DEFAULT 0, Intervening VARCHAR(20) NULL, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
+-- G19: the comments made on a leave application while it is sanctioned (the view page lists them).
+CREATE TABLE TA_Tbl_LeaveConversation (
+  Conversation_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LeaveApp_Id INT NOT NULL, Emp_Id INT NOT NULL, Comments VARCHAR(1000) NOT NULL, TimeStamp DATETIME NOT NULL
+);
 -- G19: mails about applications that could not be sent, kept to be sent again.
 CREATE TABLE TA_Tbl_EmailTrigger (
   Trigger_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Application_Id INT NOT NULL, From_Id VARCHAR(200) NULL, To_Id VARCHAR(200) NULL, CC_Id VARCHAR(200) NULL,
@@ -565,7 +569,11 @@ CREATE TABLE TA_Tbl_YearClosure (
   Balance DECIMAL(6,2) NOT NULL DEFAULT 0,
   Is_Closed TINYINT(1) NOT NULL DEFAULT 0,
   Modified_By INT NULL,
-  PRIMARY KEY (Employee_Auto_Id, LeaveType_Id, YearSettings_Id)
+  PRIMARY KEY (Employee_Auto_Id, LeaveType_Id, YearSettings_Id),
+  -- G32: the year's leave account of the closure (carried, quota, borrowed, taken, available, encashed days), changed by year closure modify.
+  YearClosure_Id INT NOT NULL AUTO_INCREMENT UNIQUE, Carry_PrevYear DECIMAL(6,2) NOT NULL DEFAULT 0, Current_Quota DECIMAL(6,2) NOT NULL DEFAULT 0,
+  Borrow_NextYear DECIMAL(6,2) NOT NULL DEFAULT 0, Leave_Taken DECIMAL(6,2) NOT NULL DEFAULT 0, Available_Leaves DECIMAL(6,2) NOT NULL DEFAULT 0,
+  Encashment DECIMAL(6,2) NOT NULL DEFAULT 0
 );
 -- G06: transport routes (the employee pages list them).
 -- G14: each route's organization level, vehicle and description; the vehicles.

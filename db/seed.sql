@@ -226,13 +226,13 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (28, 2, 'Menu_Transactions_ShiftAllocation', '../Transactions/TA_UI_Transaction_ShiftAllocation.aspx', 10);
 
--- G32: data processing (29), non-processed data (178, its code's id), month closure (27, its code's id), year closure (30), reprocessing (31), under Transactions.
+-- G32: data processing (29), non-processed data (178), month closure (27), year closure (30), reprocessing (203); 178, 27, 203: the ids their code checks. Under Transactions.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (29, 2, 'Menu_DataProcess', '../Transactions/TA_UI_Transactions_DataProcess.aspx', 70),
   (178, 2, 'Menu_NonProcessedData', '../Transactions/TA_UI_Transaction_NonProcessedData.aspx', 71),
   (27, 2, 'Menu_MonthClosure', '../Transactions/TA_UI_Transactions_MonthClosure.aspx', 72),
   (30, 2, 'Menu_YearClosure', '../Transactions/TA_UI_Transactions_YearClosure.aspx', 73),
-  (31, 2, 'Menu_DataReprocessing', '../Transactions/TA_UI_Transaction_DataReprocessing.aspx', 74);
+  (203, 2, 'Menu_DataReprocessing', '../Transactions/TA_UI_Transaction_DataReprocessing.aspx', 74);
 
 -- G26: manual time entry (26: its page of links) and its sanction (98), under Transactions.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES

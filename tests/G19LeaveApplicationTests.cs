@@ -116,6 +116,63 @@ public class G19LeaveApplicationTests : IDisposable
             // 12 days a year, 2 availed.
             Assert.Matches("G19t casual [0-9a-f]{6}</td><td>10</td>", web.Html);
             Assert.Contains("Balance leave details", web.Html);
+            // The leave availed in the year, with its total.
+            string code = Convert.ToString(Db.Scalar("select Employee_Code_Id from TA_Tbl_Employee where Employee_Auto_Id=@E", ("@E", employee)));
+            web.Get("Transactions/PopUp/LeaveAvailedQuota.aspx?EmployeeId=" + code);
+            Assert.Contains(D(from), web.Html);
+            Assert.Matches("lblNumeberofDaysinYear[^\"]*\">2</span>", web.Html);
+        }
+    }
+
+    [Fact]
+    public void TheViewOpenedFromTheListShowsTheApplicationAndItsComments()
+    {
+        using (var web = LoggedIn())
+        {
+            Apply(web, 2, 10);
+            int id = Convert.ToInt32(Db.Scalar("select LeaveApp_Id from TA_Tbl_LeaveApplication where Employee_Auto_Id=@E", ("@E", employee)));
+            Db.Scalar("insert into TA_Tbl_LeaveConversation(LeaveApp_Id, Emp_Id, Comments, TimeStamp) values(@Id, @E, 'G19t enjoy', now())", ("@Id", id), ("@E", employee));
+            web.Get("Transactions/TA_UI_Transactions_LeaveApplication.aspx");
+            Assert.Contains("TA_UI_Transactions_LeaveApplicationView.aspx?LeaveApplication_Id=" + id, web.Html);
+            // The view opens only from a page of the site (it reads the referrer).
+            var http = (System.Net.Http.HttpClient)typeof(SiteClient).GetField("http", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(web);
+            http.DefaultRequestHeaders.Referrer = new Uri(SiteClient.Base, "Transactions/TA_UI_Transactions_LeaveApplication.aspx");
+            web.Get("Transactions/TA_UI_Transactions_LeaveApplicationView.aspx?LeaveApplication_Id=" + id);
+            Assert.Contains("G19t family visit", web.Html);
+            Assert.Contains(D(from), web.Html);
+            Assert.Contains("G19t enjoy", web.Html);
+            Assert.Contains("G19t casual", web.Html);
+            web.PostBack(submitButton: Field(web, "btn_Delete"));
+            Assert.Contains("Leave application deleted.", web.Html);
+        }
+        Assert.Equal(0, Count());
+        Db.Scalar("delete from TA_Tbl_LeaveConversation where Comments='G19t enjoy'");
+    }
+
+    [Fact]
+    public void TheSuperAdministratorsListShowsEveryonesApplications()
+    {
+        using (var web = LoggedIn())
+            Apply(web, 2, 10);
+        // Only a group named SuperAdmin opens the page; others go to the list.
+        int group = Insert("insert into TA_Tbl_UserGroup(GroupName) values('SuperAdmin')");
+        try
+        {
+            Db.Scalar("insert into TA_Tbl_UserRights(UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) values(@G, 22, 1, 1, 1, 1); update TA_Tbl_Login set UserGroup_Id=@G where Login_Name='g19t'", ("@G", group));
+            using (var web = LoggedIn())
+            {
+                web.Get("Transactions/TA_UI_Transactions_LeaveApplicationAdmin.aspx");
+                Assert.Contains("G19t family visit", web.Html);
+                Assert.Contains(D(from) + "&nbsp; To &nbsp;" + D(to), web.Html);
+            }
+        }
+        finally
+        {
+            Db.Scalar("delete from TA_Tbl_Login where Login_Name='g19t'; delete from TA_Tbl_UserRights where UserGroup_Id=@G; delete from TA_Tbl_UserGroup where UserGroup_Id=@G", ("@G", group));
+        }
+        using (var web = LoggedIn())
+        {
+            Assert.Contains("login", web.Url.ToString().ToLower() + web.Html.ToLower());
         }
     }
 

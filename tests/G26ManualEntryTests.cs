@@ -30,6 +30,7 @@ public class G26ManualEntryTests : IDisposable
         "delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G26t%'; delete from TA_Tbl_Employee where Employee_Code_Id like 'G26t%'; " +
         "delete from TA_Tbl_PunchTypes where Terminal_Id in (select Terminal_Id from TA_Tbl_Terminal where Terminal_ReaderID='G26T'); " +
         "delete from TA_Tbl_EntranceTerminal where Entrance_Id in (select Entrance_Id from TA_Tbl_Entrance where Entrance_Name='G26t Entrance'); " +
+        "delete from TA_Tbl_ApprovalSettings where CompanyId in (select Level_Id from TA_Tbl_OrgLevel where Level_Name='G26t Co'); delete from TA_Tbl_OrgLevel where Level_Name='G26t Co'; " +
         "delete from TA_Tbl_Entrance where Entrance_Name='G26t Entrance'; delete from TA_Tbl_Terminal where Terminal_ReaderID='G26T'; delete from TA_Tbl_Login where Login_Name='g26admin'");
 
     static readonly DateTime Day = DateTime.Today.AddDays(DateTime.Today.DayOfYear > 1 ? -1 : 0);
@@ -63,7 +64,6 @@ public class G26ManualEntryTests : IDisposable
             [Field(web, "txt_OutDate")] = d, [Field(web, "txt_ShiftOut")] = "17:00", [Field(web, "txt_Reason")] = "G26t forgot card",
             [Field(web, "hdn_InTerminal")] = terminal.ToString(), [Field(web, "hdn_OutTerminal")] = terminal.ToString(), [Field(web, "hdn_InPunchType")] = "1", [Field(web, "hdn_OutPunchType")] = "2" };
         web.PostBack(null, f, Target(web, "btn_Add"));
-        System.IO.File.WriteAllText("/tmp/g26add.html", web.Html);
         return Alerts(web);
     }
 
@@ -112,6 +112,26 @@ public class G26ManualEntryTests : IDisposable
             web.PostBack(null, new Dictionary<string, string> { [Field(web, "rblStatus")] = "Rejected" }, Target(web, "btn_Save"));
             Assert.Contains("already been processed", web.Html);
             Assert.Equal("Approved", Db.Scalar("select ManualTimeEntry_Status from TA_Tbl_ManualTimeEntry where ManualTimeEntry_Id=@I", ("@I", processed)));
+        }
+    }
+
+    [Fact]
+    public void SanctionListShowsTheEntryAndApprovesTheTicked()
+    {
+        int company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values('G26t Co', 1, 0); select last_insert_id()"));
+        Db.Scalar("update TA_Tbl_Employee set Level_Id=@L where Employee_Auto_Id=@E; insert into TA_Tbl_ApprovalSettings(CompanyId, ManualEntry, Approval) values(@L, 1, 1)", ("@L", company), ("@E", employee));
+        int id = Entry("Pending");
+        using (var web = LoggedIn())
+        {
+            web.Fetch("Masters/TA_UI_Master_getOrg.aspx?level=" + company + "&ses=0&ctr=1");
+            web.Get("Transactions/TA_UI_Transactions_ManualTimeEntrySanction.aspx");
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtEmployeeId")] = code, [Field(web, "ddlStatus")] = "Pending" }, Target(web, "btn_View"));
+            Assert.Contains("PopUpManualTimeEntryApproval.aspx", web.Url.AbsolutePath);
+            Assert.Contains("G26t reason", web.Html);
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "chkSelect")] = "on" }, Field(web, "chkSelect"));
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtRemarks")] = "G26t fine" }, Target(web, "btnApproved"));
+            Assert.Contains("Saved", Alerts(web), StringComparison.OrdinalIgnoreCase);
+            Assert.Equal("Approved", Db.Scalar("select ManualTimeEntry_Status from TA_Tbl_ManualTimeEntry where ManualTimeEntry_Id=@I", ("@I", id)));
         }
     }
 

@@ -8,7 +8,8 @@ using Xunit;
 /// <summary>G28: shift allocation (add, view, delete, the employee picker and its answer) through the running site, then the rules of its business methods.</summary>
 public class G28ShiftAllocationTests : IDisposable
 {
-    // What the tests type in starts with the tag; each test first clears what earlier runs left. Dates: the last days of the seeded active year, after today.
+    // What the tests type in starts with the tag; each test first clears what earlier runs left. The pages take dates from today on: B is ten days ahead
+    // (in the active year or the next); the business rules run on December 2030 (1 December a Sunday).
     const string Tag = "G28t";
     readonly int company, employee, shift, night, login;
     readonly string code;
@@ -47,8 +48,17 @@ public class G28ShiftAllocationTests : IDisposable
 
     string Short(int id) => Convert.ToString(Db.Scalar("select Shift_ShortName from TA_Tbl_Shift where Shift_Id=@Id", ("@Id", id)));
 
-    int Day(int day) =>
-        Convert.ToInt32(Db.Scalar("select ifnull((select Day" + day + "Shift from TA_Tbl_PermanentShiftAllocation where EmployeeId=@E and Year=2026 and Month=12), 0)", ("@E", employee)));
+    static readonly DateTime B = DateTime.Today.AddDays(10);
+    static string D(DateTime d) => d.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
+
+    int Day(DateTime d) =>
+        Convert.ToInt32(Db.Scalar("select ifnull((select Day" + d.Day + "Shift from TA_Tbl_PermanentShiftAllocation where EmployeeId=@E and Year=@Y and Month=@M), 0)", ("@E", employee), ("@Y", d.Year), ("@M", d.Month)));
+    int Day(int day) => Day(new DateTime(2030, 12, day));
+    int[] Days(DateTime from, int count) => Enumerable.Range(0, count).Select(i => Day(from.AddDays(i))).ToArray();
+
+    void Set(DateTime d, int shiftId, string table = "TA_Tbl_PermanentShiftAllocation") =>
+        Db.Scalar("insert ignore into " + table + "(EmployeeId, Year, Month) values(@E, @Y, @M); update " + table + " set Day" + d.Day + "Shift=@S where EmployeeId=@E and Year=@Y and Month=@M",
+            ("@E", employee), ("@Y", d.Year), ("@M", d.Month), ("@S", shiftId));
 
     static SiteClient LoggedIn()
     {
@@ -102,30 +112,30 @@ public class G28ShiftAllocationTests : IDisposable
         {
             web.Get("Transactions/TA_UI_Transaction_ShiftAllocation.aspx");
             Assert.Contains("TA_UI_Transaction_ShiftAllocationAdd.aspx", web.Html);
-            Allocate(web, shift, "22-Dec-2026", "26-Dec-2026");
+            Allocate(web, shift, D(B), D(B.AddDays(4)));
             Assert.Equal("Shift allocated successfully", Alerts(web));
-            Assert.Equal(new[] { 0, shift, shift, shift, shift, shift, 0 }, Enumerable.Range(21, 7).Select(d => Day(d)).ToArray());
+            Assert.Equal(new[] { 0, shift, shift, shift, shift, shift, 0 }, Days(B.AddDays(-1), 7));
             Assert.Equal(0L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_TempShiftAllocation where LoginEmployeeId=@L", ("@L", login))));
 
             web.Get("Transactions/ShiftAllocationView_Popup.aspx?Shift=Permanent");
             web.Get("Masters/TA_UI_Master_getOrg.aspx?level=" + company + "&ctr=1&ses=0");
-            web.PostBack("Transactions/ShiftAllocationView_Popup.aspx?Shift=Permanent", new Dictionary<string, string> { ["txtEmployeeId"] = code, ["txtFromDate"] = "01-Dec-2026", ["txtToDate"] = "31-Dec-2026" }, null, "btn_View");
-            string row = Regex.Match(Text(web), code + " G28t Emp 2026 December[^&]*").Value;
-            Assert.Equal(5, Regex.Matches(row, Short(shift)).Count);
+            web.PostBack("Transactions/ShiftAllocationView_Popup.aspx?Shift=Permanent", new Dictionary<string, string> { ["txtEmployeeId"] = code, ["txtFromDate"] = D(B), ["txtToDate"] = D(B.AddDays(4)) }, null, "btn_View");
+            Assert.Contains(code + " G28t Emp " + B.Year + " " + B.ToString("MMMM", System.Globalization.CultureInfo.InvariantCulture), Text(web));
+            Assert.Equal(5, Regex.Matches(Text(web), Short(shift)).Count);
         }
     }
 
     [Fact]
     public void DeletingAPeriodClearsTheEmployeesShiftsOfThoseDaysOnly()
     {
-        Db.Scalar("insert into TA_Tbl_PermanentShiftAllocation(EmployeeId, Year, Month, Day20Shift, Day21Shift, Day22Shift, Day23Shift) values(@E, 2026, 12, @S, @S, @S, @S)", ("@E", employee), ("@S", shift));
+        for (int i = 0; i < 4; i++) Set(B.AddDays(i), shift);
         using (var web = LoggedIn())
         {
             Choose(web, "Transactions/TA_UI_Transaction_ShiftAllocationDelete.aspx");
             Assert.Contains(code, Text(web));
-            web.PostBack(null, Fields(web, "txt_StartDate", "21-Dec-2026", "txt_ToDate", "22-Dec-2026"), null, Field(web, "btn_Delete"));
+            web.PostBack(null, Fields(web, "txt_StartDate", D(B.AddDays(1)), "txt_ToDate", D(B.AddDays(2))), null, Field(web, "btn_Delete"));
             Assert.Contains("Shift allocation has been deleted successfully", Alerts(web));
-            Assert.Equal(new[] { shift, 0, 0, shift }, Enumerable.Range(20, 4).Select(d => Day(d)).ToArray());
+            Assert.Equal(new[] { shift, 0, 0, shift }, Days(B, 4));
         }
     }
 
@@ -135,26 +145,26 @@ public class G28ShiftAllocationTests : IDisposable
         using (var web = LoggedIn())
         {
             web.Get(AddPage);
-            var f = Fields(web, "txt_StartDate", "22-Dec-2026", "txt_ToDate", "26-Dec-2026");
+            var f = Fields(web, "txt_StartDate", D(B), "txt_ToDate", D(B.AddDays(4)));
             f[Field(web, "Kind")] = "rbtnShifts";
             web.PostBack(null, f, null, Field(web, "btn_Save"));
             Assert.Contains("Click the Add button to select employees for the shift allocation", Text(web));
-            Allocate(web, shift, "26-Dec-2026", "22-Dec-2026");
+            Allocate(web, shift, D(B.AddDays(4)), D(B));
             Assert.Equal("Schedule from date should be earlier than the schedule to date", Alerts(web));
-            Assert.Equal(0, Day(24));
+            Assert.Equal(0, Day(B.AddDays(2)));
         }
     }
 
     [Fact]
     public void AnEmployeeWhoseShiftOfTheDayBeforeRunsIntoTheNewOneIsLeftOut()
     {
-        Db.Scalar("insert into TA_Tbl_PermanentShiftAllocation(EmployeeId, Year, Month, Day21Shift) values(@E, 2026, 12, @S)", ("@E", employee), ("@S", night));
+        Set(B.AddDays(-1), night);
         var early = Shift("E", "06:00", "14:00");
         using (var web = LoggedIn())
         {
-            Allocate(web, early, "22-Dec-2026", "23-Dec-2026");
+            Allocate(web, early, D(B), D(B.AddDays(1)));
             Assert.StartsWith("Shift not allocated: the shifts overlap for the employees " + code, Alerts(web));
-            Assert.Equal(0, Day(22));
+            Assert.Equal(0, Day(B));
         }
     }
 
@@ -175,9 +185,8 @@ public class G28ShiftAllocationTests : IDisposable
     [Fact]
     public void TheNeighbouringDaysShiftComesFromTheTemporaryAllocationBeforeThePermanentOne()
     {
-        Db.Scalar("insert into TA_Tbl_PermanentShiftAllocation(EmployeeId, Year, Month, Day19Shift, Day27Shift) values(@E, 2026, 12, @S, -1); " +
-            "insert into TA_Tbl_TemporaryShiftAllocation(EmployeeId, Year, Month, Day19Shift) values(@E, 2026, 12, @N)", ("@E", employee), ("@S", shift), ("@N", night));
-        DataRow r = new ShiftAllocationEvendata().SelectPermanentTemporaryShiftDates(new DateTime(2026, 12, 19), new DateTime(2026, 12, 27), employee.ToString()).Tables[0].Rows[0];
+        Set(new DateTime(2030, 12, 19), shift); Set(new DateTime(2030, 12, 27), -1); Set(new DateTime(2030, 12, 19), night, "TA_Tbl_TemporaryShiftAllocation");
+        DataRow r = new ShiftAllocationEvendata().SelectPermanentTemporaryShiftDates(new DateTime(2030, 12, 19), new DateTime(2030, 12, 27), employee.ToString()).Tables[0].Rows[0];
         Assert.Equal(shift, Convert.ToInt32(r["P_FromShiftId"]));
         Assert.Equal(-1, Convert.ToInt32(r["P_ToShiftId"]));
         Assert.Equal(night, Convert.ToInt32(r["T_FromShiftId"]));
@@ -188,15 +197,15 @@ public class G28ShiftAllocationTests : IDisposable
     public void TheDeleteClearsOnlyAListOfDayColumnsAndStopsAtLeave()
     {
         var bl = new ShiftAllocationEvendata();
-        Db.Scalar("insert into TA_Tbl_PermanentShiftAllocation(EmployeeId, Year, Month, Day5Shift, Day6Shift) values(@E, 2026, 12, @S, @S)", ("@E", employee), ("@S", shift));
+        Set(new DateTime(2030, 12, 5), shift); Set(new DateTime(2030, 12, 6), shift);
         bl.InsertEmpDetails(employee, code, "G28t Emp", login);
-        bl.Update_ShiftAllocation("Day5Shift=0,Year=2000", 2026, 12, login.ToString());
+        bl.Update_ShiftAllocation("Day5Shift=0,Year=2000", 2030, 12, login.ToString());
         Assert.Equal(shift, Day(5));
-        bl.Update_ShiftAllocation("Day5Shift=0", 2026, 12, login.ToString());
+        bl.Update_ShiftAllocation("Day5Shift=0", 2030, 12, login.ToString());
         Assert.Equal(new[] { 0, shift }, new[] { Day(5), Day(6) });
-        Assert.Equal("", bl.CheckLeaveAndPermissionWhileDeleteEmpShift(login.ToString(), "12/01/2026", "12/10/2026", "SD").Tables[0].Rows[0][0]);
-        Db.Scalar("insert into TA_Tbl_LeaveApplication(Employee_Auto_Id, LeaveType_Id, From_Date, To_Date) values(@E, 1, '2026-12-08', '2026-12-12')", ("@E", employee));
-        Assert.Equal("Alert_LeaveExistsCannotDeleteShift", bl.CheckLeaveAndPermissionWhileDeleteEmpShift(login.ToString(), "12/01/2026", "12/10/2026", "SD").Tables[0].Rows[0][0]);
+        Assert.Equal("", bl.CheckLeaveAndPermissionWhileDeleteEmpShift(login.ToString(), "12/01/2030", "12/10/2030", "SD").Tables[0].Rows[0][0]);
+        Db.Scalar("insert into TA_Tbl_LeaveApplication(Employee_Auto_Id, LeaveType_Id, From_Date, To_Date) values(@E, 1, '2030-12-08', '2030-12-12')", ("@E", employee));
+        Assert.Equal("Alert_LeaveExistsCannotDeleteShift", bl.CheckLeaveAndPermissionWhileDeleteEmpShift(login.ToString(), "12/01/2030", "12/10/2030", "SD").Tables[0].Rows[0][0]);
         bl.DeleteEmpShiftDetails(login);
     }
 
@@ -206,25 +215,24 @@ public class G28ShiftAllocationTests : IDisposable
         var t = new DataTable("Tbl_ShiftAlloc");
         foreach (var c in new[] { "Employee_Code_Id", "Employee_Name", "Company_Name", "Year", "Mon" }.Concat(Enumerable.Range(1, 31).Select(i => "Day" + i))) t.Columns.Add(c);
         DataRow row = t.NewRow();
-        row["Employee_Code_Id"] = code; row["Year"] = "2026"; row["Mon"] = "12"; row["Day1"] = Short(shift); row["Day2"] = "Off"; row["Day3"] = "";
+        row["Employee_Code_Id"] = code; row["Year"] = "2030"; row["Mon"] = "12"; row["Day2"] = Short(shift); row["Day3"] = "Off"; row["Day4"] = "";
         t.Rows.Add(row);
         var ds = new DataSet("Dst_ShiftAlloc"); ds.Tables.Add(t);
         var w = new System.IO.StringWriter(); ds.WriteXml(w);
         var bl = new ShiftAllocationEvendata();
-        // 6 December 2026 is a Sunday (1 in the weekday list).
+        // Sunday is 1 in the weekday list: 1 December 2030.
         Assert.StartsWith("Msg:", Convert.ToString(bl.EmployeeShiftAllcationImport(w.ToString(), "1", false).Tables[0].Rows[0]["Message"]));
-        Assert.Equal(new[] { shift, -1, 0, -1 }, new[] { Day(1), Day(2), Day(3), Day(6) });
+        Assert.Equal(new[] { -1, shift, -1, 0 }, new[] { Day(1), Day(2), Day(3), Day(4) });
 
-        row["Day1"] = Short(night); row["Day3"] = Short(night);
-        Db.Scalar("update TA_Tbl_PermanentShiftAllocation set Day3Shift=0 where EmployeeId=@E", ("@E", employee));
+        row["Day2"] = Short(night); row["Day4"] = Short(night);
         w = new System.IO.StringWriter(); ds.WriteXml(w);
         bl.EmployeeShiftAllcationImport(w.ToString(), "", true);
-        Assert.Equal(new[] { shift, night }, new[] { Day(1), Day(3) });
+        Assert.Equal(new[] { shift, night }, new[] { Day(2), Day(4) });
 
-        row["Day4"] = "G28tNoSuchShift";
+        row["Day5"] = "G28tNoSuchShift";
         w = new System.IO.StringWriter(); ds.WriteXml(w);
         DataTable refused = bl.EmployeeShiftAllcationImport(w.ToString(), "", false).Tables[0];
         Assert.Equal(code, refused.Rows[0]["Employee_Id"]);
-        Assert.Equal(0, Day(4));
+        Assert.Equal(0, Day(5));
     }
 }

@@ -11,14 +11,18 @@ public class G32ProcessingTests : IDisposable
     {
         Dispose();
         Db.Scalar("insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g32admin', @P, 1, 1)", ("@P", Index.PasswordHash("admin")));
-        Db.Scalar("insert ignore into TA_Tbl_Shift(Shift_Id, Shift_Name, Shift_ShortName, Shift_StartTime, Shift_EndTime, Shift_GraceInTime, Shift_GraceOutTime, Shift_TotalWorkingHours) " +
-            "values(1, 'G32 general', 'G32', '09:00', '17:00', '10', '10', '08:00')");
+        // The data process reads shift 1 (live): 09:00-17:00, 8 hours, grace 10 minutes.
+        Db.Scalar("insert into TA_Tbl_Shift(Shift_Id, Shift_Name, Shift_ShortName, Shift_StartTime, Shift_EndTime, Shift_GraceInTime, Shift_GraceOutTime, Shift_TotalWorkingHours, Isdeleted) " +
+            "values(1, 'G32 general', 'G32', '09:00', '17:00', '10', '10', '08:00', 0) on duplicate key update Shift_StartTime='09:00', Shift_EndTime='17:00', Shift_GraceInTime='10', " +
+            "Shift_GraceOutTime='10', Shift_TotalWorkingHours='08:00', Isdeleted=0, Shift_MinTimeOT=null, Shift_MaxTimeOT=null, Shift_WeekOff_OverTime=null, Shift_HoliDay_OverTime=null");
     }
 
     public void Dispose() => Db.Scalar(
-        "delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G32c%'; delete from TA_Tbl_RawData where SwipeCardNo like 'G32c%'; " +
+        "delete from TA_Tbl_Holiday where Holiday_Description='G32 holiday'; delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G32c%'; delete from TA_Tbl_RawData where SwipeCardNo like 'G32c%'; " +
+        "delete from TA_Tbl_PayrollSummary where MonthClosure_Id in (select MonthClosure_Id from TA_Tbl_MonthClosure where OrgLevel_Id in (select Level_Id from TA_Tbl_OrgLevel where Level_Name like 'G32t%')); " +
+        "delete from TA_Tbl_PayrollDaily where MonthClosure_Id in (select MonthClosure_Id from TA_Tbl_MonthClosure where OrgLevel_Id in (select Level_Id from TA_Tbl_OrgLevel where Level_Name like 'G32t%')); " +
         "delete from TA_Tbl_MonthClosure where OrgLevel_Id in (select Level_Id from TA_Tbl_OrgLevel where Level_Name like 'G32t%'); " +
-        "delete from TA_Tbl_Employee where Employee_Code_Id like 'G32%'; delete from TA_Tbl_OrgLevel where Level_Name like 'G32t%'; delete from TA_Tbl_Login where Login_Name='g32admin'");
+        "delete from TA_Tbl_TempShiftAllocation where EmployeeId like 'G32%'; delete from TA_Tbl_YearClosure where LeaveType_Id=999 and YearSettings_Id=999; delete from TA_Tbl_Employee where Employee_Code_Id like 'G32%'; delete from TA_Tbl_OrgLevel where Level_Name like 'G32t%'; delete from TA_Tbl_Login where Login_Name='g32admin'");
 
     static string Tag() => Guid.NewGuid().ToString("N").Substring(0, 6);
 
@@ -52,6 +56,9 @@ public class G32ProcessingTests : IDisposable
         Punch(card, "2026-03-10 09:30:00");
         Punch(card, "2026-03-10 12:00:00");
         Punch(card, "2026-03-10 16:00:00");
+        Db.Scalar("insert into TA_Tbl_Holiday(Holiday_Type, Holiday_FromDate, Holiday_ToDate, Holiday_Description, YearSettings_Id) values('G', '2026-03-09', '2026-03-09', 'G32 holiday', 0)");
+        Punch(card, "2026-03-09 10:00:00");
+        Punch(card, "2026-03-09 14:15:00");
         using (var web = LoggedIn())
         {
             web.Get("Transactions/TA_UI_Transactions_DataProcess.aspx");
@@ -66,6 +73,8 @@ public class G32ProcessingTests : IDisposable
         Assert.Equal("01:00", Processed(card, "10/03/2026", "EarlyOut"));
         Assert.Equal("1:30", Processed(card, "10/03/2026", "HrsLess"));
         Assert.Equal("A", Processed(absent, "10/03/2026", "LeaveType"));
+        Assert.Equal("4:15", Processed(card, "09/03/2026", "HolOT"));
+        Assert.Equal("0", Processed(card, "09/03/2026", "LateIn"));
     }
 
     [Fact]
@@ -142,5 +151,111 @@ public class G32ProcessingTests : IDisposable
         Assert.Equal(0.33m, Convert.ToDecimal(row["LateInHours"]));
         Assert.Equal(1, Convert.ToInt32(row["PresentDays"]));
         Assert.Equal(1, Convert.ToInt32(row["AbsentDays"]));
+    }
+
+    [Fact]
+    public void MonthClosureViewProcessesThePayrollOnceAndSendsOpenDaysToTheDiscrepancies()
+    {
+        int company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values(@N, 1, 0); select last_insert_id()", ("@N", "G32t" + Tag())));
+        string code = Employee(out string card);
+        Db.Scalar("update TA_Tbl_Employee set Level_Id=@L where Employee_Code_Id=@C", ("@L", company), ("@C", code));
+        int closure = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_MonthClosure(OrgLevel_Id, MonthClosure_Month, MonthClosure_Year, MonthClosure_StartDate, MonthClosure_EndDate, MonthClosure_ClosingDate) " +
+            "values(@C, 'February', 2026, '2026-02-01', '2026-02-28', '2026-02-28'); select last_insert_id()", ("@C", company)));
+        Db.Scalar("insert into TA_Tbl_ProcessedData(Employee_Code_Id, `Date`, InTime, OutTime, HrsWork, NormOT, LeaveType) values(@S, '02/02/2026', '09:00', '18:30', '09:30', '1:30', 'P'), " +
+            "(@S, '03/02/2026', '0', '0', '0', '0', 'A'), (@S, '05/02/2026', '10:00', '10:00', '', '0', '')", ("@S", card));
+        string page = "Transactions/TA_UI_Transactions_MonthClosureView.aspx?MonthClose_Id=" + closure;
+        using (var web = LoggedIn())
+        {
+            web.Get(page);
+            Assert.Contains("February", web.Html);
+            web.PostBack(eventTarget: "ctl00$BodyContentPH$btn_Save");
+            Assert.Contains("PayrollProcessGrid.aspx", web.Url.ToString() + web.Html);
+            Assert.Equal(0, new MonthClosureEventData().CheckMonthClosureProcessFlag(closure));
+            Db.Scalar("delete from TA_Tbl_ProcessedData where Employee_Code_Id=@S and LeaveType=''", ("@S", card));
+            web.Get(page);
+            web.PostBack(eventTarget: "ctl00$BodyContentPH$btn_Save");
+            Assert.Contains("The data has been processed for payroll", web.Html);
+            web.PostBack(eventTarget: "ctl00$BodyContentPH$btn_Save");
+            Assert.Contains("The data has already been processed", web.Html);
+            web.PostBack(eventTarget: "ctl00$BodyContentPH$btn_View");
+            Assert.Contains(code, web.Html);
+        }
+        Assert.Equal(1, new MonthClosureEventData().CheckMonthClosureProcessFlag(closure));
+        Assert.Equal(1m, Convert.ToDecimal(Db.Scalar("select PresentDays from TA_Tbl_PayrollSummary where MonthClosure_Id=@M", ("@M", closure))));
+        Assert.Equal(9.5m, Convert.ToDecimal(Db.Scalar("select WorkedHours from TA_Tbl_PayrollSummary where MonthClosure_Id=@M", ("@M", closure))));
+        Assert.Equal(90, Convert.ToInt32(Db.Scalar("select NormOTMins from TA_Tbl_PayrollSummary where MonthClosure_Id=@M", ("@M", closure))));
+        Assert.Equal(2L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_PayrollDaily where MonthClosure_Id=@M", ("@M", closure))));
+        new MonthClosureEventData().DeleteMonthCloureDetails(closure.ToString(), 1);
+        Assert.Equal(0L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_PayrollSummary where MonthClosure_Id=@M", ("@M", closure))));
+    }
+
+    [Fact]
+    public void DataReprocessingRebuildsTheChosenEmployeesDaysFromTheirPunches()
+    {
+        string code = Employee(out string card);
+        int emp = Convert.ToInt32(Db.Scalar("select Employee_Auto_Id from TA_Tbl_Employee where Employee_Code_Id=@C", ("@C", code)));
+        DateTime day = DateTime.Today.AddDays(1);
+        Punch(card, day.ToString("yyyy-MM-dd") + " 09:00:00");
+        Punch(card, day.ToString("yyyy-MM-dd") + " 17:00:00");
+        string date = day.ToString("dd/MM/yyyy");
+        Db.Scalar("update TA_Tbl_ProcessedData set InTime='07:00', HrsWork='10:00', LeaveType='P' where Employee_Code_Id=@S", ("@S", card));
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transaction_DataReprocessing.aspx");
+            web.PostBack(submitButton: Field(web, "btn_Save"));
+            Assert.Contains("Click the Add button to select employees", web.Html);
+            int login = Convert.ToInt32(Db.Scalar("select Employee_Auto_Id from TA_Tbl_Login where Login_Name='g32admin'"));
+            Db.Scalar("insert into TA_Tbl_TempShiftAllocation(EmpID, EmployeeId, EmployeeName, LoginEmployeeId) values(@E, @C, @C, @L)", ("@E", emp), ("@C", code), ("@L", login));
+            web.PostBack(eventTarget: "ctl00$BodyContentPH$grv_Employees", eventArgument: "Page$1");
+            Assert.Contains(code, web.Html);
+            string d = day.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "txt_StartDate")] = d, [Field(web, "txt_ToDate")] = d }, submitButton: Field(web, "btn_Save"));
+            Assert.Contains("Data reprocessing saved successfully", web.Html);
+        }
+        Assert.Equal("09:00", Processed(card, date, "InTime"));
+        Assert.Equal("", Processed(card, date, "LeaveType"));
+    }
+
+    [Fact]
+    public void YearClosurePagesOpenAndListTheCategoriesToChooseFrom()
+    {
+        string category = "G32cat" + Tag();
+        Db.Scalar("insert into TA_Tbl_EmployeeCategory(CategoryName) values(@N)", ("@N", category));
+        try
+        {
+            using (var web = LoggedIn())
+            {
+                web.Get("Transactions/TA_UI_Transactions_YearClosure.aspx");
+                Assert.Contains("Year closure", web.Html);
+                web.PostBack(eventTarget: "ctl00$BodyContentPH$btn_add");
+                Assert.Contains("TA_UI_Transactions_YearClosureAdd.aspx", web.Url.ToString());
+                web.Get("Transactions/TA_UI_Transaction_YearClosure_Modify.aspx");
+                Assert.Contains("Year closure modify", web.Html);
+                Assert.Contains(category, web.Html);
+            }
+        }
+        finally { Db.Scalar("delete from TA_Tbl_EmployeeCategory where CategoryName=@N", ("@N", category)); }
+    }
+
+    [Fact]
+    public void YearClosureModifyChangesTheCarriedDaysAndRefusesTooMuchEncashment()
+    {
+        string code = Employee(out string card);
+        Db.Scalar("insert into TA_Tbl_YearClosure(Employee_Auto_Id, LeaveType_Id, YearSettings_Id, Carry_PrevYear, Current_Quota, Borrow_NextYear, Leave_Taken, Encashment) " +
+            "select Employee_Auto_Id, 999, 999, 2, 10, 0, 3, 1 from TA_Tbl_Employee where Employee_Code_Id=@C", ("@C", code));
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_YearClosureModify.aspx");
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "txtEmployeeId")] = code }, eventTarget: "ctl00$BodyContentPH$btn_View");
+            Assert.Contains(code, web.Html);
+            web.PostBack(eventTarget: "ctl00$BodyContentPH$grv_YearClosure", eventArgument: "Edit$0");
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "txt_Carry_PrevYear")] = "5" }, eventTarget: "ctl00$BodyContentPH$grv_YearClosure$ctl02$ctl00");
+            Assert.Equal(11m, Convert.ToDecimal(Db.Scalar("select Available_Leaves from TA_Tbl_YearClosure y join TA_Tbl_Employee e on e.Employee_Auto_Id=y.Employee_Auto_Id where e.Employee_Code_Id=@C", ("@C", code))));
+            Db.Scalar("update TA_Tbl_YearClosure y join TA_Tbl_Employee e on e.Employee_Auto_Id=y.Employee_Auto_Id set y.Encashment=50 where e.Employee_Code_Id=@C", ("@C", code));
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "txtEmployeeId")] = code }, eventTarget: "ctl00$BodyContentPH$btn_View");
+            web.PostBack(eventTarget: "ctl00$BodyContentPH$grv_YearClosure", eventArgument: "Edit$0");
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "txt_Carry_PrevYear")] = "5" }, eventTarget: "ctl00$BodyContentPH$grv_YearClosure$ctl02$ctl00");
+            Assert.Contains("Encashment days should not be greater than calculated available leaves (12)", web.Html);
+        }
     }
 }

@@ -225,4 +225,42 @@ public partial class LeaveApplicationEventData
     {
         return DBHelper.ExecuteDataSet("select 0 as CompOffDays");
     }
+
+    // G19: the leave application view.
+
+    /// <summary>The comments made on an application (TimeStamp, Emp_Id, Comments), oldest first.</summary>
+    public DataSet GetLeaveConversation(int leaveApplicationId)
+    {
+        return DBHelper.ExecuteDataSet("select TimeStamp, Emp_Id, Comments from TA_Tbl_LeaveConversation where LeaveApp_Id=@Id order by TimeStamp, Conversation_Id", "@Id", leaveApplicationId);
+    }
+
+    /// <summary>An employee's full name ('' when unknown).</summary>
+    public string GetEmployeeName(int employeeId)
+    {
+        return System.Convert.ToString(DBHelper.ExecuteScalar("select trim(concat(Employee_Name,' ',ifnull(Employee_LastName,''))) from TA_Tbl_Employee where Employee_Auto_Id=@Emp", "@Emp", employeeId));
+    }
+
+    // G19: the administrator's leave application list.
+
+    /// <summary>The restricted holidays of the active year, with whether the employee has taken each (Taken).</summary>
+    public DataSet SelectRestrictedHolidayDetails(int employeeId)
+    {
+        return DBHelper.ExecuteDataSet("select h.Holiday_Id, h.Holiday_Description, h.Holiday_FromDate, h.Holiday_ToDate, (r.Holiday_Id is not null) as Taken from TA_Tbl_Holiday h " +
+            "join TA_Tbl_YearSettings y on y.YearSettings_Id=h.YearSettings_Id and y.Is_Active=1 left join TA_Tbl_LeaveRestrictedHoliday r on r.Holiday_Id=h.Holiday_Id and r.Employee_Auto_Id=@Emp " +
+            "where h.Holiday_Type<>'G' and h.Is_Deleted=0 order by h.Holiday_FromDate", "@Emp", employeeId);
+    }
+
+    /// <summary>The list of SelectLeaveApplicationList with the dates as the site's culture (en-GB) writes them: dd/MM/yyyy (ApplicationDate; Duration "from - to") for the administrator's page.</summary>
+    public DataTable SelectLeaveApplicationAdminList(int employeeId, bool all, string code, string name, string swipeCard, string fromDate, string toDate, string dateFormat)
+    {
+        DataTable table = SelectLeaveApplicationList(employeeId, all, code, name, swipeCard, fromDate, toDate, dateFormat);
+        foreach (DataRow row in DBHelper.ExecuteDataTable("select LeaveApp_Id, date_format(Application_Date,'%d/%m/%Y') as A, concat(date_format(From_Date,'%d/%m/%Y'),' - ',date_format(To_Date,'%d/%m/%Y')) as D " +
+            "from TA_Tbl_LeaveApplication where Is_Deleted=0").Rows)
+            foreach (DataRow r in table.Select("LeaveApplication_Id=" + row["LeaveApp_Id"]))
+            {
+                r["ApplicationDate"] = row["A"];
+                r["Duration"] = row["D"];
+            }
+        return table;
+    }
 }

@@ -111,15 +111,17 @@ public partial class ManualEntryEventData
         return GetManualEntrySanctionDetails(0, levelIds, status, employeeCode, employeeName, category, type, Convert.ToDateTime(fromDate), Convert.ToDateTime(toDate), swipeCard, userGroupName, parentLevelId);
     }
 
-    /// <summary>The live entries in the period (by entry date) for a sanctioning user (empAutoId: the employees who report to or are sanctioned by them; 0: all), filtered as above; SelectedRecords 0.</summary>
+    /// <summary>The live entries in the period (by entry date) for a sanctioning user (empAutoId: the employees who report to or are sanctioned by them; 0: all), filtered as above (the units with the units under them; in and out as 'date 00:00:00 time'); SelectedRecords 0.</summary>
     public DataTable GetManualEntrySanctionDetails(int empAutoId, string levelIds, string status, string employeeCode, string employeeName, int category, int type,
         DateTime fromDate, DateTime toDate, string swipeCard, string userGroupName, int parentLevelId)
     {
-        return DBHelper.ExecuteDataTable("select m.ManualTimeEntry_Id, e.Employee_Auto_Id, concat(e.Employee_Code_Id,' - ',e.Employee_Name) as name, e.Employee_Code_Id, e.Employee_Name as Employee_FirstName, " +
-            "date_format(m.ManualTimeEntry_Date,'%d-%b-%Y') as ManualTimeEntry_Date, trim(concat(ifnull(date_format(m.ManualTimeEntry_InDate,'%d-%b-%Y'),''),' ',m.ManualTimeEntry_InTime)) as InDateTime, " +
-            "trim(concat(ifnull(date_format(m.ManualTimeEntry_OutDate,'%d-%b-%Y'),''),' ',m.ManualTimeEntry_OutTime)) as OutDateTime, m.ManualTimeEntry_Status, m.ManualTimeEntry_Reason, 0 as SelectedRecords " +
+        return DBHelper.ExecuteDataTable("with recursive u as (select Level_Id, 0 as Depth from TA_Tbl_OrgLevel where find_in_set(Level_Id, @Levels) union all " +
+            "select o.Level_Id, u.Depth+1 from TA_Tbl_OrgLevel o join u on o.Parent_Id=u.Level_Id where u.Depth<50) " +
+            "select m.ManualTimeEntry_Id, e.Employee_Auto_Id, concat(e.Employee_Code_Id,' - ',e.Employee_Name) as name, e.Employee_Code_Id, e.Employee_Name as Employee_FirstName, " +
+            "date_format(m.ManualTimeEntry_Date,'%d-%b-%Y') as ManualTimeEntry_Date, ifnull(concat(date_format(m.ManualTimeEntry_InDate,'%Y-%m-%d'),' 00:00:00 ',m.ManualTimeEntry_InTime),'') as InDateTime, " +
+            "ifnull(concat(date_format(m.ManualTimeEntry_OutDate,'%Y-%m-%d'),' 00:00:00 ',m.ManualTimeEntry_OutTime),'') as OutDateTime, m.ManualTimeEntry_Status, m.ManualTimeEntry_Reason, 0 as SelectedRecords " +
             "from TA_Tbl_ManualTimeEntry m join TA_Tbl_Employee e on e.Employee_Auto_Id=m.Employee_Auto_Id where m.IsDeleted=0 and m.ManualTimeEntry_Date between @From and @To " +
-            "and (@Status in ('','All') or m.ManualTimeEntry_Status=@Status) and (@Levels in ('','0') or find_in_set(e.Level_Id,@Levels)) and (@Code='' or e.Employee_Code_Id=@Code) " +
+            "and (@Status in ('','All') or m.ManualTimeEntry_Status=@Status) and (@Levels in ('','0') or e.Level_Id in (select Level_Id from u)) and (@Code='' or e.Employee_Code_Id=@Code) " +
             "and (@Name='' or e.Employee_Name like concat('%',@Name,'%')) and (@Cat=0 or e.Category_Id=@Cat) and (@Type=0 or e.Type_Id=@Type) and (@Card='' or e.SwipeCardNo=@Card) " +
             "and (@Self=0 or e.Reporting_To=@Self or e.Leave_Sanc_Authority=@Self) order by m.ManualTimeEntry_Date desc, m.ManualTimeEntry_Id desc",
             "@From", fromDate.Date, "@To", toDate.Date, "@Status", status ?? "", "@Levels", (levelIds ?? "").Replace(" ", ""), "@Code", (employeeCode ?? "").Trim(), "@Name", (employeeName ?? "").Trim(),

@@ -110,8 +110,14 @@ public partial class ShiftAllocationEvendata
             "@L", loginEmployeeId, "@F", DateTime.Parse(fromDate).Date, "@T", DateTime.Parse(toDate).Date);
     }
 
-    /// <summary>The chosen employees' processed attendance of the dates is due again; no processed data is kept yet (data processing brings it).</summary>
-    public void ShiftAllocationReprocess_ProcessedData(DateTime from, DateTime to, string loginEmployeeId) { }
+    /// <summary>The chosen employees' processed attendance of the dates is due again (G32): rebuilt from their punches (first in, last out), not processed.</summary>
+    public void ShiftAllocationReprocess_ProcessedData(DateTime from, DateTime to, string loginEmployeeId)
+    {
+        const string cards = "(select e.SwipeCardNo from TA_Tbl_TempShiftAllocation t join TA_Tbl_Employee e on e.Employee_Auto_Id=t.EmpID where t.LoginEmployeeId=@L)";
+        DBHelper.ExecuteNonQuery("delete from TA_Tbl_ProcessedData where Employee_Code_Id in " + cards + " and str_to_date(`Date`, '%d/%m/%Y') between @F and @T; " +
+            "insert into TA_Tbl_ProcessedData(Employee_Code_Id, `Date`, InTime, OutTime, LeaveType) select Clk_EmpId, Clk_InDate, Clk_InTime, Clk_OutTime, '' from TA_Tbl_ClockDetails " +
+            "where Clk_EmpId in " + cards + " and str_to_date(Clk_InDate, '%d/%m/%Y') between @F and @T", "@L", loginEmployeeId, "@F", from.Date, "@T", to.Date);
+    }
     /// <summary>As above, for clock details (kept by data processing).</summary>
     public void ShiftAllocationReprocess_ClockDetails(DateTime from, DateTime to, string loginEmployeeId) { }
     /// <summary>As above, for manual entries (kept by data processing).</summary>

@@ -5,7 +5,7 @@
     <div id="divEmployeeDetails" runat="server">
       <asp:DropDownList ID="ddlEmpCatagory" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="0" /></asp:DropDownList>
       <asp:DropDownList ID="ddlEmpType" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="0" /></asp:DropDownList>
-      <asp:Button ID="btn_View" runat="server" PostBackUrl="~/Transactions/TA_UI_Transactions_YearClosureModify.aspx" />
+      <asp:Button ID="btn_View" runat="server" OnClientClick="location.href='TA_UI_Transactions_YearClosureModify.aspx';return false;" />
     </div>
   </asp:PlaceHolder>
 </asp:Content>

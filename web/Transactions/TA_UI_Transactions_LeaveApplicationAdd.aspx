@@ -10,8 +10,7 @@
   <asp:Label ID="lblIndicatesMandatoryFields" runat="server" />
   <p><asp:Label ID="lblApplicationYear" runat="server" /> <asp:RadioButton ID="rbtnCurrentYear" runat="server" GroupName="Year" Checked="true" /> <asp:RadioButton ID="rbtnSuccessiveYear" runat="server" GroupName="Year" /></p>
   <div id="divAdmin" runat="server"><asp:Label ID="lblSelectEmployee" runat="server" />
-    <asp:Label ID="lblEmpId" runat="server" /> <input type="text" id="txtEmployeeCode" onchange="FindEmployee(this.value);" />
-    <asp:Label ID="lblempname" runat="server" /> <span id="spnEmployeeName"></span></div>
+    <asp:Label ID="lblEmpId" runat="server" /> <asp:Label ID="lblempname" runat="server" /></div>
   <div id="divEmployees" runat="server"><asp:Label ID="lblEmployeeId" runat="server" /> <asp:Label ID="lblEmployeeIdData" runat="server" />
     <asp:Label ID="lblEmployeeName" runat="server" /> <asp:Label ID="lblEmployeeNameData" runat="server" /></div>
   <p><asp:Label ID="lblLeaveApplicationDate" runat="server" /> <asp:Label ID="lblLeaveApplicationDateData" runat="server" /></p>
