@@ -119,20 +119,40 @@ public class G26ManualEntryTests : IDisposable
     public void SanctionListShowsTheEntryAndApprovesTheTicked()
     {
         int company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values('G26t Co', 1, 0); select last_insert_id()"));
-        Db.Scalar("update TA_Tbl_Employee set Level_Id=@L where Employee_Auto_Id=@E; insert into TA_Tbl_ApprovalSettings(CompanyId, ManualEntry, Approval) values(@L, 1, 1)", ("@L", company), ("@E", employee));
+        Db.Scalar("update TA_Tbl_Employee set Level_Id=@L, Leave_Sanc_Authority=1 where Employee_Auto_Id=@E; insert into TA_Tbl_ApprovalSettings(CompanyId, ManualEntry, Approval) values(@L, 1, 1)", ("@L", company), ("@E", employee));
         int id = Entry("Pending");
         using (var web = LoggedIn())
         {
             web.Fetch("Masters/TA_UI_Master_getOrg.aspx?level=" + company + "&ses=0&ctr=1");
             web.Get("Transactions/TA_UI_Transactions_ManualTimeEntrySanction.aspx");
-            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtEmployeeId")] = code, [Field(web, "ddlStatus")] = "Pending" }, Target(web, "btn_View"));
-            Assert.Contains("PopUpManualTimeEntryApproval.aspx", web.Url.AbsolutePath);
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtEmployeeId")] = code, [Field(web, "ddlStatus")] = "Pending",
+                [Field(web, "txtFromDate")] = Day.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), [Field(web, "txtToDate")] = Day.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture) }, Target(web, "btn_View"));
+            Assert.True(web.Url.AbsolutePath.EndsWith("PopUpManualTimeEntryApproval.aspx"), Alerts(web));
             Assert.Contains("G26t reason", web.Html);
             web.PostBack(null, new Dictionary<string, string> { [Field(web, "chkSelect")] = "on" }, Field(web, "chkSelect"));
             web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtRemarks")] = "G26t fine" }, Target(web, "btnApproved"));
             Assert.Contains("Saved", Alerts(web), StringComparison.OrdinalIgnoreCase);
             Assert.Equal("Approved", Db.Scalar("select ManualTimeEntry_Status from TA_Tbl_ManualTimeEntry where ManualTimeEntry_Id=@I", ("@I", id)));
         }
+    }
+
+    [Fact]
+    public void AnswersGiveTheNameTerminalsPunchTypesAndRouteEmployees()
+    {
+        int vehicle = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_TransportVehicle(VehicleNo) values('G26t V'); select last_insert_id()"));
+        int route = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_TransportRoute(Route_Name, VehicleID) values('G26t Route', @V); select last_insert_id()", ("@V", vehicle)));
+        Db.Scalar("update TA_Tbl_Employee set Bus_Id=@V where Employee_Auto_Id=@E", ("@V", vehicle), ("@E", employee));
+        int entrance = Convert.ToInt32(Db.Scalar("select Entrance_Id from TA_Tbl_Entrance where Entrance_Name='G26t Entrance'"));
+        using (var web = LoggedIn())
+        {
+            Assert.Equal("G26t Person," + employee, web.Fetch("Transactions/EmployeeName.aspx?LevelId=0&EmpId=" + code));
+            Assert.Equal("Invalid EmployeeCode", web.Fetch("Transactions/EmployeeName.aspx?LevelId=0&EmpId=G26tNone"));
+            Assert.Contains("<Terminal_Name>G26t Terminal</Terminal_Name>", web.Fetch("Transactions/AjaxManualTimeEntry.aspx?strType=Terminals&TerminalType=O&EntranceId=" + entrance));
+            Assert.Contains("<PunchType_Value>2</PunchType_Value>", web.Fetch("Transactions/AjaxManualTimeEntry.aspx?strType=PunchTypes&TerminalType=O&EntranceId=" + terminal));
+            web.Get("Transactions/ManualEntryEmployeePopup.aspx?RouteId=" + route + "&InDate=x");
+            Assert.Contains(code, web.Html);
+        }
+        Db.Scalar("delete from TA_Tbl_TransportRoute where Id=@R; delete from TA_Tbl_TransportVehicle where VehicleId=@V", ("@R", route), ("@V", vehicle));
     }
 
     [Fact]

@@ -19,3 +19,25 @@ public partial class EmployeeEventData
         return new MonthClosureEventData().ProcessPayroll(monthClosureId, levels);
     }
 }
+
+public partial class EmployeeEventData
+{
+    /// <summary>Removes the employee's leave policies that fall in the year (the year closure gives new ones).</summary>
+    public void delete_EmployeeLeavePolicy(int employeeId, int yearSettingsId)
+    {
+        DBHelper.ExecuteNonQuery("delete d from TA_Tbl_EmpLeavePolicyDetails d join TA_Tbl_EmpLeavePolicy p on p.Emp_LeavePolicy_Id=d.Emp_LeavePolicy_Id join TA_Tbl_YearSettings y " +
+            "on y.YearSettings_Id=@Y where p.Employee_Auto_Id=@E and p.From_Date>=y.From_Date and p.From_Date<=y.To_Date; delete p from TA_Tbl_EmpLeavePolicy p join TA_Tbl_YearSettings y " +
+            "on y.YearSettings_Id=@Y where p.Employee_Auto_Id=@E and p.From_Date>=y.From_Date and p.From_Date<=y.To_Date", "@E", employeeId, "@Y", yearSettingsId);
+    }
+
+    /// <summary>The employee's processed days in the period that count: 'Present' (P), 'Weekly Off' (WO), 'Holiday'/'RH' (H), leave type names (L).</summary>
+    public double GetEmployeeWorkedDays(string employeeId, string types, string fromDate, string toDate)
+    {
+        string t = types ?? "";
+        string codes = (t.Contains("Present") ? "P," : "") + (t.Contains("Weekly Off") ? "WO," : "") + (t.Contains("Holiday") || t.Contains("RH") ? "H," : "") +
+            (t.Replace("'Present'", "").Replace("'Weekly Off'", "").Replace("'Holiday'", "").Replace("'RH'", "").Trim(',', ' ') != "" ? "L," : "");
+        return Convert.ToDouble(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_ProcessedData p join TA_Tbl_Employee e on e.SwipeCardNo=p.Employee_Code_Id " +
+            "where e.Employee_Auto_Id=@E and find_in_set(p.LeaveType, @Codes) and str_to_date(p.`Date`, '%d/%m/%Y') between @F and @T",
+            "@E", employeeId, "@Codes", codes.TrimEnd(','), "@F", DateTime.Parse(fromDate).Date, "@T", DateTime.Parse(toDate).Date));
+    }
+}
