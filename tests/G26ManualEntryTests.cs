@@ -80,6 +80,8 @@ public class G26ManualEntryTests : IDisposable
             Assert.Contains("G26t forgot card", web.Html);
             Assert.Contains("Pending", web.Html);
             Assert.Contains("G26t Entrance", web.Html);
+            web.Get("Transactions/TA_UI_Transactions_ManualTimeEntryModify.aspx?MID=" + id);
+            Assert.Contains("value=\"" + code + "\"", web.Html);
         }
     }
 
