@@ -48,7 +48,8 @@ public class G28ShiftAllocationTests : IDisposable
 
     string Short(int id) => Convert.ToString(Db.Scalar("select Shift_ShortName from TA_Tbl_Shift where Shift_Id=@Id", ("@Id", id)));
 
-    static readonly DateTime B = DateTime.Today.AddDays(10);
+    // A Tuesday ahead (the pages refuse past dates), so the five days allocated fall before any weekly off.
+    static readonly DateTime B = DateTime.Today.AddDays(1 + ((int)DayOfWeek.Tuesday - (int)DateTime.Today.AddDays(1).DayOfWeek + 7) % 7);
     static string D(DateTime d) => d.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
     int Day(DateTime d) =>
