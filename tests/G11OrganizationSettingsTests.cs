@@ -231,9 +231,6 @@ public class G11OrganizationSettingsTests : IDisposable
     [Fact]
     public void ALoginLoggedOutFromTheListLeavesItAndItsSessionEnds()
     {
-        // The list reads the logins the application keeps in memory: let a restart that an earlier test's
-        // settings save started (a Web.config change) finish first.
-        System.Threading.Thread.Sleep(10000);
         using (var other = LoggedIn("g11u"))
         using (var web = LoggedIn())
         {

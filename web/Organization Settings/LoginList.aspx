@@ -7,6 +7,7 @@
   <asp:LinkButton ID="btn_Logout" runat="server" OnClick="btn_Logout_Click" OnClientClick="return LoginLogoutCheck();" />
   <asp:HiddenField ID="hdnSelectRow" runat="server" />
   <dx:ASPxGridView ID="grv_LoginList" runat="server" KeyFieldName="UserId" OnHtmlRowCreated="grv_LoginList_HtmlRowCreated">
+    <SettingsPager PageSize="100" />
     <Columns>
       <dx:GridViewDataTextColumn>
         <DataItemTemplate><input type="checkbox" id="chkSelect" runat="server" value='<%# Eval("UserId") %>' onclick="SelectRow()" /></DataItemTemplate>
