@@ -68,6 +68,22 @@ public class F2ShellTests : IDisposable
     }
 
     [Fact]
+    public void ARootPageShowsTheMainMenuControlWhoseSubPageLinksOpen()
+    {
+        Page(9902, 2, "../landing.aspx?f2t=2");
+        using (var web = Landing())
+        {
+            web.Get("LicenseUpdater.aspx");
+            string menu = Regex.Match(web.Html, "<div id=\"TA_uc_MainMenuMain1_divMenu\">(.*?)</div>", RegexOptions.Singleline).Groups[1].Value;
+            Assert.StartsWith("<ul class='tabs'><li class='hasmore'><a href='../landing.aspx' title='Dashboard '>", menu);
+            string href = Regex.Match(menu, "<a href='([^']*f2t=2)'").Groups[1].Value;
+            Assert.Equal("/../landing.aspx?f2t=2", href);
+            web.Get(new Uri(web.Url, href).ToString());
+            Assert.EndsWith("/landing.aspx", web.Url.AbsolutePath);
+        }
+    }
+
+    [Fact]
     public void LogoutReturnsToTheLoginAndEndsTheSession()
     {
         using (var web = Landing())
