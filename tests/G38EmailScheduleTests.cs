@@ -118,6 +118,34 @@ public class G38EmailScheduleTests : IDisposable
         Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_EmailSchedule where ScheduleName=@N", ("@N", name))));
     }
 
+    [Theory]
+    [InlineData("Transactions", "TO", "txtApprovalTO")]
+    [InlineData("Reports", "CC", "txtApprovalCC")]
+    public void ThePickersOfTheSanctionAndReportPagesListTheUnitsEmployeesAndHandTheTickedOnesBack(string folder, string type, string box)
+    {
+        int unit = Insert("insert into TA_Tbl_OrgLevel(Parent_Id, Level_Name, Level_Type) values(0, 'G38t Unit', 1)");
+        string code = Tag + Guid.NewGuid().ToString("N").Substring(0, 6);
+        Insert("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Email_Id, Level_Id) values(@C, 'G38t Ticked', @M, @L)", ("@C", code), ("@M", code + "@example.com"), ("@L", unit));
+        using (var web = LoggedIn())
+        {
+            web.Get(folder + "/GetEmailIds.aspx?MailType=" + type);
+            Assert.Contains("GetEmailList('" + type + "');", web.Html);
+            web.PostBack(eventTarget: "btn_Go");
+            Assert.Contains(folder == "Reports" ? "Select Organization level" : "alert('Please select the organization level.')", web.Html);
+            string picker = web.Url.ToString();
+            web.Get("Masters/TA_UI_Master_getOrg.aspx?level=" + unit + "&ses=0&ctr=1");
+            web.Get(picker);
+            web.PostBack(eventTarget: "btn_Go");
+            Assert.Contains(code + "@example.com", web.Html);
+            web.PostBack(fields: Fields(web, "deletethis", "on"), eventTarget: Field(web, "deletethis"));
+            web.PostBack(fields: Fields(web, "txtAddCC", "typed@example.com"), eventTarget: "btnAddCC");
+            web.PostBack(eventTarget: "btn_Ok");
+            Assert.Contains("getElementById('ctl00_BodyContentPH_" + box + "').value='typed@example.com;" + code + "@example.com'", web.Html);
+            web.PostBack(fields: Fields(web, "txtAddCC", "not an address"), eventTarget: "btn_Ok");
+            Assert.Contains("alert('Invalid e-mail id -  not an address')", web.Html);
+        }
+    }
+
     [Fact]
     public void TheAddressPickerListsEmployeesWithAnAddressAndHandsThemBack()
     {

@@ -537,13 +537,13 @@ public partial class EmployeeEventData
     }
 
     /// <summary>The live employees with an e-mail address in the units of a comma list and the units under them ("" or "0": every unit),
-    /// matching a name and a code (parts); none for a group of individual users: Employee_Id, Employee_Code_Id, Employee_Name, Designation, EmailId, LevelId.</summary>
+    /// matching a name and a code (parts); none for a group of individual users: Employee_Id, Employee_Code_Id, Employee_Name ("Employee Name" too), Designation, EmailId, LevelId.</summary>
     public DataSet SelectEmployeeEmailId(string nodes, string name, string code, string userGroupName, string gradeLevel)
     {
         return DBHelper.ExecuteDataSet(
             "with recursive u as (select Level_Id, 0 as Depth from TA_Tbl_OrgLevel where find_in_set(Level_Id, @Nodes) union all " +
             "select o.Level_Id, u.Depth+1 from TA_Tbl_OrgLevel o join u on o.Parent_Id=u.Level_Id where u.Depth<50) " +
-            "select e.Employee_Auto_Id as Employee_Id, e.Employee_Code_Id, e.Employee_Name, t.TitleName as Designation, e.Email_Id as EmailId, e.Level_Id as LevelId " +
+            "select e.Employee_Auto_Id as Employee_Id, e.Employee_Code_Id, e.Employee_Name, e.Employee_Name as `Employee Name`, t.TitleName as Designation, e.Email_Id as EmailId, e.Level_Id as LevelId " +
             "from TA_Tbl_Employee e left join TA_Tbl_Title t on t.TitleId=e.Title_Id " +
             "where e.Is_Deleted=0 and ifnull(e.Email_Id,'')<>'' and e.Employee_Name like concat('%',@Name,'%') and e.Employee_Code_Id like concat('%',@Code,'%') " +
             "and (@Nodes in ('','0') or e.Level_Id in (select Level_Id from u)) " +
@@ -574,7 +574,7 @@ public partial class EmployeeEventData
     /// <summary>G19: an employee's first and last name.</summary>
     public DataSet Select_EmployeeDetailsNewbyId(int employeeId)
     {
-        return DBHelper.ExecuteDataSet("select Employee_Name as Employee_FirstName, ifnull(Employee_LastName,'') as Employee_LastName, Employee_Code_Id from TA_Tbl_Employee where Employee_Auto_Id=@Emp", "@Emp", employeeId);
+        return DBHelper.ExecuteDataSet("select Employee_Name as Employee_FirstName, ifnull(Employee_LastName,'') as Employee_LastName, Employee_Code_Id, ifnull(Level_Id,0) as LevelId, ifnull(Title_Id,0) as DesignationId, ifnull(Email_Id,'') as EmailId, Employee_Auto_Id as Employee_Id from TA_Tbl_Employee where Employee_Auto_Id=@Emp", "@Emp", employeeId);
     }
 
     /// <summary>G19: the year setting holding both dates; "Apply Induvial records" when they fall in two years, no row when in none.</summary>
