@@ -908,6 +908,11 @@ CREATE TABLE TA_Tbl_ManualTimeEntry (
   IsOnDuty TINYINT(1) NOT NULL DEFAULT 0, IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
   Sanctioned_By INT NULL, Sanctioned_Date DATETIME NULL, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
+-- G36: the punches of the mobile clock-in service (Punch_Type 'Shift In' / 'Shift Out'), beside the manual time entries they make.
+CREATE TABLE TA_Tbl_MobileClockInOut (
+  MobileClockInOut_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Employee_Code_Id VARCHAR(50) NOT NULL, Punch_Date DATE NOT NULL,
+  Punch_Time VARCHAR(20) NOT NULL DEFAULT '', Punch_Type VARCHAR(20) NOT NULL, Created_Date DATETIME NOT NULL
+);
 -- G32: each day's clock pair per card, from the raw punches.
 CREATE VIEW TA_Tbl_ClockDetails AS SELECT SwipeCardNo AS Clk_EmpId, DATE_FORMAT(PunchTime, '%d/%m/%Y') AS Clk_InDate,
   DATE_FORMAT(MIN(PunchTime), '%H:%i') AS Clk_InTime, DATE_FORMAT(MAX(PunchTime), '%H:%i') AS Clk_OutTime

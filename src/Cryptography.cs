@@ -42,6 +42,12 @@ namespace Cryptographys
                 return Encoding.UTF8.GetString(dec.TransformFinalBlock(data, 0, data.Length));
             }
         }
+
+        /// <summary>The program's database connection string (Web.config keeps it in plain text here).</summary>
+        public static string GetDecryptedConnectionString()
+        {
+            return System.Configuration.ConfigurationManager.ConnectionStrings["DBConnection"].ConnectionString;
+        }
     }
 }
 

@@ -188,3 +188,7 @@ namespace BelbetixUI.BusinessAccessLayer
 namespace Welvelio.Attendance.BusinessAccessLayer
 {
 }
+// The database configuration page's import.
+namespace BusinessAccessLayer.CommonFunctionality
+{
+}

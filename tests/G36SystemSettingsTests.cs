@@ -35,7 +35,8 @@ public class G36SystemSettingsTests : IDisposable
         var audit = new AuditTrailEventData();
         foreach (var table in new[] { "TA_Tbl_Employee", "TA_Tbl_Login", "TA_Tbl_UserGroup", "TA_Tbl_Settings" }) audit.TriggerCreation(table, "", "", "");
         Db.Scalar("delete from TA_Tbl_Audit_Field; delete from TA_Tbl_Audit_Table_Name; delete from TA_Tbl_AuditTrail where Table_Name='TA_Tbl_UserGroup'; " +
-            "delete from TA_Tbl_UserGroup where GroupName like 'G36t%'; delete from TA_Tbl_Employee where Employee_Code_Id like 'G36t%'; " +
+            "delete from TA_Tbl_UserGroup where GroupName like 'G36t%'; delete from TA_Tbl_MobileClockInOut where Employee_Code_Id like 'G36t%'; " +
+            "delete m from TA_Tbl_ManualTimeEntry m join TA_Tbl_Employee e on e.Employee_Auto_Id=m.Employee_Auto_Id where e.Employee_Code_Id like 'G36t%'; delete from TA_Tbl_Employee where Employee_Code_Id like 'G36t%'; " +
             "delete from TA_Tbl_OrgLevel where Level_Name like 'G36t%'");
     }
 
@@ -56,6 +57,38 @@ public class G36SystemSettingsTests : IDisposable
     static string Employee(string name, string card, bool active = true, int level = 0) =>
         Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, SwipeCardNo, Is_Active, Level_Id) values(@C, @N, @S, @A, @L); select @C",
             ("@C", Tag + Guid.NewGuid().ToString("N").Substring(0, 6)), ("@N", name), ("@S", card), ("@A", active ? 1 : 0), ("@L", level == 0 ? (object)null : level)).ToString();
+
+    [Fact]
+    public void TheMobileClockInServiceSavesAClockInAndAClockOutAsApprovedEntriesAndRefusesABadDate()
+    {
+        string code = Tag + Guid.NewGuid().ToString("N").Substring(0, 6);
+        Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name) values(@C, 'G36t Mobile')", ("@C", code));
+        var web = new SiteClient();
+        string Punch(string date, string time, string type) => web.PostJson("TimeCheckMobileWcfService.asmx/InsertMobileClockInAndOut",
+            "{\"EmployeeId\":\"" + code + "\",\"punchDate\":\"" + date + "\",\"punchTime\":\"" + time + "\",\"punchType\":\"" + type + "\",\"UserId\":1,\"YearSettings_Id\":\"1\"}");
+        Assert.Contains("\"responseMessage\":\"1\"", Punch("2026-03-02", "09:05", "Clock In"));
+        Assert.Contains("\"responseMessage\":\"1\"", Punch("2026-03-02", "17:40", "Leave"));
+        Assert.Contains("\"responseMessage\":\"-1\"", Punch("not a date", "09:00", "Clock In"));
+        Assert.Equal("2026-03-02 09:05 - Approved;- 2026-03-02 17:40 Approved", Db.Scalar("select group_concat(concat_ws(' ', ifnull(m.ManualTimeEntry_InDate,'-'), " +
+            "nullif(m.ManualTimeEntry_InTime,''), ifnull(m.ManualTimeEntry_OutDate,'-'), nullif(m.ManualTimeEntry_OutTime,''), m.ManualTimeEntry_Status) order by m.ManualTimeEntry_Id separator ';') " +
+            "from TA_Tbl_ManualTimeEntry m join TA_Tbl_Employee e on e.Employee_Auto_Id=m.Employee_Auto_Id where e.Employee_Code_Id=@C", ("@C", code)));
+        Assert.Equal("Shift In,Shift Out", Db.Scalar("select group_concat(Punch_Type order by MobileClockInOut_Id) from TA_Tbl_MobileClockInOut where Employee_Code_Id=@C", ("@C", code)));
+    }
+
+    [Fact]
+    public void TheDatabaseConfigurationPageLeadsToTheLoginOnceTheDatabaseExistsAndItsChecksTellAConfiguredDatabase()
+    {
+        var web = new SiteClient();
+        web.Get("TA_UI_Database_Configuration.aspx");
+        Assert.EndsWith("/Index.aspx", web.Url.AbsolutePath);
+        var common = new cls_Common();
+        const string configured = "Data Source=127.0.0.1;Initial Catalog=timeattendance;User ID=ta;Password=ta";
+        Assert.Equal("1", common.CheckDatabaseExists(configured));
+        Assert.Equal("0", common.CheckDatabaseExists("Data Source=127.0.0.1;Initial Catalog=information_schema;User ID=ta;Password=ta"));
+        Assert.Equal("0", common.CheckDatabaseExists("Data Source=127.0.0.1;Initial Catalog=timeattendance;User ID=ta;Password=wrong"));
+        Assert.Equal(1, common.CheckSuperAdminUser(configured, "g36t", "g36t"));
+        Assert.Equal(0, common.CheckSuperAdminUser(configured, "g36t", "admin"));
+    }
 
     [Fact]
     public void DateTimeFormatPageSavesTheChosenFormatsAndSignsOut()
