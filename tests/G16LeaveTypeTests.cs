@@ -122,6 +122,29 @@ public class G16LeaveTypeTests
     }
 
     [Fact]
+    public void APolicysViewFromTheListShowsItsRulesAndEachLeaveTypesRow()
+    {
+        string policy = NewName(), type = NewName();
+        int id = Policy(policy), typeId = LeaveType(type);
+        Db.Scalar("update TA_Tbl_LeavePolicy set Gender='Female', Permission_MaxHrs_Month='04:00', PermissionAfterLeave=1, OtDayWise=1, CompOffValidDays=30 where Policy_Id=@P; " +
+            "insert into TA_Tbl_LeavePolicyDetails(Policy_Id, LeaveType_Id, MaxDays_applicable, MaxDays_avail, Spells) values(@P, @T, 12, 3, 4)", ("@P", id), ("@T", typeId));
+        using (var web = LoggedIn())
+        {
+            web.Get("Masters/TA_UI_MasterLeavePolicyList.aspx");
+            string href = Regex.Match(web.Html, "href='(TA_UI_MasterLeavePolicyView.aspx\\?Policy_Id=" + id + ")'").Groups[1].Value;
+            web.Get("Masters/" + href);
+            Assert.Contains("<span id=\"lblPolicyName\">" + policy + "</span>", web.Html);
+            Assert.Contains("<span id=\"lbl_Gender\">Female</span>", web.Html);
+            Assert.Contains("<span id=\"lblMaxHrsMonth\">04:00</span>", web.Html);
+            Assert.Matches("id=\"chkAfterLeave\"[^>]*checked", web.Html);
+            Assert.DoesNotMatch("id=\"chkBeforeLeave\"[^>]*checked", web.Html);
+            Assert.Matches("id=\"rbt_DayWise\"[^>]*checked", web.Html);
+            Assert.Contains("<span id=\"lblValidsDaysText\">30</span>", web.Html);
+            Assert.Matches("<td>" + type + "</td><td align=\"center\"><span>12</span></td>.*?<span>3</span>.*?<span>4</span>", web.Html);
+        }
+    }
+
+    [Fact]
     public void TheRemotesAnswerTheirCallers()
     {
         string policy = NewName();
