@@ -526,7 +526,9 @@ CREATE TABLE TA_Tbl_LeaveApplication (
   -- G19: the application (Type_Of_Leave: Leave, Restricted Holiday (LeaveType_Id: the holiday), Comp Off, LOP; Leave_Status: Pending, Forwarded, Approved, Rejected, Cancelled).
   Application_Date DATE NULL, Type_Of_Leave VARCHAR(30) NOT NULL DEFAULT 'Leave', Session_From VARCHAR(20) NULL, Session_To VARCHAR(20) NULL,
   Reason VARCHAR(500) NULL, Borrow_Leave TINYINT(1) NOT NULL DEFAULT 0, YearSettings_Id INT NULL, Leave_Status VARCHAR(20) NOT NULL DEFAULT 'Pending',
-  Successive_Year TINYINT(1) NOT NULL DEFAULT 0, Intervening VARCHAR(20) NULL, Modified_By INT NULL, Modified_Date DATETIME NULL
+  Successive_Year TINYINT(1) NOT NULL DEFAULT 0, Intervening VARCHAR(20) NULL, Modified_By INT NULL, Modified_Date DATETIME NULL,
+  -- G20: the sanctioning authority's remarks.
+  Remarks VARCHAR(500) NULL
 );
 -- G19: the comments made on a leave application while it is sanctioned (the view page lists them).
 CREATE TABLE TA_Tbl_LeaveConversation (
@@ -536,6 +538,18 @@ CREATE TABLE TA_Tbl_LeaveConversation (
 CREATE TABLE TA_Tbl_EmailTrigger (
   Trigger_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Application_Id INT NOT NULL, From_Id VARCHAR(200) NULL, To_Id VARCHAR(200) NULL, CC_Id VARCHAR(200) NULL,
   Subject VARCHAR(500) NULL, Body TEXT NULL, Bcc_Id VARCHAR(200) NULL, Application_Type VARCHAR(50) NOT NULL, Created_Date DATETIME NULL
+);
+-- G22: permission applications (a few hours of a day; Permission_Hours 'hh:mm'; Permission_Status: Pending, Forwarded, Approved, Rejected, Resend, Reply;
+-- UnPlanned: applied after the permission's day) and the comments made on them while they are sanctioned (CommentsBy: 0 the employee, 1-3 the authorities).
+CREATE TABLE TA_Tbl_LeavePermission (
+  Permission_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Employee_Auto_Id INT NOT NULL, Permission_Date DATE NOT NULL, Permission_AppliedDate DATETIME NOT NULL,
+  Permission_Type INT NOT NULL DEFAULT 1, Permission_FromTime DATETIME NOT NULL, Permission_ToTime DATETIME NOT NULL, Permission_Hours VARCHAR(10) NOT NULL DEFAULT '00:00',
+  Permission_Reason VARCHAR(1000) NULL, Permission_Status VARCHAR(20) NOT NULL DEFAULT 'Pending', CcMail VARCHAR(500) NULL, Remarks VARCHAR(500) NULL,
+  YearSettings_Id INT NULL, UnPlanned TINYINT NOT NULL DEFAULT 0, Is_Deleted TINYINT(1) NOT NULL DEFAULT 0, Created_By INT NULL, Modified_By INT NULL, Modified_Date DATETIME NULL
+);
+CREATE TABLE TA_Tbl_PermissionConversation (
+  Conversation_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Permission_Id INT NOT NULL, Emp_Id INT NOT NULL, CommentsBy INT NOT NULL DEFAULT 0,
+  Comments VARCHAR(1000) NOT NULL, Status VARCHAR(20) NULL, TimeStamp DATETIME NOT NULL
 );
 CREATE TABLE TA_Tbl_EmpLeavePolicy (
   Emp_LeavePolicy_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -749,7 +763,9 @@ CREATE TABLE TA_Tbl_ApprovalSettings (
   CompanyId INT NOT NULL PRIMARY KEY,
   Pattern TINYINT(1) NOT NULL DEFAULT 0, Roster TINYINT(1) NOT NULL DEFAULT 0, OTApproval TINYINT(1) NOT NULL DEFAULT 0,
   LeaveSanction TINYINT(1) NOT NULL DEFAULT 0, PermissionSanction TINYINT(1) NOT NULL DEFAULT 0, ManualEntry TINYINT(1) NOT NULL DEFAULT 0,
-  ODEntry TINYINT(1) NOT NULL DEFAULT 0, Approval TINYINT(1) NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL
+  ODEntry TINYINT(1) NOT NULL DEFAULT 0, Approval TINYINT(1) NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL,
+  -- G22: the mail ids copied on approved applications (';' list).
+  ApprovalCC VARCHAR(500) NULL
 );
 
 -- G11: CC mail groups: for a company's (LevelID) designation, the user groups that get a copy of the planned and unplanned
@@ -894,6 +910,10 @@ CREATE TABLE TA_Tbl_ProcessedData (
   HolOT VARCHAR(20) NOT NULL DEFAULT '0', EarlyOut VARCHAR(20) NOT NULL DEFAULT '0', LateIn VARCHAR(20) NOT NULL DEFAULT '0',
   LeaveType VARCHAR(10) NOT NULL DEFAULT '', WorkHrs VARCHAR(20) NOT NULL DEFAULT '', HrsLess VARCHAR(20) NOT NULL DEFAULT '0',
   HrsExtra VARCHAR(20) NOT NULL DEFAULT '0', ActNormOTMins INT NULL, ActOffOTMins INT NULL,
+  -- G30: the overtime sanction: the computed hours (Act*, kept when the sanction changes them), sanctioned minutes, status, overtime or comp-off.
+  ActHolOTMins INT NULL, ActOTMins INT NULL, ActHrsOT VARCHAR(20) NULL, ActNormOT VARCHAR(20) NULL, ActOffOT VARCHAR(20) NULL, ActHolOT VARCHAR(20) NULL,
+  NormOTMins INT NULL, OffOTMins INT NULL, HolOTMins INT NULL, OTMins INT NULL, OverTimeStatus VARCHAR(20) NOT NULL DEFAULT 'Pending',
+  OTSelection TINYINT(1) NULL, CompOffSelection TINYINT(1) NULL,
   UNIQUE KEY (Employee_Code_Id, `Date`)
 );
 -- G26: manual time entries (in and/or out punch typed by hand; times as typed, e.g. '09:00:00 AM'), their sanction (Status
@@ -906,12 +926,27 @@ CREATE TABLE TA_Tbl_ManualTimeEntry (
   ManualTimeEntry_InReaderID INT NOT NULL DEFAULT 0, ManualTimeEntry_OutReaderID INT NOT NULL DEFAULT 0, Entrance_Id INT NULL,
   ManualTimeEntry_Reason VARCHAR(500) NOT NULL DEFAULT '', ManualTimeEntry_Status VARCHAR(20) NOT NULL DEFAULT 'Pending', ManualTimeEntry_Remarks VARCHAR(500) NULL,
   IsOnDuty TINYINT(1) NOT NULL DEFAULT 0, IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+  -- G25: the on-duty application (TA_Tbl_OnDutyEntry) that an on-duty day's entry belongs to.
+  Onduty_Id INT NULL,
   Sanctioned_By INT NULL, Sanctioned_Date DATETIME NULL, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
 -- G36: the punches of the mobile clock-in service (Punch_Type 'Shift In' / 'Shift Out'), beside the manual time entries they make.
 CREATE TABLE TA_Tbl_MobileClockInOut (
   MobileClockInOut_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Employee_Code_Id VARCHAR(50) NOT NULL, Punch_Date DATE NOT NULL,
   Punch_Time VARCHAR(20) NOT NULL DEFAULT '', Punch_Type VARCHAR(20) NOT NULL, Created_Date DATETIME NOT NULL
+);
+-- G25: on-duty applications (Onduty_Type 1: one day, 2: several days; Include_WeeklyOff 1: yes, 2: no; sessions 'First half'/'Second half';
+-- times as typed; Onduty_Status Pending, Forwarded, Approved, Rejected, Resend, Reply); each day's in and out is a manual time entry (IsOnDuty 1).
+CREATE TABLE TA_Tbl_OnDutyEntry (
+  Onduty_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Employee_Auto_Id INT NOT NULL, Onduty_EntryDate DATE NOT NULL, Onduty_Type INT NOT NULL DEFAULT 1,
+  Include_WeeklyOff INT NOT NULL DEFAULT 1, Onduty_FromDate DATE NOT NULL, Onduty_FromTime VARCHAR(20) NOT NULL DEFAULT '', Onduty_ToDate DATE NOT NULL,
+  Onduty_ToTime VARCHAR(20) NOT NULL DEFAULT '', Onduty_Reason VARCHAR(1000) NOT NULL DEFAULT '', Onduty_Status VARCHAR(20) NOT NULL DEFAULT 'Pending',
+  From_Session VARCHAR(20) NULL, To_Session VARCHAR(20) NULL, Onduty_Remarks VARCHAR(1000) NULL, IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+  Created_By INT NULL, Sanctioned_By INT NULL, Sanctioned_Date DATETIME NULL, Modified_By INT NULL, Modified_Date DATETIME NULL
+);
+-- G25: the comments made on an on-duty application while it is sanctioned.
+CREATE TABLE TA_Tbl_OnDutyConversation (
+  Conversation_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Onduty_Id INT NOT NULL, Emp_Id INT NOT NULL, Comments VARCHAR(1000) NOT NULL, Status VARCHAR(20) NULL, TimeStamp DATETIME NOT NULL
 );
 -- G32: each day's clock pair per card, from the raw punches.
 CREATE VIEW TA_Tbl_ClockDetails AS SELECT SwipeCardNo AS Clk_EmpId, DATE_FORMAT(PunchTime, '%d/%m/%Y') AS Clk_InDate,
@@ -929,3 +964,34 @@ BEGIN
   END IF;
 END //
 DELIMITER ;
+-- G27: comp-off credits for extra hours worked on a duty date (from its processed day), their status (Pending, Approved, Rejected) and whether a leave availed it.
+CREATE TABLE TA_Tbl_Compensation (
+  Compensation_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Employee_Auto_Id INT NOT NULL, Process_Rec_ID INT NOT NULL DEFAULT 0, Application_Date DATE NOT NULL, Duty_Date DATE NOT NULL,
+  WorkedHours VARCHAR(10) NOT NULL DEFAULT '', ExtraMins INT NOT NULL DEFAULT 0, OverTimeStatus VARCHAR(20) NOT NULL DEFAULT '', Company_Id INT NOT NULL DEFAULT 0,
+  DayWorked VARCHAR(20) NOT NULL DEFAULT '', InTime VARCHAR(10) NOT NULL DEFAULT '', OutTime VARCHAR(10) NOT NULL DEFAULT '', Reason VARCHAR(500) NOT NULL DEFAULT '',
+  Comp_Status VARCHAR(20) NOT NULL DEFAULT 'Pending', Availed TINYINT(1) NOT NULL DEFAULT 0, IsDeleted TINYINT(1) NOT NULL DEFAULT 0
+);
+-- G27: the month's attendance typed per employee (present and other days; OD, EL, CL, SL and loss of pay days).
+CREATE TABLE TA_Tbl_AttendanceEntry (
+  Employee_Auto_Id INT NOT NULL, `Year` INT NOT NULL, `Month` INT NOT NULL,
+  PresentDays DECIMAL(5,1) NOT NULL DEFAULT 0, OtherDays DECIMAL(5,1) NOT NULL DEFAULT 0, OD DECIMAL(5,1) NOT NULL DEFAULT 0, EL DECIMAL(5,1) NOT NULL DEFAULT 0,
+  CL DECIMAL(5,1) NOT NULL DEFAULT 0, SL DECIMAL(5,1) NOT NULL DEFAULT 0, LOP DECIMAL(5,1) NOT NULL DEFAULT 0,
+  PRIMARY KEY (Employee_Auto_Id, `Year`, `Month`)
+);
+
+-- G18: the employees a user has picked on the group leave policy page (Login_Emp_Id: the user's employee id), until the policy is saved.
+CREATE TABLE TA_Tbl_GroupPolicyEmployee (
+  Login_Emp_Id INT NOT NULL,
+  Employee_Auto_Id INT NOT NULL,
+  Employee_Code_Id VARCHAR(50) NOT NULL,
+  Employee_Name VARCHAR(300) NOT NULL,
+  DateOfJoining DATE NULL,
+  Level_Id INT NOT NULL DEFAULT 0,
+  PRIMARY KEY (Login_Emp_Id, Employee_Auto_Id)
+);
+-- G43: the reason an employee gives for a late entry (a processed day) and its sanction status (Pending, Approved ...).
+CREATE TABLE TA_Tbl_LateInReason (
+  Process_Rec_ID INT NOT NULL PRIMARY KEY, Employee_Auto_Id INT NOT NULL, Reason VARCHAR(500) NOT NULL DEFAULT '',
+  Status VARCHAR(20) NOT NULL DEFAULT 'Pending', Modified_Date DATETIME NULL
+);

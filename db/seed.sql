@@ -222,6 +222,16 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (22, 2, 'Menu_LeaveApplication', '../Transactions/TA_UI_Transactions_LeaveApplication.aspx', 20);
 
+-- G18: group leave policy (108), under Transactions.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (108, 2, 'Menu_GroupLeavePolicy', '../Transactions/TA_UI_Transactions_GroupLeavePolicy.aspx', 21);
+
+-- G22: permission application (23: the list, linking the add, view and modify pages), under Transactions; the mail sent about a permission.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (23, 2, 'Menu_Transactions_Permission', '../Transactions/TA_UI_Transactions_LeavePermission.aspx', 22);
+INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
+  ('New Permission Form', '<p><<PermissionForm>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblDepartment>>: <<Department>><br/><<lblApplicationDate>>: <<ApplicationDate>><br/><<lblPermissionDate>>: <<PermissionDate>><br/><<lblFromTime>>: <<FromTime>><br/><<lblToTime>>: <<ToTime>><br/><<lblNumberOfHoursApplied>>: <<NumberOfHoursApplied>><br/><<lblStatus>>: <<Status>><br/><<lblReason>>: <<Reason>></p><p><<LinkData>></p>');
+
 -- G28: shift allocation (28), under Transactions.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (28, 2, 'Menu_Transactions_ShiftAllocation', '../Transactions/TA_UI_Transaction_ShiftAllocation.aspx', 10);
@@ -238,6 +248,31 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (26, 2, 'Menu_ManualTimeEntry', '../Transactions/TA_UI_Transactions_ManualTimeEntryList.aspx', 30),
   (98, 2, 'Menu_ManualTimeEntrySanction', '../Transactions/TA_UI_Transactions_ManualTimeEntrySanction.aspx', 31);
+
+-- G30: the overtime sanction (97), under Transactions.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (97, 2, 'Menu_OverTimeSanction', '../Transactions/TA_UI_Transactions_OverTimeSanction.aspx', 33);
+
+-- G27: compensation (comp-off credit) entries (254), under Transactions.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (254, 2, 'Menu_CompensationEntry', '../Transactions/TA_UI_Transactions_ManualCompensationEntry.aspx', 32);
+
+-- G42: the attendance reports under Reports: raw data (183), monthly attendance (40), worked days (184), employee in-out (105). The detailed
+-- attendance report checks page 30, the year closure's row (G32): its page is opened by its address, with that row's right.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (183, 3, 'Menu_Report_RawData', '../Reports/TA_UI_Report_RawData.aspx', 30),
+  (40, 3, 'Menu_Report_MonthlyAttendance', '../Reports/TA_UI_Report_MonthlyAttendance.aspx', 31),
+  (184, 3, 'Menu_Report_WorkedDays', '../Reports/TA_UI_Report_WorkedDays.aspx', 32),
+  (105, 3, 'Menu_Report_EmployeeInOut', '../Reports/TA_UI_Report_EmployeeInOut.aspx', 33);
+
+-- G25: on-duty entry (173: the add page; the list page is in no part), under Transactions. Its view, sanction view, sanction and bulk approval check 173 and 248.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (173, 2, 'UserGroups_ManualODEntry', '../Transactions/TA_UI_Transactions_OnDutyAdd.aspx', 34);
+
+-- G20: leave sanction (24: the filter page; 260: the filter page of the other approval flow, whose list and modify pages check 260 too), under Transactions.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (24, 2, 'Menu_Transactions_LeaveSanction', '../Transactions/TA_UI_Transactions_LeaveSanction.aspx', 35),
+  (260, 2, 'Menu_Transactions_LeaveSanctionAngler', '../Transactions/TA_UI_Transactions_LeaveSanction_Angler.aspx', 36);
 
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)
@@ -271,3 +306,5 @@ INSERT INTO TA_Tbl_HelpContent (Help_Title, Help_Content, Help_Order) VALUES
   ('Signing in', 'Type your user name and password on the start page. A new sign-in of the same user ends the user''s other sessions.', 1),
   ('Your profile', 'Open <b>My profile</b> to change your name, contact details, marital status, family and photo, then save.', 2),
   ('Your calendar', 'The calendar shows your holidays, leave and attendance of each month; a manager also sees the team.', 3);
+-- G27: the manual entry import and export (221: reached from the manual time entry page) have no menu row.
+INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES (1, 221, 1, 1, 1, 1);

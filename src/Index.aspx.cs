@@ -48,6 +48,8 @@ public class Index : Page
         Session["userGroup_Id"] = user["UserGroup_Id"];
         Session["Ses_UserId"] = user["UserGroup_Id"];
         Session["UserGroupName"] = user["GroupName"];
+        // G20: the group's special rights (True/False), as the gate keeps them; the sanction pages read them.
+        Session["HasSpecialRights"] = Convert.ToString(new cls_Common().SelectGroupName(Convert.ToInt32(user["UserGroup_Id"])).Tables[0].Rows[0]["hasSpecialRights"]);
         Session["GradeLevel"] = Convert.ToString(user["Grade_Level"]);
         Session["loginEmailId"] = Convert.ToString(user["Email_Id"]);
         Session["LoginEmailId"] = Convert.ToString(user["Email_Id"]);

@@ -16,6 +16,7 @@ using NPOI.SS.UserModel;
 using NPOI.POIFS.FileSystem;
 using NPOI.HSSF.Util;
 using NPOI.SS.Util;
+using BorderStyle = NPOI.SS.UserModel.BorderStyle;
 
 public partial class Reports_TA_UI_Report_LessHoursWorked : Base.BasePage
 {
@@ -802,7 +803,7 @@ public partial class Reports_TA_UI_Report_LessHoursWorked : Base.BasePage
 
 
         HSSFFont myFont = (HSSFFont)hwb.CreateFont();
-        myFont.Boldweight = (short)HSSFFont.BOLDWEIGHT_BOLD;
+        myFont.Boldweight = (short)FontBoldWeight.Bold;
         myFont.Color = HSSFColor.Maroon.Index;
         myFont.FontHeightInPoints = (short)10;
 

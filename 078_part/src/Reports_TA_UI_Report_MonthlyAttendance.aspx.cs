@@ -925,13 +925,13 @@ public partial class Reports_TA_UI_Report_MonthlyAttendance : Base.BasePage
 
 
                 NPOI.HSSF.UserModel.HSSFFont Font = (NPOI.HSSF.UserModel.HSSFFont)hssfworkbook.CreateFont();
-                Font.Boldweight = (short)NPOI.HSSF.Util.FontBoldWeight.BOLD;
-                Font.Color = NPOI.HSSF.Util.HSSFColor.MAROON.index;
+                Font.Boldweight = (short)NPOI.SS.UserModel.FontBoldWeight.Bold;
+                Font.Color = NPOI.HSSF.Util.HSSFColor.Maroon.Index;
                 NPOI.HSSF.UserModel.HSSFCellStyle Headercellstyle = (NPOI.HSSF.UserModel.HSSFCellStyle)hssfworkbook.CreateCellStyle();
-                Headercellstyle.BorderTop = NPOI.SS.UserModel.BorderStyle.THIN;
-                Headercellstyle.BorderBottom = NPOI.SS.UserModel.BorderStyle.THIN;
-                Headercellstyle.BorderLeft = NPOI.SS.UserModel.BorderStyle.THIN;
-                Headercellstyle.BorderRight = NPOI.SS.UserModel.BorderStyle.THIN;
+                Headercellstyle.BorderTop = NPOI.SS.UserModel.BorderStyle.Thin;
+                Headercellstyle.BorderBottom = NPOI.SS.UserModel.BorderStyle.Thin;
+                Headercellstyle.BorderLeft = NPOI.SS.UserModel.BorderStyle.Thin;
+                Headercellstyle.BorderRight = NPOI.SS.UserModel.BorderStyle.Thin;
                 Headercellstyle.SetFont(Font);
                 NPOI.HSSF.UserModel.HSSFCellStyle headerStyle1 = (NPOI.HSSF.UserModel.HSSFCellStyle)hssfworkbook.CreateCellStyle();
                 headerStyle1.SetFont(Font);
@@ -941,20 +941,20 @@ public partial class Reports_TA_UI_Report_MonthlyAttendance : Base.BasePage
 
 
                 NPOI.HSSF.UserModel.HSSFFont hFont1 = (NPOI.HSSF.UserModel.HSSFFont)hssfworkbook.CreateFont();
-                hFont1.Boldweight = (short)NPOI.HSSF.Util.FontBoldWeight.BOLD;
-                hFont1.Color = (short)NPOI.HSSF.Util.HSSFColor.BLACK.index;
+                hFont1.Boldweight = (short)NPOI.SS.UserModel.FontBoldWeight.Bold;
+                hFont1.Color = (short)NPOI.HSSF.Util.HSSFColor.Black.Index;
                 hFont1.FontHeightInPoints = 10;
                 NPOI.HSSF.UserModel.HSSFCellStyle style3 = (NPOI.HSSF.UserModel.HSSFCellStyle)hssfworkbook.CreateCellStyle();
-                style3.BorderTop = NPOI.SS.UserModel.BorderStyle.THIN;
-                style3.BorderBottom = NPOI.SS.UserModel.BorderStyle.THIN;
-                style3.BorderLeft = NPOI.SS.UserModel.BorderStyle.THIN;
-                style3.BorderRight = NPOI.SS.UserModel.BorderStyle.THIN;
+                style3.BorderTop = NPOI.SS.UserModel.BorderStyle.Thin;
+                style3.BorderBottom = NPOI.SS.UserModel.BorderStyle.Thin;
+                style3.BorderLeft = NPOI.SS.UserModel.BorderStyle.Thin;
+                style3.BorderRight = NPOI.SS.UserModel.BorderStyle.Thin;
                 NPOI.HSSF.UserModel.HSSFCellStyle style2 = (NPOI.HSSF.UserModel.HSSFCellStyle)hssfworkbook.CreateCellStyle();
                 style2.SetFont(hFont1);
-                style2.BorderTop = NPOI.SS.UserModel.BorderStyle.THIN;
-                style2.BorderBottom = NPOI.SS.UserModel.BorderStyle.THIN;
-                style2.BorderLeft = NPOI.SS.UserModel.BorderStyle.THIN;
-                style2.BorderRight = NPOI.SS.UserModel.BorderStyle.THIN;
+                style2.BorderTop = NPOI.SS.UserModel.BorderStyle.Thin;
+                style2.BorderBottom = NPOI.SS.UserModel.BorderStyle.Thin;
+                style2.BorderLeft = NPOI.SS.UserModel.BorderStyle.Thin;
+                style2.BorderRight = NPOI.SS.UserModel.BorderStyle.Thin;
                 if (dtHeader.Rows.Count > 0)
                 {
                     headerrow.CreateCell(0).SetCellValue(Convert.ToString(dtHeader.Rows[0][0]));

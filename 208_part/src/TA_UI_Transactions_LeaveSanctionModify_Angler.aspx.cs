@@ -97,7 +97,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
         base.Page_Load(sender, e);
 
        
-        if (Session["Edition"].ToString() == "1")
+        if (Convert.ToString(Session["Edition"]) == "1")
         {
             Response.Redirect("TransactionLandingPage.aspx");
         }

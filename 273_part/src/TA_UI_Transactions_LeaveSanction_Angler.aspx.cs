@@ -32,7 +32,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanction_Angler : Base
         base.Page_Load(sender, e);
         // Edition "1" sessions are sent away before any licence, rights or data checks run; the
         // true argument ends this request.
-        if (Session["Edition"].ToString() == "1")
+        if (Convert.ToString(Session["Edition"]) == "1")
         {
             Response.Redirect("TransactionLandingPage.aspx", true);
         }

@@ -100,7 +100,7 @@ public partial class Transactions_TA_UI_Transactions_OnDutySanctionModify : Base
     {
         base.Page_Load(sender, e);
 
-        if (Session["Edition"].ToString() == "1")
+        if (Convert.ToString(Session["Edition"]) == "1")
         {
             Response.Redirect("TransactionLandingPage.aspx");
         }

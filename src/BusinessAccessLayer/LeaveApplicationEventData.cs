@@ -25,7 +25,9 @@ public partial class LeaveApplicationEventData
     public DataSet GetEmployeeDetails(int employeeId)
     {
         return DBHelper.ExecuteDataSet("select e.Employee_Name as Employee_FirstName, ifnull(e.Employee_LastName,'') as Employee_LastName, e.Employee_Code_Id, ifnull(l.Level_Name,'') as levelName, " +
-            "ifnull(e.Level_Id,0) as Level_Id, e.CompOff_Eligible, e.ESI_Eligible, e.Email_Id, ifnull(e.Email_Id,'') as emailId from TA_Tbl_Employee e left join TA_Tbl_OrgLevel l on l.Level_Id=e.Level_Id where e.Employee_Auto_Id=@Emp", "@Emp", employeeId);
+            "ifnull(e.Level_Id,0) as Level_Id, ifnull(e.Level_Id,0) as LevelId, ifnull(e.Title_Id,0) as Designation_Id, e.Date_Of_Joining as DateOfJoining, e.SwipeCardNo, e.CompOff_Eligible, e.ESI_Eligible, e.Email_Id, ifnull(e.Email_Id,'') as emailId, " +
+            "r.Email_Id as ReportingToEmailID, a.Email_Id as ApprovalAuthorityEmailID from TA_Tbl_Employee e left join TA_Tbl_OrgLevel l on l.Level_Id=e.Level_Id " +
+            "left join TA_Tbl_Employee r on r.Employee_Auto_Id=e.Reporting_To left join TA_Tbl_Employee a on a.Employee_Auto_Id=e.Leave_Sanc_Authority where e.Employee_Auto_Id=@Emp", "@Emp", employeeId);
     }
 
     /// <summary>The rules (MaxDays_Avail, MinDays_Avail, Spells...) of the leave type in the employee's policy in force over the period; no row when none.</summary>
@@ -95,8 +97,12 @@ public partial class LeaveApplicationEventData
     public DataTable GetLeaveApplicationByLeaveApplicationId(int leaveApplicationId)
     {
         return DBHelper.ExecuteDataTable("select a.*, case a.Type_Of_Leave when 'Leave' then ifnull(t.LeaveType,'') else a.Type_Of_Leave end as LeaveType, ifnull(e.Email_Id,'') as emailId, " +
-            "e.Mobile_Number, e.Employee_Name as Employee_FirstName, e.Employee_Code_Id from TA_Tbl_LeaveApplication a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id " +
-            "left join TA_Tbl_LeaveType t on t.LeaveType_Id=a.LeaveType_Id where a.LeaveApp_Id=@Id", "@Id", leaveApplicationId);
+            "e.Mobile_Number, e.Employee_Name as Employee_FirstName, e.Employee_Code_Id, " +
+            // G20: the names the sanction pages read.
+            "a.Employee_Auto_Id as Employee_Id, e.Employee_Code_Id as EmployeeId, a.Application_Date as Leave_ApplicationDate, a.No_Of_Days * 1e0 as NumberOfDays, date_format(a.From_Date,'%d-%b-%Y') as Leave_FromDate, " +
+            "date_format(a.To_Date,'%d-%b-%Y') as Leave_ToDate, ifnull(l.Level_Name,'') as LevelName, ifnull(e.Level_Id,0) as LevelId, a.Type_Of_Leave as Type, a.Session_From as Leave_SessionFrom, " +
+            "a.Session_To as Leave_SessionTo, a.Leave_Status as Status, if(a.Borrow_Leave=1,'True','False') as IsBorrow from TA_Tbl_LeaveApplication a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id " +
+            "left join TA_Tbl_LeaveType t on t.LeaveType_Id=a.LeaveType_Id left join TA_Tbl_OrgLevel l on l.Level_Id=e.Level_Id where a.LeaveApp_Id=@Id", "@Id", leaveApplicationId);
     }
 
     /// <summary>Books days on the employee's leave balance of the year: A/AB (applied, borrowed) add them to the days availed, R/RB (revoked) take them off.</summary>
@@ -199,10 +205,11 @@ public partial class LeaveApplicationEventData
         "left join TA_Tbl_EmpLeaveBalance b on b.Employee_Auto_Id=p.Employee_Auto_Id and b.LeaveType_Id=d.LeaveType_Id and b.YearSettings_Id=@Year " +
         "where p.Employee_Auto_Id=@Emp and (@Type=-1 or d.LeaveType_Id=@Type) and p.Emp_LeavePolicy_Id=(select max(Emp_LeavePolicy_Id) from TA_Tbl_EmpLeavePolicy where Employee_Auto_Id=@Emp) and d.LossOfPay=";
 
-    /// <summary>The days remaining (NumberOfDays) of each leave type (-1: every type) of the employee's policy in the year.</summary>
+    /// <summary>The days remaining (NumberOfDays; RemainingNoOfLeaves with two decimals) of each leave type (-1: every type) of the employee's policy in the year.</summary>
     public DataSet GetRemainingNumberOfLeavesForLeaveApplication(int employeeId, int leaveTypeId, int yearSettingsId)
     {
-        return DBHelper.ExecuteDataSet("select d.LeaveType_Id, t.LeaveType, (d.MaxDays_applicable + ifnull(b.PreviousYearBalance,0) - ifnull(b.NoOffLeaveAvailed,0)) * 1e0 as NumberOfDays " + Quota + "0 order by t.LeaveType",
+        return DBHelper.ExecuteDataSet("select d.LeaveType_Id, t.LeaveType, (d.MaxDays_applicable + ifnull(b.PreviousYearBalance,0) - ifnull(b.NoOffLeaveAvailed,0)) * 1e0 as NumberOfDays, " +
+            "cast(d.MaxDays_applicable + ifnull(b.PreviousYearBalance,0) - ifnull(b.NoOffLeaveAvailed,0) as decimal(6,2)) as RemainingNoOfLeaves " + Quota + "0 order by t.LeaveType",
             "@Emp", employeeId, "@Type", leaveTypeId, "@Year", yearSettingsId);
     }
 
@@ -213,11 +220,12 @@ public partial class LeaveApplicationEventData
             "@Emp", employeeId, "@Type", leaveTypeId, "@Year", yearSettingsId);
     }
 
-    /// <summary>How many restricted holidays (-1: any) of the year the employee has taken (NumberOfDays).</summary>
+    /// <summary>How many restricted holidays of the year the employee has taken (NumberOfDays, HolidaysTaken), with the asked holiday (holiday_Id; -1: none) and its dates.</summary>
     public DataSet GetNumberOfHolidaysTaken(int employeeId, int holidayId, int yearSettingsId)
     {
-        return DBHelper.ExecuteDataSet("select count(*) as NumberOfDays from TA_Tbl_LeaveRestrictedHoliday r join TA_Tbl_Holiday h on h.Holiday_Id=r.Holiday_Id " +
-            "where r.Employee_Auto_Id=@Emp and (@Holiday=-1 or r.Holiday_Id=@Holiday) and h.YearSettings_Id=@Year", "@Emp", employeeId, "@Holiday", holidayId, "@Year", yearSettingsId);
+        return DBHelper.ExecuteDataSet("select count(*) as NumberOfDays, count(*) as HolidaysTaken, @Holiday as holiday_Id, (select Holiday_FromDate from TA_Tbl_Holiday where Holiday_Id=@Holiday) as Holiday_FromDate, " +
+            "(select Holiday_ToDate from TA_Tbl_Holiday where Holiday_Id=@Holiday) as Holiday_ToDate from TA_Tbl_LeaveRestrictedHoliday r join TA_Tbl_Holiday h on h.Holiday_Id=r.Holiday_Id " +
+            "where r.Employee_Auto_Id=@Emp and h.YearSettings_Id=@Year", "@Emp", employeeId, "@Holiday", holidayId, "@Year", yearSettingsId);
     }
 
     /// <summary>The employee's comp-off days (CompOffDays): none is earned yet (attendance processing brings it), so 0.</summary>

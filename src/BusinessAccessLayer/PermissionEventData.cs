@@ -28,12 +28,12 @@ public partial class PermissionEventData
     /// <summary>G19: the mail id (EmailId) of the employee's reporting authority.</summary>
     public DataSet SelectMailIdOfReportingTo(int employeeId)
     {
-        return DBHelper.ExecuteDataSet("select r.Email_Id as EmailId, r.Employee_Auto_Id from TA_Tbl_Employee e join TA_Tbl_Employee r on r.Employee_Auto_Id=e.Reporting_To where e.Employee_Auto_Id=@Emp", "@Emp", employeeId);
+        return DBHelper.ExecuteDataSet("select r.Email_Id as EmailId, r.Employee_Auto_Id, r.Employee_Auto_Id as Employee_Id from TA_Tbl_Employee e join TA_Tbl_Employee r on r.Employee_Auto_Id=e.Reporting_To where e.Employee_Auto_Id=@Emp", "@Emp", employeeId);
     }
 
     /// <summary>G19: the mail id (EmailId) of the employee's leave sanctioning authority.</summary>
     public DataSet SelectMailIdOfSanctionAuthority(int employeeId)
     {
-        return DBHelper.ExecuteDataSet("select r.Email_Id as EmailId, r.Employee_Auto_Id from TA_Tbl_Employee e join TA_Tbl_Employee r on r.Employee_Auto_Id=e.Leave_Sanc_Authority where e.Employee_Auto_Id=@Emp", "@Emp", employeeId);
+        return DBHelper.ExecuteDataSet("select r.Email_Id as EmailId, r.Employee_Auto_Id, r.Employee_Auto_Id as Employee_Id from TA_Tbl_Employee e join TA_Tbl_Employee r on r.Employee_Auto_Id=e.Leave_Sanc_Authority where e.Employee_Auto_Id=@Emp", "@Emp", employeeId);
     }
 }

@@ -75,7 +75,7 @@ public partial class ShiftAllocationEvendata
     /// <summary>Runs the allocation's own update (built by the page from numbers and ids only).</summary>
     public void UpdateShiftAllocation(string updateSql)
     {
-        if (!string.IsNullOrEmpty(updateSql) && updateSql.StartsWith("UPDATE ") && updateSql.Contains(" WHERE ")) DBHelper.ExecuteNonQuery(updateSql);
+        if (!string.IsNullOrEmpty(updateSql) && updateSql.StartsWith("UPDATE ", System.StringComparison.OrdinalIgnoreCase) && updateSql.IndexOf(" WHERE ", System.StringComparison.OrdinalIgnoreCase) > 0) DBHelper.ExecuteNonQuery(updateSql);
     }
 
     /// <summary>Sets the days (a list "DayNShift=0,...") of a month of the employees the login chose, in the permanent and the temporary allocation.</summary>

@@ -9,7 +9,7 @@ public partial class ShiftAllocationEvendata
     public DataSet SelectEmployee(int empAutoId, string nodes, string userGroupName, string gradeLevel, int levelId)
     {
         return DBHelper.ExecuteDataSet(
-            "select e.Employee_Auto_Id as Employee_Id, e.Employee_Code_Id, e.Employee_Name from TA_Tbl_Employee e " +
+            "select e.Employee_Auto_Id as Employee_Id, e.Employee_Code_Id, e.Employee_Name, e.CompOff_Eligible from TA_Tbl_Employee e " +
             "where e.Is_Deleted=0 and e.Is_Active=1 and find_in_set(e.Level_Id, @Nodes) " +
             "and (ifnull((select IndividualUsers from TA_Tbl_UserGroup where GroupName=@Group limit 1),0)<>1 or e.Employee_Auto_Id=@Self) order by e.Employee_Code_Id",
             "@Nodes", (nodes ?? "").Replace(" ", ""), "@Group", userGroupName ?? "", "@Self", empAutoId);

@@ -13,7 +13,7 @@ public partial class YearSettingsEventData
     public DataSet GetActiveYearSettings()
     {
         return DBHelper.ExecuteDataSet("select YearSettings_Id, monthname(From_Date) as StartMonth, year(From_Date) as StartYear, monthname(To_Date) as EndMonth, " +
-            "year(To_Date) as EndYear, " + Period + " as YearSetting, From_Date as FromDate, To_Date as ToDate from TA_Tbl_YearSettings where Is_Active=1 order by YearSettings_Id desc limit 1");
+            "year(To_Date) as EndYear, " + Period + " as YearSetting, From_Date as FromDate, To_Date as ToDate, From_Date as YearSettingFromDate, To_Date as YearSettingToDate from TA_Tbl_YearSettings where Is_Active=1 order by YearSettings_Id desc limit 1");
     }
 
     /// <summary>Every year (YearSettings_Id, YearSetting), earliest first.</summary>

@@ -183,7 +183,11 @@ public partial class cls_Common
     /// <summary>G11: a date ("D") typed in the display format as yyyy-MM-dd, as DateConvertion.</summary>
     public string DateTimeConvertion(string format, string date, string kind)
     {
-        return DateConvertion(format, date);
+        // G22: with a time in the format ("B": both, "T": time), the time is kept.
+        DateTime value;
+        if (kind == "D" || string.IsNullOrEmpty(date) || !DateTime.TryParseExact(date.Trim(), format, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out value))
+            return DateConvertion(format, date);
+        return value.ToString("yyyy-MM-dd HH:mm:ss");
     }
 
     /// <summary>G34: the counts of applications waiting for the user's sanction (leave, permission, on duty: the program keeps no sanction state yet, so 0) and the user's level.</summary>

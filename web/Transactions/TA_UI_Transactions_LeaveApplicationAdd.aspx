@@ -15,12 +15,12 @@
     <asp:Label ID="lblEmployeeName" runat="server" /> <asp:Label ID="lblEmployeeNameData" runat="server" /></div>
   <p><asp:Label ID="lblLeaveApplicationDate" runat="server" /> <asp:Label ID="lblLeaveApplicationDateData" runat="server" /></p>
   <p><asp:Label ID="lblLeaveRestrictedHoliday" runat="server" />
-    <asp:DropDownList ID="ddl_Type" runat="server"><asp:ListItem Value="-Select-" /><asp:ListItem Value="Leave" /><asp:ListItem Value="Restricted Holiday" /><asp:ListItem Value="Comp Off" /><asp:ListItem Value="LOP" /></asp:DropDownList>
+    <asp:DropDownList ID="ddl_Type" runat="server" onchange="LoadLeaveTypes();"><asp:ListItem Value="-Select-" /><asp:ListItem Value="Leave" /><asp:ListItem Value="Restricted Holiday" /><asp:ListItem Value="Comp Off" /><asp:ListItem Value="LOP" /></asp:DropDownList>
     <asp:Label ID="lblLeave" runat="server" /> <asp:Label ID="lblLeaveType" runat="server" />
     <asp:DropDownList ID="ddl_LeaveType" runat="server" onchange="LeaveTypeChanged(this);"><asp:ListItem Value="-Select-" /></asp:DropDownList>
     <asp:Button ID="btnQuota" runat="server" OnClientClick="OpenWindowLeaveQuota(document.getElementById(IdOf('hdnEmployeeId')).value);return false;" /></p>
-  <p><asp:Label ID="lblFromDate" runat="server" /> <asp:TextBox ID="txtFromDate" runat="server" onchange="CountDays();" />
-    <asp:Label ID="lblToDate" runat="server" /> <asp:TextBox ID="txtToDate" runat="server" onchange="CountDays();" />
+  <p><asp:Label ID="lblFromDate" runat="server" /> <asp:TextBox ID="txtFromDate" runat="server" onchange="CountDays();LoadLeaveTypes();" />
+    <asp:Label ID="lblToDate" runat="server" /> <asp:TextBox ID="txtToDate" runat="server" onchange="CountDays();LoadLeaveTypes();" />
     <asp:CustomValidator ID="CustomValidator1" runat="server" OnServerValidate="CompareCurrentdate" Display="Dynamic" />
     <asp:CustomValidator ID="CustomValidator2" runat="server" OnServerValidate="CompareTodate" Display="Dynamic" />
     <asp:CustomValidator ID="cus_ComDate" runat="server" OnServerValidate="CompareDate" Display="Dynamic" /></p>

@@ -112,3 +112,8 @@ function GethiddenValue() {
     if (company && myCompany) myCompany.value = company.value;
     button.click();
 }
+
+// The overtime and comp-off sanction popup (G30) hands over its "tick overtime or comp-off" message.
+var MsgCheckedOtCompOff = "";
+
+function SetAlert(message) { MsgCheckedOtCompOff = message; }

@@ -8,7 +8,7 @@ function Field(id) { return document.getElementById(IdOf(id)); }
 function hidedivBorrow() { var d = document.getElementById("divBorrow"); if (d) d.style.display = "none"; }
 function hidedivLeaveProcess() { }
 function OpenWindowLeaveQuota(employeeId) { if (employeeId) window.open("PopUp/EmployeeLeaveQuota.aspx?EmpId=" + employeeId + "&ApplicationYearsetting=" + Field("hdnApplicationYear").value + "&ToDate=" + encodeURIComponent(Field("txtToDate").value), "LeaveQuota", "width=600,height=400,scrollbars=yes"); }
-function LeaveTypeChanged(list) { Field("hdnTxtLeaveTypeId").value = list.selectedIndex > 0 ? list.value : ""; }
+function LeaveTypeChanged(list) { Field("hdnTxtLeaveTypeId").value = list.selectedIndex > 0 ? list.value : ""; LoadRemaining(); }
 function ParseDate(text) { var d = new Date(text.replace(/-/g, " ")); return isNaN(d) ? null : d; }
 // Days from the from date to the to date, less half a day for a from date in the second half or a to date in the first half.
 function CountDays() {
@@ -19,4 +19,27 @@ function CountDays() {
     if (Field("ddl_SessionTo").value == "First half") days -= 0.5;
     Field("hdnNumberofDaysApplied").value = days;
     document.getElementById("spnDays").innerHTML = days;
+}
+// G18: the leave types of the chosen kind (AjaxLeaveOptions.aspx) and what remains of the chosen type (AjaxRemainingNoOf*.aspx).
+function LeaveGet(url, done) { var x = new XMLHttpRequest(); x.open("GET", url, true); x.onreadystatechange = function () { if (x.readyState == 4 && x.status == 200) done(x.responseText, x.responseXML); }; x.send(null); }
+function LeaveQuery() { return "EmpId=" + Field("hdnEmployeeId").value + "&LeaveFromDate=" + encodeURIComponent(Field("txtFromDate").value) + "&LeaveToDate=" + encodeURIComponent(Field("txtToDate").value); }
+function XmlValue(xml, tag) { var n = xml && xml.getElementsByTagName(tag)[0]; return n ? n.textContent : ""; }
+function LoadLeaveTypes() {
+    var kind = Field("ddl_Type").value, list = Field("ddl_LeaveType");
+    list.length = 1; Field("hdnTxtLeaveTypeId").value = ""; document.getElementById("spnRemaining").innerHTML = "";
+    if (kind == "Comp Off") { LeaveGet("AjaxLeaveCompOff.aspx?leaveSource=CompOff&ApplicationYearsetting=" + Field("hdnApplicationYear").value + "&" + LeaveQuery().replace("LeaveToDate", "ToDate"), function (t, x) { ShowRemaining(XmlValue(x, "CompOffDays")); }); return; }
+    if (kind == "-Select-") return;
+    LeaveGet("AjaxLeaveOptions.aspx?leaveSource=" + encodeURIComponent(kind) + "&ApplicationYearsetting=" + Field("hdnApplicationYear").value + "&" + LeaveQuery(), function (t, x) {
+        if (t == "CrossLeavePolicy") { alert(MsgLeave[27] || t); return; }
+        var rows = x ? x.getElementsByTagName("Details") : [];
+        for (var i = 0; i < rows.length; i++) list.options[list.length] = new Option(XmlValue(rows[i], "LeaveType"), XmlValue(rows[i], "LeaveType_Id"));
+    });
+}
+function ShowRemaining(days) { Field("hdnleaveRemaining").value = days; document.getElementById("spnRemaining").innerHTML = days; }
+function LoadRemaining() {
+    var kind = Field("ddl_Type").value, id = Field("hdnTxtLeaveTypeId").value, q = LeaveQuery() + "&leaveTypeId=" + id + "&ApplicationYear=" + Field("hdnApplicationYear").value;
+    if (!id) return;
+    if (kind == "Leave") LeaveGet("AjaxRemainingNoOfLeaves.aspx?" + q, function (t, x) { ShowRemaining(t == "BorrowExist" || t == "BorrowNotExist" ? "0" : XmlValue(x, "RemainingNoOfLeaves")); if (t == "BorrowExist") document.getElementById("divBorrow").style.display = ""; });
+    if (kind == "LOP") LeaveGet("AjaxRemainingNoOfLOPDays.aspx?" + q, function (t, x) { ShowRemaining(XmlValue(x, "NumberOfDays")); });
+    if (kind == "Restricted Holiday") LeaveGet("AjaxRemainingNoOfHolidays.aspx?" + q, function (t) { var p = t.split(","); if (p.length == 3) { ShowRemaining(p[0]); Field("txtFromDate").value = p[1]; Field("txtToDate").value = p[2]; CountDays(); } });
 }

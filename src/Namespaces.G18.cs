@@ -1,0 +1,2 @@
+// G18: the encashment days answer's imports.
+namespace DALDataAccessLayer { }

@@ -1,0 +1,210 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>G27: compensation (comp-off credit) entries add, edit, view, list and delete, its popup and name answer through the running site, then their rules.</summary>
+public class G27CompensationTests : IDisposable
+{
+    readonly int employee, company;
+    readonly string code;
+    static readonly DateTime Today = DateTime.Today, Yesterday = DateTime.Today.AddDays(-1);
+    static string Shown(DateTime d) => d.ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture);
+
+    public G27CompensationTests()
+    {
+        Dispose();
+        Db.Scalar("insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g27admin', @P, 1, 1)", ("@P", Index.PasswordHash("admin")));
+        company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values('G27t Co', 1, 0); select last_insert_id()"));
+        code = "G27t" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        employee = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Is_Active, Level_Id, CompOff_Eligible) values(@C, 'G27t Person', 1, @L, 1); select last_insert_id()",
+            ("@C", code), ("@L", company)));
+        Db.Scalar("insert into TA_Tbl_ShiftSettings(CompanyId, isRequestingforCompOff, HalfDayCompOff) values(@L, 1, '01:00'); insert into TA_Tbl_ApprovalSettings(CompanyId, ManualEntry, Approval) values(@L, 1, 0); " +
+            "insert into TA_Tbl_EmpLeavePolicy(Employee_Auto_Id, Policy_Id) values(@E, 0)", ("@L", company), ("@E", employee));
+        Processed(Today, "02:00");
+        Processed(Yesterday, "03:00");
+    }
+
+    public void Dispose() => Db.Scalar("delete c from TA_Tbl_Compensation c join TA_Tbl_Employee e on e.Employee_Auto_Id=c.Employee_Auto_Id where e.Employee_Code_Id like 'G27t%'; " +
+        "delete p from TA_Tbl_EmpLeavePolicy p join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id where e.Employee_Code_Id like 'G27t%'; " +
+        "delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G27t%'; delete from TA_Tbl_Employee where Employee_Code_Id like 'G27t%'; " +
+        "delete from TA_Tbl_ShiftSettings where CompanyId in (select Level_Id from TA_Tbl_OrgLevel where Level_Name='G27t Co'); " +
+        "delete from TA_Tbl_ApprovalSettings where CompanyId in (select Level_Id from TA_Tbl_OrgLevel where Level_Name='G27t Co'); delete from TA_Tbl_OrgLevel where Level_Name='G27t Co'; " +
+        "delete from TA_Tbl_Login where Login_Name='g27admin'");
+
+    void Processed(DateTime day, string normOt, string holOt = "0") => Db.Scalar("insert into TA_Tbl_ProcessedData(Employee_Code_Id, `Date`, InTime, OutTime, NormOT, HolOT) values(@C, @D, '09:00', '19:00', @N, @H)",
+        ("@C", code), ("@D", day.ToString("dd/MM/yyyy")), ("@N", normOt), ("@H", holOt));
+
+    int Entry(DateTime day, string reason, int availed = 0) => Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Compensation(Employee_Auto_Id, Application_Date, Duty_Date, WorkedHours, ExtraMins, Company_Id, DayWorked, Reason, Availed) " +
+        "values(@E, @D, @D, '03:00', 180, @L, 'Week Day', @R, @A); select last_insert_id()", ("@E", employee), ("@D", day), ("@L", company), ("@R", reason), ("@A", availed)));
+
+    static SiteClient LoggedIn()
+    {
+        var web = new SiteClient();
+        web.Login("g27admin", "admin");
+        return web;
+    }
+
+    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"").Groups[1].Value;
+
+    static string Target(SiteClient web, string id) =>
+        Regex.Match(web.Html, "(?:__doPostBack|WebForm_DoPostback)\\((?:'|&#39;|&quot;)([^'&]*\\$" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
+
+    static string Alerts(SiteClient web) => string.Join("|", Regex.Matches(web.Html, "alert\\('([^']*)'").Cast<Match>().Select(m => m.Groups[1].Value));
+
+    /// <summary>Fills the add page as its script does from the duty date's answer, and saves.</summary>
+    string Add(SiteClient web, DateTime day, string reason)
+    {
+        string[] p = web.Fetch("Transactions/EmployeeNameForCompensationEntry.aspx?Type=date&LevelId=0&EmpId=" + code + "&EmpDate=" + Shown(day)).Split(',');
+        web.Get("Transactions/TA_UI_Transactions_ManualCompensationEntry_Add.aspx");
+        var f = new Dictionary<string, string> { [Field(web, "txt_EmployeeId")] = code, [Field(web, "txtFromDate")] = Shown(day), [Field(web, "txtReason")] = reason,
+            [Field(web, "hdfDayWorked")] = p[0], [Field(web, "hdfInPunchTime")] = p[1], [Field(web, "hdfoutPunchTime")] = p[2], [Field(web, "hdfTotalWorkedHrs")] = p[3],
+            [Field(web, "hdnEmployeeName")] = p[4], [Field(web, "hdfProcess_Rec_ID")] = p[5], [Field(web, "hdfEmployee_Id")] = p[6], [Field(web, "hdfOverTimeStatus")] = p[8],
+            [Field(web, "hdfTopLevelID")] = p[9], [Field(web, "hdfExtraMins")] = p[10], [Field(web, "hdnDayCompStatus")] = p[11], [Field(web, "hdnLeavePolicyStatus")] = p[13] };
+        web.PostBack(null, f, Target(web, "btnAdd"));
+        return Alerts(web);
+    }
+
+    [Fact]
+    public void AddedEntryShowsInTheListAndItsView()
+    {
+        using (var web = LoggedIn())
+        {
+            Assert.Contains("saved successfully", Add(web, Today, "G27t worked late"));
+            web.Get("Transactions/TA_UI_Transactions_ManualCompensationEntry.aspx");
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtEmployeeId")] = code }, Target(web, "btn_Search"));
+            Assert.Contains("G27t worked late", web.Html);
+            Assert.Contains("02:00", web.Html);
+            int id = Convert.ToInt32(Db.Scalar("select Compensation_Id from TA_Tbl_Compensation where Employee_Auto_Id=@E", ("@E", employee)));
+            web.Get("Transactions/TA_UI_Transactions_ManualCompensationEntry_View.aspx?CoffId=" + id);
+            Assert.Contains("G27t Person", web.Html);
+            Assert.Contains("Pending", web.Html);
+            Assert.Contains(Shown(Today), web.Html);
+        }
+    }
+
+    [Fact]
+    public void SecondEntryForTheDayAndCompanyWithoutRequestsAreRefused()
+    {
+        using (var web = LoggedIn())
+        {
+            Assert.Contains("saved successfully", Add(web, Today, "G27t first"));
+            Assert.Contains("already been applied", Add(web, Today, "G27t second"));
+            Db.Scalar("update TA_Tbl_ShiftSettings set isRequestingforCompOff=0 where CompanyId=@L", ("@L", company));
+            Assert.Contains("not allowed", Add(web, Yesterday, "G27t third"));
+            Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_Compensation where Employee_Auto_Id=@E", ("@E", employee))));
+        }
+    }
+
+    [Fact]
+    public void EditChangesTheEntry()
+    {
+        int id = Entry(Yesterday, "G27t before");
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_ManualCompensationEntry_Edit.aspx?CoffId=" + id);
+            Assert.Contains("G27t before", web.Html);
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtReason")] = "G27t after", [Field(web, "hdfTopLevelID")] = company.ToString(),
+                [Field(web, "hdfDayWorked")] = "Week Day", [Field(web, "hdfExtraMins")] = "180" }, Target(web, "btnAdd"));
+            Assert.Contains("saved successfully", Alerts(web));
+            web.Get("Transactions/TA_UI_Transactions_ManualCompensationEntry_View.aspx?CoffId=" + id);
+            Assert.Contains("G27t after", web.Html);
+        }
+    }
+
+    [Fact]
+    public void DeleteFromTheListUnlessAvailed()
+    {
+        int id = Entry(Yesterday, "G27t gone"), kept = Entry(Today, "G27t availed", 1);
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_ManualCompensationEntry.aspx");
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtEmployeeId")] = code, [Field(web, "txtStartDate")] = Shown(Yesterday), [Field(web, "txtEndDate")] = Shown(Yesterday) }, Target(web, "btn_Search"));
+            web.PostBack(null, null, Target(web, "btn_delete"));
+            Assert.Contains("deleted successfully", Alerts(web));
+            Assert.Equal(1, Convert.ToInt32(Db.Scalar("select IsDeleted from TA_Tbl_Compensation where Compensation_Id=@I", ("@I", id))));
+            web.Get("Transactions/TA_UI_Transactions_ManualCompensationEntry.aspx");
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtEmployeeId")] = code }, Target(web, "btn_Search"));
+            Assert.DoesNotContain("G27t gone", web.Html);
+            web.PostBack(null, null, Target(web, "btn_delete"));
+            Assert.Contains("already availed", Alerts(web));
+            Assert.Equal(0, Convert.ToInt32(Db.Scalar("select IsDeleted from TA_Tbl_Compensation where Compensation_Id=@I", ("@I", kept))));
+        }
+    }
+
+    [Fact]
+    public void PopupListsEligibleEmployeesAndAnswerGivesTheName()
+    {
+        using (var web = LoggedIn())
+        {
+            Assert.Equal("G27t Person," + employee + "," + company, web.Fetch("Transactions/EmployeeNameForCompensationEntry.aspx?Type=empid&LevelId=0&EmpId=" + code));
+            Assert.StartsWith("Invalid Date", web.Fetch("Transactions/EmployeeNameForCompensationEntry.aspx?Type=date&LevelId=0&EmpId=" + code + "&EmpDate=" + Shown(Today.AddDays(-9))));
+            web.Fetch("Masters/TA_UI_Master_getOrg.aspx?level=" + company + "&ses=0&ctr=1");
+            web.Get("Transactions/PopUp/CompensationEntry.aspx?Txt=txt_EmployeeId");
+            web.PostBack(null, null, null, Field(web, "butGo") == "" ? "butGo" : Field(web, "butGo"));
+            Assert.Contains(code, web.Html);
+            Db.Scalar("update TA_Tbl_Employee set CompOff_Eligible=0 where Employee_Auto_Id=@E", ("@E", employee));
+            web.PostBack(null, null, null, "butGo");
+            Assert.DoesNotContain(">" + code + "</span>", web.Html);
+        }
+    }
+
+    [Fact]
+    public void DayDetailsTellTheKindOfDayAndWhetherHalfADayIsReached()
+    {
+        var entries = new ManualEntryEventData();
+        DataRow today = entries.SelectEmployeeShiftDateDetails(code, Today.ToString("yyyy-MM-dd")).Rows[0];
+        Assert.Equal("Week Day", today["WeekofftypeNormOt"]);
+        Assert.Equal(120, Convert.ToInt32(today["ExtraMins"]));
+        Assert.Equal("Reached", today["ComStatus"]);
+        Assert.Equal(company, Convert.ToInt32(today["TopLevelID"]));
+        Assert.Equal("", today["LeavePolicyStatus"]);
+        DateTime day = Today.AddDays(-2);
+        Processed(day, "0", "00:30");
+        DataRow holiday = entries.SelectEmployeeShiftDateDetails(code, day.ToString("yyyy-MM-dd")).Rows[0];
+        Assert.Equal("Holiday", holiday["WeekofftypeNormOt"]);
+        Assert.Equal("Not Reached", holiday["ComStatus"]);
+        Db.Scalar("delete from TA_Tbl_EmpLeavePolicy where Employee_Auto_Id=@E", ("@E", employee));
+        Assert.Equal("LeavePolicyNotAssign", entries.SelectEmployeeShiftDateDetails(code, day.ToString("yyyy-MM-dd")).Rows[0]["LeavePolicyStatus"]);
+    }
+
+    [Fact]
+    public void RejectedEntryFreesItsDutyDate()
+    {
+        var ot = new OTEventData();
+        string d = Yesterday.ToString("yyyy-MM-dd");
+        Func<string> insert = () => ot.InsertCompoff(0, employee, d, d, "03:00", 180, "Pending", company, "Week Day", "09:00", "19:00", "r", 0, "I").Tables[0].Rows[0][0].ToString();
+        Assert.Equal("1", insert());
+        Assert.Equal("0", insert());
+        Db.Scalar("update TA_Tbl_Compensation set Comp_Status='Rejected' where Employee_Auto_Id=@E", ("@E", employee));
+        Assert.Equal("1", insert());
+        Assert.Equal(1, ot.GetShiftSettingsByComIdForCompOff(company));
+        Assert.Equal(0, ot.GetShiftSettingsByComIdForCompOff(0));
+    }
+
+    [Fact]
+    public void GroupEntryPopupListsTheDaysShiftEmployeesAndHandsThemOn()
+    {
+        int shift = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Shift(Shift_Name, Shift_ShortName, Shift_StartTime, Shift_EndTime, Level_Id) values('G27t day', 'G27', '09:00', '17:00', 0); select last_insert_id()"));
+        Db.Scalar("insert into TA_Tbl_PermanentShiftAllocation(EmployeeId, Year, Month, Day" + Yesterday.Day + "Shift) values(@E, @Y, @M, @S)",
+            ("@E", employee), ("@Y", Yesterday.Year), ("@M", Yesterday.Month), ("@S", shift));
+        try
+        {
+            using (var web = LoggedIn())
+            {
+                web.Get("Transactions/PopUp/ManualGroupEntry.aspx");
+                web.PostBack(null, new Dictionary<string, string> { ["ddlShift"] = shift.ToString(), ["txt_Date"] = Shown(Yesterday) }, null, "butGo");
+                Assert.Contains(code, web.Html);
+                web.PostBack(null, new Dictionary<string, string> { ["hdnId"] = employee.ToString() }, null, "btn_done1");
+                Assert.Contains("opener.location", web.Html);
+                web.Get("Transactions/PopUp/ManualGroupEntry.aspx");
+                web.PostBack(null, new Dictionary<string, string> { ["ddlShift"] = shift.ToString(), ["txt_Date"] = Shown(Today.AddDays(2)) }, null, "butGo");
+                Assert.DoesNotContain(code, web.Html);
+            }
+        }
+        finally { Db.Scalar("delete from TA_Tbl_PermanentShiftAllocation where EmployeeId=@E; delete from TA_Tbl_Shift where Shift_Id=@S", ("@E", employee), ("@S", shift)); }
+    }
+}

@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>G30: the overtime sanction page and its two popups through the running site, then the rules of their business methods.</summary>
+public class G30SanctionTests : IDisposable
+{
+    readonly int employee, company;
+    readonly string code;
+    static readonly DateTime Day = DateTime.Today.AddDays(DateTime.Today.DayOfYear > 1 ? -1 : 0);
+    static string D(DateTime d) => d.ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture);
+
+    public G30SanctionTests()
+    {
+        Dispose();
+        Db.Scalar("insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g30admin', @P, 1, 1)", ("@P", Index.PasswordHash("admin")));
+        code = "G30t" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values('G30t Co', 1, 0); select last_insert_id()"));
+        Db.Scalar("insert into TA_Tbl_ApprovalSettings(CompanyId, OTApproval, Approval) values(@L, 1, 1)", ("@L", company));
+        employee = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Is_Active, SwipeCardNo, Level_Id, OT_Eligible, CompOff_Eligible) " +
+            "values(@C, 'G30t Person', 1, @C, @L, 1, 0); select last_insert_id()", ("@C", code), ("@L", company)));
+    }
+
+    public void Dispose() => Db.Scalar("delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G30t%'; delete from TA_Tbl_Employee where Employee_Code_Id like 'G30t%'; " +
+        "delete from TA_Tbl_ApprovalSettings where CompanyId in (select Level_Id from TA_Tbl_OrgLevel where Level_Name='G30t Co'); delete from TA_Tbl_OrgLevel where Level_Name='G30t Co'; " +
+        "delete from TA_Tbl_Login where Login_Name='g30admin'");
+
+    int Processed(string normOT, DateTime? day = null) => Convert.ToInt32(Db.Scalar("insert into TA_Tbl_ProcessedData(Employee_Code_Id, `Date`, NormOT) values(@C, @D, @N); select last_insert_id()",
+        ("@C", code), ("@D", (day ?? Day).ToString("dd/MM/yyyy")), ("@N", normOT)));
+
+    string Status(int id) => Convert.ToString(Db.Scalar("select OverTimeStatus from TA_Tbl_ProcessedData where Process_Rec_ID=@I", ("@I", id)));
+
+    SiteClient LoggedIn()
+    {
+        var web = new SiteClient();
+        web.Login("g30admin", "admin");
+        web.Fetch("Masters/TA_UI_Master_getOrg.aspx?level=" + company + "&ses=0&ctr=1");
+        return web;
+    }
+
+    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"").Groups[1].Value;
+
+    static string Update(SiteClient web) => Regex.Match(web.Html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">Update<").Groups[1].Value;
+
+    static string Alerts(SiteClient web) => string.Join("|", Regex.Matches(web.Html, "alert\\('([^']*)'").Cast<Match>().Select(m => m.Groups[1].Value));
+
+    string Popup(string page, string type, string status = "Pending") => "Transactions/PopUp/" + page + "?EmpId=" + code + "&EmpName=&EmpCategory=0&EmpType=0&FromDate=" + D(Day) +
+        "&ToDate=" + D(Day) + "&Status=" + status + "&SanctionType=" + type + "&SwipeCard=";
+
+    [Fact]
+    public void SanctionPageOffersTheFiltersAndOpensThePopup()
+    {
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_OverTimeSanction.aspx");
+            Assert.Contains("Overtime Sanction", web.Html);
+            Assert.Contains("OpenOTSanction()", web.Html);
+            Assert.NotEmpty(Field(web, "ddlOTStatus"));
+            Assert.NotEmpty(Field(web, "txtFromDate"));
+        }
+    }
+
+    [Fact]
+    public void OvertimePopupListsTheDayAndApprovesTheTicked()
+    {
+        int id = Processed("2:30");
+        using (var web = LoggedIn())
+        {
+            web.Get(Popup("EmployeeOTSanction.aspx", "OverTime"));
+            Assert.Contains(code, web.Html);
+            Assert.Contains("02:30", web.Html);
+            web.PostBack(null, null, "btn_Approved");
+            Assert.Contains("select a record", Alerts(web));
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "deletethis")] = "on" }, Field(web, "deletethis"));
+            web.PostBack(null, null, "btn_Approved");
+            Assert.Contains("saved", Alerts(web), StringComparison.OrdinalIgnoreCase);
+            Assert.Equal("Approved", Status(id));
+        }
+    }
+
+    [Fact]
+    public void SanctionedHoursMayNotExceedTheComputedOnes()
+    {
+        int id = Processed("2:30");
+        using (var web = LoggedIn())
+        {
+            web.Get(Popup("EmployeeOTSanction.aspx", "OverTime"));
+            web.PostBack(null, null, "grv_EmployeeOTSanction", null, "Edit$0");
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtHoursOT")] = "03:00" }, Update(web));
+            Assert.Contains("cannot be more than the actual hours", Alerts(web));
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtHoursOT")] = "01:15" }, Update(web));
+            Assert.Equal("01:15", Db.Scalar("select NormOT from TA_Tbl_ProcessedData where Process_Rec_ID=@I", ("@I", id)));
+            Assert.Equal("02:30", Db.Scalar("select ActNormOT from TA_Tbl_ProcessedData where Process_Rec_ID=@I", ("@I", id)));
+            Assert.Contains("01:15", web.Html);
+            Assert.Contains("02:30", web.Html);
+        }
+    }
+
+    [Fact]
+    public void OvertimeOrCompOffPopupSavesTheChoiceAndRefusesNeither()
+    {
+        Db.Scalar("update TA_Tbl_Employee set OT_Eligible=0, CompOff_Eligible=1 where Employee_Auto_Id=@E", ("@E", employee));
+        int id = Processed("1:45");
+        using (var web = LoggedIn())
+        {
+            web.Get(Popup("EmployeeOTCompOffSanction.aspx", "OTCompOff"));
+            Assert.Contains("01:45", web.Html);
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "chkChecked")] = "on" }, "btn_Approved");
+            Assert.Contains("Tick overtime or comp-off", Alerts(web));
+            Assert.Equal("Pending", Status(id));
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "chkChecked")] = "on", [Field(web, "chkCompOffSelection")] = "on" }, "btn_Approved");
+            Assert.Contains("saved", Alerts(web), StringComparison.OrdinalIgnoreCase);
+            Assert.Equal("Approved", Status(id));
+            Assert.Equal("0 1", Db.Scalar("select concat(OTSelection, ' ', CompOffSelection) from TA_Tbl_ProcessedData where Process_Rec_ID=@I", ("@I", id)));
+        }
+    }
+
+    DataTable List(string type, string group = "Administrator", int me = 1, string status = "All") =>
+        new OTEventData().SelectOverTimeEmployee(me, Day.AddDays(-1).ToString("yyyy-MM-dd"), Day.ToString("yyyy-MM-dd"), code, "", "", 0, 0, group, "", status, "", company, type).Tables[0];
+
+    [Fact]
+    public void ListsFollowEligibilityStatusAndTheSanctioningAuthority()
+    {
+        Processed("0", Day.AddDays(-1));
+        Processed("1:05");
+        Assert.Single(List("OverTime").Rows.Cast<DataRow>());
+        Assert.Equal("01:05", List("OverTime").Rows[0]["HrsOT"]);
+        Assert.Empty(List("CompOff").Rows.Cast<DataRow>().Where(r => r["Employee_Code_Id"].ToString() == code));
+        Assert.Empty(List("OverTime", "Users", 1).Rows.Cast<DataRow>());
+        Db.Scalar("update TA_Tbl_Employee set Leave_Sanc_Authority=7 where Employee_Auto_Id=@E", ("@E", employee));
+        Assert.Single(List("OverTime", "Users", 7).Rows.Cast<DataRow>());
+        Assert.Empty(List("OverTime", status: "Approved").Rows.Cast<DataRow>());
+    }
+
+    [Fact]
+    public void StatusChangesSkipApprovedAndRejectedDays()
+    {
+        int pending = Processed("2:00"), approved = Processed("2:00", Day.AddDays(-1));
+        Db.Scalar("update TA_Tbl_ProcessedData set OverTimeStatus='Approved' where Process_Rec_ID=@I", ("@I", approved));
+        var table = new DataTable("Table");
+        table.Columns.Add("Process_Rec_ID", typeof(int));
+        table.Rows.Add(pending); table.Rows.Add(approved);
+        var xml = new System.IO.StringWriter();
+        table.WriteXml(xml);
+        new OTEventData().UpdateEmployeeOTStatus("", "Rejected", "1/1/2011", xml.ToString(), 0);
+        Assert.Equal("Rejected", Status(pending));
+        Assert.Equal("Approved", Status(approved));
+    }
+}
