@@ -724,6 +724,13 @@ CREATE TABLE TA_Tbl_TemporaryShiftAllocation (
   PRIMARY KEY (EmployeeId, Year, Month)
 );
 
+-- G29: shift exchanges: two employees swap their shifts of a day (each with the shift he held before; Company_Id: the company level).
+CREATE TABLE TA_Tbl_ShiftExchange (
+  ShiftExchange_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Company_Id INT NOT NULL, Exchange_Date DATE NOT NULL,
+  Employee1_Id INT NOT NULL, Employee1_ShiftId INT NOT NULL, Employee2_Id INT NOT NULL, Employee2_ShiftId INT NOT NULL,
+  Created_By INT NULL, Created_Date DATETIME NULL, YearSettings_Id INT NULL
+);
+
 -- G28: the employees a login chose for a shift allocation or delete (EmpID the auto id, EmployeeId the code).
 CREATE TABLE TA_Tbl_TempShiftAllocation (
   EmpID INT NOT NULL, EmployeeId VARCHAR(50) NOT NULL, EmployeeName VARCHAR(200) NULL, LoginEmployeeId INT NOT NULL,

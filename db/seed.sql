@@ -241,7 +241,7 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
   (29, 2, 'Menu_DataProcess', '../Transactions/TA_UI_Transactions_DataProcess.aspx', 70),
   (178, 2, 'Menu_NonProcessedData', '../Transactions/TA_UI_Transaction_NonProcessedData.aspx', 71),
   (27, 2, 'Menu_MonthClosure', '../Transactions/TA_UI_Transactions_MonthClosure.aspx', 72),
-  (30, 2, 'Menu_YearClosure', '../Transactions/TA_UI_Transactions_YearClosure.aspx', 73),
+  (62, 2, 'Menu_YearClosure', '../Transactions/TA_UI_Transactions_YearClosure.aspx', 73),
   (203, 2, 'Menu_DataReprocessing', '../Transactions/TA_UI_Transaction_DataReprocessing.aspx', 74);
 
 -- G26: manual time entry (26: its page of links) and its sanction (98), under Transactions.
@@ -257,13 +257,13 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (254, 2, 'Menu_CompensationEntry', '../Transactions/TA_UI_Transactions_ManualCompensationEntry.aspx', 32);
 
--- G42: the attendance reports under Reports: raw data (183), monthly attendance (40), worked days (184), employee in-out (105). The detailed
--- attendance report checks page 30, the year closure's row (G32): its page is opened by its address, with that row's right.
+-- G42: the attendance reports under Reports: raw data (183), monthly attendance (40), worked days (184), employee in-out (105), detailed attendance (30).
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (183, 3, 'Menu_Report_RawData', '../Reports/TA_UI_Report_RawData.aspx', 30),
   (40, 3, 'Menu_Report_MonthlyAttendance', '../Reports/TA_UI_Report_MonthlyAttendance.aspx', 31),
   (184, 3, 'Menu_Report_WorkedDays', '../Reports/TA_UI_Report_WorkedDays.aspx', 32),
-  (105, 3, 'Menu_Report_EmployeeInOut', '../Reports/TA_UI_Report_EmployeeInOut.aspx', 33);
+  (105, 3, 'Menu_Report_EmployeeInOut', '../Reports/TA_UI_Report_EmployeeInOut.aspx', 33),
+  (30, 3, 'Menu_Report_DetailAttendance', '../Reports/TA_UI_Report_DetailAttendance.aspx', 34);
 
 -- G25: on-duty entry (173: the add page; the list page is in no part), under Transactions. Its view, sanction view, sanction and bulk approval check 173 and 248.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
@@ -273,6 +273,10 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (24, 2, 'Menu_Transactions_LeaveSanction', '../Transactions/TA_UI_Transactions_LeaveSanction.aspx', 35),
   (260, 2, 'Menu_Transactions_LeaveSanctionAngler', '../Transactions/TA_UI_Transactions_LeaveSanction_Angler.aspx', 36);
+
+-- G20: the mail sent to the applicant when an application is sanctioned.
+INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
+  ('Leave Application Sanction By Reporting to Person', '<p><<lblLeaveApplicationForm>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblApplicationDate>>: <<ApplicationDate>><br/><<lblLeaveType>>: <<LeaveType>><br/><<lblLeaveDate>> <<lblFromDate>>: <<FromDate>> <<FromSession>> <<lblToDate>>: <<ToDate>> <<ToSession>><br/><<lblNumberDaysApplied>>: <<NumberDaysApplied>><br/><<lblStatus>>: <<Status>><br/><<lblreason>>: <<reason>><br/><<lblRemarks>>: <<Remarks>></p><p><font face="Arial" size="2"><a href="<<LinkData>>">Click here for approval</a></font></p>');
 
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)

@@ -87,9 +87,11 @@ public class G20LeaveSanctionTests : IDisposable
             web.Get("Transactions/TA_UI_Transactions_LeaveSanction_Angler.aspx");
             System.IO.File.WriteAllText("/tmp/g20_c.html", web.Url + "\n" + web.Html);
             Assert.Contains("<option value=\"Pending\">Pending</option>", web.Html);
+            // Pending and Forwarded start checked for an authority with applicants.
             var fields = new Dictionary<string, string> { [Field(web, "CbApproved")] = "on", [Field(web, "CBRejected")] = "on" };
             web.PostBack(fields: fields, eventTarget: "ctl00$BodyContentPH$btn_View");
-            Assert.Contains("TA_UI_Transactions_LeaveSanctionView.aspx?LevelId=" + company + "&Status=Approved,Rejected", Uri.UnescapeDataString(web.Url.ToString()));
+            System.IO.File.WriteAllText("/tmp/g20_c.html", web.Url + "\n" + web.Html);
+            Assert.Contains("TA_UI_Transactions_LeaveSanctionView.aspx?LevelId=" + company + "&Status=Approved,Pending,Forwarded,Rejected", Uri.UnescapeDataString(web.Url.ToString()));
         }
     }
 
@@ -117,6 +119,7 @@ public class G20LeaveSanctionTests : IDisposable
         using (var web = LoggedIn())
         {
             web.Get("Transactions/TA_UI_Transactions_LeaveSanctionModify.aspx?LeaveApplication_Id=" + id + "&Status=Pending&LevelId=" + company);
+            System.IO.File.WriteAllText("/tmp/g20_b.html", web.Url + "\n" + web.Html);
             Assert.Contains("G20t wedding", web.Html);
             Assert.Contains(D(from), web.Html);
             web.PostBack(fields: new Dictionary<string, string> { [Field(web, "Status")] = "rbApproved", [Field(web, "txtRemarks")] = "G20t enjoy" }, eventTarget: "ctl00$BodyContentPH$btn_Save");

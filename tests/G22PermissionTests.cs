@@ -123,7 +123,7 @@ public class G22PermissionTests : IDisposable
         {
             Apply(web, fromHour, 0, fromHour + 1, 0);
             web.Get("Transactions/TA_UI_Transactions_LeavePermission.aspx");
-            web.Get("Transactions/TA_UI_Transactions_LeavePermissionView.aspx?Permission_Id=" + LastId()); System.IO.File.WriteAllText("/tmp/g22view.html", web.Html);
+            web.Get("Transactions/TA_UI_Transactions_LeavePermissionView.aspx?Permission_Id=" + LastId());
             Assert.Contains("G22t bank visit", web.Html);
             Assert.Contains(">Approved<", web.Html);
             Assert.Contains(">01:00<", web.Html);
@@ -142,7 +142,7 @@ public class G22PermissionTests : IDisposable
             int id = LastId();
             web.Get("Transactions/TA_UI_Transactions_LeavePermission.aspx");
             web.Get("Transactions/TA_UI_Transactions_LeavePermissionModify.aspx?Permission_Id=" + id);
-            System.IO.File.WriteAllText("/tmp/g22mod0.html", web.Html); web.PostBack(eventTarget: Target(web, "btn_Modify")); System.IO.File.WriteAllText("/tmp/g22mod.html", web.Html);
+            web.PostBack(eventTarget: Target(web, "btn_Modify"));
             Assert.Contains("alert('Cannot modify this permission');", web.Html);
 
             // As if a sanction were pending: the change is saved and shows in the list.

@@ -74,6 +74,19 @@ public class G42AttendanceReportTests : IDisposable
     }
 
     [Fact]
+    public void RawDataReport_OpenedByTheMailScheduleHandsItsFiltersBack()
+    {
+        string code = NewCode();
+        using (var web = LoggedIn())
+        {
+            web.Get("Reports/TA_UI_Report_RawData.aspx?Source=Email");
+            Assert.DoesNotContain("TA_uc_MainMenu1", web.Html);
+            web.PostBack(null, new Dictionary<string, string> { [P + "txtEmployeeId"] = code }, P + "btnSave");
+            Assert.Contains("getElementById('ctl00_BodyContentPH_hdnFilters').value='@FromDate= Duration_From ,@ToDate= Duration_To ,@EmployeeId=" + code + ",", web.Html);
+        }
+    }
+
+    [Fact]
     public void MonthlyAttendance_ShowsTheDayPresent()
     {
         string code = Employee("2001-03-06 09:00", "2001-03-06 17:00");

@@ -12,7 +12,7 @@ public partial class LeaveApplicationEventData
     {
         string levels = (levelId ?? "").Trim();
         if (levels != "" && levels != "0" && !levels.Contains(","))
-            levels = new Rpt_Common().getNodes(Convert.ToInt32(levels), "0");
+            levels = new Rpt_Common().getNodes(Convert.ToInt32(levels), "0") is string nodes && nodes != "" ? nodes : levels;
         if (levels == "0") levels = "";
         string statuses = (status ?? "").Replace("'", "").Trim();
         if (statuses == "All" || statuses == "-Select Status-") statuses = "";

@@ -7,7 +7,7 @@ using DataAccessLayer;
 public partial class ManualEntryEventData
 {
     // A date as the pages hand it: yyyy-MM-dd, the site's dd/MM/yyyy or dd-MMM-yyyy, or M/d/yyyy (a day past the month's end: its last day).
-    internal static DateTime Day(string text)
+    public static DateTime Day(string text)
     {
         string t = (text ?? "").Trim();
         if (t.Contains(" ")) t = t.Substring(0, t.IndexOf(' '));

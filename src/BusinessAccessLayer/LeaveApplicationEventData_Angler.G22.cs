@@ -1,0 +1,20 @@
+using System;
+using System.Data;
+using DataAccessLayer;
+
+/// <summary>G22: the permission pages' mail lookups.</summary>
+public partial class LeaveApplicationEventData_Angler
+{
+    readonly LeaveApplicationEventData leave = new LeaveApplicationEventData();
+
+    public DataTable GetEmailScripts(string scriptName) { return leave.GetEmailScripts(scriptName); }
+
+    public string GetEmployeeName(int employeeId) { return leave.GetEmployeeName(employeeId); }
+
+    /// <summary>The employee's reporting and sanctioning authorities (Reporting_To, Leave_Sanc_Authority) and their names (ReportingToEmployee, SanctioningEmployee).</summary>
+    public DataTable GetApprovalAuthorityIds(int employeeId)
+    {
+        return DBHelper.ExecuteDataTable("select e.Reporting_To, e.Leave_Sanc_Authority, ifnull(r.Employee_Name,'') as ReportingToEmployee, ifnull(s.Employee_Name,'') as SanctioningEmployee " +
+            "from TA_Tbl_Employee e left join TA_Tbl_Employee r on r.Employee_Auto_Id=e.Reporting_To left join TA_Tbl_Employee s on s.Employee_Auto_Id=e.Leave_Sanc_Authority where e.Employee_Auto_Id=@Emp", "@Emp", employeeId);
+    }
+}

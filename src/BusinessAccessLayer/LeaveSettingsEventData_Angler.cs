@@ -1,0 +1,13 @@
+using System;
+using System.Data;
+using DataAccessLayer;
+
+/// <summary>G22: a company's leave settings as the permission view reads them.</summary>
+public partial class LeaveSettingsEventData_Angler
+{
+    /// <summary>The mail ids copied on the company's approved applications (ApprovalCC); no row when the company has no approval settings.</summary>
+    public DataSet GetLeaveSettingsByComId(int companyId)
+    {
+        return DBHelper.ExecuteDataSet("select ifnull(ApprovalCC,'') as ApprovalCC from TA_Tbl_ApprovalSettings where CompanyId=@Company", "@Company", companyId);
+    }
+}
