@@ -278,6 +278,22 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
   ('Leave Application Sanction By Reporting to Person', '<p><<lblLeaveApplicationForm>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblApplicationDate>>: <<ApplicationDate>><br/><<lblLeaveType>>: <<LeaveType>><br/><<lblLeaveDate>> <<lblFromDate>>: <<FromDate>> <<FromSession>> <<lblToDate>>: <<ToDate>> <<ToSession>><br/><<lblNumberDaysApplied>>: <<NumberDaysApplied>><br/><<lblStatus>>: <<Status>><br/><<lblreason>>: <<reason>><br/><<lblRemarks>>: <<Remarks>></p><p><font face="Arial" size="2"><a href="<<LinkData>>">Click here for approval</a></font></p>');
 
+-- G43: the late, early, hours and deviation reports under Reports: late and early entries (37; its late-in and early-exit grids are opened from it),
+-- total late hours (74), less hours worked (127), work hours deviation (161), daily deviation (163).
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (37, 3, 'Menu_Reports_Entries', '../Reports/TA_UI_Report_LateInstance.aspx', 40),
+  (74, 3, 'Menu_Report_TotalHoursList', '../Reports/TA_UI_Report_TotalHoursList.aspx', 41),
+  (127, 3, 'Menu_Report_LessHoursWorked', '../Reports/TA_UI_Report_LessHoursWorked.aspx', 42),
+  (161, 3, 'Menu_Report_DeviatedWorkHours', '../Reports/TA_UI_Report_DeviatedWorkHours.aspx', 43),
+  (163, 3, 'Menu_Report_DailyDeviation', '../Reports/TA_UI_Report_DailyDeviation.aspx', 44);
+
+-- G29: shift exchange (60: its list, linking the add page), shift re-allocation (116), shift export (202), nearest shift allocation (44), under Transactions.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (60, 2, 'Menu_ShiftExchange', '../Transactions/TA_UI_Transaction_ShiftExchangeList.aspx', 11),
+  (116, 2, 'Menu_ShiftReAllocation', '../Transactions/TA_UI_Transactions_ShiftReAllocation.aspx', 12),
+  (202, 2, 'Menu_ShiftExport', '../Transactions/TA_UI_Transaction_ShiftExport.aspx', 13),
+  (44, 2, 'Menu_NearestShiftAllocation', '../Transactions/TA_UI_Transaction_NearestShiftAllocation.aspx', 14);
+
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)
   SELECT 1, Page_Id, 1, 1, 1, 1 FROM TA_Tbl_Page;

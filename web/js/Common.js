@@ -117,3 +117,5 @@ function GethiddenValue() {
 var MsgCheckedOtCompOff = "";
 
 function SetAlert(message) { MsgCheckedOtCompOff = message; }
+// G43: the exception report page's option (0: late entry or early exit, 1: all, 3: early entry or late exit); the page shows every field.
+function Click_Option(option) { }
