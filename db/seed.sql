@@ -277,6 +277,9 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 -- G20: the mail sent to the applicant when an application is sanctioned.
 INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
   ('Leave Application Sanction By Reporting to Person', '<p><<lblLeaveApplicationForm>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblApplicationDate>>: <<ApplicationDate>><br/><<lblLeaveType>>: <<LeaveType>><br/><<lblLeaveDate>> <<lblFromDate>>: <<FromDate>> <<FromSession>> <<lblToDate>>: <<ToDate>> <<ToSession>><br/><<lblNumberDaysApplied>>: <<NumberDaysApplied>><br/><<lblStatus>>: <<Status>><br/><<lblreason>>: <<reason>><br/><<lblRemarks>>: <<Remarks>></p><p><font face="Arial" size="2"><a href="<<LinkData>>">Click here for approval</a></font></p>');
+-- G19: the mail sent when an application is cancelled from the multiple leave view.
+INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
+  ('Leave Cancellation', '<div dir="<<ltr_rtl>>"><p><<lblLeaveApplicationForm>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblDepartment>>: <<Department>><br/><<lblApplicationDate>>: <<ApplicationDate>><br/><<lblStatus>>: <<Status>><br/><<lblReason>>: <<Reason>></p><<divMailThread>></div>');
 
 -- G43: the late, early, hours and deviation reports under Reports: late and early entries (37; its late-in and early-exit grids are opened from it),
 -- total late hours (74), less hours worked (127), work hours deviation (161), daily deviation (163).

@@ -71,6 +71,8 @@ public class Index : Page
                 Session[name] = Convert.ToString(row["Setting_Value"]);
         }
         Session["DateFormat"] = Session["MDateFormat"];
+        // G44: the reports' search start date (the summary and schedule reports read it): the first of this month in the display format.
+        Session["SearchFromDate"] = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).ToString(Convert.ToString(Session["MDateFormat"]) == "" ? "dd-MMM-yyyy" : Convert.ToString(Session["MDateFormat"]), System.Globalization.CultureInfo.InvariantCulture);
         Session["HostServerURL"] = ConfigurationManager.AppSettings["HostServerURL"];
         // The licence gate compares this machine's network address with the licence's.
         Session["localMACAdderssForlic"] = NetworkInterface.GetAllNetworkInterfaces()

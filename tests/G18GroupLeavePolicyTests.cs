@@ -122,6 +122,17 @@ public class G18GroupLeavePolicyTests
         }
     }
 
+    [Fact]
+    public void TheBonusLeavePageNamesItsJobs()
+    {
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_BonusLeaveList.aspx");
+            Assert.Contains("Bonus Leave Allocation", web.Html);
+            Assert.Contains("Bonus Leave Approval", web.Html);
+        }
+    }
+
     // ---- Rules ----
 
     [Fact]

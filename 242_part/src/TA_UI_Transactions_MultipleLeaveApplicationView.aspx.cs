@@ -43,7 +43,7 @@ public partial class Transactions_TA_UI_Transactions_MultipleLeaveApplicationVie
     int iLeaveApplication_Id = 0;
     int iEmployeeID = 0;
 
-    bool blnCheckEmail = false;
+    bool blnCheckEmail = true;
 
     System.Resources.ResourceManager objResourceManager;
     System.Globalization.CultureInfo objCultureInfo;

@@ -12,11 +12,15 @@ public partial class EmployeeEventData
             "where l.Employee_Auto_Id=@E limit 1", "@E", empAutoId));
     }
 
-    /// <summary>Processes the month closure's payroll for the employees of the units (levels) from the processed attendance; returns the summary.</summary>
+    /// <summary>Processes the month closure's payroll for the employees of the units (levels; none or a list of picked employees: the closure's company) from the processed attendance; returns the summary.
+    /// "BindGrid": lists the closure's employees instead (extra1: code part, extra2: name part).</summary>
     public DataSet Select_EmployeeDetailsForMonthClosure(string endPeriod, string levels, string userGroupName, int levelId, int monthClosureId, int userId, int processFlag,
         string type, string employeesXml, string extra1, string extra2)
     {
-        return new MonthClosureEventData().ProcessPayroll(monthClosureId, levels);
+        var closure = new MonthClosureEventData();
+        if (type == "BindGrid") return closure.SelectClosureEmployees(monthClosureId, extra1, extra2);
+        string codes = MonthClosureEventData.EmployeeCodes(employeesXml);
+        return closure.ProcessPayroll(monthClosureId, string.IsNullOrEmpty(levels) || codes != "" ? MonthClosureEventData.ClosureNodes(monthClosureId) : levels, codes);
     }
 }
 

@@ -128,13 +128,14 @@ public partial class MonthClosureEventData
     /// <summary>Minutes of an "h:m" or "h:m:s" text ('0', empty: 0).</summary>
     public const string Minutes = "coalesce(substring_index({0}, ':', 1) * 60 + if({0} like '%:%', substring_index(substring_index({0}, ':', 2), ':', -1), 0), 0)";
 
-    /// <summary>Fills the closure's payroll (per day and per employee of the units) from the processed attendance of its period; returns the summary.</summary>
-    public DataSet ProcessPayroll(int monthClosureId, string levels)
+    /// <summary>Fills the closure's payroll (per day and per employee of the units; codes: only those employees, a comma list) from the processed attendance of its period; returns the summary.</summary>
+    public DataSet ProcessPayroll(int monthClosureId, string levels, string codes = "")
     {
         Func<string, string> m = c => string.Format(Minutes, "p." + c);
         const string from = " from TA_Tbl_MonthClosure mc join TA_Tbl_ProcessedData p on str_to_date(p.`Date`, '%d/%m/%Y') between mc.MonthClosure_StartDate and mc.MonthClosure_EndDate " +
-            "join TA_Tbl_Employee e on e.SwipeCardNo=p.Employee_Code_Id and find_in_set(e.Level_Id, @Nodes) where mc.MonthClosure_Id=@Id";
-        return DBHelper.ExecuteDataSet("delete from TA_Tbl_PayrollDaily where MonthClosure_Id=@Id; delete from TA_Tbl_PayrollSummary where MonthClosure_Id=@Id; " +
+            "join TA_Tbl_Employee e on e.SwipeCardNo=p.Employee_Code_Id and find_in_set(e.Level_Id, @Nodes) where mc.MonthClosure_Id=@Id and (@Codes='' or find_in_set(e.Employee_Code_Id, @Codes))";
+        const string picked = " and (@Codes='' or Employee_Auto_Id in (select Employee_Auto_Id from TA_Tbl_Employee where find_in_set(Employee_Code_Id, @Codes)))";
+        return DBHelper.ExecuteDataSet("delete from TA_Tbl_PayrollDaily where MonthClosure_Id=@Id" + picked + "; delete from TA_Tbl_PayrollSummary where MonthClosure_Id=@Id" + picked + "; " +
             "insert into TA_Tbl_PayrollDaily(MonthClosure_Id, Employee_Auto_Id, Att_Date, Attn_Code, In_Time, Out_Time, WorkedHours, OTMins) " +
             "select @Id, e.Employee_Auto_Id, str_to_date(p.`Date`, '%d/%m/%Y'), p.LeaveType, if(p.InTime like '%:%', timestamp(str_to_date(p.`Date`, '%d/%m/%Y'), p.InTime), null), " +
             "if(p.OutTime like '%:%', timestamp(str_to_date(p.`Date`, '%d/%m/%Y'), p.OutTime), null), round(" + m("HrsWork") + " / 60, 2), " + m("NormOT") + from + "; " +
@@ -142,6 +143,6 @@ public partial class MonthClosureEventData
             "HolidayOTMins, LateMins, EarlyMins) select @Id, e.Employee_Auto_Id, sum(p.LeaveType='P'), sum(p.LeaveType='A'), sum(p.LeaveType='L'), sum(p.LeaveType='WO'), " +
             "sum(p.LeaveType='H'), round(sum(" + m("HrsWork") + ") / 60, 2), sum(" + m("NormOT") + "), sum(" + m("OffOT") + "), sum(" + m("HolOT") + "), sum(" + m("LateIn") + "), " +
             "sum(" + m("EarlyOut") + ")" + from + " group by e.Employee_Auto_Id; " +
-            "select * from TA_Tbl_PayrollSummary where MonthClosure_Id=@Id", "@Id", monthClosureId, "@Nodes", (levels ?? "").Replace(" ", ""));
+            "select * from TA_Tbl_PayrollSummary where MonthClosure_Id=@Id", "@Id", monthClosureId, "@Nodes", (levels ?? "").Replace(" ", ""), "@Codes", codes ?? "");
     }
 }
