@@ -937,6 +937,11 @@ CREATE TABLE TA_Tbl_ManualTimeEntry (
   Onduty_Id INT NULL,
   Sanctioned_By INT NULL, Sanctioned_Date DATETIME NULL, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
+-- G18: the bonus leave quota of an employee in a year.
+CREATE TABLE TA_Tbl_BonusLeave (
+  YearSettings_Id INT NOT NULL, Employee_Auto_Id INT NOT NULL, BonusLeaveQuota INT NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL,
+  PRIMARY KEY (YearSettings_Id, Employee_Auto_Id)
+);
 -- G36: the punches of the mobile clock-in service (Punch_Type 'Shift In' / 'Shift Out'), beside the manual time entries they make.
 CREATE TABLE TA_Tbl_MobileClockInOut (
   MobileClockInOut_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Employee_Code_Id VARCHAR(50) NOT NULL, Punch_Date DATE NOT NULL,
@@ -1001,4 +1006,21 @@ CREATE TABLE TA_Tbl_GroupPolicyEmployee (
 CREATE TABLE TA_Tbl_LateInReason (
   Process_Rec_ID INT NOT NULL PRIMARY KEY, Employee_Auto_Id INT NOT NULL, Reason VARCHAR(500) NOT NULL DEFAULT '',
   Status VARCHAR(20) NOT NULL DEFAULT 'Pending', Modified_Date DATETIME NULL
+);
+-- G33: the employees' monthly salary structure (the payslip report prorates earnings by the paid days) and the payslips saved from that report.
+CREATE TABLE TA_Tbl_EmployeeSalary (
+  Employee_Auto_Id INT NOT NULL PRIMARY KEY, CostToCompany BIGINT NOT NULL DEFAULT 0, BasicSalary BIGINT NOT NULL DEFAULT 0, Dearness_Allowance BIGINT NOT NULL DEFAULT 0,
+  HouseRent_Allowance BIGINT NOT NULL DEFAULT 0, Conveyance_Allowance BIGINT NOT NULL DEFAULT 0, Medical_Allowance BIGINT NOT NULL DEFAULT 0,
+  Children_Education_Allowance BIGINT NOT NULL DEFAULT 0, ProvidentFund BIGINT NOT NULL DEFAULT 0, ESI BIGINT NOT NULL DEFAULT 0, Professional_Tax BIGINT NOT NULL DEFAULT 0,
+  TDSAmount BIGINT NOT NULL DEFAULT 0, Tds_PolicyId INT NOT NULL DEFAULT 0
+);
+CREATE TABLE TA_Tbl_Payslip (
+  Payslip_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Employee_Code_Id VARCHAR(50) NOT NULL, EmployeeName VARCHAR(200) NULL, Designation VARCHAR(200) NULL, Gender VARCHAR(20) NULL,
+  PayslipMonth VARCHAR(20) NOT NULL, PayslipYear VARCHAR(4) NOT NULL, Calender_Days INT NOT NULL DEFAULT 0, Present_Days INT NOT NULL DEFAULT 0, Absent_Days INT NOT NULL DEFAULT 0,
+  Leave_Days INT NOT NULL DEFAULT 0, Weekly_OFF_Days INT NOT NULL DEFAULT 0, Holiday_Days INT NOT NULL DEFAULT 0, LossofPay_Days INT NOT NULL DEFAULT 0, TotalOTHrs VARCHAR(20) NULL,
+  CostToCompany BIGINT NOT NULL DEFAULT 0, BasicSalary BIGINT NOT NULL DEFAULT 0, Dearness_Allowance BIGINT NOT NULL DEFAULT 0, HouseRent_Allowance BIGINT NOT NULL DEFAULT 0,
+  EarnedAmount BIGINT NOT NULL DEFAULT 0, Conveyance_Allowance BIGINT NOT NULL DEFAULT 0, Medical_Allowance BIGINT NOT NULL DEFAULT 0, Children_Education_Allowance BIGINT NOT NULL DEFAULT 0,
+  OA BIGINT NOT NULL DEFAULT 0, Tds_PolicyId INT NOT NULL DEFAULT 0, ProvidentFund BIGINT NOT NULL DEFAULT 0, ESI BIGINT NOT NULL DEFAULT 0, LoanCount BIGINT NOT NULL DEFAULT 0,
+  LoanDueAmount BIGINT NOT NULL DEFAULT 0, TDSAmount BIGINT NOT NULL DEFAULT 0, Professional_Tax BIGINT NOT NULL DEFAULT 0, TotalDeduction BIGINT NOT NULL DEFAULT 0,
+  TotalAdditions BIGINT NOT NULL DEFAULT 0, NetSalary BIGINT NOT NULL DEFAULT 0, UNIQUE KEY (Employee_Code_Id, PayslipMonth, PayslipYear)
 );

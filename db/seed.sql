@@ -224,7 +224,8 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 
 -- G18: group leave policy (108), under Transactions.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
-  (108, 2, 'Menu_GroupLeavePolicy', '../Transactions/TA_UI_Transactions_GroupLeavePolicy.aspx', 21);
+  (108, 2, 'Menu_GroupLeavePolicy', '../Transactions/TA_UI_Transactions_GroupLeavePolicy.aspx', 21),
+  (96, 2, 'Menu_BonusLeaveAllocation', '../Transactions/TA_UI_Transactions_BonusLeaveList.aspx', 22);
 
 -- G22: permission application (23: the list, linking the add, view and modify pages), under Transactions; the mail sent about a permission.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
@@ -265,6 +266,15 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
   (105, 3, 'Menu_Report_EmployeeInOut', '../Reports/TA_UI_Report_EmployeeInOut.aspx', 33),
   (30, 3, 'Menu_Report_DetailAttendance', '../Reports/TA_UI_Report_DetailAttendance.aspx', 34);
 
+-- G44: the overtime (36), summary (118) and system log (265) reports under Reports; the shift report checks page 44 (the nearest shift
+-- allocation's row) and the employee schedule checks none, so their menu rows take ids of their own (1044, 1109).
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (36, 3, 'Menu_Reports_OverTime', '../Reports/TA_UI_Report_OverTime.aspx', 40),
+  (118, 3, 'Report_SummaryReport', '../Reports/TA_UI_Report_Summary.aspx', 41),
+  (265, 3, 'Menu_Report_SystemLogs', '../Reports/TA_UI_Report_SystemLogDetails.aspx', 42),
+  (1044, 3, 'Reports_Shift_ShiftReport', '../Reports/TA_UI_Report_Shift.aspx', 43),
+  (1109, 3, 'Menu_Report_EmployeeSchedule', '../Reports/TA_UI_Report_EmployeeSchedule.aspx', 44);
+
 -- G25: on-duty entry (173: the add page; the list page is in no part), under Transactions. Its view, sanction view, sanction and bulk approval check 173 and 248.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (173, 2, 'UserGroups_ManualODEntry', '../Transactions/TA_UI_Transactions_OnDutyAdd.aspx', 34);
@@ -273,6 +283,11 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (24, 2, 'Menu_Transactions_LeaveSanction', '../Transactions/TA_UI_Transactions_LeaveSanction.aspx', 35),
   (260, 2, 'Menu_Transactions_LeaveSanctionAngler', '../Transactions/TA_UI_Transactions_LeaveSanction_Angler.aspx', 36);
+
+-- G23: permission sanction (25: the filter page; 261: the filter page of the other approval flow, whose sanction page checks 261 too), under Transactions.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (25, 2, 'Menu_Transactions_PermissionSanction', '../Transactions/TA_UI_Transactions_PermissionSanction.aspx', 37),
+  (261, 2, 'Menu_Transactions_PermissionSanctionAngler', '../Transactions/TA_UI_Transactions_PermissionSanction_Angler.aspx', 38);
 
 -- G20: the mail sent to the applicant when an application is sanctioned.
 INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
@@ -297,6 +312,15 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
   (202, 2, 'Menu_ShiftExport', '../Transactions/TA_UI_Transaction_ShiftExport.aspx', 13),
   (44, 2, 'Menu_NearestShiftAllocation', '../Transactions/TA_UI_Transaction_NearestShiftAllocation.aspx', 14);
 
+-- G33: the payroll report (71, as its code checks) and the payslip grid report (322).
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (71, 3, 'Menu_Report_Payroll', '../Reports/TA_UI_Report_PayRoll.aspx', 45),
+  (322, 3, 'Menu_Report_PayrollGrid', '../Reports/TA_UI_Report_PayrollGridReport.aspx', 46);
+
+-- G41: the grid reports page under Reports (its code checks no page: 1054); its employee detail grid checks 232 (row below, without a menu row).
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (1054, 3, 'Report_XtraGrid_ModuleTitle', '../Reports/TA_UI_XtraGridMain.aspx', 47);
+
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)
   SELECT 1, Page_Id, 1, 1, 1, 1 FROM TA_Tbl_Page;
@@ -309,6 +333,8 @@ INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, 
 INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES (1, 69, 1, 1, 1, 1);
 -- G13 (and G12): the rights that the terminal and terminal data type pages check (page 10), without a menu row.
 INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES (1, 10, 1, 1, 1, 1);
+-- G23: the right that the permission sanction list and sanction page check (248, the approvals page).
+INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES (1, 248, 1, 1, 1, 1);
 
 -- G37: the licence mails (to the licence administrators, to the customer, on activation).
 INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
@@ -331,3 +357,5 @@ INSERT INTO TA_Tbl_HelpContent (Help_Title, Help_Content, Help_Order) VALUES
   ('Your calendar', 'The calendar shows your holidays, leave and attendance of each month; a manager also sees the team.', 3);
 -- G27: the manual entry import and export (221: reached from the manual time entry page) have no menu row.
 INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES (1, 221, 1, 1, 1, 1);
+-- G41: the right that the employee detail grid report checks (232), reached from the grid reports page.
+INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES (1, 232, 1, 1, 1, 1);

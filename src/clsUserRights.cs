@@ -3,6 +3,12 @@ public static class clsUserRights
 {
     public const int View = 0;
 
+    /// <summary>The same rights under the name the bonus leave page uses.</summary>
+    public static class enumRights
+    {
+        public const int View = clsUserRights.View;
+    }
+
     /// <summary>G20: page ids by name.</summary>
     public static class enumPageName
     {

@@ -37,6 +37,8 @@ public class G18GroupLeavePolicyTests
 
     static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
+    static string Target(SiteClient web, string id) => Regex.Match(web.Html, "__doPostBack\\((?:'|&#39;)([^'&]*" + id + ")(?:'|&#39;)").Groups[1].Value;
+
     DateTime From => Convert.ToDateTime(Db.Scalar("select From_Date from TA_Tbl_YearSettings where YearSettings_Id=@Y", ("@Y", year)));
     static string D(DateTime d) => d.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
@@ -123,13 +125,36 @@ public class G18GroupLeavePolicyTests
     }
 
     [Fact]
-    public void TheBonusLeavePageNamesItsJobs()
+    public void TheBonusLeavePageLeadsToTheAllocationWhereAQuotaIsSetAndOneBelowTheDaysTakenIsRefused()
     {
-        using (var web = LoggedIn())
+        string code = Convert.ToString(Db.Scalar("select Employee_Code_Id from TA_Tbl_Employee where Employee_Auto_Id=@E", ("@E", employee)));
+        Db.Scalar("delete from TA_Tbl_BonusLeave where Employee_Auto_Id=@E; insert into TA_Tbl_ProcessedData(Employee_Code_Id, `Date`, LeaveType) values(@C, @D, 'BL')",
+            ("@E", employee), ("@C", code), ("@D", From.AddDays(3).ToString("dd/MM/yyyy")));
+        try
         {
-            web.Get("Transactions/TA_UI_Transactions_BonusLeaveList.aspx");
-            Assert.Contains("Bonus Leave Allocation", web.Html);
-            Assert.Contains("Bonus Leave Approval", web.Html);
+            using (var web = LoggedIn())
+            {
+                web.Get("Transactions/TA_UI_Transactions_BonusLeaveList.aspx");
+                Assert.Contains("Bonus Leave Approval", web.Html);
+                web.Get("Transactions/" + Regex.Match(web.Html, "href=\"(TA_UI_Transactions_BonusLeaveAllocation.aspx)\"").Groups[1].Value);
+                web.PostBack(eventTarget: Target(web, "btn_View"));
+                Assert.Contains("alert('Please select a company')", web.Html);
+                web.Fetch("Masters/TA_UI_Master_getOrg.aspx?level=" + unit + "&ses=0&ctr=1");
+                web.PostBack(eventTarget: Target(web, "btn_View"));
+                Assert.Matches(code + "</span></td><td>G18t Emp</td><td>G18t Co</td><td>[^<]*<input[^>]*value=\"0\"[^>]*/></td><td><span[^>]*>1</span>", web.Html);
+                var quota = new Dictionary<string, string> { [Field(web, "txt_BonusLeaveQuota")] = "0" };
+                web.PostBack(null, quota, Target(web, "btn_Save"));
+                Assert.Contains("alert('The bonus leave quota should not be less than the bonus leave taken.')", web.Html);
+                quota[Field(web, "txt_BonusLeaveQuota")] = "5";
+                web.PostBack(null, quota, Target(web, "btn_Save"));
+                Assert.Contains("alert('Bonus leave has been successfully allocated.')", web.Html);
+            }
+            Assert.Equal(5, Convert.ToInt32(Db.Scalar("select BonusLeaveQuota from TA_Tbl_BonusLeave where Employee_Auto_Id=@E and YearSettings_Id=@Y", ("@E", employee), ("@Y", year))));
+            Assert.Equal(0L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_ProcessedData where Employee_Code_Id=@C", ("@C", code))));
+        }
+        finally
+        {
+            Db.Scalar("delete from TA_Tbl_BonusLeave where Employee_Auto_Id=@E; delete from TA_Tbl_ProcessedData where Employee_Code_Id=@C", ("@E", employee), ("@C", code));
         }
     }
 

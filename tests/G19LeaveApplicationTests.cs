@@ -150,6 +150,49 @@ public class G19LeaveApplicationTests : IDisposable
     }
 
     [Fact]
+    public void AnApplicationCancelledFromTheMultipleLeaveViewGivesTheDaysBackAndIsMailed()
+    {
+        // The employee and the authority (reporting and sanctioning) have mail ids: the cancellation goes to the authority.
+        int boss = Insert("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Email_Id) values(@C, 'G19t', 'g19tboss@localhost')", ("@C", "G19tB" + employee));
+        Db.Scalar("update TA_Tbl_Employee set Email_Id='g19t@localhost', Reporting_To=@B, Leave_Sanc_Authority=@B where Employee_Auto_Id=@E", ("@B", boss), ("@E", employee));
+        DateTime start = DateTime.Now.AddSeconds(-2);
+        using (var web = LoggedIn())
+        {
+            Apply(web, 2, 10);
+            int id = Convert.ToInt32(Db.Scalar("select LeaveApp_Id from TA_Tbl_LeaveApplication where Employee_Auto_Id=@E", ("@E", employee)));
+            Db.Scalar("insert into TA_Tbl_LeaveConversation(LeaveApp_Id, Emp_Id, Comments, TimeStamp) values(@Id, @B, 'G19t approved, enjoy', now())", ("@Id", id), ("@B", boss));
+            // The list links here only when the payroll page (185) is installed; the page itself opens from any page of the site (it reads the referrer).
+            var http = (System.Net.Http.HttpClient)typeof(SiteClient).GetField("http", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(web);
+            http.DefaultRequestHeaders.Referrer = new Uri(SiteClient.Base, "Transactions/TA_UI_Transactions_LeaveApplication.aspx");
+            web.Get("Transactions/TA_UI_Transactions_MultipleLeaveApplicationView.aspx?LeaveApplication_Id=" + id);
+            Assert.Contains("G19t family visit", web.Html);
+            Assert.Contains("G19t casual", web.Html);
+            Assert.Contains(D(from), web.Html);
+            Assert.Contains("G19t approved, enjoy", web.Html);
+            // A cancellation needs its reason.
+            web.PostBack(submitButton: Field(web, "btn_Delete"));
+            Assert.Contains("alert('Enter Reason')", web.Html);
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "txtReasonForCancel")] = "G19t plans changed" }, submitButton: Field(web, "btn_Delete"));
+            Assert.Contains("alert('Leave Application Cancelled')", web.Html);
+            web.Get("Transactions/TA_UI_Transactions_LeaveApplication.aspx");
+            Assert.Matches("G19t family visit[\\s\\S]*Cancelled|Cancelled[\\s\\S]*G19t family visit", web.Html);
+        }
+        Assert.Equal("Cancelled", Db.Scalar("select Leave_Status from TA_Tbl_LeaveApplication where Employee_Auto_Id=@E", ("@E", employee)));
+        Assert.Equal(0m, Db.Scalar("select NoOffLeaveAvailed from TA_Tbl_EmpLeaveBalance where Employee_Auto_Id=@E and LeaveType_Id=@T", ("@E", employee), ("@T", leaveType)));
+        string mail = System.IO.Directory.GetFiles(Project(".run/mail")).Where(f => System.IO.File.GetLastWriteTime(f) >= start).Select(System.IO.File.ReadAllText)
+            .FirstOrDefault(m => m.Contains("g19tboss@localhost") && m.Contains("Cancelled"));
+        Assert.NotNull(mail);
+        Db.Scalar("delete from TA_Tbl_LeaveConversation where Comments='G19t approved, enjoy'");
+    }
+
+    static string Project(string path)
+    {
+        for (var dir = new System.IO.DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            if (System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "start.sh"))) return System.IO.Path.Combine(dir.FullName, path);
+        throw new System.IO.DirectoryNotFoundException(path);
+    }
+
+    [Fact]
     public void TheSuperAdministratorsListShowsEveryonesApplications()
     {
         using (var web = LoggedIn())
@@ -244,6 +287,24 @@ public class G19LeaveApplicationTests : IDisposable
         Assert.Equal(0, leave.CheckLeaveApplicationRestrictedHolidays(employee, 77));
         leave.InsertLeaveApplication(employee, Day(from), 77, "Restricted Holiday", Day(from), Day(from), "First half", "Second half", 1, "", 0, "1", "1", "Approved", 0, "");
         Assert.Equal(1, leave.CheckLeaveApplicationRestrictedHolidays(employee, 77));
+    }
+
+    [Fact]
+    public void ALineIsCancelledOnlyForItsOwnPeriodAndCommentsTellWhoMadeThem()
+    {
+        var angler = new LeaveApplicationEventData_Angler();
+        int id = Convert.ToInt32(leave.InsertLeaveApplication(employee, Day(from), leaveType, "Leave", Day(from), Day(to), "First half", "Second half", 2, "", 0, "1", "1", "", 0, "").Tables[0].Rows[0]["LeaveApplicationId"]);
+        Db.Scalar("insert into TA_Tbl_LeaveConversation(LeaveApp_Id, Emp_Id, Comments, TimeStamp) values(@Id, @E, 'G19t mine', now())", ("@Id", id), ("@E", employee));
+        Assert.Equal(0, Convert.ToInt32(angler.GetLeaveConversation(id).Tables[0].Rows[0]["CommentsBy"]));
+        Db.Scalar("delete from TA_Tbl_LeaveConversation where Comments='G19t mine'");
+        var app = angler.SelectLeaveApplication(id);
+        Assert.Equal("Pending", app.Tables[1].Rows[0]["Status"]);
+        Assert.Equal("P", app.Tables[0].Rows[0]["Intimationtype"]);
+        // Another period: nothing is cancelled.
+        Assert.Equal(1, Convert.ToInt32(angler.Delete_LeaveApplication(id, 1, from.AddDays(-5), from.AddDays(-4), "", "", "I").Tables[0].Rows[0]["LeaveCount"]));
+        Assert.Equal(0, Convert.ToInt32(angler.Delete_LeaveApplication(id, 1, from, to, "First half", "Second half", "I").Tables[0].Rows[0]["LeaveCount"]));
+        Assert.Equal("True", angler.SelectLeaveApplicationWithCancellation(id).Tables[0].Rows[0]["IsDeleted"]);
+        Assert.Equal(0, leave.CheckLeaveApplication(employee, Day(from), Day(to)));
     }
 
     [Fact]

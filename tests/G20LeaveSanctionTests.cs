@@ -69,7 +69,6 @@ public class G20LeaveSanctionTests : IDisposable
             web.Get("Transactions/TA_UI_Transactions_LeaveSanction.aspx");
             var fields = new Dictionary<string, string> { [Field(web, "ddlStatus")] = "All", [Field(web, "txtFromDate")] = D(from.AddDays(-1)), [Field(web, "txtToDate")] = D(to.AddDays(1)) };
             web.PostBack(fields: fields, eventTarget: "ctl00$BodyContentPH$btn_View");
-            System.IO.File.WriteAllText("/tmp/g20_a.html", web.Url + "\n" + web.Html);
             Assert.Contains("TA_UI_Transactions_LeaveSanctionView.aspx?LevelId=" + company + "&Status=All", Uri.UnescapeDataString(web.Url.ToString()));
             // Nothing rejected in the period: the page says so.
             web.Get("Transactions/TA_UI_Transactions_LeaveSanction.aspx");
@@ -85,12 +84,10 @@ public class G20LeaveSanctionTests : IDisposable
         using (var web = LoggedIn())
         {
             web.Get("Transactions/TA_UI_Transactions_LeaveSanction_Angler.aspx");
-            System.IO.File.WriteAllText("/tmp/g20_c.html", web.Url + "\n" + web.Html);
             Assert.Contains("<option value=\"Pending\">Pending</option>", web.Html);
             // Pending and Forwarded start checked for an authority with applicants.
             var fields = new Dictionary<string, string> { [Field(web, "CbApproved")] = "on", [Field(web, "CBRejected")] = "on" };
             web.PostBack(fields: fields, eventTarget: "ctl00$BodyContentPH$btn_View");
-            System.IO.File.WriteAllText("/tmp/g20_c.html", web.Url + "\n" + web.Html);
             Assert.Contains("TA_UI_Transactions_LeaveSanctionView.aspx?LevelId=" + company + "&Status=Approved,Pending,Forwarded,Rejected", Uri.UnescapeDataString(web.Url.ToString()));
         }
     }
@@ -119,11 +116,9 @@ public class G20LeaveSanctionTests : IDisposable
         using (var web = LoggedIn())
         {
             web.Get("Transactions/TA_UI_Transactions_LeaveSanctionModify.aspx?LeaveApplication_Id=" + id + "&Status=Pending&LevelId=" + company);
-            System.IO.File.WriteAllText("/tmp/g20_b.html", web.Url + "\n" + web.Html);
             Assert.Contains("G20t wedding", web.Html);
             Assert.Contains(D(from), web.Html);
             web.PostBack(fields: new Dictionary<string, string> { [Field(web, "Status")] = "rbApproved", [Field(web, "txtRemarks")] = "G20t enjoy" }, eventTarget: "ctl00$BodyContentPH$btn_Save");
-            System.IO.File.WriteAllText("/tmp/g20_b.html", web.Url + "\n" + web.Html);
             Assert.Contains("alert('Leave sanction saved", web.Html);
             Assert.Contains("location.replace('TA_UI_Transaction_Sanctions.aspx?Type=Leave')", web.Html);
         }

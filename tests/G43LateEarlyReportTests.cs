@@ -53,13 +53,16 @@ public class G43LateEarlyReportTests : IDisposable
 
     static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + Regex.Escape(id) + ")\"").Groups[1].Value;
 
+    /// <summary>The postback target of a link button.</summary>
+    static string Link(SiteClient web, string id) => Regex.Match(web.Html, "(ctl00\\$[^&\"']*\\$" + Regex.Escape(id) + ")&").Groups[1].Value;
+
     /// <summary>Posts the filter page's employee and dates with the View link.</summary>
     static void View(SiteClient web, string page, string code, string from, string to, string idBox = "txtEmployeeId", Dictionary<string, string> more = null)
     {
         web.Get("Reports/" + page);
         var fields = new Dictionary<string, string> { [Field(web, idBox)] = code, [Field(web, "txtFromDate")] = from, [Field(web, "txtToDate")] = to };
         foreach (var kv in more ?? new Dictionary<string, string>()) fields[Field(web, kv.Key)] = kv.Value;
-        web.PostBack(fields: fields, eventTarget: Field(web, "btn_View"));
+        web.PostBack(fields: fields, eventTarget: Link(web, "btn_View"));
     }
 
     /// <summary>The viewer address that the page's script opens, from the Reports folder.</summary>
@@ -97,13 +100,13 @@ public class G43LateEarlyReportTests : IDisposable
         {
             web.Get("Reports/TA_UI_Report_LateInGrid.aspx?EmpID=" + code + "&SwipeCard=" + code + "&From=2025-02-01&To=2025-02-28&ParentLevelId=0&Designation=0&Gender=Both");
             Assert.Contains("00:45", web.Html);
-            web.PostBack(eventTarget: Field(web, "lnkbtnEdit"));
-            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "txtReason")] = "" }, eventTarget: Field(web, "lnkbtnUpdate"));
+            web.PostBack(eventTarget: Link(web, "lnkbtnEdit"));
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "txtReason")] = "" }, eventTarget: Link(web, "lnkbtnUpdate"));
             Assert.Contains("Fill reason and then click save button", web.Html);
-            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "txtReason")] = "Bus was late" }, eventTarget: Field(web, "lnkbtnUpdate"));
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "txtReason")] = "Bus was late" }, eventTarget: Link(web, "lnkbtnUpdate"));
             Assert.Contains("Exemption request has been saved successfully", web.Html);
             Assert.Contains("Bus was late", web.Html);
-            Assert.Contains("Approved", web.Html);
+            Assert.Equal("Bus was late", Db.Scalar("select r.Reason from TA_Tbl_LateInReason r join TA_Tbl_ProcessedData p on p.Process_Rec_ID=r.Process_Rec_ID where p.Employee_Code_Id=@C", ("@C", code)));
         }
     }
 

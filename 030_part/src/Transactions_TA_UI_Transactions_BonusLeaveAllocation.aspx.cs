@@ -408,7 +408,7 @@ public partial class Transactions_TA_UI_Transactions_BonusLeaveAllocation : Base
                     strPopUpConfiMessage = strPopUpConfiMessage + "alert('" + rm.GetString("Alert_BonusLeaveQuotashouldnotbelessthanBonusLeaveTaken", ci) + "');";
                     strPopUpConfiMessage += "</script>";
 
-                    ((ScriptManager)Master.FindControl("scMaster")).SetFocus(Txt_BonusQuota);
+                    ((ScriptManager)Master.FindControl("scTransaction")).SetFocus(Txt_BonusQuota);
                     ScriptManager.RegisterStartupScript(Page, GetType(), "Alert", strPopUpConfiMessage, false);
 
                     return;

@@ -38,9 +38,9 @@ public partial class Reports_Excel_Export : System.Web.UI.Page
 
         // The report is handed over through session state rather than the query string. Without
         // it, ds stays an empty DataSet, not null, so the export still runs with no data.
-        if (Session["ExportToExcel"] != null)
+        if (Session["Export_ExcelData"] != null)
         {
-            ds = (DataSet)Session["ExportToExcel"];
+            ds = (DataSet)Session["Export_ExcelData"];
         }
         if (ds != null)
         {

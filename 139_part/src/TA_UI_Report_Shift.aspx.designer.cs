@@ -9,11 +9,13 @@ public partial class Reports_TA_UI_Report_Shift
     protected global::System.Web.UI.WebControls.LinkButton btnSave;
     protected global::System.Web.UI.WebControls.LinkButton btn_Export;
     protected global::System.Web.UI.WebControls.LinkButton btn_View;
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl conHeader;
     protected global::System.Web.UI.WebControls.DropDownList ddlDesignation;
     protected global::System.Web.UI.WebControls.DropDownList ddlEmpCatagory;
     protected global::System.Web.UI.WebControls.DropDownList ddlEmpType;
     protected global::System.Web.UI.WebControls.DropDownList ddlGender;
     protected global::System.Web.UI.WebControls.DropDownList ddlShift;
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl divEmployeeDetails;
     protected global::System.Web.UI.WebControls.HiddenField hdnCompanyId1;
     protected global::System.Web.UI.WebControls.HiddenField hdnReportFilters;
     protected global::System.Web.UI.WebControls.Label lblDesignation;
@@ -31,6 +33,8 @@ public partial class Reports_TA_UI_Report_Shift
     protected global::System.Web.UI.WebControls.RadioButtonList rbReportType;
     protected global::System.Web.UI.WebControls.RequiredFieldValidator reqFromDate;
     protected global::System.Web.UI.WebControls.SiteMapPath site;
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl trSave;
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl trView;
     protected global::System.Web.UI.WebControls.TextBox txtEmployeeId;
     protected global::System.Web.UI.WebControls.TextBox txtEmployeeName;
     protected global::System.Web.UI.WebControls.TextBox txtFromDate;

@@ -4,10 +4,12 @@ public partial class Reports_TA_UI_Report_SystemLogDetails
     protected global::System.Web.UI.WebControls.HiddenField Hidden1;
     protected global::System.Web.UI.WebControls.HiddenField Hidden2;
     protected global::System.Web.UI.WebControls.LinkButton btn_View;
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl conHeader;
     protected global::System.Web.UI.WebControls.DropDownList ddlDesignation;
     protected global::System.Web.UI.WebControls.DropDownList ddlEmpCatagory;
     protected global::System.Web.UI.WebControls.DropDownList ddlEmpType;
     protected global::System.Web.UI.WebControls.DropDownList ddlGender;
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl divEmployeeDetails;
     protected global::System.Web.UI.WebControls.Label lblDesignation;
     protected global::System.Web.UI.WebControls.Label lblEmpCategory;
     protected global::System.Web.UI.WebControls.Label lblEmpSwipe;

@@ -407,7 +407,7 @@ public partial class Reports_TA_UI_Report_PayrollGridReport : Base.BasePage
         NPOI.SS.UserModel.ICellStyle styleHeader = null;
 
         NPOI.SS.UserModel.IFont font1 = (HSSFFont)workbook.CreateFont();
-        font1.Boldweight = HSSFFont.BOLDWEIGHT_BOLD;
+        font1.Boldweight = (short)NPOI.SS.UserModel.FontBoldWeight.Bold;
         font1.Color = (short)25;
         font1.FontHeightInPoints = ((short)(10));
 

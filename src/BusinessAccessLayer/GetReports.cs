@@ -310,7 +310,7 @@ public partial class GetReports
 }
 
 /// <summary>G40: the viewer's reports on data the program does not hold yet (punches per day, leave, permission, on-duty and
-/// manual entries, overtime, audit trail, payroll, e-mail schedules): no rows, so the viewer says there is no record; their groups give them their SQL.</summary>
+/// manual entries, audit trail, payroll, e-mail schedules): no rows, so the viewer says there is no record; their groups give them their SQL.</summary>
 public partial class GetReports
 {
     public DataSet SelectWeeklyWorkHours_Angler(string empId, string level, string dtFrom, string dtTo, string empName, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int empAutoId, int parentLevelId, int shft) => NoRows(2);
@@ -324,8 +324,6 @@ public partial class GetReports
     public DataSet SelectPunctuality(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, long empAutoId, int mode) => NoRows();
     public DataSet Select_Graph_Late_PunctualityReport(string empId, string level, string dtFrom, string dtTo, string employeeName, int shft, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int empAutoId) => NoRows();
     public DataSet SelectDiscrepancy(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, long empAutoId, int mode) => NoRows();
-    public DataSet SelectOverTimeCompOff(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string status, string swipeCard, short parentLevelId, int designation, string gender, int empAutoId) => NoRows();
-    public DataSet SelectOverTime(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string status, string swipeCard, short parentLevelId, int designation, string gender, string sanctionType, long empAutoId) => NoRows();
     public DataSet SelectOverTimewithAmountDetails(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string status, string swipeCard, short parentLevelId, int designation, string gender, decimal amount, int empAutoId) => NoRows();
     public DataSet SelectOverTimewithAmountSummary() => NoRows();
     public DataSet SelectLeave(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, string leaveType, string status, int category, int type, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, int empAutoId) => NoRows(2);
@@ -338,7 +336,6 @@ public partial class GetReports
     public DataSet SelectOnDutyEntryReport(string employeeName, string empId, string dtFrom, string dtTo, string level, int category, int type, string userGroupName, string gradeLevel, string status, string swipeCard, short parentLevelId, int designation, string gender, int empAutoId) => NoRows();
     public DataSet SelectAbsent(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, int absentType, long empAutoId, int mode) => NoRows();
     public DataSet SelectCountfactorWorkingdays(string employeeName, string empId, string dtFrom, string dtTo, string level, int category, int type, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, int empAutoId) => NoRows();
-    public DataSet SelectSummaryReport(string date, string userGroupName, short parentLevelId, int shft, int mode, int empAutoId) => NoRows(2);
     public DataSet SelectDetailsReport(string date, string userGroupName, short parentLevelId, int shft, int empAutoId) => NoRows();
     public DataSet SelectReportData(string filters, string reportName, string reportType) => NoRows(2);
 }

@@ -5,9 +5,9 @@ using DataAccessLayer;
 /// <summary>G22: a company's leave settings as the permission view reads them.</summary>
 public partial class LeaveSettingsEventData_Angler
 {
-    /// <summary>The mail ids copied on the company's approved applications (ApprovalCC); no row when the company has no approval settings.</summary>
+    /// <summary>The mail ids copied on the company's approved applications (ApprovalCC) and (G23) whether its approvals need sanction (Approval); no row when the company has no approval settings.</summary>
     public DataSet GetLeaveSettingsByComId(int companyId)
     {
-        return DBHelper.ExecuteDataSet("select ifnull(ApprovalCC,'') as ApprovalCC from TA_Tbl_ApprovalSettings where CompanyId=@Company", "@Company", companyId);
+        return DBHelper.ExecuteDataSet("select ifnull(ApprovalCC,'') as ApprovalCC, Approval from TA_Tbl_ApprovalSettings where CompanyId=@Company", "@Company", companyId);
     }
 }

@@ -72,11 +72,21 @@ public partial class PermissionEventData
             "@Year", int.TryParse(yearSettingsId, out int y) ? (object)y : DBNull.Value, "@By", int.TryParse(modifiedBy, out int b) ? (object)b : DBNull.Value);
     }
 
-    /// <summary>The permission's employee: mail id (emailId), first name and mobile number.</summary>
+    /// <summary>The permission with its employee (mail id emailId, names, mobile number, code, unit...; G23: times as 'yyyy-MM-dd HH:mm:ss').</summary>
     public DataTable GetPermissionByPermissionId(int permissionId)
     {
-        return DBHelper.ExecuteDataTable("select p.Permission_Id, ifnull(e.Email_Id,'') as emailId, e.Employee_Name as Employee_FirstName, ifnull(e.Mobile_Number,'') as Mobile_Number " +
-            "from TA_Tbl_LeavePermission p join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id where p.Permission_Id=@Id", "@Id", permissionId);
+        return PermissionWithEmployee(permissionId, "%H:%i:%s");
+    }
+
+    /// <summary>G23: the permission with its employee, its unit (name, LevelId) and its times in the given MariaDB time format after 'yyyy-MM-dd '.</summary>
+    internal static DataTable PermissionWithEmployee(int permissionId, string timeFormat)
+    {
+        return DBHelper.ExecuteDataTable("select p.Permission_Id, ifnull(e.Email_Id,'') as emailId, e.Employee_Name as Employee_FirstName, ifnull(e.Mobile_Number,'') as Mobile_Number, " +
+            "p.Employee_Auto_Id as Employee_Id, e.Employee_Code_Id, ifnull(e.Employee_LastName,'') as Employee_LastName, ifnull(e.Level_Id,0) as LevelId, ifnull(e.Title_Id,0) as DesignationId, " +
+            "ifnull(l.Level_Name,'') as name, p.Permission_Date, p.Permission_AppliedDate, date_format(p.Permission_FromTime, concat('%Y-%m-%d ', @F)) as Permission_FromTime, " +
+            "date_format(p.Permission_ToTime, concat('%Y-%m-%d ', @F)) as Permission_ToTime, p.Permission_Hours, ifnull(p.Permission_Reason,'') as Permission_Reason, p.Permission_Status, " +
+            "ifnull(p.Remarks,'') as Remarks, p.Is_Deleted as IsDeleted, ifnull(p.Created_By,0) as Emp_Id, p.YearSettings_Id from TA_Tbl_LeavePermission p " +
+            "join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id left join TA_Tbl_OrgLevel l on l.Level_Id=e.Level_Id where p.Permission_Id=@Id", "@Id", permissionId, "@F", timeFormat);
     }
 
     /// <summary>A permission with its employee (Employee_Id, code, names, mail id, unit, designation): times as 'yyyy-MM-dd hh:mm:ss AM'.</summary>

@@ -90,6 +90,12 @@ namespace Base
             StartupScript("<script language='javascript' type='text/javascript'>alert('" + messageContent + "');location.href='" + toPage + "';</script>");
         }
 
+        /// <summary>G33: shows a message box, then closes the report popup (the modal that holds it, else the window).</summary>
+        protected void MessagewithClose(string messageContent)
+        {
+            StartupScript("<script language='javascript' type='text/javascript'>alert('" + messageContent + "');if(parent!==window&&parent.$)parent.$('#myModalReport').modal('hide');else window.close();</script>");
+        }
+
         /// <summary>Shows a message box, then replaces this page in the history by another.</summary>
         protected void MessageWithReplace(string messageContent, string toPage)
         {
