@@ -126,7 +126,7 @@ public partial class MonthClosureEventData
     }
 
     /// <summary>Minutes of an "h:m" or "h:m:s" text ('0', empty: 0).</summary>
-    public const string Minutes = "coalesce(substring_index({0}, ':', 1) * 60 + if({0} like '%:%', substring_index(substring_index({0}, ':', 2), ':', -1), 0), 0)";
+    public const string Minutes = "coalesce(substring_index(nullif({0}, ''), ':', 1) * 60 + if({0} like '%:%', substring_index(substring_index({0}, ':', 2), ':', -1), 0), 0)";
 
     /// <summary>Fills the closure's payroll (per day and per employee of the units; codes: only those employees, a comma list) from the processed attendance of its period; returns the summary.</summary>
     public DataSet ProcessPayroll(int monthClosureId, string levels, string codes = "")
