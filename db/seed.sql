@@ -288,6 +288,10 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (25, 2, 'Menu_Transactions_PermissionSanction', '../Transactions/TA_UI_Transactions_PermissionSanction.aspx', 37),
   (261, 2, 'Menu_Transactions_PermissionSanctionAngler', '../Transactions/TA_UI_Transactions_PermissionSanction_Angler.aspx', 38);
+-- G23: the mails sent when a permission is sanctioned (to the applicant) and when it is forwarded (to the sanctioning authority).
+INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
+  ('Permission Application Sanction By Reporting to Person', '<p><<lblPermissionSanction>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblDepartment>>: <<Department>><br/><<lblPermissionDate>>: <<PermissionDate>><br/><<lblFromTime>>: <<FromTime>><br/><<lblToTime>>: <<ToTime>><br/><<lblNumberOfHoursApplied>>: <<NumberOfHoursApplied>><br/><<lblStatus>>: <<Status>><br/><<lblReason>>: <<Reason>><br/><<lblRemarks>>: <<Remarks>></p><<divMailThread>><p><a href=<<LinkData>>><font face="Arial" size="2">Click here for approval</font></a></p>'),
+  ('Forwarded Permission Application Sanction', '<p><<lblPermissionSanction>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblDepartment>>: <<Department>><br/><<lblPermissionDate>>: <<PermissionDate>><br/><<lblFromTime>>: <<FromTime>><br/><<lblToTime>>: <<ToTime>><br/><<lblNumberOfHoursApplied>>: <<NumberOfHoursApplied>><br/><<lblStatus>>: <<Status>><br/><<lblReason>>: <<Reason>><br/><<lblRemarks>>: <<Remarks>></p><<divMailThread>><p><a href=<<LinkData>>><font face="Arial" size="2">Click here for approval</font></a></p>');
 
 -- G20: the mail sent to the applicant when an application is sanctioned.
 INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
@@ -305,12 +309,10 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
   (161, 3, 'Menu_Report_DeviatedWorkHours', '../Reports/TA_UI_Report_DeviatedWorkHours.aspx', 43),
   (163, 3, 'Menu_Report_DailyDeviation', '../Reports/TA_UI_Report_DailyDeviation.aspx', 44);
 
--- G29: shift exchange (60: its list, linking the add page), shift re-allocation (116), shift export (202), nearest shift allocation (44), under Transactions.
+-- G29: shift exchange (60: its list, linking the add page) and shift export (202), under Transactions.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (60, 2, 'Menu_ShiftExchange', '../Transactions/TA_UI_Transaction_ShiftExchangeList.aspx', 11),
-  (116, 2, 'Menu_ShiftReAllocation', '../Transactions/TA_UI_Transactions_ShiftReAllocation.aspx', 12),
-  (202, 2, 'Menu_ShiftExport', '../Transactions/TA_UI_Transaction_ShiftExport.aspx', 13),
-  (44, 2, 'Menu_NearestShiftAllocation', '../Transactions/TA_UI_Transaction_NearestShiftAllocation.aspx', 14);
+  (202, 2, 'Menu_ShiftExport', '../Transactions/TA_UI_Transaction_ShiftExport.aspx', 13);
 
 -- G33: the payroll report (71, as its code checks) and the payslip grid report (322).
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
