@@ -1005,7 +1005,9 @@ CREATE TABLE TA_Tbl_GroupPolicyEmployee (
 -- G43: the reason an employee gives for a late entry (a processed day) and its sanction status (Pending, Approved ...).
 CREATE TABLE TA_Tbl_LateInReason (
   Process_Rec_ID INT NOT NULL PRIMARY KEY, Employee_Auto_Id INT NOT NULL, Reason VARCHAR(500) NOT NULL DEFAULT '',
-  Status VARCHAR(20) NOT NULL DEFAULT 'Pending', Modified_Date DATETIME NULL
+  Status VARCHAR(20) NOT NULL DEFAULT 'Pending', Modified_Date DATETIME NULL,
+  -- G30: the sanctioning user's remarks on the exemption request (the approvals page).
+  Remarks VARCHAR(500) NULL, Modified_By INT NULL
 );
 -- G33: the employees' monthly salary structure (the payslip report prorates earnings by the paid days) and the payslips saved from that report.
 CREATE TABLE TA_Tbl_EmployeeSalary (

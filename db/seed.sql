@@ -250,9 +250,10 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
   (26, 2, 'Menu_ManualTimeEntry', '../Transactions/TA_UI_Transactions_ManualTimeEntryList.aspx', 30),
   (98, 2, 'Menu_ManualTimeEntrySanction', '../Transactions/TA_UI_Transactions_ManualTimeEntrySanction.aspx', 31);
 
--- G30: the overtime sanction (97), under Transactions.
+-- G30: the overtime sanction (97) and the approvals page (248: pending leave, permission, on-duty and exemption requests), under Transactions.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
-  (97, 2, 'Menu_OverTimeSanction', '../Transactions/TA_UI_Transactions_OverTimeSanction.aspx', 33);
+  (97, 2, 'Menu_OverTimeSanction', '../Transactions/TA_UI_Transactions_OverTimeSanction.aspx', 33),
+  (248, 2, 'Menu_Approvals', '../Transactions/TA_UI_Transaction_Sanctions.aspx', 32);
 
 -- G27: compensation (comp-off credit) entries (254), under Transactions.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
@@ -309,9 +310,11 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
   (161, 3, 'Menu_Report_DeviatedWorkHours', '../Reports/TA_UI_Report_DeviatedWorkHours.aspx', 43),
   (163, 3, 'Menu_Report_DailyDeviation', '../Reports/TA_UI_Report_DailyDeviation.aspx', 44);
 
--- G29: shift exchange (60: its list, linking the add page) and shift export (202), under Transactions.
+-- G29: shift exchange (60: its list, linking the add page), nearest shift allocation (44), shift re-allocation (116) and shift export (202), under Transactions.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (60, 2, 'Menu_ShiftExchange', '../Transactions/TA_UI_Transaction_ShiftExchangeList.aspx', 11),
+  (44, 2, 'Menu_NearestShiftAllocation', '../Transactions/TA_UI_Transaction_NearestShiftAllocation.aspx', 12),
+  (116, 2, 'Menu_ShiftReAllocation', '../Transactions/TA_UI_Transactions_ShiftReAllocation.aspx', 12),
   (202, 2, 'Menu_ShiftExport', '../Transactions/TA_UI_Transaction_ShiftExport.aspx', 13);
 
 -- G33: the payroll report (71, as its code checks) and the payslip grid report (322).

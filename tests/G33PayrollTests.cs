@@ -101,7 +101,7 @@ public class G33PayrollTests : IDisposable
             web.Get(popup);
             web.PostBack(eventTarget: Link(web, "btn_Reprocess"));
             Assert.Contains("Selected employees", web.Html);
-            string box = Regex.Match(web.Html, "name=\"([^\"]*deletethis)\"").Groups[1].Value;
+            string box = Regex.Match(web.Html, "name=\"([^\"]*deletethis)\"(?:(?!</tr>).)*>" + first + "<", RegexOptions.Singleline).Groups[1].Value;
             web.PostBack(fields: new Dictionary<string, string> { [box] = "on" }, eventTarget: box);
             web.PostBack(eventTarget: Link(web, "btn_Reprocess"));
             Assert.Contains("Payroll has been processed.", web.Html);

@@ -147,10 +147,10 @@ public class G41ExportReportTests : IDisposable
     }
 
     [Fact]
-    public void EmployeeGrid_GivesTheGridsColumnsInItsOrder()
+    public void EmployeeGrid_GivesTheGridsColumnsInItsOrder_WhoeverTheLoginIs()
     {
         string code = Employee("Omani");
-        DataTable t = reports.SelectEmployee("", "", code, 0, "", "", 0, 0, "All", "", "", "", "", 0, 0, "Both", 0).Tables[0];
+        DataTable t = reports.SelectEmployee("", "", code, 0, "", "", 0, 0, "All", "", "", "", "", 0, 0, "Both", 1).Tables[0];
         Assert.Equal(new[] { "Employee_Code_Id", "Employee_Name", "Status", "DateofBirth", "Nationality", "Designation", "LevelName", "Date_Of_Joining", "Gender" },
             t.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
         Assert.Equal("Active", t.Rows[0]["Status"]);

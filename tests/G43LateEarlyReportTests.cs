@@ -164,8 +164,8 @@ public class G43LateEarlyReportTests : IDisposable
         {
             View(web, "TA_UI_Report_DeviatedWorkHours.aspx", code, "04-Feb-2025", "08-Feb-2025");
             Assert.Contains("Select Monday in From Date", web.Html);
-            // The page's Monday check reads the weekday from the long date, which the site's en-GB culture does not write: the viewer is opened by its address.
-            web.Get("Reports/TA_UI_Report_ReportViewer.aspx?ReportName=DeviationWorkHours&dtFrom=2025-02-03&dtTo=2025-02-08&empid=" + code + "&EmpName=&Level=&EmpCategory=0&EmpType=0&ParentLevelId=0&SwipeCard=&ReportType=0");
+            View(web, "TA_UI_Report_DeviatedWorkHours.aspx", code, "03-Feb-2025", "08-Feb-2025");
+            web.Get(Opened(web));
             Assert.Contains(code, web.Html);
             Assert.Contains("02:00", web.Html);
         }

@@ -2582,16 +2582,16 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
             Label lblAppliDate = (Label)gdLeaveSanctionView.FindRowCellTemplateControl(e.VisibleIndex, null, "Label1");
             string stringGridAppliDate = Convert.ToDateTime(lblAppliDate.Text).ToString(Session["MDateFormat"].ToString());
             lblAppliDate.Text = stringGridAppliDate;
-            e.Row.Cells[1].Controls.Add(lblAppliDate);
+            e.Row.Cells[2].Controls.Add(lblAppliDate);
             Label lblDuration = (Label)gdLeaveSanctionView.FindRowCellTemplateControl(e.VisibleIndex, null, "Label3");
             string[] strTemp = lblDuration.Text.Split(" - ".ToCharArray());
             string stringduration1 = Convert.ToDateTime(strTemp[0]).ToString(Session["MDateFormat"].ToString());
             string stringduration2 = Convert.ToDateTime(strTemp[3]).ToString(Session["MDateFormat"].ToString());
             lblDuration.Text = stringduration1 + " - " + stringduration2;
-            e.Row.Cells[2].Controls.Add(lblDuration);
+            e.Row.Cells[3].Controls.Add(lblDuration);
 
 
-            Label lblStatus = (Label)e.Row.Cells[1].FindControl("Label1");
+            Label lblStatus = (Label)e.Row.Cells[1].FindControl("Label2");
 
             if (lblStatus.Text == "Approved")
                 lblStatus.Text = rm.GetString("btn_Approved", ci);
@@ -2870,7 +2870,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
             ci = Thread.CurrentThread.CurrentCulture;
            
            
-            string permisAppliedDate=(string) e.GetValue("Permission_AppliedDate");
+            string permisAppliedDate=Convert.ToString(e.GetValue("Permission_AppliedDate"));
 
             string permisFromtime = ((object)e.GetValue("Permission_FromTime")).ToString();
             string permisToTime =((object)e.GetValue("Permission_ToTime")).ToString();

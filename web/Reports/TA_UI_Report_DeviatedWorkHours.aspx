@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Reports_TA_UI_Report_DeviatedWorkHours" MasterPageFile="~/Reports/TA_Page_Template_Rpt.master" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Reports_TA_UI_Report_DeviatedWorkHours" MasterPageFile="~/Reports/TA_Page_Template_Rpt.master" Culture="en-US" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="BodyContentPHRpt" runat="server">
   <h3><asp:Label ID="lblWeeklyWorkHours" runat="server" /></h3><asp:SiteMapPath ID="site" runat="server" />
   <asp:HiddenField ID="Hidden1" runat="server" />
