@@ -575,6 +575,16 @@ CREATE TABLE TA_Tbl_EmpLeaveBalance (
   NoOffLeaveAvailed DECIMAL(6,2) NOT NULL DEFAULT 0,
   PRIMARY KEY (Employee_Auto_Id, LeaveType_Id, YearSettings_Id)
 );
+-- G21: leave encashment entries.
+CREATE TABLE TA_Tbl_Encashment (
+  Encashment_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Employee_Auto_Id INT NOT NULL,
+  LeaveType_Id INT NOT NULL,
+  YearSettings_Id INT NOT NULL,
+  No_Of_Days DECIMAL(6,2) NOT NULL DEFAULT 0,
+  Reason VARCHAR(500) NOT NULL DEFAULT '',
+  Created_Date DATETIME NULL
+);
 CREATE TABLE TA_Tbl_YearClosure (
   Employee_Auto_Id INT NOT NULL,
   LeaveType_Id INT NOT NULL,

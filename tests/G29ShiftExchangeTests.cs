@@ -35,6 +35,7 @@ public class G29ShiftExchangeTests : IDisposable
         "delete a from TA_Tbl_PermanentShiftAllocation a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.EmployeeId where e.Employee_Code_Id like 'G29t%'; " +
         "delete a from TA_Tbl_TemporaryShiftAllocation a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.EmployeeId where e.Employee_Code_Id like 'G29t%'; " +
         "delete a from TA_Tbl_LeaveApplication a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id where e.Employee_Code_Id like 'G29t%'; " +
+        "delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G29t%'; " +
         "delete from TA_Tbl_Employee where Employee_Code_Id like 'G29t%'; delete from TA_Tbl_Shift where Shift_Name like 'G29t%'; delete from TA_Tbl_OrgLevel where Level_Name like 'G29t%'");
 
     public void Dispose()
@@ -44,7 +45,7 @@ public class G29ShiftExchangeTests : IDisposable
     }
 
     static int Employee(string code, string name, int level) =>
-        Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Level_Id, Is_Active, Is_Deleted) values(@C, @N, @L, 1, 0); select last_insert_id()", ("@C", code), ("@N", name), ("@L", level)));
+        Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Level_Id, Is_Active, Is_Deleted, SwipeCardNo) values(@C, @N, @L, 1, 0, @C); select last_insert_id()", ("@C", code), ("@N", name), ("@L", level)));
 
     int Shift(string kind, string start, string end) =>
         Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Shift(Shift_Name, Shift_ShortName, Shift_StartTime, Shift_EndTime, Level_Id) values(@N, '', @S, @E, @L); " +
@@ -201,5 +202,77 @@ public class G29ShiftExchangeTests : IDisposable
         Assert.Equal(0, bl.CheckTempShiftAllocation(emp2, date.Year, date.Month));
         bl.InsertTempShiftAllocation(emp2, date.Year, date.Month, login, "", "");
         Assert.Equal(1, bl.CheckTempShiftAllocation(emp2, date.Year, date.Month));
+    }
+
+    static void Punch(string card, DateTime d, int shiftId, string inTime) =>
+        Db.Scalar("insert into TA_Tbl_ProcessedData(Employee_Code_Id, `Date`, Shift_Id, InTime, OutTime) values(@C, @D, @S, @I, '')",
+            ("@C", card), ("@D", d.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture)), ("@S", shiftId), ("@I", inTime));
+
+    static System.Data.DataTable Nearest(string code, DateTime d, int shift = 0) =>
+        new GetReports().GetNearestShiftDetails_ShiftAllocation(D(d), code, shift, "", 0, 0, "Administrator", "", 0, 0, "Both", 0, D(d)).Tables[0];
+
+    const string NearestPage = "Transactions/TA_UI_Transaction_NearestShiftAllocation.aspx";
+
+    [Fact]
+    public void TheNearestShiftOfALatePunchIsListedAndSavedForTheDay()
+    {
+        int odd = Shift("Odd", "13:07", "21:07");
+        Punch(code1, date, day, "13:06");
+        using (var web = LoggedIn())
+        {
+            web.Get(NearestPage);
+            var f = new Dictionary<string, string> { [Field(web, "txtFromDate")] = D(date), [Field(web, "txtToDate")] = D(date), [Field(web, "txtEmployeeId")] = code1 };
+            web.PostBack(null, f, Link(web, "btn_View"));
+            System.IO.File.WriteAllText("/tmp/g29dbg.html", web.Html);
+            Assert.Contains(code1 + " G29t One " + D(date) + " 13:06 G29Day" + day + " (09:00) G29Odd" + odd + " (13:07)", Text(web));
+            var box = Regex.Match(web.Html, "name=\"([^\"]*chkSelect)\"").Groups[1].Value;
+            web.PostBack(null, new Dictionary<string, string> { [box] = "on", [Field(web, "hdnSelectRow")] = "1" }, Link(web, "btnSave"));
+            Assert.Contains("Nearest shifts saved successfully", Alerts(web));
+        }
+        Assert.Equal(odd, Temp(emp1, date));
+        Assert.Equal(0, Nearest(code1, date).Rows.Count);
+    }
+
+    [Fact]
+    public void SavingWithNoRowTickedIsRefused()
+    {
+        Shift("Odd", "13:07", "21:07");
+        Punch(code1, date, day, "13:06");
+        using (var web = LoggedIn())
+        {
+            web.Get(NearestPage);
+            var f = new Dictionary<string, string> { [Field(web, "txtFromDate")] = D(date), [Field(web, "txtToDate")] = D(date), [Field(web, "txtEmployeeId")] = code1 };
+            web.PostBack(null, f, Link(web, "btn_View"));
+            web.PostBack(null, null, Link(web, "btnSave"));
+            Assert.Contains("Select at least one row", Alerts(web));
+        }
+        Assert.Equal(0, Temp(emp1, date));
+    }
+
+    [Fact]
+    public void APunchNearestItsOwnShiftOrOnAnOtherShiftFilterIsNotListed()
+    {
+        int odd = Shift("Odd", "13:07", "21:07");
+        Punch(code1, date, day, "09:02");
+        Punch(code2, date, late, "13:07");
+        Assert.Equal(0, Nearest(code1, date).Rows.Count);
+        Assert.Equal(odd, Convert.ToInt32(Nearest(code2, date).Rows[0]["ShiftID"]));
+        Assert.Equal(company, Convert.ToInt32(Nearest(code2, date).Rows[0]["CompanyId"]));
+        Assert.Equal(0, Nearest(code2, date, day).Rows.Count);
+        Assert.Equal(1, Nearest(code2, date, late).Rows.Count);
+    }
+
+    [Fact]
+    public void TheTemporaryAllocationGoesBeforeThePermanentOneAndTheSaveSetsTheProcessedShift()
+    {
+        Punch(code1, date, day, "12:58");
+        Assert.Equal(late, Convert.ToInt32(Nearest(code1, date).Rows[0]["ShiftID"]));
+        Set(emp1, date, late, "TA_Tbl_TemporaryShiftAllocation");
+        Assert.Equal(0, Nearest(code1, date).Rows.Count);
+        new ShiftAllocationEvendata().InsertNearestShiftDetails(emp1, date.AddDays(1), day);
+        Assert.Equal(day, Temp(emp1, date.AddDays(1)));
+        Punch(code2, date, day, "12:58");
+        new ShiftAllocationEvendata().InsertNearestShiftDetails(emp2, date, late);
+        Assert.Equal(late, Convert.ToInt32(Db.Scalar("select Shift_Id from TA_Tbl_ProcessedData where Employee_Code_Id=@C", ("@C", code2))));
     }
 }

@@ -151,3 +151,150 @@ public class G30SanctionTests : IDisposable
         Assert.Equal("Approved", Status(approved));
     }
 }
+
+/// <summary>G30: the approvals page (leave, permission, on-duty and exemption requests to sanction, linking their sanction pages) through the site, then its business rules.</summary>
+public class G30ApprovalsTests : IDisposable
+{
+    readonly LeaveApplicationEventData leave = new LeaveApplicationEventData();
+    readonly GetReports reports = new GetReports();
+    readonly int company, approver, applicant, leaveType;
+    readonly string code = "G30a" + Guid.NewGuid().ToString("N").Substring(0, 6);
+    readonly DateTime day = DateTime.Today.AddDays(3);
+
+    public G30ApprovalsTests()
+    {
+        Dispose();
+        company = Insert("insert into TA_Tbl_OrgLevel(Parent_Id, Level_Name, Level_Type) values(0, 'G30a Co', 1)");
+        Db.Scalar("insert into TA_Tbl_ApprovalSettings(CompanyId, LeaveSanction, Approval) values(@C, 1, 1)", ("@C", company));
+        approver = Insert("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Level_Id) values(@C, 'G30a', @L)", ("@C", code + "a"), ("@L", company));
+        applicant = Insert("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Employee_LastName, SwipeCardNo, Level_Id, Reporting_To, Leave_Sanc_Authority) values(@C, 'G30a', 'Applicant', @C, @L, @A, @A)",
+            ("@C", code), ("@L", company), ("@A", approver));
+        Db.Scalar("insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g30appr', @P, @E, 1)", ("@P", Index.PasswordHash("admin")), ("@E", approver));
+        leaveType = Insert("insert into TA_Tbl_LeaveType(LeaveType) values('G30a casual')");
+    }
+
+    public void Dispose() => Db.Scalar("delete a from TA_Tbl_LeaveApplication a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id where e.Employee_Name='G30a'; " +
+        "delete c from TA_Tbl_LeaveConversation c left join TA_Tbl_LeaveApplication a on a.LeaveApp_Id=c.LeaveApp_Id where a.LeaveApp_Id is null; " +
+        "delete p from TA_Tbl_LeavePermission p join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id where e.Employee_Name='G30a'; " +
+        "delete o from TA_Tbl_OnDutyEntry o join TA_Tbl_Employee e on e.Employee_Auto_Id=o.Employee_Auto_Id where e.Employee_Name='G30a'; " +
+        "delete m from TA_Tbl_ManualTimeEntry m join TA_Tbl_Employee e on e.Employee_Auto_Id=m.Employee_Auto_Id where e.Employee_Name='G30a'; " +
+        "delete r from TA_Tbl_LateInReason r join TA_Tbl_Employee e on e.Employee_Auto_Id=r.Employee_Auto_Id where e.Employee_Name='G30a'; " +
+        "delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G30a%'; delete from TA_Tbl_LeaveType where LeaveType='G30a casual'; " +
+        "delete s from TA_Tbl_ApprovalSettings s join TA_Tbl_OrgLevel l on l.Level_Id=s.CompanyId where l.Level_Name='G30a Co'; delete from TA_Tbl_OrgLevel where Level_Name='G30a Co'; " +
+        "delete from TA_Tbl_Employee where Employee_Name='G30a'; delete from TA_Tbl_Login where Login_Name='g30appr'");
+
+    static int Insert(string sql, params (string, object)[] values) => Convert.ToInt32(Db.Scalar(sql + "; select last_insert_id()", values));
+
+    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"").Groups[1].Value;
+
+    int ApplyLeave() => Convert.ToInt32(leave.InsertLeaveApplication(applicant, DateTime.Today.ToShortDateString(), leaveType, "Leave", day.ToShortDateString(), day.ToShortDateString(),
+        "First half", "Second half", 1, "G30a wedding", 0, "1", "1", "", 0, "").Tables[0].Rows[0]["LeaveApplicationId"]);
+
+    // A late day of the applicant (processed yesterday, 25 minutes late) with the reason given for it.
+    int LateRequest(string status = "Pending")
+    {
+        int id = Insert("insert into TA_Tbl_ProcessedData(Employee_Code_Id, `Date`, InTime, LateIn) values(@C, @D, '09:25', '00:25')", ("@C", code), ("@D", DateTime.Today.AddDays(-1).ToString("dd/MM/yyyy")));
+        reports.ReasonEntry_LateIn(id, "G30a bus late", applicant, status);
+        return id;
+    }
+
+    SiteClient LoggedIn()
+    {
+        var web = new SiteClient();
+        web.Login("g30appr", "admin");
+        web.Fetch("Masters/TA_UI_Master_getOrg.aspx?level=" + company + "&ses=0&ctr=1");
+        web.Get("Transactions/TA_UI_Transaction_Sanctions.aspx");
+        return web;
+    }
+
+    // Shows the requests of a kind (radio button) and status.
+    static void View(SiteClient web, string kind, string status) =>
+        web.PostBack(fields: new Dictionary<string, string> { [Field(web, "Sanction")] = kind, [Field(web, "ddlStatus")] = status }, eventTarget: "ctl00$BodyContentPH$btn_View");
+
+    [Fact]
+    public void LeaveApplicationsListWithTheirSanctionPage()
+    {
+        int id = ApplyLeave();
+        using (var web = LoggedIn())
+        {
+            View(web, "rbLeaveApplication", "All");
+            Assert.Contains("TA_UI_Transactions_LeaveSanctionModify.aspx?LeaveApplication_Id=" + id + "&amp;Status=Pending", web.Html);
+            Assert.Contains("G30a Applicant", web.Html);
+            // Nothing rejected: the page says so.
+            View(web, "rbLeaveApplication", "Rejected");
+            Assert.Contains("There is no record", web.Html);
+        }
+    }
+
+    [Fact]
+    public void PendingLeaveIsForwardedInBulk()
+    {
+        int id = ApplyLeave();
+        using (var web = LoggedIn())
+        {
+            View(web, "rbLeaveApplication", "Pending");
+            Assert.Contains("value=\"" + id + "\"", web.Html);
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "hdnSelectRow")] = id.ToString() }, eventTarget: "ctl00$BodyContentPH$btnSaveLeaveSanction");
+            Assert.Contains("TA_UI_Transaction_Sanctions.aspx?Type=Leave", web.Html);
+        }
+        Assert.Equal("Forwarded", Db.Scalar("select Leave_Status from TA_Tbl_LeaveApplication where LeaveApp_Id=@I", ("@I", id)));
+    }
+
+    [Fact]
+    public void PermissionsAndOnDutyListWithTheirSanctionPages()
+    {
+        string d = day.ToString("yyyy-MM-dd");
+        int permission = Convert.ToInt32(new PermissionEventData().InsertPermissionHours(applicant, d, 1, d + " 13:00", d + " 14:30", "G30a dentist", approver.ToString(), "", "Pending", "", "01:30").Tables[0].Rows[0]["Permission_Id"]);
+        int onDuty = Convert.ToInt32(new ManualEntryEventData().InsertOnDutyEntryForTable("I", 0, code, DateTime.Today, 1, 1, d, "10:00", d, "16:00", "G30a visit", "Pending", 1, "", "").Tables[0].Rows[0][0]);
+        using (var web = LoggedIn())
+        {
+            View(web, "rbPermission", "Pending");
+            Assert.Contains("TA_UI_Transactions_PermissionSanctionModify.aspx?Permission_Id=" + permission, web.Html);
+            View(web, "rbOnduty", "All");
+            Assert.Contains("TA_UI_Transactions_OnDutySanctionModify.aspx?ODID=" + onDuty, web.Html);
+        }
+    }
+
+    [Fact]
+    public void ExemptionRequestIsForwardedThenRejected()
+    {
+        int id = LateRequest();
+        using (var web = LoggedIn())
+        {
+            View(web, "rdbLateEntry", "Pending");
+            Assert.Contains("G30a bus late", web.Html);
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "hdnSelectRow")] = id.ToString() }, eventTarget: "ctl00$BodyContentPH$lnkbtnLateSave");
+            Assert.Contains("Exemption request application saved Successfully", web.Html);
+            Assert.Equal("Forwarded", Db.Scalar("select Status from TA_Tbl_LateInReason where Process_Rec_ID=@I", ("@I", id)));
+            web.Get("Transactions/TA_UI_Transaction_Sanctions.aspx");
+            View(web, "rdbLateEntry", "Forwarded");
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "hdnSelectRow")] = id.ToString() }, eventTarget: "ctl00$BodyContentPH$lnkbtnReject");
+        }
+        Assert.Equal("Rejected", Db.Scalar("select Status from TA_Tbl_LateInReason where Process_Rec_ID=@I", ("@I", id)));
+    }
+
+    // The rules of the business methods.
+
+    [Fact]
+    public void AuthoritiesOfAnEmployee()
+    {
+        var row = leave.GetReportingToSanctionAuthorityforID(applicant).Tables[0].Rows[0];
+        Assert.Equal(approver, Convert.ToInt32(row["Reporting_To"]));
+        Assert.Equal(approver, Convert.ToInt32(row["Leave_Sanc_Authority"]));
+        Assert.Equal(0, Convert.ToInt32(leave.GetReportingToSanctionAuthorityforID(approver).Tables[0].Rows[0]["Reporting_To"]));
+    }
+
+    [Fact]
+    public void ExemptionRequestReadsItsDayAndKeepsTheSanction()
+    {
+        int id = LateRequest();
+        var row = reports.GetExemptionRequestUsingID(id).Tables[0].Rows[0];
+        Assert.Equal(applicant, Convert.ToInt32(row["Employee_Id"]));
+        Assert.Equal("00:25", row["LateIn"]);
+        Assert.Equal("Pending", row["status"]);
+        Assert.Equal(DateTime.Today.AddDays(-1), Convert.ToDateTime(row["Process"]));
+        reports.UpdateStatus_ExemptionRequest(id, "Approved", "G30a fine", approver);
+        Assert.Equal("Approved|G30a fine|" + approver, Db.Scalar("select concat(Status,'|',Remarks,'|',Modified_By) from TA_Tbl_LateInReason where Process_Rec_ID=@I", ("@I", id)));
+        Assert.Empty(reports.GetExemptionRequestUsingID(-1).Tables[0].Rows);
+    }
+}

@@ -65,11 +65,15 @@ public partial class LeaveApplicationEventData_Angler
     public DataSet GetRecordsCountLeaveReportingTo(int empAutoId) { return new LeaveApplicationEventData().GetRecordsCountLeaveReportingTo(empAutoId); }
 
     public DataSet GetRecordsCountLeaveSanction(int empAutoId) { return new LeaveApplicationEventData().GetRecordsCountLeaveSanction(empAutoId); }
+
+    public DataSet GetEmployeeGroupName(int empAutoId) { return new LeaveApplicationEventData().GetEmployeeGroupName(empAutoId); }
+
+    public void UpdateProcessedDataFlag(int employeeId, string fromDate, string toDate, int mode) { new LeaveApplicationEventData().UpdateProcessedDataFlag(employeeId, fromDate, toDate, mode); }
 }
 
 public partial class PermissionEventData_Angler
 {
-    /// <summary>The permission with its employee, as the other flow's sanction page reads it: times as 'yyyy-MM-dd hh:mm:ss AM', IsDeleted, the applicant's authority (Emp_Id).</summary>
+    /// <summary>The permission with its employee, as the other flow's sanction page reads it: times as 'yyyy-MM-dd hh:mm:ss AM', IsDeleted, who entered it (Emp_Id).</summary>
     public DataTable GetPermissionByPermissionId(int permissionId) { return PermissionEventData.PermissionWithEmployee(permissionId, "%h:%i:%s %p"); }
 
     public void UpdatePermissionApplicationConversation(int permissionId, string status, int commentsBy, string comments, int employeeId) { data.UpdatePermissionApplicationConversation(permissionId, status, commentsBy, comments, employeeId); }
@@ -79,10 +83,3 @@ public partial class PermissionEventData_Angler
 
 // Namespace that the other flow's sanction page (159) names in its usings; it takes no type from it.
 namespace TimeSheet { }
-
-public partial class LeaveApplicationEventData_Angler
-{
-    public DataSet GetEmployeeGroupName(int empAutoId) { return new LeaveApplicationEventData().GetEmployeeGroupName(empAutoId); }
-
-    public void UpdateProcessedDataFlag(int employeeId, string fromDate, string toDate, int mode) { new LeaveApplicationEventData().UpdateProcessedDataFlag(employeeId, fromDate, toDate, mode); }
-}

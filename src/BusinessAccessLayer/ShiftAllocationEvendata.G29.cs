@@ -44,3 +44,16 @@ public partial class ShiftAllocationEvendata
         return SelectEmployeeForShiftAlloc(empAutoId, nodes, userGroupName, gradeLevel, (empCode ?? "").Trim(), levelId, empName, category, type, 0);
     }
 }
+
+/// <summary>G29: the nearest shift allocation's save.</summary>
+public partial class ShiftAllocationEvendata
+{
+    /// <summary>Allocates the shift to the employee on the day (temporary allocation, which goes before the permanent one) and to the day's processed record.</summary>
+    public void InsertNearestShiftDetails(int empAutoId, DateTime day, int shiftId)
+    {
+        DBHelper.ExecuteNonQuery("insert ignore into TA_Tbl_TemporaryShiftAllocation (EmployeeId, Year, Month) values (@E, @Y, @M); " +
+            "update TA_Tbl_TemporaryShiftAllocation set Day" + day.Day + "Shift=@S where EmployeeId=@E and Year=@Y and Month=@M; " +
+            "update TA_Tbl_ProcessedData set Shift_Id=@S where `Date`=@D and Employee_Code_Id=(select SwipeCardNo from TA_Tbl_Employee where Employee_Auto_Id=@E)",
+            "@E", empAutoId, "@Y", day.Year, "@M", day.Month, "@S", shiftId, "@D", day.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture));
+    }
+}

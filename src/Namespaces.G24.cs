@@ -1,0 +1,2 @@
+// The namespace that the permission bulk sanction page (118) imports; it uses nothing from it.
+namespace Settings { }

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" %><pre><%= Server.HtmlEncode(Convert.ToString(Session["Exception"])) %></pre>
