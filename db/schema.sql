@@ -585,6 +585,10 @@ CREATE TABLE TA_Tbl_Encashment (
   Reason VARCHAR(500) NOT NULL DEFAULT '',
   Created_Date DATETIME NULL
 );
+-- G21: the leave analysis report's notes.
+CREATE TABLE TA_Tbl_LeaveAnalysisNotes (
+  Notes_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Notes_Date DATE NOT NULL, Notes VARCHAR(1000) NOT NULL, Created_By INT NOT NULL DEFAULT 0, Is_Deleted TINYINT(1) NOT NULL DEFAULT 0
+);
 CREATE TABLE TA_Tbl_YearClosure (
   Employee_Auto_Id INT NOT NULL,
   LeaveType_Id INT NOT NULL,

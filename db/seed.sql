@@ -259,6 +259,10 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (254, 2, 'Menu_CompensationEntry', '../Transactions/TA_UI_Transactions_ManualCompensationEntry.aspx', 32);
 
+-- G31: the discrepancy list (222: missing punches of processed days, entered as manual time entries; its popup checks 222 too), under Transactions.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (222, 2, 'Menu_Discrepancy', '../Transactions/TA_UI_Transactions_DiscrepancyList.aspx', 30);
+
 -- G42: the attendance reports under Reports: raw data (183), monthly attendance (40), worked days (184), employee in-out (105), detailed attendance (30).
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (183, 3, 'Menu_Report_RawData', '../Reports/TA_UI_Report_RawData.aspx', 30),
@@ -325,6 +329,13 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 -- G41: the grid reports page under Reports (its code checks no page: 1054); its employee detail grid checks 232 (row below, without a menu row).
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (1054, 3, 'Report_XtraGrid_ModuleTitle', '../Reports/TA_UI_XtraGridMain.aspx', 47);
+
+-- G21: leave encashment (76), under Transactions; the leave application report (242) and leave analysis (82), under Reports
+-- (the bulk approval pages check 24 and 260, G20's rows).
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (76, 2, 'UserGroups_Encashment', '../Transactions/TA_UI_Transaction_Encashment.aspx', 39),
+  (242, 3, 'Menu_Report_LeaveApplication', '../Reports/TA_UI_Report_LeaveApplication_Angler.aspx', 48),
+  (82, 3, 'Menu_Report_LeaveAnalysis', '../Reports/TA_UI_Report_LeaveAnalysis.aspx', 49);
 
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)

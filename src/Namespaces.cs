@@ -192,3 +192,7 @@ namespace Welvelio.Attendance.BusinessAccessLayer
 namespace BusinessAccessLayer.CommonFunctionality
 {
 }
+// G31: the exemption request approval page's import.
+namespace ClsLeaveData
+{
+}

@@ -75,8 +75,12 @@ public class G41ExportReportTests : IDisposable
             web.PostBack(null, null, P + "btnExportToExcel");
             Assert.Contains(code, web.Html);
             Assert.Contains("Kenyan", web.Html);
+        }
+        using (var web = ViewEmployee(code))
+        {
             web.PostBack(null, null, P + "btnExportToResponse");
             Assert.StartsWith("%PDF", web.Html);
+            Assert.Contains(code, web.Html);
         }
     }
 

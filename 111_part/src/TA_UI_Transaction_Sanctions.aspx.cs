@@ -2591,7 +2591,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
             e.Row.Cells[3].Controls.Add(lblDuration);
 
 
-            Label lblStatus = (Label)e.Row.Cells[1].FindControl("Label2");
+            Label lblStatus = (Label)e.Row.Cells[1].FindControl("Label1");
 
             if (lblStatus.Text == "Approved")
                 lblStatus.Text = rm.GetString("btn_Approved", ci);

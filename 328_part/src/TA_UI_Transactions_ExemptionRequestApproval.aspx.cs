@@ -104,7 +104,7 @@ public class Transactions_TA_UI_Transactions_ExemptionRequestApproval : Base.Bas
     protected override void Page_Load(object sender, EventArgs e)
     {
         base.Page_Load(sender, e);
-        if (Session["Edition"].ToString() == "1")
+        if (Convert.ToString(Session["Edition"]) == "1")
         {
             Response.Redirect("TransactionLandingPage.aspx");
         }

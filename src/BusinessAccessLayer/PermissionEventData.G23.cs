@@ -7,7 +7,7 @@ public partial class PermissionEventData
 {
     /// <summary>The permissions (not deleted) of employees in the units (one unit with the units under it, or a list; empty/"0": all), of the statuses ("All"/empty: every status;
     /// a list "A,B"; "Reject" reads "Rejected"), whose day falls in from–to, narrowed by card number, name and code; to (authority &gt; 0) those reporting to or sanctioned by the authority.
-    /// Newest first: Permission_Id, LevelId, Employee_Code_Id, EmployeeName, Permission_AppliedDate, Permission_FromTime, Permission_ToTime, Permission_Hours, Permission_Status.</summary>
+    /// Newest first: Permission_Id, LevelId, Employee_Code_Id, EmployeeName, Permission_AppliedDate, Permission_FromTime, Permission_ToTime, Permission_Hours, Permission_Status, LevelName, Permission_Reason.</summary>
     internal static DataTable SanctionList(int authority, string levelId, string status, string fromDate, string toDate, string card, string name, string code)
     {
         string levels = (levelId ?? "").Trim();
@@ -18,8 +18,8 @@ public partial class PermissionEventData
         if (statuses == "All" || statuses == "-SelectStatus-") statuses = "";
         statuses = string.Join(",", Array.ConvertAll(statuses.Split(','), s => s == "Reject" ? "Rejected" : s));
         return DBHelper.ExecuteDataTable("select p.Permission_Id, ifnull(e.Level_Id,0) as LevelId, e.Employee_Code_Id, trim(concat(e.Employee_Name,' ',ifnull(e.Employee_LastName,''))) as EmployeeName, " +
-            "p.Permission_AppliedDate, p.Permission_FromTime, p.Permission_ToTime, p.Permission_Hours, p.Permission_Status from TA_Tbl_LeavePermission p " +
-            "join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id where p.Is_Deleted=0 and (@Levels='' or find_in_set(e.Level_Id, @Levels)) " +
+            "p.Permission_AppliedDate, p.Permission_FromTime, p.Permission_ToTime, p.Permission_Hours, p.Permission_Status, ifnull(l.Level_Name,'') as LevelName, ifnull(p.Permission_Reason,'') as Permission_Reason from TA_Tbl_LeavePermission p " +
+            "join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id left join TA_Tbl_OrgLevel l on l.Level_Id=e.Level_Id where p.Is_Deleted=0 and (@Levels='' or find_in_set(e.Level_Id, @Levels)) " +
             "and (@Status='' or find_in_set(p.Permission_Status, @Status)) and (@From is null or p.Permission_Date>=@From) and (@To is null or p.Permission_Date<=@To) " +
             "and (@Card='' or e.SwipeCardNo like concat('%',@Card,'%')) and (@Name='' or concat(e.Employee_Name,' ',ifnull(e.Employee_LastName,'')) like concat('%',@Name,'%')) " +
             "and (@Code='' or e.Employee_Code_Id like concat('%',@Code,'%')) and (@Auth=0 or e.Reporting_To=@Auth or e.Leave_Sanc_Authority=@Auth) and p.Employee_Auto_Id<>@Auth " +
