@@ -786,7 +786,9 @@ CREATE TABLE TA_Tbl_ApprovalSettings (
   LeaveSanction TINYINT(1) NOT NULL DEFAULT 0, PermissionSanction TINYINT(1) NOT NULL DEFAULT 0, ManualEntry TINYINT(1) NOT NULL DEFAULT 0,
   ODEntry TINYINT(1) NOT NULL DEFAULT 0, Approval TINYINT(1) NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL,
   -- G22: the mail ids copied on approved applications (';' list).
-  ApprovalCC VARCHAR(500) NULL
+  ApprovalCC VARCHAR(500) NULL,
+  -- G24: the mail ids (';' list) the leave and permission daily report is sent to and copied to.
+  ToMail_DailyReport VARCHAR(500) NULL, CCMail_DailyReport VARCHAR(500) NULL
 );
 
 -- G11: CC mail groups: for a company's (LevelID) designation, the user groups that get a copy of the planned and unplanned

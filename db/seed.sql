@@ -337,6 +337,10 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
   (242, 3, 'Menu_Report_LeaveApplication', '../Reports/TA_UI_Report_LeaveApplication_Angler.aspx', 48),
   (82, 3, 'Menu_Report_LeaveAnalysis', '../Reports/TA_UI_Report_LeaveAnalysis.aspx', 49);
 
+-- G24: the leave and permission daily report under Reports; it checks page 44 (the nearest shift allocation's row), so its menu row takes an id of its own (1226).
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (1226, 3, 'Menu_Report_LeavePermissionDaily', '../Reports/TA_UI_LeavePermissionDailyReport.aspx', 50);
+
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)
   SELECT 1, Page_Id, 1, 1, 1, 1 FROM TA_Tbl_Page;

@@ -28,7 +28,9 @@ public class G27CompensationTests : IDisposable
         Processed(Yesterday, "03:00");
     }
 
-    public void Dispose() => Db.Scalar("delete c from TA_Tbl_Compensation c join TA_Tbl_Employee e on e.Employee_Auto_Id=c.Employee_Auto_Id where e.Employee_Code_Id like 'G27t%'; " +
+    public void Dispose() => Db.Scalar("delete a from TA_Tbl_AttendanceEntry a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id where e.Employee_Code_Id like 'G27t%'; " +
+        "delete m from TA_Tbl_ManualTimeEntry m join TA_Tbl_Employee e on e.Employee_Auto_Id=m.Employee_Auto_Id where e.Employee_Code_Id like 'G27t%'; " +
+        "delete c from TA_Tbl_Compensation c join TA_Tbl_Employee e on e.Employee_Auto_Id=c.Employee_Auto_Id where e.Employee_Code_Id like 'G27t%'; " +
         "delete p from TA_Tbl_EmpLeavePolicy p join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id where e.Employee_Code_Id like 'G27t%'; " +
         "delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G27t%'; delete from TA_Tbl_Employee where Employee_Code_Id like 'G27t%'; " +
         "delete from TA_Tbl_ShiftSettings where CompanyId in (select Level_Id from TA_Tbl_OrgLevel where Level_Name='G27t Co'); " +
@@ -206,5 +208,73 @@ public class G27CompensationTests : IDisposable
             }
         }
         finally { Db.Scalar("delete from TA_Tbl_PermanentShiftAllocation where EmployeeId=@E; delete from TA_Tbl_Shift where Shift_Id=@S", ("@E", employee), ("@S", shift)); }
+    }
+
+    [Fact]
+    public void ExportWritesTheFilteredManualEntries()
+    {
+        Db.Scalar("insert into TA_Tbl_ManualTimeEntry(Employee_Auto_Id, ManualTimeEntry_Date, ManualTimeEntry_InDate, ManualTimeEntry_InTime, ManualTimeEntry_Reason, ManualTimeEntry_Status) " +
+            "values(@E, @D, @D, '09:00:00 AM', 'G27t forgot card', 'Pending')", ("@E", employee), ("@D", Yesterday));
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_ManualEntryExport.aspx");
+            var f = new Dictionary<string, string> { [Field(web, "txtEmployeeId")] = code, [Field(web, "ddlExport")] = "csv", [Field(web, "ddlManualEntryStatus")] = "Pending" };
+            web.PostBack(null, f, Target(web, "btnExport"));
+            Assert.Contains("\"1\",\"" + code + "\",\"G27t Person\"", web.Html);
+            Assert.Contains("G27t forgot card", web.Html);
+            web.Get("Transactions/TA_UI_Transactions_ManualEntryExport.aspx");
+            f = new Dictionary<string, string> { [Field(web, "txtEmployeeId")] = code, [Field(web, "ddlManualEntryStatus")] = "Approved" };
+            web.PostBack(null, f, Target(web, "btnExport"));
+            Assert.Contains("There is no record", Alerts(web));
+        }
+    }
+
+    [Fact]
+    public void ExportQueryFiltersStatusTypeAndDates()
+    {
+        Db.Scalar("insert into TA_Tbl_ManualTimeEntry(Employee_Auto_Id, ManualTimeEntry_Date, ManualTimeEntry_Status, IsOnDuty, IsDeleted) values(@E, @Y, 'Approved', 0, 0), (@E, @T, 'Pending', 1, 1)",
+            ("@E", employee), ("@Y", Yesterday), ("@T", Today));
+        Func<string, string, string, DataTable> export = (status, type, from) => new GetReports().SelectManualTimeEntryExport(1, "", code, from, "", "", 0, 0, "Administrator", "0", status, "", 0, 0, type).Tables[0];
+        Assert.Equal(15, export("All", "Both", "").Columns.Count);
+        Assert.Equal(2, export("All", "Both", "").Rows.Count);
+        Assert.Equal("Deleted", export("Deleted", "Both", "").Rows[0]["Status"]);
+        Assert.Equal("Manual", export("Approved", "Both", "").Rows[0]["Entry Type"]);
+        Assert.Empty(export("Pending", "Both", "").Rows.Cast<DataRow>());
+        Assert.Single(export("All", "OnDuty", "").Rows.Cast<DataRow>());
+        Assert.Single(export("All", "Both", Today.ToString("yyyy-MM-dd")).Rows.Cast<DataRow>());
+    }
+
+    [Fact]
+    public void AttendanceEntrySavesDaysThatMakeTheMonthAndRefusesOthers()
+    {
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_AttendanceEntry.aspx");
+            string grid = Target(web, "btn_View").Replace("btn_View", "grv_AttendenceEntry");
+            var filter = new Dictionary<string, string> { [Field(web, "txtEmployeeId")] = code, [Field(web, "ddlMonth")] = "3", [Field(web, "ddlYear")] = Today.Year.ToString() };
+            web.PostBack(null, filter, Target(web, "btn_View"));
+            Assert.Contains(code, web.Html);
+            web.PostBack(null, null, grid, null, "Edit$0");
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtPresentDays")] = "20", [Field(web, "txtDifferentdays")] = "6" }, grid, null, "Update$0");
+            Assert.Contains("must be 31", Alerts(web));
+            web.PostBack(null, null, grid, null, "Edit$0");
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtPresentDays")] = "25", [Field(web, "txtDifferentdays")] = "6" }, grid, null, "Update$0");
+            Assert.Contains("updated successfully", Alerts(web));
+            Assert.Equal(25m, Convert.ToDecimal(Db.Scalar("select PresentDays from TA_Tbl_AttendanceEntry where Employee_Auto_Id=@E and `Month`=3", ("@E", employee))));
+        }
+    }
+
+    [Fact]
+    public void AttendanceReportKeepsOneRowPerEmployeeMonth()
+    {
+        var ar = new AttendanceEntry();
+        Func<int, DataRow> row = month => ar.GetAttendanceReport("", "", code, 0, 0, 0, "All", month, 2020, "Administrator", "0", 0, "0", 0, 0, "Select").Tables[0].Rows[0];
+        Assert.Equal(0m, Convert.ToDecimal(row(1)["PresentDays"]));
+        Assert.Equal("0", ar.GetAttendanceReport("", "", "", 0, 0, 0, "", 1, 2020, "", "0", 0, employee.ToString(), 28, 3, "Update").Tables[0].Rows[0][0].ToString());
+        ar.GetAttendanceReport("", "", "", 0, 0, 0, "", 1, 2020, "", "0", 0, employee.ToString(), 29, 2, "Update");
+        Assert.Equal(29m, Convert.ToDecimal(row(1)["PresentDays"]));
+        Assert.Equal(2m, Convert.ToDecimal(row(1)["OtherDays"]));
+        Assert.Equal(0m, Convert.ToDecimal(row(2)["PresentDays"]));
+        Assert.Empty(ar.GetAttendanceReport("", "", code, 0, 0, 0, "Female", 1, 2020, "", "0", 0, "0", 0, 0, "Select").Tables[0].Rows.Cast<DataRow>());
     }
 }

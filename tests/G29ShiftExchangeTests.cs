@@ -223,7 +223,6 @@ public class G29ShiftExchangeTests : IDisposable
             web.Get(NearestPage);
             var f = new Dictionary<string, string> { [Field(web, "txtFromDate")] = D(date), [Field(web, "txtToDate")] = D(date), [Field(web, "txtEmployeeId")] = code1 };
             web.PostBack(null, f, "ctl00$BodyContentPH$btn_View");
-            System.IO.File.WriteAllText("/tmp/g29dbg.html", web.Html);
             Assert.Contains(code1 + " G29t One " + D(date) + " 13:06 G29Day" + day + " (09:00) G29Odd" + odd + " (13:07)", Text(web));
             var box = Regex.Match(web.Html, "name=\"([^\"]*chkSelect)\"").Groups[1].Value;
             web.PostBack(null, new Dictionary<string, string> { [box] = "on", [Field(web, "hdnSelectRow")] = "1" }, Link(web, "btnSave"));

@@ -217,7 +217,7 @@ public class G30ApprovalsTests : IDisposable
         int id = ApplyLeave();
         using (var web = LoggedIn())
         {
-            View(web, "rbLeaveApplication", "All"); System.IO.File.WriteAllText("/tmp/g30l.html", web.Html);
+            View(web, "rbLeaveApplication", "All");
             Assert.Contains("TA_UI_Transactions_LeaveSanctionModify.aspx?LeaveApplication_Id=" + id + "&amp;Status=Pending", web.Html);
             Assert.Contains("G30a Applicant", web.Html);
             // Nothing rejected: the page says so.
@@ -232,8 +232,9 @@ public class G30ApprovalsTests : IDisposable
         int id = ApplyLeave();
         using (var web = LoggedIn())
         {
-            View(web, "rbLeaveApplication", "Pending"); System.IO.File.WriteAllText("/tmp/g30p.html", web.Html);
-            Assert.Contains("value=\"" + id + "\"", web.Html);
+            View(web, "rbLeaveApplication", "Pending");
+            Assert.Contains("name=\"chkSelect\" value='" + id + "'", web.Html);
+           
             web.PostBack(fields: new Dictionary<string, string> { [Field(web, "hdnSelectRow")] = id.ToString() }, eventTarget: "ctl00$BodyContentPH$btnSaveLeaveSanction");
             Assert.Contains("TA_UI_Transaction_Sanctions.aspx?Type=Leave", web.Html);
         }
@@ -268,7 +269,7 @@ public class G30ApprovalsTests : IDisposable
             Assert.Equal("Forwarded", Db.Scalar("select Status from TA_Tbl_LateInReason where Process_Rec_ID=@I", ("@I", id)));
             web.Get("Transactions/TA_UI_Transaction_Sanctions.aspx");
             View(web, "rdbLateEntry", "Forwarded");
-            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "hdnSelectRow")] = id.ToString() }, eventTarget: "ctl00$BodyContentPH$lnkbtnReject"); System.IO.File.WriteAllText("/tmp/g30r.html", web.Html);
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "hdnSelectRow")] = id.ToString() }, eventTarget: "ctl00$BodyContentPH$lnkbtnReject");
         }
         Assert.Equal("Rejected", Db.Scalar("select Status from TA_Tbl_LateInReason where Process_Rec_ID=@I", ("@I", id)));
     }

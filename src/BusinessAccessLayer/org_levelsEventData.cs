@@ -129,10 +129,10 @@ public partial class org_levelsEventData
     /// <summary>Finds the units from the top down to a unit, for GetOrgParentLevels.</summary>
     public void GetOrgParentLevels_FromID(int unitId)
     {
-        orgParentLevels = DBHelper.ExecuteDataSet(Chain("TA_Tbl_OrgLevel", "Parent_Id", "Level_Id as Id, Level_Name as Name, Level_Id as LevelID, Parent_Id as ParentId"), "@Id", unitId);
+        orgParentLevels = DBHelper.ExecuteDataSet(Chain("TA_Tbl_OrgLevel", "Parent_Id", "Level_Id as Id, Level_Name as Name, Level_Id as LevelID, Parent_Id as ParentId, Level_Name as LevelName"), "@Id", unitId);
     }
 
-    /// <summary>The units that GetOrgParentLevels_FromID found (Id, Name, LevelID: the id again, ParentId), top first: the first row is the company.</summary>
+    /// <summary>The units that GetOrgParentLevels_FromID found (Id, Name, LevelID: the id again, ParentId, LevelName: the name again), top first: the first row is the company.</summary>
     public DataSet GetOrgParentLevels()
     {
         return orgParentLevels;
