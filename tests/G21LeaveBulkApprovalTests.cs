@@ -76,7 +76,7 @@ public class G21LeaveBulkApprovalTests : IDisposable
             Assert.Contains("G21t Applicant", web.Html);
             // Nothing ticked: the page asks for one.
             web.PostBack(fields: new Dictionary<string, string> { [P + "hdnSelectRow"] = "" }, eventTarget: P + "btnSave");
-            Assert.Contains("alert('" + "Please select", web.Html);
+            Assert.True(web.Html.Contains("alert('Please select any one leave application"), web.Url + " " + string.Join(" | ", Regex.Matches(web.Html, "alert\\([^)]*\\)|Exception[^<]{0,300}").Cast<Match>().Select(m => m.Value)));
             web.PostBack(fields: new Dictionary<string, string> { [P + "hdnSelectRow"] = id.ToString() }, eventTarget: P + "btnSave");
             Assert.True(Status(id) != "Pending", web.Url + " " + string.Join(" | ", Regex.Matches(web.Html, "alert\\([^)]*\\)|Exception[^<]{0,300}").Cast<Match>().Select(m => m.Value)));
         }

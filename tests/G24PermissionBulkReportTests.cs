@@ -70,7 +70,7 @@ public class G24PermissionBulkReportTests : IDisposable
         {
             web.Get("Transactions/TA_UI_Transactions_PermissionBulkSanction.aspx" + Query("Pending"));
             Assert.Contains("G24t Applicant", web.Html);
-            Assert.Contains("value=\"" + id + "\"", web.Html);
+            Assert.Contains("value='" + id + "'", web.Html);
             web.PostBack(eventTarget: "ctl00$BodyContentPH$btnSave");
             Assert.Contains("alert('Please select any one", web.Html);
             Assert.Equal("Pending", Status(id));

@@ -253,6 +253,7 @@ public class G27CompensationTests : IDisposable
             string grid = Target(web, "btn_View").Replace("btn_View", "grv_AttendenceEntry");
             var filter = new Dictionary<string, string> { [Field(web, "txtEmployeeId")] = code, [Field(web, "ddlMonth")] = "3", [Field(web, "ddlYear")] = Today.Year.ToString() };
             web.PostBack(null, filter, Target(web, "btn_View"));
+            System.IO.File.WriteAllText("/tmp/g27att.html", web.Html);
             Assert.Contains(code, web.Html);
             web.PostBack(null, null, grid, null, "Edit$0");
             web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtPresentDays")] = "20", [Field(web, "txtDifferentdays")] = "6" }, grid, null, "Update$0");

@@ -11,6 +11,7 @@ public class G31DiscrepancyTests : IDisposable
 {
     readonly DiscrepancyEventData data = new DiscrepancyEventData();
     readonly int employee, company, shift;
+    const int Terminal = 931031;
     readonly string code;
     static readonly DateTime Day = DateTime.Today.AddDays(-2);
     static string Dmy(DateTime d) => d.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
@@ -26,13 +27,19 @@ public class G31DiscrepancyTests : IDisposable
         shift = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Shift(Shift_Name, Shift_ShortName, Shift_StartTime, Shift_EndTime) values('G31t shift', 'G31', '09:00', '17:00'); select last_insert_id()"));
         employee = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Is_Active, Level_Id) values(@C, 'G31t Person', 1, @L); select last_insert_id()",
             ("@C", code), ("@L", company)));
+        Db.Scalar("update TA_Tbl_Employee set SwipeCardNo=@C where Employee_Auto_Id=@E", ("@C", code), ("@E", employee));
+        Db.Scalar("insert into TA_Tbl_PunchTypes(Terminal_Id, PunchType, `Value`) values(@T, 'In', 'I'), (@T, 'Out', 'O')", ("@T", Terminal));
     }
 
     public void Dispose() => Db.Scalar("delete r from TA_Tbl_LateInReason r join TA_Tbl_Employee e on e.Employee_Auto_Id=r.Employee_Auto_Id where e.Employee_Code_Id like 'G31t%'; " +
         "delete m from TA_Tbl_ManualTimeEntry m join TA_Tbl_Employee e on e.Employee_Auto_Id=m.Employee_Auto_Id where e.Employee_Code_Id like 'G31t%'; " +
-        "delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G31t%'; delete from TA_Tbl_Employee where Employee_Code_Id like 'G31t%'; delete from TA_Tbl_Shift where Shift_Name='G31t shift'; " +
+        "delete from TA_Tbl_RawData where SwipeCardNo like 'G31t%'; delete from TA_Tbl_PunchTypes where Terminal_Id=931031; delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G31t%'; delete from TA_Tbl_Employee where Employee_Code_Id like 'G31t%'; delete from TA_Tbl_Shift where Shift_Name='G31t shift'; " +
         "delete from TA_Tbl_ApprovalSettings where CompanyId in (select Level_Id from TA_Tbl_OrgLevel where Level_Name='G31t Co'); delete from TA_Tbl_OrgLevel where Level_Name='G31t Co'; " +
         "delete from TA_Tbl_Login where Login_Name='g31admin'");
+
+    // The employee's raw in punch on the test terminal.
+    void RawIn(DateTime day, string time) => Db.Scalar("insert into TA_Tbl_RawData(Terminal_Id, SwipeCardNo, PunchTime, PunchValue) values(@T, @C, @P, 'I')",
+        ("@T", Terminal), ("@C", code), ("@P", day.ToString("yyyy-MM-dd") + " " + time));
 
     // A processed day of the test employee with the given punches.
     int Processed(DateTime day, string inTime, string outTime, string lateIn = "0") =>
@@ -87,13 +94,14 @@ public class G31DiscrepancyTests : IDisposable
     public void SaveEntersTheMissingOutPunchAsAManualEntry()
     {
         Processed(Day, "09:00:00", "");
+        RawIn(Day, "09:00:00");
         using (var web = LoggedIn())
         {
             View(web);
             SaveOut(web, "06:00:00 PM");
             Assert.Contains("saved successfully", Alerts(web));
-            var row = Db.Scalar("select concat(ManualTimeEntry_Date,'|',ManualTimeEntry_OutTime,'|',ManualTimeEntry_Status,'|',ManualTimeEntry_Reason) from TA_Tbl_ManualTimeEntry where Employee_Auto_Id=@E", ("@E", employee));
-            Assert.Equal(Day.ToString("yyyy-MM-dd") + "|06:00:00 PM|Approved|G31t forgot to punch", row);
+            var row = Db.Scalar("select concat(ManualTimeEntry_Date,'|',ManualTimeEntry_OutTime,'|',ManualTimeEntry_OutPunchType,'|',ManualTimeEntry_Status,'|',ManualTimeEntry_Reason) from TA_Tbl_ManualTimeEntry where Employee_Auto_Id=@E", ("@E", employee));
+            Assert.Equal(Day.ToString("yyyy-MM-dd") + "|06:00:00 PM|Out|Approved|G31t forgot to punch", row);
         }
     }
 
@@ -101,6 +109,7 @@ public class G31DiscrepancyTests : IDisposable
     public void SaveRefusesAnOutPunchBeforeTheInPunch()
     {
         Processed(Day, "09:00:00", "");
+        RawIn(Day, "09:00:00");
         using (var web = LoggedIn())
         {
             View(web);
@@ -163,6 +172,31 @@ public class G31DiscrepancyTests : IDisposable
         var absent = data.SelectAbsentRecords(from, to, code, 0, "", "0", 0, 0, "Administrator", "", "", 0, company).Tables[0];
         Assert.Equal(none, Convert.ToInt32(absent.Rows.Cast<DataRow>().Single()["CLK_ID"]));
         Assert.Empty(data.SelectDiscrepancyList(from, to, code, 0, "", "0", 0, 0, "Administrator", "", "", 0, company + 100000, 1).Tables[0].Rows);
+    }
+
+    [Fact]
+    public void SaveRefusesAPunchWhoseTerminalHasNoOtherDirection()
+    {
+        Processed(Day, "09:00:00", "");
+        using (var web = LoggedIn())
+        {
+            View(web);
+            SaveOut(web, "06:00:00 PM");
+            Assert.Contains("OUT punch type should be created", Alerts(web));
+        }
+    }
+
+    [Fact]
+    public void PunchTypeOfTheOtherDirectionComesFromTheTerminal()
+    {
+        Assert.Equal("Out", data.CheckPunchTypeForDiscrepancy(Terminal.ToString(), "In"));
+        Assert.Equal("In", data.CheckPunchTypeForDiscrepancy(Terminal.ToString(), "Out"));
+        Assert.Equal("", data.CheckPunchTypeForDiscrepancy(Terminal.ToString(), "Shift In"));
+        Assert.Equal("", data.CheckPunchTypeForDiscrepancy("931032", "In"));
+        RawIn(Day, "09:00:00");
+        Processed(Day, "09:00:00", "");
+        var row = data.SelectDiscrepancyList(Day.ToString("yyyy-MM-dd"), Day.ToString("yyyy-MM-dd"), code, 0, "", "0", 0, 0, "", "", "", 0, 0, 1).Tables[0].Rows[0];
+        Assert.Equal(Terminal + "|In", row["InReaderID"] + "|" + row["InPunchType"]);
     }
 
     [Fact]

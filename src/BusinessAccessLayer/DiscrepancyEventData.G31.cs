@@ -20,9 +20,10 @@ public partial class DiscrepancyEventData
         return DBHelper.ExecuteDataSet("select p.Process_Rec_ID as CLK_ID, p.Employee_Code_Id, e.Employee_Name, e.Employee_Auto_Id as EmployeeAutoId, " +
             "date_format(str_to_date(p.`Date`,'%d/%m/%Y'),'%Y-%m-%d') as ClockDate, p.Shift_Id, s.Shift_Name, time_format(s.Shift_StartTime,'%H:%i:%s') as Shift_StartTime, " +
             "time_format(s.Shift_EndTime,'%H:%i:%s') as Shift_EndTime, concat(date_format(str_to_date(p.`Date`,'%d/%m/%Y'),'%Y-%m-%d'),' ',time_format(s.Shift_StartTime,'%H:%i:%s')) as ShiftInDateTime, " +
-            "'04:00:00' as MaxHoursBeforeShift, '00:00:00' as WeeklyOffStartHours, date_format(str_to_date(p.`Date`,'%d/%m/%Y'),'%Y-%m-%d') as InDate, p.InTime, '' as InPunchType, " +
-            "date_format(str_to_date(p.`Date`,'%d/%m/%Y'),'%Y-%m-%d') as OutDate, p.OutTime, '' as OutPunchType, '' as Reason, if(p.InTime='','I',if(p.OutTime='','O','A')) as DiscrepancyType, " +
-            "'' as InReaderID, '' as OutReaderID, if(exists(select 1 from TA_Tbl_ManualTimeEntry m where m.Employee_Auto_Id=e.Employee_Auto_Id and m.IsDeleted=0 " +
+            "'04:00:00' as MaxHoursBeforeShift, '00:00:00' as WeeklyOffStartHours, date_format(str_to_date(p.`Date`,'%d/%m/%Y'),'%Y-%m-%d') as InDate, p.InTime, " + Raw("In", true) + " as InPunchType, " +
+            "date_format(str_to_date(p.`Date`,'%d/%m/%Y'),'%Y-%m-%d') as OutDate, p.OutTime, " + Raw("Out", true) + " as OutPunchType, '' as Reason, if(p.InTime='','I',if(p.OutTime='','O','A')) as DiscrepancyType, " +
+            Raw("In") + " as InReaderID, " + Raw("Out") + " as OutReaderID, " +
+            "if(exists(select 1 from TA_Tbl_ManualTimeEntry m where m.Employee_Auto_Id=e.Employee_Auto_Id and m.IsDeleted=0 " +
             "and m.ManualTimeEntry_Date=str_to_date(p.`Date`,'%d/%m/%Y')),'Yes','No') as ManualEntryAlreadyExists " +
             "from TA_Tbl_ProcessedData p join TA_Tbl_Employee e on e.Employee_Code_Id=p.Employee_Code_Id join TA_Tbl_Shift s on s.Shift_Id=p.Shift_Id " +
             "where " + where + " and str_to_date(p.`Date`,'%d/%m/%Y') between @F and @T and (@Emp='' or p.Employee_Code_Id=@Emp) and (@Shift=0 or p.Shift_Id=@Shift) " +
@@ -31,6 +32,13 @@ public partial class DiscrepancyEventData
             "order by p.Employee_Code_Id, str_to_date(p.`Date`,'%d/%m/%Y')",
             "@F", fromDate ?? "", "@T", toDate ?? "", "@Emp", employeeCodeId ?? "", "@Shift", shiftId, "@Name", (employeeName ?? "").Replace("''", "'").Replace('%', ' ').Trim(),
             "@Cat", categoryId, "@Type", typeId, "@Card", swipeCard ?? "", "@L", parentLevelId);
+    }
+
+    // The terminal (or its punch type's name) of the employee's raw punch at the day's in or out time ('' when none).
+    static string Raw(string punch, bool type = false)
+    {
+        return "ifnull((select " + (type ? "t.PunchType" : "r.Terminal_Id") + " from TA_Tbl_RawData r " + (type ? "join TA_Tbl_PunchTypes t on t.Terminal_Id=r.Terminal_Id and t.`Value`=r.PunchValue and t.IsDeleted=0 " : "") +
+            "where r.SwipeCardNo=e.SwipeCardNo and r.PunchTime=timestamp(str_to_date(p.`Date`,'%d/%m/%Y'), p." + punch + "Time) limit 1),'')";
     }
 
     /// <summary>Days with one punch of the pair missing (DiscrepancyType I: in missing, O: out missing).</summary>
@@ -55,23 +63,24 @@ public partial class DiscrepancyEventData
         return v == null ? -1 : System.Convert.ToInt32(v);
     }
 
-    /// <summary>The punch types of a direction ("In"/"Out") of a terminal (all terminals when none matches): PunchType_Id ("terminal-type" text), PunchType.</summary>
+    /// <summary>The punch types of a direction ("In"/"Out": names ending so) of a terminal (all terminals when it has none): PunchType_Id ("terminal-type"), PunchType.</summary>
     public DataSet LoadingPunchTypes(string terminalId, string punchType)
     {
-        return DBHelper.ExecuteDataSet("select concat(Terminal_Id,'-',PunchType) as PunchType_Id, PunchType from TA_Tbl_PunchTypes where IsDeleted=0 and `Value` like concat(@P,'%') " +
+        return DBHelper.ExecuteDataSet("select concat(Terminal_Id,'-',PunchType) as PunchType_Id, PunchType from TA_Tbl_PunchTypes where IsDeleted=0 and PunchType like concat('%',@P) " +
             "and (Terminal_Id=@T or not exists(select 1 from TA_Tbl_PunchTypes x where x.IsDeleted=0 and x.Terminal_Id=@T)) order by PunchType", "@T", terminalId ?? "", "@P", punchType ?? "");
     }
 
-    /// <summary>The punch type of the terminal that matches the given one ('' when the punch type master has none).</summary>
+    /// <summary>For a punch's type (In/Out names), the terminal's punch type of the other direction; for "Shift In"/"Shift Out", that type itself ('' when the master has none).</summary>
     public string CheckPunchTypeForDiscrepancy(string terminalId, string punchType)
     {
-        return System.Convert.ToString(DBHelper.ExecuteScalar("select PunchType from TA_Tbl_PunchTypes where IsDeleted=0 and Terminal_Id=@T and PunchType=@P limit 1", "@T", terminalId ?? "", "@P", punchType ?? ""));
+        return System.Convert.ToString(DBHelper.ExecuteScalar("select PunchType from TA_Tbl_PunchTypes where IsDeleted=0 and Terminal_Id=@T and " +
+            "if(@P like 'Shift %', PunchType=@P, PunchType like if(@P like '%Out','%In','%Out')) order by length(PunchType) limit 1", "@T", terminalId ?? "", "@P", punchType ?? ""));
     }
 
-    /// <summary>The terminal of the other direction (Reader_Id) for a terminal.</summary>
+    /// <summary>The terminal (Reader_Id) when it has a punch type of the direction (In/Out).</summary>
     public DataSet SelectMatchingDevice(string terminalId, string direction)
     {
-        return DBHelper.ExecuteDataSet("select Terminal_Id as Reader_Id from TA_Tbl_PunchTypes where IsDeleted=0 and Terminal_Id=@T and `Value` like concat(@P,'%') limit 1", "@T", terminalId ?? "", "@P", direction ?? "");
+        return DBHelper.ExecuteDataSet("select Terminal_Id as Reader_Id from TA_Tbl_PunchTypes where IsDeleted=0 and Terminal_Id=@T and PunchType like concat('%',@P) limit 1", "@T", terminalId ?? "", "@P", direction ?? "");
     }
 
     /// <summary>Saves a discrepancy as the employee's manual time entry (dates MM/dd/yyyy, times as typed; the day is the in date, or the out date).</summary>

@@ -34,7 +34,7 @@ public partial class GetReports
     public DataSet getHeader1_Angler(int levelId)
     {
         DataSet header = new DataSet();
-        header.Tables.Add(getHeader(levelId));
+        header.Tables.Add(getHeader(levelId).Copy());
         return header;
     }
 

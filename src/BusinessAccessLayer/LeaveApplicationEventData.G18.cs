@@ -53,7 +53,9 @@ public partial class LeaveApplicationEventData
     public DataSet GetRemainingNumberOfLeave(string employeeId, int leaveTypeId)
     {
         object year = DBHelper.ExecuteScalar("select ifnull(max(YearSettings_Id),0) from TA_Tbl_YearSettings where Is_Active=1");
-        return GetRemainingNumberOfLeavesForLeaveApplication(System.Convert.ToInt32(employeeId), leaveTypeId, System.Convert.ToInt32(year));
+        DataSet ds = GetRemainingNumberOfLeavesForLeaveApplication(System.Convert.ToInt32(employeeId), leaveTypeId, System.Convert.ToInt32(year));
+        ds.Tables[0].Columns["RemainingNoOfLeaves"].SetOrdinal(0); // G21: the encashment page reads the days as the first column.
+        return ds;
     }
 
     /// <summary>Whether the employee may take the leave type in the period (RemainingNoOfLeaves 'Y'), or 'NoPolicy' when the policy holding the period has no such type.</summary>
