@@ -534,6 +534,11 @@ CREATE TABLE TA_Tbl_LeaveApplication (
 CREATE TABLE TA_Tbl_LeaveConversation (
   Conversation_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LeaveApp_Id INT NOT NULL, Emp_Id INT NOT NULL, Comments VARCHAR(1000) NOT NULL, TimeStamp DATETIME NOT NULL
 );
+-- G20: private notes on a leave application among the authorities (the applicant does not see them), with the mail ids they went to.
+CREATE TABLE TA_Tbl_LeavePrivateNotes (
+  Note_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LeaveApp_Id INT NOT NULL, Notes_By INT NOT NULL, To_MailIds VARCHAR(500) NULL, Cc_MailIds VARCHAR(500) NULL,
+  Notes VARCHAR(1000) NOT NULL, TimeStamp DATETIME NOT NULL
+);
 -- G19: mails about applications that could not be sent, kept to be sent again.
 CREATE TABLE TA_Tbl_EmailTrigger (
   Trigger_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Application_Id INT NOT NULL, From_Id VARCHAR(200) NULL, To_Id VARCHAR(200) NULL, CC_Id VARCHAR(200) NULL,

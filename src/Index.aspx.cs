@@ -50,6 +50,8 @@ public class Index : Page
         Session["UserGroupName"] = user["GroupName"];
         // G20: the group's special rights (True/False), as the gate keeps them; the sanction pages read them.
         Session["HasSpecialRights"] = Convert.ToString(new cls_Common().SelectGroupName(Convert.ToInt32(user["UserGroup_Id"])).Tables[0].Rows[0]["hasSpecialRights"]);
+        // G20: whether the group may approve leave of past days (True/False); the sanction pages read it.
+        Session["AllowLeaveApprovalPastEntry"] = Convert.ToString(Convert.ToBoolean(DataAccessLayer.DBHelper.ExecuteScalar("select Allow_LeaveApproval_PastEntry from TA_Tbl_UserGroup where UserGroup_Id=@Id", "@Id", user["UserGroup_Id"])));
         Session["GradeLevel"] = Convert.ToString(user["Grade_Level"]);
         Session["loginEmailId"] = Convert.ToString(user["Email_Id"]);
         Session["LoginEmailId"] = Convert.ToString(user["Email_Id"]);

@@ -27,7 +27,8 @@ public class G20LeaveSanctionTests : IDisposable
     public void Dispose() => Clear();
 
     static void Clear() =>
-        Db.Scalar("delete c from TA_Tbl_LeaveConversation c join TA_Tbl_LeaveApplication a on a.LeaveApp_Id=c.LeaveApp_Id join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id where e.Employee_Name='G20t'; " +
+        Db.Scalar("delete n from TA_Tbl_LeavePrivateNotes n join TA_Tbl_LeaveApplication a on a.LeaveApp_Id=n.LeaveApp_Id join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id where e.Employee_Name='G20t'; " +
+            "delete c from TA_Tbl_LeaveConversation c join TA_Tbl_LeaveApplication a on a.LeaveApp_Id=c.LeaveApp_Id join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id where e.Employee_Name='G20t'; " +
             "delete a from TA_Tbl_LeaveApplication a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id where e.Employee_Name='G20t'; " +
             "delete b from TA_Tbl_EmpLeaveBalance b join TA_Tbl_Employee e on e.Employee_Auto_Id=b.Employee_Auto_Id where e.Employee_Name='G20t'; " +
             "delete from TA_Tbl_LeaveType where LeaveType like 'G20t%'; " +
@@ -140,7 +141,66 @@ public class G20LeaveSanctionTests : IDisposable
         Assert.Equal("Pending", Status(id));
     }
 
+    [Fact]
+    public void TheOtherFlowsSanctionPageOpensFromTheListAndApproves()
+    {
+        int id = Apply();
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_LeaveSanctionView_Angler.aspx?LevelId=" + company + "&Status=Pending&From_Date=" + D(from) + "&To_Date=" + D(to));
+            web.Get("Transactions/" + Regex.Match(web.Html, "href='(TA_UI_Transactions_LeaveSanctionModify_Angler.aspx\\?LeaveApplication_Id=" + id + ")'").Groups[1].Value);
+            Assert.Contains("G20t wedding", web.Html);
+            Assert.Contains(from.ToString("dd-MMM-yyyy"), web.Html);
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "Status")] = "rbApproved", [Field(web, "txtRemarks")] = "G20t approved" }, eventTarget: "ctl00$BodyContentPH$btn_Save");
+            Assert.Contains("alert('Leave Application saved", web.Html);
+            Assert.Equal("Approved", Status(id));
+            web.Get("Transactions/TA_UI_Transactions_LeaveSanctionView_Angler.aspx?LevelId=" + company + "&Status=Approved&From_Date=" + D(from) + "&To_Date=" + D(to));
+            Assert.Contains("LeaveApplication_Id=" + id + "'>G20t Applicant</a>", web.Html);
+        }
+        Assert.Equal("G20t approved", Db.Scalar("select Comments from TA_Tbl_LeaveConversation where LeaveApp_Id=@Id", ("@Id", id)));
+    }
+
+    [Fact]
+    public void ThePlannedLeaveOfPastDaysIsNotApprovedWithoutTheGroupsRight()
+    {
+        int id = Apply("G20t past", DateTime.Today.AddDays(-2));
+        Db.Scalar("update TA_Tbl_LeaveApplication set Application_Date=@D where LeaveApp_Id=@Id", ("@D", DateTime.Today.AddDays(-5)), ("@Id", id));
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_LeaveSanctionModify_Angler.aspx?LeaveApplication_Id=" + id);
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "Status")] = "rbApproved", [Field(web, "txtRemarks")] = "G20t late" }, eventTarget: "ctl00$BodyContentPH$btn_Save");
+            Assert.Contains("Leave Approvals should not be done for past days", web.Html);
+        }
+        Assert.Equal("Pending", Status(id));
+    }
+
     // The rules of the business methods.
+
+    [Fact]
+    public void PrivateNotesAreKeptNewestFirstAndLeaveTheStatus()
+    {
+        int id = Apply();
+        var angler = new LeaveApplicationEventData_Angler();
+        angler.UpdateLeaveApplicationPrivateNotes(id, "", approver, "G20t first", approver, "a@x.org", "");
+        angler.UpdateLeaveApplicationPrivateNotes(id, "", approver, "G20t second", approver, "b@x.org", "c@x.org");
+        var notes = angler.GetLeavePrivateNotes(id).Tables[0];
+        Assert.Equal(2, notes.Rows.Count);
+        Assert.Equal("G20t second|c@x.org|" + approver, notes.Rows[0]["Notes"] + "|" + notes.Rows[0]["CcMailIds"] + "|" + notes.Rows[0]["NotesBy"]);
+        Assert.Equal("Pending", Status(id));
+    }
+
+    [Fact]
+    public void TheIntimationIsPlannedBeforeTheFirstDayWithIntimationOnItWithoutAfter()
+    {
+        int id = Apply();
+        var angler = new LeaveApplicationEventData_Angler();
+        Func<string> intimation = () => Convert.ToString(angler.GetLeaveApplicationByLeaveApplicationId(id).Rows[0]["IntimationType"]);
+        Assert.Equal("P", intimation());
+        Db.Scalar("update TA_Tbl_LeaveApplication set Application_Date=From_Date where LeaveApp_Id=@Id", ("@Id", id));
+        Assert.Equal("UP-WI", intimation());
+        Db.Scalar("update TA_Tbl_LeaveApplication set Application_Date=From_Date + interval 1 day where LeaveApp_Id=@Id", ("@Id", id));
+        Assert.Equal("UP-WOI", intimation());
+    }
 
     [Fact]
     public void TheListHoldsOnlyWhatTheAuthoritySanctionsInTheUnitsStatusesAndPeriod()

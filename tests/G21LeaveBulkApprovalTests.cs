@@ -48,7 +48,8 @@ public class G21LeaveBulkApprovalTests : IDisposable
     /// <summary>An application of the applicant, applied on the day given (today when none), for from–to.</summary>
     int Apply(DateTime start, DateTime end, DateTime? applied = null, string status = "Pending")
     {
-        return Insert("insert into TA_Tbl_LeaveApplication(Employee_Auto_Id, LeaveType_Id, From_Date, To_Date, No_Of_Days, Application_Date, Leave_Status, Reason) values(@E, @T, @F, @To, @N, @A, @S, 'G21t')",
+        return Insert("insert into TA_Tbl_LeaveApplication(Employee_Auto_Id, LeaveType_Id, From_Date, To_Date, No_Of_Days, Application_Date, Leave_Status, Reason, YearSettings_Id) " +
+            "select @E, @T, @F, @To, @N, @A, @S, 'G21t', max(YearSettings_Id) from TA_Tbl_YearSettings where Is_Active=1",
             ("@E", applicant), ("@T", leaveType), ("@F", start), ("@To", end), ("@N", (end - start).TotalDays + 1), ("@A", applied ?? DateTime.Today), ("@S", status));
     }
 
@@ -76,7 +77,7 @@ public class G21LeaveBulkApprovalTests : IDisposable
             Assert.Contains("G21t Applicant", web.Html);
             // Nothing ticked: the page asks for one.
             web.PostBack(fields: new Dictionary<string, string> { [P + "hdnSelectRow"] = "" }, eventTarget: P + "btnSave");
-            Assert.True(web.Html.Contains("alert('Please select any one leave application"), web.Url + " " + string.Join(" | ", Regex.Matches(web.Html, "alert\\([^)]*\\)|Exception[^<]{0,300}").Cast<Match>().Select(m => m.Value)));
+            Assert.True(web.Html.Contains("alert('Please select any one leave application"), web.Url + " " + Regex.Replace(web.Html, "<[^>]*>", " ").Substring(0, 3000) + string.Join(" | ", Regex.Matches(web.Html, "alert\\([^)]*\\)|Exception[^<]{0,300}").Cast<Match>().Select(m => m.Value)));
             web.PostBack(fields: new Dictionary<string, string> { [P + "hdnSelectRow"] = id.ToString() }, eventTarget: P + "btnSave");
             Assert.True(Status(id) != "Pending", web.Url + " " + string.Join(" | ", Regex.Matches(web.Html, "alert\\([^)]*\\)|Exception[^<]{0,300}").Cast<Match>().Select(m => m.Value)));
         }

@@ -244,6 +244,8 @@ public class G27CompensationTests : IDisposable
         Assert.Single(export("All", "Both", Today.ToString("yyyy-MM-dd")).Rows.Cast<DataRow>());
     }
 
+    static string Update(SiteClient web) => Regex.Match(web.Html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">Update<").Groups[1].Value;
+
     [Fact]
     public void AttendanceEntrySavesDaysThatMakeTheMonthAndRefusesOthers()
     {
@@ -253,13 +255,12 @@ public class G27CompensationTests : IDisposable
             string grid = Target(web, "btn_View").Replace("btn_View", "grv_AttendenceEntry");
             var filter = new Dictionary<string, string> { [Field(web, "txtEmployeeId")] = code, [Field(web, "ddlMonth")] = "3", [Field(web, "ddlYear")] = Today.Year.ToString() };
             web.PostBack(null, filter, Target(web, "btn_View"));
-            System.IO.File.WriteAllText("/tmp/g27att.html", web.Html);
             Assert.Contains(code, web.Html);
             web.PostBack(null, null, grid, null, "Edit$0");
-            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtPresentDays")] = "20", [Field(web, "txtDifferentdays")] = "6" }, grid, null, "Update$0");
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtPresentDays")] = "20", [Field(web, "txtDifferentdays")] = "6" }, Update(web));
             Assert.Contains("must be 31", Alerts(web));
             web.PostBack(null, null, grid, null, "Edit$0");
-            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtPresentDays")] = "25", [Field(web, "txtDifferentdays")] = "6" }, grid, null, "Update$0");
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtPresentDays")] = "25", [Field(web, "txtDifferentdays")] = "6" }, Update(web));
             Assert.Contains("updated successfully", Alerts(web));
             Assert.Equal(25m, Convert.ToDecimal(Db.Scalar("select PresentDays from TA_Tbl_AttendanceEntry where Employee_Auto_Id=@E and `Month`=3", ("@E", employee))));
         }

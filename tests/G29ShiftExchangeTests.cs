@@ -274,4 +274,63 @@ public class G29ShiftExchangeTests : IDisposable
         new ShiftAllocationEvendata().InsertNearestShiftDetails(emp2, date, late);
         Assert.Equal(late, Convert.ToInt32(Db.Scalar("select Shift_Id from TA_Tbl_ProcessedData where Employee_Code_Id=@C", ("@C", code2))));
     }
+
+    const string ReAllocPage = "Transactions/TA_UI_Transactions_ShiftReAllocation.aspx";
+
+    static string Xml(params int[] ids) => "<DocumentElement>" + string.Concat(ids.Select(x => "<Table><EmployeeAutoID>" + x + "</EmployeeAutoID></Table>")) + "</DocumentElement>";
+
+    [Fact]
+    public void ReAllocationMovesTheChosenEmployeeFromTheShiftForTheDates()
+    {
+        Set(emp1, date.AddDays(1), day);
+        using (var web = LoggedIn())
+        {
+            web.Get(ReAllocPage);
+            string level = Field(web, "ucOrganizationLevel$1");
+            web.PostBack(fields: new Dictionary<string, string> { { level, company.ToString() } }, eventTarget: level);
+            var f = new Dictionary<string, string> { [Field(web, "txtFromDate")] = D(date), [Field(web, "txtToDate")] = D(date.AddDays(1)), [Field(web, "ddlCurrentShift")] = day.ToString() };
+            web.PostBack(null, f, "ctl00$BodyContentPH$btn_View");
+            Assert.Contains(code1 + " G29t One", Text(web));
+            Assert.DoesNotContain(code2, Text(web));
+            string box = Regex.Match(web.Html, "name=\"([^\"]*grv_Check)\"").Groups[1].Value;
+            web.PostBack(null, new Dictionary<string, string> { [box] = "on" }, box);
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "ddlShiftToBeChanged")] = late.ToString() }, Link(web, "btnSave"));
+            Assert.Contains("location.replace", web.Html);
+        }
+        Assert.Equal(late, Convert.ToInt32(Db.Scalar("select Day" + date.Day + "Shift from TA_Tbl_PermanentShiftAllocation where EmployeeId=@E and Year=@Y and Month=@M", ("@E", emp1), ("@Y", date.Year), ("@M", date.Month))));
+        Assert.Equal(late, Convert.ToInt32(Db.Scalar("select Day" + date.AddDays(1).Day + "Shift from TA_Tbl_PermanentShiftAllocation where EmployeeId=@E and Year=@Y and Month=@M", ("@E", emp1), ("@Y", date.Year), ("@M", date.Month))));
+    }
+
+    [Fact]
+    public void ReAllocationChangesOnlyTheOldShiftsDaysAndTheirProcessedShift()
+    {
+        var bl = new ShiftAllocationEvendata();
+        Set(emp1, date.AddDays(1), late);
+        Set(emp1, date, late, "TA_Tbl_TemporaryShiftAllocation");
+        Punch(code1, date, day, "09:00");
+        int night = Shift("Night", "22:00", "07:00");
+        string cols = "Day" + date.Day + "Shift = case Day" + date.Day + "Shift when " + late + " then " + night + " else Day" + date.Day + "Shift end," +
+            "Day" + (date.Day + 1) + "Shift = case Day" + (date.Day + 1) + "Shift when " + day + " then " + night + " else Day" + (date.Day + 1) + "Shift end";
+        bl.ShiftReAllocation(cols, date.Year, date.Month, login.ToString(), Xml(emp1));
+        Assert.Equal(night, Temp(emp1, date));
+        Assert.Equal(day, new ShiftAllocationEvendata().SelectPermanentShiftAllocationForDates(date, date, emp1.ToString()).Tables[0].Rows[0]["ShiftId"]);
+        Assert.Equal(late, new ShiftAllocationEvendata().SelectPermanentShiftAllocationForDates(date.AddDays(1), date.AddDays(1), emp1.ToString()).Tables[0].Rows[0]["ShiftId"]);
+        bl.ShiftReAllocation("Day1Shift=5; drop table x", date.Year, date.Month, login.ToString(), Xml(emp1));
+        bl.ShiftReAllocation_Reprocess_ProcessedData(date, date, Xml(emp1), day);
+        Assert.Equal(night, Convert.ToInt32(Db.Scalar("select Shift_Id from TA_Tbl_ProcessedData where Employee_Code_Id=@C", ("@C", code1))));
+    }
+
+    [Fact]
+    public void TheListHoldsThoseWithTheShiftOnADayAndANightShiftRunningIntoAHeldShiftIsAnOverlap()
+    {
+        Set(emp1, date, late, "TA_Tbl_TemporaryShiftAllocation");
+        var list = new ShiftEvenData().SelectEmployeeForShiftReAllocation(date.ToString("yyyy-MM-dd"), date.ToString("yyyy-MM-dd"), "", late, "G29t", "Administrator", company, login).Tables[0];
+        Assert.Equal(new[] { code1, code2 }, list.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Employee_Code_Id"]).ToArray());
+        Assert.Empty(new ShiftEvenData().SelectEmployeeForShiftReAllocation(date.ToString("yyyy-MM-dd"), date.ToString("yyyy-MM-dd"), "", day, "G29t", "Administrator", company, login).Tables[0].Rows);
+        int longNight = Shift("LongNight", "22:00", "10:00");
+        var over = new ShiftAllocationEvendata().SelectOverLappedEmployee(longNight, login, Xml(emp1, emp2));
+        Assert.Equal(new[] { emp1 }, over.Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r[0])).ToArray());
+        Assert.Equal(code1, over.Tables[1].Rows[0][0]);
+        Assert.Empty(new ShiftAllocationEvendata().SelectOverLappedEmployee(late, login, Xml(emp1, emp2)).Tables[0].Rows);
+    }
 }

@@ -12,22 +12,22 @@ public partial class LeaveApplicationEventData_Angler
         return LeaveApplicationEventData.SanctionList(empAutoId, levelId, status, LeaveApplicationEventData.SanctionDay(fromDate), LeaveApplicationEventData.SanctionDay(toDate), swipeCardNo, employeeName, employeeCodeId);
     }
 
-    /// <summary>The application as the sanction reads it, with its dates (LeaveFrom, LeaveTo), how it was intimated (IntimationType: P planned, U unplanned),
-    /// the employee's designation (DesignationID) and the approved days of its first month and its year (LeaveAvailedMonth, LeaveAvailedYear).</summary>
+    /// <summary>The application as the sanction pages (208, 330) read it: its lines (one) with the columns in the order their mail table takes them
+    /// (Type, LeaveType, SessionFrom, SessionTo, NumberOfDays kept; the others taken out by name), how it was intimated (IntimationType: P planned, UP-WI applied on
+    /// its first day, UP-WOI after), the designation (DesignationID) and the approved days of its first month and its year (LeaveAvailedMonth, LeaveAvailedYear).</summary>
     public DataTable GetLeaveApplicationByLeaveApplicationId(int leaveApplicationId)
     {
-        DataTable dt = sanction.GetLeaveApplicationByLeaveApplicationId(leaveApplicationId);
-        DataTable more = DBHelper.ExecuteDataTable("select date_format(a.From_Date,'%Y-%m-%d') as LeaveFrom, date_format(a.To_Date,'%Y-%m-%d') as LeaveTo, " +
-            "if(a.Application_Date<a.From_Date,'P','U') as IntimationType, ifnull(e.Title_Id,0) as DesignationID, " +
-            "(select ifnull(sum(x.No_Of_Days),0)*1e0 from TA_Tbl_LeaveApplication x where x.Employee_Auto_Id=a.Employee_Auto_Id and x.Is_Deleted=0 and x.Leave_Status='Approved' " +
-            "and year(x.From_Date)=year(a.From_Date) and month(x.From_Date)=month(a.From_Date)) as LeaveAvailedMonth, " +
-            "(select ifnull(sum(x.No_Of_Days),0)*1e0 from TA_Tbl_LeaveApplication x where x.Employee_Auto_Id=a.Employee_Auto_Id and x.Is_Deleted=0 and x.Leave_Status='Approved' " +
-            "and year(x.From_Date)=year(a.From_Date)) as LeaveAvailedYear from TA_Tbl_LeaveApplication a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id where a.LeaveApp_Id=@Id",
-            "@Id", leaveApplicationId);
-        foreach (DataColumn c in more.Columns) dt.Columns.Add(c.ColumnName, c.DataType);
-        if (dt.Rows.Count > 0 && more.Rows.Count > 0)
-            foreach (DataColumn c in more.Columns) dt.Rows[0][c.ColumnName] = more.Rows[0][c];
-        return dt;
+        const string Availed = "(select ifnull(sum(x.No_Of_Days),0)*1e0 from TA_Tbl_LeaveApplication x where x.Employee_Auto_Id=a.Employee_Auto_Id and x.Is_Deleted=0 and x.Leave_Status='Approved' and year(x.From_Date)=year(a.From_Date)";
+        return DBHelper.ExecuteDataTable("select a.LeaveApp_Id as LeaveApplication_Id, a.Employee_Auto_Id as Employee_Id, a.Employee_Auto_Id as Emp_Id, a.Type_Of_Leave as Type, " +
+            "case a.Type_Of_Leave when 'Leave' then ifnull(t.LeaveType,'') else a.Type_Of_Leave end as LeaveType, date_format(a.From_Date,'%Y-%m-%d') as LeaveFrom, date_format(a.To_Date,'%Y-%m-%d') as LeaveTo, " +
+            "ifnull(a.Session_From,'') as SessionFrom, ifnull(a.Session_To,'') as SessionTo, a.No_Of_Days*1e0 as NumberOfDays, '' as InformTo, " +
+            "case when a.Application_Date<a.From_Date then 'P' when a.Application_Date=a.From_Date then 'UP-WI' else 'UP-WOI' end as IntimationType, e.Employee_Code_Id, ifnull(e.Email_Id,'') as emailId, " +
+            "e.Employee_Name as Employee_FirstName, a.Application_Date as Leave_ApplicationDate, a.LeaveType_Id, ifnull(a.Reason,'') as Reason, a.Leave_Status as Status, if(a.Is_Deleted=1,'True','False') as IsDeleted, " +
+            "ifnull(a.Remarks,'') as Remarks, if(a.Borrow_Leave=1,'True','False') as IsBorrow, ifnull(l.Level_Name,'') as LevelName, ifnull(e.Level_Id,0) as LevelId, '' as CCMail, " +
+            Availed + " and month(x.From_Date)=month(a.From_Date)) as LeaveAvailedMonth, " + Availed + ") as LeaveAvailedYear, a.LeaveApp_Id as CheckedIDs, ifnull(e.Title_Id,0) as DesignationID, " +
+            "ifnull(a.YearSettings_Id,0) as YearSettings_Id, date_format(a.From_Date,'%d-%b-%Y') as Leave_FromDate, date_format(a.To_Date,'%d-%b-%Y') as Leave_ToDate, " +
+            "ifnull(a.Session_From,'') as Leave_SessionFrom, ifnull(a.Session_To,'') as Leave_SessionTo from TA_Tbl_LeaveApplication a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id " +
+            "left join TA_Tbl_LeaveType t on t.LeaveType_Id=a.LeaveType_Id left join TA_Tbl_OrgLevel l on l.Level_Id=e.Level_Id where a.LeaveApp_Id=@Id", "@Id", leaveApplicationId);
     }
 
     public DataSet SelectReportingToSanctionAuthority(int leaveApplicationId) { return sanction.SelectReportingToSanctionAuthority(leaveApplicationId); }

@@ -15,17 +15,17 @@
     OnRowUpdating="grv_AttendenceEntry_RowUpdating" OnRowCancelingEdit="grv_AttendenceEntry_RowCancelingEdit" OnSorting="grv_AttendenceEntry_Sorting">
     <Columns>
       <asp:CommandField ShowEditButton="true" />
-      <asp:BoundField DataField="Employee_Name" SortExpression="Employee_Name" ReadOnly="true" />
-      <asp:BoundField DataField="SwipeCardNo" ReadOnly="true" />
-      <asp:TemplateField ItemStyle-Wrap="false"><ItemTemplate><asp:Label ID="lblPresentDays" runat="server" Text='<%# Eval("PresentDays") %>' /></ItemTemplate>
+      <asp:BoundField DataField="Employee_Name" HeaderText="Name" SortExpression="Employee_Name" ReadOnly="true" />
+      <asp:BoundField DataField="SwipeCardNo" HeaderText="Card No" ReadOnly="true" />
+      <asp:TemplateField HeaderText="Present" ItemStyle-Wrap="false"><ItemTemplate><asp:Label ID="lblPresentDays" runat="server" Text='<%# Eval("PresentDays") %>' /></ItemTemplate>
         <EditItemTemplate><asp:TextBox ID="txtPresentDays" runat="server" /><asp:HiddenField ID="htnPresentday" runat="server" Value='<%# Eval("PresentDays") %>' /></EditItemTemplate></asp:TemplateField>
-      <asp:TemplateField><ItemTemplate><asp:Label ID="lblOD" runat="server" Text='<%# Eval("OD") %>' /></ItemTemplate></asp:TemplateField>
-      <asp:TemplateField SortExpression="Employee_Code_Id"><ItemTemplate><asp:Label ID="lblEmpId" runat="server" Text='<%# Eval("Employee_Code_Id") %>' /></ItemTemplate></asp:TemplateField>
-      <asp:TemplateField><ItemTemplate><asp:Label ID="lblEL" runat="server" Text='<%# Eval("EL") %>' /></ItemTemplate></asp:TemplateField>
-      <asp:TemplateField><ItemTemplate><asp:Label ID="lblCL" runat="server" Text='<%# Eval("CL") %>' /></ItemTemplate></asp:TemplateField>
-      <asp:TemplateField><ItemTemplate><asp:Label ID="lblSL" runat="server" Text='<%# Eval("SL") %>' /></ItemTemplate></asp:TemplateField>
-      <asp:TemplateField><ItemTemplate><asp:Label ID="lblLOP" runat="server" Text='<%# Eval("LOP") %>' /></ItemTemplate></asp:TemplateField>
-      <asp:TemplateField><ItemTemplate><asp:Label ID="lblOtherDays" runat="server" Text='<%# Eval("OtherDays") %>' /></ItemTemplate>
+      <asp:TemplateField HeaderText="OD"><ItemTemplate><asp:Label ID="lblOD" runat="server" Text='<%# Eval("OD") %>' /></ItemTemplate></asp:TemplateField>
+      <asp:TemplateField HeaderText="Employee Id" SortExpression="Employee_Code_Id"><ItemTemplate><asp:Label ID="lblEmpId" runat="server" Text='<%# Eval("Employee_Code_Id") %>' /></ItemTemplate></asp:TemplateField>
+      <asp:TemplateField HeaderText="EL"><ItemTemplate><asp:Label ID="lblEL" runat="server" Text='<%# Eval("EL") %>' /></ItemTemplate></asp:TemplateField>
+      <asp:TemplateField HeaderText="CL"><ItemTemplate><asp:Label ID="lblCL" runat="server" Text='<%# Eval("CL") %>' /></ItemTemplate></asp:TemplateField>
+      <asp:TemplateField HeaderText="SL"><ItemTemplate><asp:Label ID="lblSL" runat="server" Text='<%# Eval("SL") %>' /></ItemTemplate></asp:TemplateField>
+      <asp:TemplateField HeaderText="LOP"><ItemTemplate><asp:Label ID="lblLOP" runat="server" Text='<%# Eval("LOP") %>' /></ItemTemplate></asp:TemplateField>
+      <asp:TemplateField HeaderText="Other days"><ItemTemplate><asp:Label ID="lblOtherDays" runat="server" Text='<%# Eval("OtherDays") %>' /></ItemTemplate>
         <EditItemTemplate><asp:TextBox ID="txtDifferentdays" runat="server" Text='<%# Eval("OtherDays") %>' /></EditItemTemplate></asp:TemplateField>
     </Columns>
   </asp:GridView>
