@@ -146,7 +146,7 @@ public class G08ShiftTests : IDisposable
             Assert.Equal("The break timings should be within the shift timings.", Alerts(web));
         }
         DataRow row = shifts.SelectShiftById(id).Tables[0].Rows[0];
-        Assert.Equal(new TimeSpan(23, 30, 0), ((DateTime)row["Shift_BreakStartTime1"]).TimeOfDay);
+        Assert.Equal("11:30:00 PM", row["Shift_BreakStartTime1"]);
         Assert.Equal("07:00", row["Shift_TotalWorkingHours"]);
     }
 

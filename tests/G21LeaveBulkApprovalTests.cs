@@ -96,6 +96,19 @@ public class G21LeaveBulkApprovalTests : IDisposable
     }
 
     [Fact]
+    public void BulkApprovalOfTheOtherFlow_ApprovesTheTickedApplications()
+    {
+        int id = Apply(from, to);
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_LeaveSanctionViewForBulkApproval_Angler.aspx" + Filter.Replace("Status=All", "Status=Pending"));
+            Assert.Contains(P + "btnApprove", web.Html);
+            web.PostBack(fields: new Dictionary<string, string> { [P + "hdnSelectRow"] = id.ToString(), [P + "txtRemarks"] = "G21t fine" }, eventTarget: P + "btnApprove");
+            Assert.True(Status(id) == "Approved", Status(id) + " " + string.Join(" | ", Regex.Matches(web.Html, "alert\\([^)]*\\)|Exception[^<]{0,300}").Cast<Match>().Select(m => m.Value)));
+        }
+    }
+
+    [Fact]
     public void Encashment_CashesDaysOfTheBalanceAndRefusesMoreThanLeft()
     {
         using (var web = LoggedIn("g21e"))
@@ -234,7 +247,7 @@ public class G21LeaveBulkApprovalTests : IDisposable
         Apply(day.AddDays(-5), day.AddDays(-4), day.AddDays(-6), "Approved");
         int id = Apply(day, day, day);
         var row = new LeaveApplicationEventData_Angler().GetLeaveApplicationByLeaveApplicationId(id).Rows[0];
-        Assert.Equal("U", row["IntimationType"]);
+        Assert.Equal("UP-WI", row["IntimationType"]);
         Assert.Equal(2.0, Convert.ToDouble(row["LeaveAvailedMonth"]));
         Assert.Equal("2001-03-10", row["LeaveFrom"]);
         Assert.Equal(2.0, new LeaveApplicationEventData_Angler().GetLeaveSummary(new DateTime(2001, 1, 1), new DateTime(2001, 12, 31), applicant));

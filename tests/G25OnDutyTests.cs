@@ -28,7 +28,7 @@ public class G25OnDutyTests : IDisposable
         "delete o from TA_Tbl_OnDutyEntry o join TA_Tbl_Employee e on e.Employee_Auto_Id=o.Employee_Auto_Id where e.Employee_Code_Id like 'G25t%'; " +
         "delete m from TA_Tbl_ManualTimeEntry m join TA_Tbl_Employee e on e.Employee_Auto_Id=m.Employee_Auto_Id where e.Employee_Code_Id like 'G25t%'; " +
         "delete p from TA_Tbl_PermanentShiftAllocation p join TA_Tbl_Employee e on e.Employee_Auto_Id=p.EmployeeId where e.Employee_Code_Id like 'G25t%'; " +
-        "delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G25t%'; delete from TA_Tbl_Employee where Employee_Code_Id like 'G25t%'; " +
+        "delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G25t%'; delete from TA_Tbl_Employee where Employee_Code_Id like 'G25t%'; delete from TA_Tbl_Shift where Shift_Name='G25t day'; " +
         "delete from TA_Tbl_ApprovalSettings where CompanyId in (select Level_Id from TA_Tbl_OrgLevel where Level_Name='G25t Co'); delete from TA_Tbl_OrgLevel where Level_Name='G25t Co'; " +
         "delete from TA_Tbl_Login where Login_Name='g25admin'");
 
@@ -58,11 +58,13 @@ public class G25OnDutyTests : IDisposable
 
     static object Status(int id) => Db.Scalar("select Onduty_Status from TA_Tbl_OnDutyEntry where Onduty_Id=@I", ("@I", id));
 
-    string AddPage(SiteClient web, DateTime day)
+    // The typed entry; picked: the employee id that the page's employee picker leaves in hdnEmployeeId (its mail step reads it).
+    string AddPage(SiteClient web, DateTime day, int picked = 0)
     {
         web.Get("Transactions/TA_UI_Transactions_OnDutyAdd.aspx");
         var f = new Dictionary<string, string> { [Field(web, "txt_EmployeeId")] = code, [Field(web, "txt_ShiftDate")] = day.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture),
-            [Field(web, "txt_ShiftIn")] = "10:00", [Field(web, "txt_ShiftOut")] = "16:00", [Field(web, "txt_Reason")] = "G25t client visit" };
+            [Field(web, "txt_ShiftIn")] = "10:00", [Field(web, "txt_ShiftOut")] = "16:00", [Field(web, "txt_Reason")] = "G25t client visit",
+            [Field(web, "hdnEmployeeId")] = picked == 0 ? "" : picked.ToString() };
         web.PostBack(null, f, null, Field(web, "btn_Add"));
         return Alerts(web);
     }
@@ -75,6 +77,21 @@ public class G25OnDutyTests : IDisposable
             Assert.Contains("No shift has been allocated", AddPage(web, Tomorrow));
             Assert.Contains("not allowed for a past date", AddPage(web, DateTime.Today.AddDays(-3)));
             Assert.Equal(0L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_OnDutyEntry where Employee_Auto_Id=@E", ("@E", employee))));
+        }
+    }
+
+    [Fact]
+    public void AddPageSavesADayWithinTheAllocatedShiftAndTheSanctionListShowsIt()
+    {
+        int shift = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Shift(Shift_Name, Shift_ShortName, Shift_StartTime, Shift_EndTime, Level_Id) values('G25t day', 'G25t', '09:00', '18:00', @L); select last_insert_id()", ("@L", company)));
+        Db.Scalar("insert into TA_Tbl_PermanentShiftAllocation(EmployeeId, Year, Month, Day" + Tomorrow.Day + "Shift) values(@E, @Y, @M, @S)", ("@E", employee), ("@Y", Tomorrow.Year), ("@M", Tomorrow.Month), ("@S", shift));
+        using (var web = LoggedIn(company))
+        {
+            Assert.Equal("The on duty entry has been added successfully.", AddPage(web, Tomorrow, employee));
+            Assert.Equal("Pending", Db.Scalar("select Onduty_Status from TA_Tbl_OnDutyEntry where Employee_Auto_Id=@E", ("@E", employee)));
+            web.Get("Transactions/TA_UI_Transactions_OnDutySanctionView.aspx?Status=Pending");
+            Assert.Contains(code, web.Html);
+            Assert.Contains("G25t client visit", web.Html);
         }
     }
 

@@ -279,4 +279,39 @@ public class G27CompensationTests : IDisposable
         Assert.Equal(0m, Convert.ToDecimal(row(2)["PresentDays"]));
         Assert.Empty(ar.GetAttendanceReport("", "", code, 0, 0, 0, "Female", 1, 2020, "", "0", 0, "0", 0, 0, "Select").Tables[0].Rows.Cast<DataRow>());
     }
+
+    [Fact]
+    public void ImportAddsTheFilesEntriesAndRefusesOtherFiles()
+    {
+        int shift = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Shift(Shift_Name, Shift_ShortName, Shift_StartTime, Shift_EndTime, Level_Id) values('G27t imp', 'G27', '09:00', '17:00', 0); select last_insert_id()"));
+        Db.Scalar("insert into TA_Tbl_PermanentShiftAllocation(EmployeeId, Year, Month, Day" + Yesterday.Day + "Shift) values(@E, @Y, @M, @S)", ("@E", employee), ("@Y", Yesterday.Year), ("@M", Yesterday.Month), ("@S", shift));
+        int terminal = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Terminal(Terminal_ReaderID, Terminal_Name) values('G27T', 'G27t Terminal'); select last_insert_id()"));
+        int entrance = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Entrance(Entrance_Name, NoOfInTerminals, NoOfOutTerminals) values('!G27t Entrance', 1, 1); select last_insert_id()"));
+        Db.Scalar("insert into TA_Tbl_EntranceTerminal values(@E, 'In', 1, @T), (@E, 'Out', 1, @T); insert into TA_Tbl_PunchTypes(Terminal_Id, PunchType, `Value`) values(@T, 'In', '1'), (@T, 'Out', '2')",
+            ("@E", entrance), ("@T", terminal));
+        try
+        {
+            using (var web = LoggedIn())
+            {
+                Func<string, string, string> upload = (name, body) =>
+                {
+                    web.Get("Transactions/TA_UI_Transactions_ManualEntryImport.aspx");
+                    web.PostBack(null, null, Target(web, "btn_Upload"), null, "", new Dictionary<string, (string, byte[])> { [Field(web, "fp_ManualEntryImport")] = (name, System.Text.Encoding.UTF8.GetBytes(body)) });
+                    return Alerts(web);
+                };
+                string head = "Si_No,Employee_Id,In_Date,In_Time,In_PunchType,Out_Date,Out_Time,Out_PunchType,Reason\r\n";
+                Assert.Contains("not an Excel", upload("g27.txt", head));
+                Assert.Contains("Reason", upload("g27.csv", head + "1," + code + "," + Shown(Yesterday) + ",09:00,In," + Shown(Yesterday) + ",17:00,Out,\r\n"));
+                string done = upload("g27.csv", head + "1," + code + "," + Shown(Yesterday) + ",09:00,In," + Shown(Yesterday) + ",17:00,Out,G27t imported\r\n");
+                Assert.Contains("imported", done);
+                Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_ManualTimeEntry where Employee_Auto_Id=@E and ManualTimeEntry_Reason='G27t imported'", ("@E", employee))));
+            }
+        }
+        finally
+        {
+            Db.Scalar("delete from TA_Tbl_PermanentShiftAllocation where EmployeeId=@E; delete from TA_Tbl_Shift where Shift_Id=@S; delete from TA_Tbl_PunchTypes where Terminal_Id=@T; " +
+                "delete from TA_Tbl_EntranceTerminal where Entrance_Id=@N; delete from TA_Tbl_Entrance where Entrance_Id=@N; delete from TA_Tbl_Terminal where Terminal_Id=@T",
+                ("@E", employee), ("@S", shift), ("@T", terminal), ("@N", entrance));
+        }
+    }
 }

@@ -332,5 +332,9 @@ public class G29ShiftExchangeTests : IDisposable
         Assert.Equal(new[] { emp1 }, over.Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r[0])).ToArray());
         Assert.Equal(code1, over.Tables[1].Rows[0][0]);
         Assert.Empty(new ShiftAllocationEvendata().SelectOverLappedEmployee(late, login, Xml(emp1, emp2)).Tables[0].Rows);
+        Db.Scalar("insert into TA_Tbl_LeaveApplication(Employee_Auto_Id, LeaveType_Id, From_Date, To_Date) values(@E, 0, @D, @D)", ("@E", emp2), ("@D", date));
+        string Leave(string xml) => (string)new ShiftAllocationEvendata().CheckLeaveAndPermissionWhileDeleteEmpShift(xml, date.ToString("yyyy-MM-dd"), date.ToString("yyyy-MM-dd"), "SRA").Tables[0].Rows[0][0];
+        Assert.Equal("", Leave(Xml(emp1)));
+        Assert.Equal("Alert_LeaveExistsCannotReAllocateShift", Leave(Xml(emp1, emp2)));
     }
 }

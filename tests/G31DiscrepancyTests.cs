@@ -41,9 +41,10 @@ public class G31DiscrepancyTests : IDisposable
     void RawIn(DateTime day, string time) => Db.Scalar("insert into TA_Tbl_RawData(Terminal_Id, SwipeCardNo, PunchTime, PunchValue) values(@T, @C, @P, 'I')",
         ("@T", Terminal), ("@C", code), ("@P", day.ToString("yyyy-MM-dd") + " " + time));
 
-    // A processed day of the test employee with the given punches.
+    // A processed day of the test employee with the given punches (over the row that a raw punch's trigger made).
     int Processed(DateTime day, string inTime, string outTime, string lateIn = "0") =>
-        Convert.ToInt32(Db.Scalar("insert into TA_Tbl_ProcessedData(Employee_Code_Id, `Date`, Shift_Id, InTime, OutTime, LateIn) values(@C, @D, @S, @I, @O, @L); select last_insert_id()",
+        Convert.ToInt32(Db.Scalar("insert into TA_Tbl_ProcessedData(Employee_Code_Id, `Date`, Shift_Id, InTime, OutTime, LateIn) values(@C, @D, @S, @I, @O, @L) " +
+            "on duplicate key update Shift_Id=@S, InTime=@I, OutTime=@O, LateIn=@L; select Process_Rec_ID from TA_Tbl_ProcessedData where Employee_Code_Id=@C and `Date`=@D",
             ("@C", code), ("@D", Dmy(day)), ("@S", shift), ("@I", inTime), ("@O", outTime), ("@L", lateIn)));
 
     SiteClient LoggedIn()
@@ -93,8 +94,8 @@ public class G31DiscrepancyTests : IDisposable
     [Fact]
     public void SaveEntersTheMissingOutPunchAsAManualEntry()
     {
-        Processed(Day, "09:00:00", "");
         RawIn(Day, "09:00:00");
+        Processed(Day, "09:00:00", "");
         using (var web = LoggedIn())
         {
             View(web);
@@ -108,8 +109,8 @@ public class G31DiscrepancyTests : IDisposable
     [Fact]
     public void SaveRefusesAnOutPunchBeforeTheInPunch()
     {
-        Processed(Day, "09:00:00", "");
         RawIn(Day, "09:00:00");
+        Processed(Day, "09:00:00", "");
         using (var web = LoggedIn())
         {
             View(web);

@@ -44,3 +44,26 @@ public partial class ManualEntryEventData
             "where find_in_set(Employee_Auto_Id, @Ids) order by Employee_Code_Id", "@Ids", (ids ?? "").Replace(" ", "").Trim(','));
     }
 }
+
+/// <summary>G27: the manual entry import (107).</summary>
+public partial class ManualEntryEventData
+{
+    /// <summary>The active, live employee with this code (Employee_Id: its auto id); no row when none.</summary>
+    public DataSet getEmployeeAutoIdForImport(string employeeCode)
+    {
+        return DataAccessLayer.DBHelper.ExecuteDataSet("select Employee_Auto_Id as Employee_Id from TA_Tbl_Employee where Employee_Code_Id=@Code and Is_Active=1 and Is_Deleted=0", "@Code", employeeCode ?? "");
+    }
+
+    /// <summary>Adds an imported manual entry (not on duty) of the employee with this code: entry date, in/out dates (yyyy-MM-dd or ""), times, punch types, readers,
+    /// reason (quotes doubled) and status.</summary>
+    public void InsertManualEntryImport(string employeeCode, System.DateTime entryDate, string inDate, string inTime, string inPunchType, string outDate, string outTime,
+        string outPunchType, int inReaderId, int outReaderId, string reason, int leaveRequestAdded, string status, string modifiedDate, int userId, string yearSettingsId, int onDuty, int imported)
+    {
+        DataAccessLayer.DBHelper.ExecuteNonQuery("insert into TA_Tbl_ManualTimeEntry(Employee_Auto_Id, ManualTimeEntry_Date, ManualTimeEntry_InDate, ManualTimeEntry_InTime, ManualTimeEntry_InPunchType, " +
+            "ManualTimeEntry_OutDate, ManualTimeEntry_OutTime, ManualTimeEntry_OutPunchType, ManualTimeEntry_InReaderID, ManualTimeEntry_OutReaderID, ManualTimeEntry_Reason, ManualTimeEntry_Status, " +
+            "IsOnDuty, Modified_By, Modified_Date) select Employee_Auto_Id, @Entry, nullif(@InDate,''), @InTime, @InType, nullif(@OutDate,''), @OutTime, @OutType, @InR, @OutR, @Reason, @Status, @OD, @User, now() " +
+            "from TA_Tbl_Employee where Employee_Code_Id=@Code",
+            "@Entry", entryDate.Date, "@InDate", inDate ?? "", "@InTime", inTime ?? "", "@InType", inPunchType ?? "", "@OutDate", outDate ?? "", "@OutTime", outTime ?? "",
+            "@OutType", outPunchType ?? "", "@InR", inReaderId, "@OutR", outReaderId, "@Reason", (reason ?? "").Replace("''", "'"), "@Status", status ?? "Pending", "@OD", onDuty, "@User", userId, "@Code", employeeCode ?? "");
+    }
+}

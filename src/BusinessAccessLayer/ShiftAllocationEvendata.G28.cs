@@ -105,10 +105,10 @@ public partial class ShiftAllocationEvendata
     /// <summary>The first leave of the chosen employees in from–to: its message key ("" when none).</summary>
     public DataSet CheckLeaveAndPermissionWhileDeleteEmpShift(string loginEmployeeId, string fromDate, string toDate, string mode)
     {
-        if (mode == "SEC") // G29: the shift exchange names the two employees (auto ids, comma list) itself
+        if (mode == "SEC" || mode == "SRA") // G29: the shift exchange names the two employees (auto ids, comma list), the re-allocation its grid's XML
             return DBHelper.ExecuteDataSet("select case when exists (select 1 from TA_Tbl_LeaveApplication a where find_in_set(a.Employee_Auto_Id, @L) and a.Is_Deleted=0 " +
-                "and a.From_Date<=@T and a.To_Date>=@F) then 'Alert_LeaveExistsCannotExchangeShift' else '' end as Result",
-                "@L", (loginEmployeeId ?? "").Replace(" ", ""), "@F", DateTime.Parse(fromDate).Date, "@T", DateTime.Parse(toDate).Date);
+                "and a.From_Date<=@T and a.To_Date>=@F) then @Key else '' end as Result", "@Key", mode == "SEC" ? "Alert_LeaveExistsCannotExchangeShift" : "Alert_LeaveExistsCannotReAllocateShift",
+                "@L", mode == "SRA" ? IdsOf(loginEmployeeId) : (loginEmployeeId ?? "").Replace(" ", ""), "@F", DateTime.Parse(fromDate).Date, "@T", DateTime.Parse(toDate).Date);
         return DBHelper.ExecuteDataSet("select case when exists (select 1 from TA_Tbl_LeaveApplication a join TA_Tbl_TempShiftAllocation t on t.EmpID=a.Employee_Auto_Id and t.LoginEmployeeId=@L " +
             "where a.Is_Deleted=0 and a.From_Date<=@T and a.To_Date>=@F) then 'Alert_LeaveExistsCannotDeleteShift' else '' end as Result",
             "@L", loginEmployeeId, "@F", DateTime.Parse(fromDate).Date, "@T", DateTime.Parse(toDate).Date);

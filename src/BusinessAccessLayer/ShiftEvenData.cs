@@ -19,7 +19,7 @@ public partial class ShiftEvenData
         return SelectCompany(userGroupName, levelRights, companyId);
     }
 
-    // G08: the shift pages. Times are kept as TIME and given on 1 January 1900; texts come as the pages send them (quotes doubled).
+    // G08: the shift pages. Times are kept as TIME; texts come as the pages send them (quotes doubled).
     static readonly string[] TimeColumns = { "Shift_StartTime", "Shift_EndTime", "Shift_FirstHalf_StartTime", "Shift_FirstHalf_EndTime", "Shift_SecondHalf_StartTime",
         "Shift_SecondHalf_EndTime", "Shift_BreakStartTime1", "Shift_BreakEndTime1", "Shift_BreakStartTime2", "Shift_BreakEndTime2", "Shift_BreakStartTime3", "Shift_BreakEndTime3" };
 
@@ -28,10 +28,10 @@ public partial class ShiftEvenData
     /// <summary>A time text ("10:00 PM", "22:00") as a time of day; empty: none.</summary>
     public static object Time(string s) { return string.IsNullOrEmpty(s) ? (object)null : System.Convert.ToDateTime(s).TimeOfDay; }
 
-    /// <summary>A shift with its company's name (Name), its times on 1 January 1900; no row for an unknown id.</summary>
+    /// <summary>A shift with its company's name (Name), its times as "hh:mm:ss AM" text (the on-duty page tests AM/PM in it); no row for an unknown id.</summary>
     public DataSet SelectShiftById(int shiftId)
     {
-        string times = string.Concat(System.Array.ConvertAll(TimeColumns, c => ", timestamp('1900-01-01', s." + c + ") as " + c));
+        string times = string.Concat(System.Array.ConvertAll(TimeColumns, c => ", time_format(s." + c + ", '%h:%i:%s %p') as " + c));
         return DBHelper.ExecuteDataSet("select s.Shift_Id, s.Level_Id, o.Level_Name as Name, s.Shift_Name, s.Shift_ShortName, s.Shift_Description, s.DefaultShift, s.ShiftType, " +
             "s.`24HrsShift`, s.Isdeleted, s.Shift_GraceInTime, s.Shift_GraceOutTime, s.Shift_MinTimeOT, s.Shift_MaxTimeOT, s.Shift_WorkingDay_OverTime, s.Shift_TotalWorkingHours, " +
             "s.Shift_FirstHalfWorkingHours, s.Shift_SecondHalfWorkingHours" + times + " from TA_Tbl_Shift s left join TA_Tbl_OrgLevel o on o.Level_Id=s.Level_Id where s.Shift_Id=@Id", "@Id", shiftId);
