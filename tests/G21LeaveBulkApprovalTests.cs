@@ -103,8 +103,12 @@ public class G21LeaveBulkApprovalTests : IDisposable
         {
             web.Get("Transactions/TA_UI_Transactions_LeaveSanctionViewForBulkApproval_Angler.aspx" + Filter.Replace("Status=All", "Status=Pending"));
             Assert.Contains(P + "btnApprove", web.Html);
-            web.PostBack(fields: new Dictionary<string, string> { [P + "hdnSelectRow"] = id.ToString(), [P + "txtRemarks"] = "G21t fine" }, eventTarget: P + "btnApprove");
-            Assert.True(Status(id) == "Approved", Status(id) + " " + string.Join(" | ", Regex.Matches(web.Html, "alert\\([^)]*\\)|Exception[^<]{0,300}").Cast<Match>().Select(m => m.Value)));
+            // The administrator (special rights) sends a pending application on, and approves a forwarded one.
+            var fields = new Dictionary<string, string> { [P + "hdnSelectRow"] = id.ToString(), [P + "txtRemarks"] = "G21t fine" };
+            web.PostBack(fields: fields, eventTarget: P + "btnApprove");
+            Assert.Equal("Forwarded", Status(id));
+            web.PostBack(fields: fields, eventTarget: P + "btnApprove");
+            Assert.Equal("Approved", Status(id));
         }
     }
 
