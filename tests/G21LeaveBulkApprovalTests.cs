@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -77,9 +76,10 @@ public class G21LeaveBulkApprovalTests : IDisposable
             Assert.Contains("G21t Applicant", web.Html);
             // Nothing ticked: the page asks for one.
             web.PostBack(fields: new Dictionary<string, string> { [P + "hdnSelectRow"] = "" }, eventTarget: P + "btnSave");
-            Assert.True(web.Html.Contains("alert('Please select any one leave application"), web.Url + " " + Regex.Replace(web.Html, "<[^>]*>", " ").Substring(0, 3000) + string.Join(" | ", Regex.Matches(web.Html, "alert\\([^)]*\\)|Exception[^<]{0,300}").Cast<Match>().Select(m => m.Value)));
+            Assert.Contains("alert('Please select any one leave application", web.Html);
             web.PostBack(fields: new Dictionary<string, string> { [P + "hdnSelectRow"] = id.ToString() }, eventTarget: P + "btnSave");
-            Assert.True(Status(id) != "Pending", web.Url + " " + string.Join(" | ", Regex.Matches(web.Html, "alert\\([^)]*\\)|Exception[^<]{0,300}").Cast<Match>().Select(m => m.Value)));
+            // The login is the applicant's reporting and sanctioning authority: approved at once.
+            Assert.Equal("Approved", Status(id));
         }
     }
 
@@ -103,7 +103,7 @@ public class G21LeaveBulkApprovalTests : IDisposable
         {
             web.Get("Transactions/TA_UI_Transactions_LeaveSanctionViewForBulkApproval_Angler.aspx" + Filter.Replace("Status=All", "Status=Pending"));
             Assert.Contains(P + "btnApprove", web.Html);
-            // The administrator (special rights) sends a pending application on, and approves a forwarded one.
+            // Approve sends a pending application on (Forwarded), and approves a forwarded one.
             var fields = new Dictionary<string, string> { [P + "hdnSelectRow"] = id.ToString(), [P + "txtRemarks"] = "G21t fine" };
             web.PostBack(fields: fields, eventTarget: P + "btnApprove");
             Assert.Equal("Forwarded", Status(id));
@@ -121,7 +121,7 @@ public class G21LeaveBulkApprovalTests : IDisposable
             Assert.Contains(code, web.Html);
             var fields = new Dictionary<string, string> { [P + "ddl_Leavetype"] = leaveType.ToString(), [P + "hdnLeaveTypeId"] = leaveType.ToString(), [P + "txt_Numberofdays"] = "11", [P + "txtReason"] = "G21t cash" };
             web.PostBack(fields: fields, eventTarget: P + "btn_Save");
-            Assert.True(web.Html.Contains("lesser than the remaining leaves"), web.Url + " " + string.Join(" | ", Regex.Matches(web.Html, "alert\\([^)]*\\)|Exception[^<]{0,300}").Cast<Match>().Select(m => m.Value)));
+            Assert.Contains("lesser than the remaining leaves", web.Html);
             web.Get("Transactions/TA_UI_Transaction_Encashment.aspx");
             fields[P + "txt_Numberofdays"] = "2";
             web.PostBack(fields: fields, eventTarget: P + "btn_Save");

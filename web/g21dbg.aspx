@@ -1,1 +1,0 @@
-<%@ Page Language="C#" %><pre><%= Server.HtmlEncode(Convert.ToString(Session["Exception"])) %></pre>
