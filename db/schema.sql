@@ -303,7 +303,8 @@ CREATE TABLE TA_Tbl_RawData (
   Terminal_Id INT NOT NULL,
   SwipeCardNo VARCHAR(50) NULL,
   PunchTime DATETIME NULL,
-  PunchValue VARCHAR(50) NULL
+  PunchValue VARCHAR(50) NULL,
+  IsVoid TINYINT(1) NOT NULL DEFAULT 0 -- G27 swipes handling: punch ignored
 );
 
 -- Punch types (G05): the value a terminal sends for In, Out, Break In ...
