@@ -347,6 +347,10 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (1226, 3, 'Menu_Report_LeavePermissionDaily', '../Reports/TA_UI_LeavePermissionDailyReport.aspx', 50);
 
+-- G27: the movements (all swipes) report (144) under Reports; it checks page 41.
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (41, 3, 'Reports_AllSwipes_AllSwipesReport', '../Reports/TA_UI_Report_MovementsEntry.aspx', 45);
+
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)
   SELECT 1, Page_Id, 1, 1, 1, 1 FROM TA_Tbl_Page;

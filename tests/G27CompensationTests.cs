@@ -28,7 +28,7 @@ public class G27CompensationTests : IDisposable
         Processed(Yesterday, "03:00");
     }
 
-    public void Dispose() => Db.Scalar("delete a from TA_Tbl_AttendanceEntry a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id where e.Employee_Code_Id like 'G27t%'; " +
+    public void Dispose() => Db.Scalar("delete from TA_Tbl_RawData where SwipeCardNo like 'G27t%'; delete from TA_Tbl_PunchTypes where Terminal_Id=9027; delete a from TA_Tbl_AttendanceEntry a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id where e.Employee_Code_Id like 'G27t%'; " +
         "delete m from TA_Tbl_ManualTimeEntry m join TA_Tbl_Employee e on e.Employee_Auto_Id=m.Employee_Auto_Id where e.Employee_Code_Id like 'G27t%'; " +
         "delete c from TA_Tbl_Compensation c join TA_Tbl_Employee e on e.Employee_Auto_Id=c.Employee_Auto_Id where e.Employee_Code_Id like 'G27t%'; " +
         "delete p from TA_Tbl_EmpLeavePolicy p join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id where e.Employee_Code_Id like 'G27t%'; " +
@@ -313,5 +313,115 @@ public class G27CompensationTests : IDisposable
                 "delete from TA_Tbl_EntranceTerminal where Entrance_Id=@N; delete from TA_Tbl_Entrance where Entrance_Id=@N; delete from TA_Tbl_Terminal where Terminal_Id=@T",
                 ("@E", employee), ("@S", shift), ("@T", terminal), ("@N", entrance));
         }
+    }
+
+    /// <summary>Gives the employee a card and a punch at the hour of today on the test terminal; returns its id.</summary>
+    int Punch(int hour, string value)
+    {
+        Db.Scalar("update TA_Tbl_Employee set SwipeCardNo=@C where Employee_Auto_Id=@E", ("@C", code), ("@E", employee));
+        return Convert.ToInt32(Db.Scalar("insert into TA_Tbl_RawData(Terminal_Id, SwipeCardNo, PunchTime, PunchValue) values(9027, @C, @T, @V); select last_insert_id()",
+            ("@C", code), ("@T", Today.AddHours(hour)), ("@V", value)));
+    }
+
+    static bool Void(int punch) => Convert.ToBoolean(Db.Scalar("select IsVoid from TA_Tbl_RawData where RawData_Id=@Id", ("@Id", punch)));
+
+    [Fact]
+    public void SwipesHandlingIgnoresTickedPunchesAndIncludesAllAgain()
+    {
+        int first = Punch(9, "I"), second = Punch(18, "O");
+        using (var web = LoggedIn())
+        {
+            string page = "Transactions/TA_UI_Transactions_SwipesHandling.aspx?EmpId=" + code + "&FromDate=" + Shown(Today) + "&ToDate=" + Shown(Today);
+            web.Get(page);
+            Assert.Contains("alert('Please select a company')", web.Html);
+            web.Get("Transactions/TA_UI_Transactions_ExemptionRequestApproval.aspx?LevelId=" + company);
+            web.Get(page);
+            Assert.Contains("G27t Person", web.Html);
+            Assert.Contains("18:00", web.Html);
+            web.PostBack(eventTarget: "btnVoid");
+            Assert.Contains("alert('Please select a record')", web.Html);
+            string tick = Regex.Match(web.Html, "name=\"([^\"]*deletethis)\"").Groups[1].Value;
+            web.PostBack(fields: new Dictionary<string, string> { [tick] = "on" }, eventTarget: "btnVoid");
+            Assert.Contains("alert('The punches were updated successfully')", web.Html);
+            Assert.True(Void(first));
+            Assert.False(Void(second));
+            web.Get(page);
+            Assert.Contains(">Yes<", web.Html);
+            web.PostBack(fields: new Dictionary<string, string> { ["grd$ctl01$checkall"] = "on" }, eventTarget: "btnUnVoid");
+            Assert.False(Void(first));
+        }
+    }
+
+    [Fact]
+    public void PunchesFilterByVoidFlagAndPunchTypeAndGroupUpdateReadsTheXml()
+    {
+        Db.Scalar("insert into TA_Tbl_PunchTypes(Terminal_Id, PunchType, `Value`) values(9027, 'Out', 'O')");
+        int first = Punch(9, "I"), second = Punch(18, "O");
+        var data = new SwipesHandlingEventData();
+        Func<string, string, DataTable> select = (kind, flag) => data.SelectPunches(1, code, "", 0, 0, Today.ToString("yyyy-MM-dd"), Today.ToString("yyyy-MM-dd"), kind, flag, "", "", "Administrator", company).Tables[0];
+        DataTable outs = select("Out", "");
+        Assert.Equal(second, Convert.ToInt32(outs.Rows.Cast<DataRow>().Single()["Clk_ID"]));
+        Assert.Equal("18:00", outs.Rows[0]["OutTime"]);
+        Assert.Equal("", outs.Rows[0]["InTime"]);
+        Assert.Equal(first, Convert.ToInt32(select("In", "").Rows.Cast<DataRow>().Single()["Clk_ID"]));
+        var rows = new System.IO.StringWriter();
+        select("", "").WriteXml(rows);
+        Assert.Equal(2, data.UpdateSwipes_Group("Void", rows.ToString()));
+        Assert.Equal(2, select("", "Void").Rows.Count);
+        Assert.Equal(0, select("", "UnVoid").Rows.Count);
+        data.UpdateSwipes(second, "UnVoid");
+        Assert.Equal(second, Convert.ToInt32(select("", "UnVoid").Rows.Cast<DataRow>().Single()["Clk_ID"]));
+    }
+
+    [Fact]
+    public void MovementsReportShowsTheTypedEmployeesPunches()
+    {
+        Punch(9, "I");
+        Punch(18, "O");
+        const string P = "ctl00$BodyContentPHRpt$";
+        using (var web = LoggedIn())
+        {
+            web.Get("Reports/TA_UI_Report_MovementsEntry.aspx");
+            web.PostBack(null, new Dictionary<string, string> { [P + "txtEmployeeId"] = code, [P + "txtFromDate"] = Shown(Today), [P + "txtToDate"] = Shown(Today) }, P + "btn_View");
+            string url = Regex.Match(web.Html, "window\\.open\\('(TA_UI_Report_ReportViewer\\.aspx\\?[^']*)'").Groups[1].Value;
+            Assert.True(url != "", "no report opened: " + Alerts(web));
+            web.Get("Reports/" + Regex.Unescape(url));
+            Assert.Contains("G27t Person", web.Html);
+            Assert.Contains("09:00:00", web.Html);
+            Assert.Contains("18:00:00", web.Html);
+            web.Get("Reports/TA_UI_Report_MovementsEntry.aspx");
+            web.PostBack(null, new Dictionary<string, string> { [P + "txtEmployeeId"] = code, [P + "txtFromDate"] = Shown(Today), [P + "txtToDate"] = Shown(Today) }, P + "btn_Export");
+            int name = web.Html.IndexOf("G27t Person");
+            Assert.True(name >= 0 && name < web.Html.IndexOf("<!DOCTYPE"), "the workbook comes first");
+        }
+    }
+
+    [Fact]
+    public void MovementsReportPairsInAndOutAndKeepsFirstAndLastAndOtherPunches()
+    {
+        Db.Scalar("insert into TA_Tbl_PunchTypes(Terminal_Id, PunchType, `Value`) values(9027, 'In', 'I'), (9027, 'Out', 'O'), (9027, 'Break', 'B')");
+        Punch(8, "O");
+        Punch(9, "I");
+        Punch(12, "B");
+        Punch(13, "I");
+        int last = Punch(18, "O");
+        Db.Scalar("update TA_Tbl_RawData set IsVoid=1 where RawData_Id=@Id", ("@Id", last));
+        var reports = new GetReports();
+        string day = Today.ToString("yyyy-MM-dd");
+        Func<int, string, string, string, DataTable> all = (kind, punchType, from, to) => reports.SelectMovementsEntryReport(code, "", day, day, "", 0, 0, 0, "Administrator", "", code, 0, 0, "Both",
+            from, to, kind, punchType, 0, 0).Tables["Table"];
+        Func<int, DataTable> matched = kind => reports.SelectMatchedMovementsEntryReport(code, "", day, day, "", 0, 0, 0, "Administrator", "", code, 0, 0, "Both", "12:00:00 AM", "11:59:59 PM", kind, 0, 0).Tables["Table"];
+        DataTable rows = all(0, "All", "12:00:00 AM", "11:59:59 PM");
+        Assert.Equal(5, rows.Rows.Count);
+        Assert.Equal("Ignored", rows.Rows[4]["Remarks"]);
+        Assert.Equal("18:00:00", rows.Rows[4]["Out Time"]);
+        Assert.Equal(2, all(0, "In", "12:00:00 AM", "11:59:59 PM").Rows.Count);
+        Assert.Equal(3, all(0, "All", "08:30", "13:00").Rows.Count);
+        DataTable firstLast = all(1, "All", "12:00:00 AM", "11:59:59 PM");
+        Assert.Equal("08:00:00|18:00:00", firstLast.Rows.Cast<DataRow>().Single()["InTime"] + "|" + firstLast.Rows[0]["OutTime"]);
+        DataTable pairs = matched(2);
+        Assert.Equal("13:00:00-18:00:00", string.Join(",", pairs.Rows.Cast<DataRow>().Select(r => r["In Time"] + "-" + r["Out Time"])));
+        Assert.Equal("08:00:00,09:00:00", string.Join(",", all(3, "All", "12:00:00 AM", "11:59:59 PM").Rows.Cast<DataRow>().Select(r => Convert.ToString(r["In Time"]) + r["Out Time"])));
+        Assert.Equal("Break", matched(4).Rows.Cast<DataRow>().Single()["In Punch Type"]);
     }
 }

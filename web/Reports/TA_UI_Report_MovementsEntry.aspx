@@ -1,0 +1,36 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Reports_TA_UI_Report_MovementsEntry" MasterPageFile="~/Reports/TA_Page_Template_Rpt.master" %>
+<%@ Register Src="~/UserControls/TA_uc_OrganizationLevels.ascx" TagName="TA_uc_OrganizationLevels" TagPrefix="uc1" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="BodyContentPHRpt" runat="server">
+  <div id="conHeader" runat="server"><h3><asp:Label ID="lblAllSwipesReport" runat="server" /></h3><asp:SiteMapPath ID="site" runat="server" /></div>
+  <asp:HiddenField ID="Hidden1" runat="server" /><asp:HiddenField ID="Hidden2" runat="server" /><asp:HiddenField ID="hdnReportFilters" runat="server" />
+  <asp:HiddenField ID="hdnReportType1" runat="server" /><asp:HiddenField ID="hdnCompanyId1" runat="server" />
+  <asp:Label ID="lblFilter" runat="server" /><asp:Label ID="Label2" runat="server" />
+  <asp:UpdatePanel ID="upOrgLevel" runat="server"><ContentTemplate>
+    <asp:PlaceHolder ID="PlaceHolderMovementsEntry" runat="server"><uc1:TA_uc_OrganizationLevels ID="ucOrganizationLevel" runat="server" /></asp:PlaceHolder>
+  </ContentTemplate></asp:UpdatePanel>
+  <div id="divEmployeeDetails" runat="server">
+    <p><asp:Label ID="lblEmployeeName" runat="server" /> <asp:TextBox ID="txtEmployeeName" runat="server" MaxLength="100" />
+      <asp:Label ID="lblEmployeeId" runat="server" /> <asp:TextBox ID="txtEmployeeId" runat="server" MaxLength="50" /></p>
+    <p><asp:Label ID="lblEmpCategory" runat="server" /> <asp:DropDownList ID="ddlEmpCatagory" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="0" /></asp:DropDownList>
+      <asp:Label ID="lblEmpType" runat="server" /> <asp:DropDownList ID="ddlEmpType" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="0" /></asp:DropDownList></p>
+    <p><asp:Label ID="lblDesignation" runat="server" /> <asp:DropDownList ID="ddlDesignation" runat="server" AppendDataBoundItems="true"><asp:ListItem Value="0" /></asp:DropDownList>
+      <asp:Label ID="lblGender" runat="server" /> <asp:DropDownList ID="ddlGender" runat="server"><asp:ListItem Value="Both" /><asp:ListItem Value="Male" /><asp:ListItem Value="Female" /></asp:DropDownList></p>
+  </div>
+  <p><asp:Label ID="lbl_ReportType" runat="server" /> <asp:DropDownList ID="ddlreportType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlreportType_SelectedIndexChanged" />
+    <asp:Label ID="lblPunchtypes" runat="server" /> <asp:DropDownList ID="ddlPunchTypes" runat="server" /></p>
+  <p><asp:Label ID="lblShift" runat="server" /> <asp:DropDownList ID="ddlShift" runat="server" /><asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="ddlShift" Display="None" /></p>
+  <div id="divdateTime" runat="server">
+    <p><asp:Label ID="lblDateFilter" runat="server" /> <asp:RadioButton ID="rbCustom" runat="server" GroupName="DateFilter" Checked="true" /> <asp:RadioButton ID="rbThisweek" runat="server" GroupName="DateFilter" />
+      <asp:RadioButton ID="rbpreviousweek" runat="server" GroupName="DateFilter" /> <asp:RadioButton ID="rbThisMonth" runat="server" GroupName="DateFilter" /> <asp:RadioButton ID="rbpreviousMonth" runat="server" GroupName="DateFilter" /></p>
+    <p><asp:Label ID="lblTimePeriod" runat="server" /> <asp:Label ID="lblFrom" runat="server" /> <asp:TextBox ID="txtFromDate" runat="server" MaxLength="11" />
+      <asp:RequiredFieldValidator ID="reqFromDate" runat="server" ControlToValidate="txtFromDate" Display="None" /><asp:CustomValidator ID="cus_FromDate" runat="server" ControlToValidate="txtFromDate" OnServerValidate="ValidateFromDate" Display="None" />
+      <asp:Label ID="lblTo" runat="server" /> <asp:TextBox ID="txtToDate" runat="server" MaxLength="11" />
+      <asp:RequiredFieldValidator ID="reqToDate" runat="server" ControlToValidate="txtToDate" Display="None" /><asp:CustomValidator ID="cus_ToDate" runat="server" ControlToValidate="txtToDate" OnServerValidate="ValidateToDate" Display="None" />
+      <asp:CustomValidator ID="cus_ComToDate" runat="server" ControlToValidate="txtToDate" OnServerValidate="CompareDate" Display="None" /></p>
+  </div>
+  <div id="divTime" runat="server"><asp:Label ID="lblFromTime" runat="server" /> <asp:TextBox ID="txtFromTime" runat="server" /> <asp:Label ID="lblToTime" runat="server" /> <asp:TextBox ID="txtToTime" runat="server" /></div>
+  <asp:HiddenField ID="HiddenField1" runat="server" /><asp:HiddenField ID="HiddenField2" runat="server" /><asp:HiddenField ID="HiddenField3" runat="server" />
+  <div id="trView" runat="server"><asp:LinkButton ID="btn_View" runat="server" OnClick="btn_View_Click" /> <asp:LinkButton ID="btn_Export" runat="server" OnClick="btn_Export_Click" /></div>
+  <div id="trSave" runat="server" visible="false"><asp:LinkButton ID="btnSave" runat="server" OnClick="btnSave_Click" /> <asp:LinkButton ID="btnBack" runat="server" OnClick="btnBack_Click" CausesValidation="false" /></div>
+  <asp:ValidationSummary ID="ValidationSummary1" runat="server" ShowMessageBox="true" ShowSummary="false" />
+</asp:Content>
