@@ -205,9 +205,10 @@ public class G25OnDutyTests : IDisposable
     public void ShiftOfTheDayGivesItsHalvesAndDatesReadInEveryForm()
     {
         Assert.Equal(0, data.SelectShiftIdforOnduty(code, Tomorrow.Year.ToString(), Tomorrow.Month.ToString(), Tomorrow.Day.ToString()).Tables[0].Rows.Count);
-        Db.Scalar("insert into TA_Tbl_PermanentShiftAllocation(EmployeeId, Year, Month, Day" + Tomorrow.Day + "Shift) values(@E, @Y, @M, 1)", ("@E", employee), ("@Y", Tomorrow.Year), ("@M", Tomorrow.Month));
+        int id = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Shift(Shift_Name, Shift_ShortName, Shift_StartTime, Shift_EndTime, Level_Id) values('G25t day', 'G25t', '09:00', '18:00', @L); select last_insert_id()", ("@L", company)));
+        Db.Scalar("insert into TA_Tbl_PermanentShiftAllocation(EmployeeId, Year, Month, Day" + Tomorrow.Day + "Shift) values(@E, @Y, @M, @S)", ("@E", employee), ("@Y", Tomorrow.Year), ("@M", Tomorrow.Month), ("@S", id));
         DataRow shift = data.SelectShiftIdforOnduty(code, Tomorrow.Year.ToString(), Tomorrow.Month.ToString(), Tomorrow.Day.ToString()).Tables[0].Rows[0];
-        Assert.Equal(1, Convert.ToInt32(shift["ShiftId"]));
+        Assert.Equal(id, Convert.ToInt32(shift["ShiftId"]));
         var start = DateTime.Parse(shift["Shift_StartTime"].ToString(), System.Globalization.CultureInfo.InvariantCulture);
         var half = DateTime.Parse(shift["Shift_FirstHalf_EndTime"].ToString(), System.Globalization.CultureInfo.InvariantCulture);
         Assert.True(half > start);
