@@ -196,3 +196,99 @@ namespace BusinessAccessLayer.CommonFunctionality
 namespace ClsLeaveData
 {
 }
+// Namespaces that the permission hours window (290) names in its usings; it takes no type from them.
+namespace DTO
+{
+}
+namespace SQLServerDAL
+{
+}
+// Namespace that the on-duty sanction view (276) names in its usings; it takes no type from it.
+namespace Transactions
+{
+}
+// Namespaces that the compensation entry name answer (157) names in its usings; it takes no type from them.
+namespace DomainFinalHR
+{
+}
+namespace BL_ServiceClient.Transactionmgt
+{
+}
+namespace BL_ServiceClient.Masters
+{
+}
+namespace BL_ServiceClient.UserAccounts
+{
+}
+namespace DALHelper.Mastermgt
+{
+}
+namespace EventHelper
+{
+}
+// Namespaces that the nearest shift (040), re-allocation (048) and shift exchange list (100) pages name in their usings; they take no type from them.
+namespace BusinessLayer.TA
+{
+}
+namespace DBConnectionLayer
+{
+}
+namespace UserControls
+{
+}
+namespace BSLayer.TA
+{
+}
+namespace BL_BusinessAccessLayer
+{
+}
+namespace TA.Settings
+{
+}
+namespace Spring.Context.Support
+{
+}
+// Namespaces that the overtime and comp-off sanction popup (114) names in its usings; it takes no type from them.
+namespace DayPilot.Web.Ui.Events
+{
+}
+// Namespaces that the month closure preview (043) names in its usings; it takes no type from them.
+namespace BusinessAccessLayer.Base
+{
+}
+namespace BusinessAccessLayer.TA
+{
+}
+// Namespaces that the late-in grid (059) and the total hours list (252) name in their usings; they take no type from them.
+namespace cls_Main
+{
+}
+namespace AdvanceAttendanceEventsArgs
+{
+}
+namespace DalveLor.TA.BusinessAccessLayer
+{
+}
+// The namespace that the graphical view (142) names in its usings; it takes no type from it.
+namespace ESS_BAL
+{
+}
+// G18: the encashment days answer's imports.
+namespace DALDataAccessLayer
+{
+}
+// The namespace that the permission bulk sanction page (118) imports; it uses nothing from it.
+namespace Settings
+{
+}
+// G42: namespaces that the attendance report pages import without using any of their types.
+namespace BasicFunctionaliy
+{
+}
+namespace Payroll_SmartX.Base
+{
+}
+// The namespace that the other flow's permission sanction page (159) names in its usings; it takes no type from it.
+namespace TimeSheet
+{
+}

@@ -80,6 +80,3 @@ public partial class PermissionEventData_Angler
 
     public void UpdatePermissionSanction(int permissionId, string status, string remarks, int modifiedBy) { data.UpdatePermissionSanction(permissionId, status, remarks, modifiedBy); }
 }
-
-// Namespace that the other flow's sanction page (159) names in its usings; it takes no type from it.
-namespace TimeSheet { }

@@ -1,2 +1,0 @@
-// G18: the encashment days answer's imports.
-namespace DALDataAccessLayer { }
