@@ -62,6 +62,7 @@ public class G22PermissionTests : IDisposable
     string Apply(SiteClient web, int fromH, int fromM, int toH, int toM, string reason = "G22t bank visit")
     {
         web.Get("Transactions/TA_UI_Transactions_LeavePermissionAdd.aspx");
+        Assert.Contains("onchange=\"GetEmployeeName(this);\"", web.Html);
         var hours = new DateTime(1, 1, 1, toH, toM, 0) - new DateTime(1, 1, 1, fromH, fromM, 0);
         var fields = new Dictionary<string, string>();
         foreach (var (id, value) in new[] { ("hdnEmployeeId", employee.ToString()), ("TxtPermissionDate", D(day)), ("txt_StartTime", T(fromH, fromM)), ("txt_EndTime", T(toH, toM)),

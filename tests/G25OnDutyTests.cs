@@ -58,13 +58,15 @@ public class G25OnDutyTests : IDisposable
 
     static object Status(int id) => Db.Scalar("select Onduty_Status from TA_Tbl_OnDutyEntry where Onduty_Id=@I", ("@I", id));
 
-    // The typed entry; picked: the employee id that the page's employee picker leaves in hdnEmployeeId (its mail step reads it).
-    string AddPage(SiteClient web, DateTime day, int picked = 0)
+    // The typed entry; pick: the employee id that the page's script fetches for the typed code leaves in hdnEmployeeId (its mail step reads it).
+    string AddPage(SiteClient web, DateTime day, bool pick = false)
     {
+        string picked = pick ? web.Fetch("Transactions/EmployeeName.aspx?LevelId=0&EmpId=" + code).Split(',')[1] : "";
         web.Get("Transactions/TA_UI_Transactions_OnDutyAdd.aspx");
+        Assert.Contains("onchange=\"GetEmployeeName(this);\"", web.Html);
         var f = new Dictionary<string, string> { [Field(web, "txt_EmployeeId")] = code, [Field(web, "txt_ShiftDate")] = day.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture),
             [Field(web, "txt_ShiftIn")] = "10:00", [Field(web, "txt_ShiftOut")] = "16:00", [Field(web, "txt_Reason")] = "G25t client visit",
-            [Field(web, "hdnEmployeeId")] = picked == 0 ? "" : picked.ToString() };
+            [Field(web, "hdnEmployeeId")] = picked };
         web.PostBack(null, f, null, Field(web, "btn_Add"));
         return Alerts(web);
     }
@@ -87,7 +89,7 @@ public class G25OnDutyTests : IDisposable
         Db.Scalar("insert into TA_Tbl_PermanentShiftAllocation(EmployeeId, Year, Month, Day" + Tomorrow.Day + "Shift) values(@E, @Y, @M, @S)", ("@E", employee), ("@Y", Tomorrow.Year), ("@M", Tomorrow.Month), ("@S", shift));
         using (var web = LoggedIn(company))
         {
-            Assert.Equal("The on duty entry has been added successfully.", AddPage(web, Tomorrow, employee));
+            Assert.Equal("The on duty entry has been added successfully.", AddPage(web, Tomorrow, pick: true));
             Assert.Equal("Pending", Db.Scalar("select Onduty_Status from TA_Tbl_OnDutyEntry where Employee_Auto_Id=@E", ("@E", employee)));
             web.Get("Transactions/TA_UI_Transactions_OnDutySanctionView.aspx?Status=Pending");
             Assert.Contains(code, web.Html);

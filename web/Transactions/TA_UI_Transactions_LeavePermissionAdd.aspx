@@ -10,7 +10,7 @@
   <ajax:ModalPopupExtender ID="popupProgress" runat="server" TargetControlID="hdnProgress" PopupControlID="pnlProgress" />
   <asp:UpdatePanel ID="upLeave" runat="server"><ContentTemplate>
   <div id="divAdmin" runat="server"><asp:Label ID="lblSelectEmployee" runat="server" />
-    <asp:Label ID="lblEmpId" runat="server" /> <asp:TextBox ID="txt_EmployeeId" runat="server" /> <asp:LinkButton ID="btn_Search" runat="server" OnClientClick="return false;" />
+    <asp:Label ID="lblEmpId" runat="server" /> <asp:TextBox ID="txt_EmployeeId" runat="server" onchange="GetEmployeeName(this);" /> <asp:LinkButton ID="btn_Search" runat="server" OnClientClick="return false;" />
     <asp:Label ID="lblEmployeeName" runat="server" /> <asp:TextBox ID="txt_Name" runat="server" />
     <iframe id="iframePopup" runat="server" style="display:none"></iframe></div>
   <div id="divEmployees" runat="server"><asp:Label ID="lbl_EmployeeID1" runat="server" /> <asp:Label ID="lbl_EmployeeID" runat="server" />

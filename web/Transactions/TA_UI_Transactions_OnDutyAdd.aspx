@@ -1,5 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Transactions_TA_UI_Transactions_OnDutyAdd" MasterPageFile="~/Transactions/Transaction.master" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="BodyContentPH" runat="server">
+  <script type="text/javascript" src="../js/ManualTimeEntry.js"></script>
   <h3><asp:Label ID="lbl_Header" runat="server" /></h3>
   <asp:SiteMapPath ID="site" runat="server" />
   <asp:HiddenField ID="Hidden1" runat="server" /><asp:HiddenField ID="Hidden2" runat="server" /><asp:HiddenField ID="hiddenTime" runat="server" />
@@ -10,7 +11,7 @@
     <tr><td><asp:Label ID="lbl_TypeOfManualEntry" runat="server" /></td><td><asp:RadioButton ID="rbtSingle" runat="server" GroupName="Kind" Visible="false" /> <asp:RadioButton ID="rbtGroup" runat="server" GroupName="Kind" /></td></tr>
     <tr><td><asp:Label ID="lbl_GroupEntryType" runat="server" /></td><td><asp:RadioButton ID="rbtOnDuty" runat="server" GroupName="Type" /> <asp:RadioButton ID="rbtBusLate" runat="server" GroupName="Type" Visible="false" /></td></tr>
     <tr id="trEmployeeID" runat="server"><td><asp:Label ID="lbl_EmployeeId" runat="server" /> <asp:Label ID="lbl_Employees" runat="server" /></td>
-      <td><asp:TextBox ID="txt_EmployeeId" runat="server" /> <asp:Label ID="lbl_EmployeeName" runat="server" /> <asp:TextBox ID="txt_Name" runat="server" /> <asp:Label ID="lblSelectEmployee" runat="server" />
+      <td><asp:TextBox ID="txt_EmployeeId" runat="server" onchange="GetEmployeeName(this);" /> <asp:Label ID="lbl_EmployeeName" runat="server" /> <asp:TextBox ID="txt_Name" runat="server" /> <asp:Label ID="lblSelectEmployee" runat="server" />
         <asp:Button ID="btn_View" runat="server" Visible="false" /> <asp:Button ID="btn_ViewEmployees" runat="server" Visible="false" /></td></tr>
     <tr><td><asp:Label ID="lbl_ManualTimeEntryDate" runat="server" /></td><td><asp:Label ID="lbl_EntryDate" runat="server" /></td></tr>
     <tr style="display:none"><td><asp:Label ID="lbl_RouteName" runat="server" /></td><td><asp:DropDownList ID="ddlRouteName" runat="server"><asp:ListItem Value="0" /></asp:DropDownList></td></tr>

@@ -119,3 +119,16 @@ var MsgCheckedOtCompOff = "";
 function SetAlert(message) { MsgCheckedOtCompOff = message; }
 // G43: the exception report page's option (0: late entry or early exit, 1: all, 3: early entry or late exit); the page shows every field.
 function Click_Option(option) { }
+
+// The employee code boxes of the entry pages: EmployeeName.aspx answers "Name,Id" for the typed code; the name goes
+// to txt_Name and the id to hdnEmployeeId where the page keeps one (the pages read the picked employee from it).
+function GetEmployeeName(box) {
+    var x = new XMLHttpRequest();
+    x.onreadystatechange = function () {
+        if (x.readyState != 4 || x.status != 200) return;
+        var p = x.responseText.indexOf('Invalid') == 0 ? ['', ''] : x.responseText.split(','), id = document.querySelector('[id$="hdnEmployeeId"]');
+        document.querySelector('[id$="txt_Name"]').value = p[0];
+        if (id) id.value = p[1];
+    };
+    x.open('GET', 'EmployeeName.aspx?LevelId=0&EmpId=' + encodeURIComponent(box.value), true); x.send();
+}

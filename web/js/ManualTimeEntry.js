@@ -1,4 +1,4 @@
-// Manual time entry page: fills terminals and punch types from AjaxManualTimeEntry.aspx, the name from EmployeeName.aspx,
+// Manual time entry page: fills terminals and punch types from AjaxManualTimeEntry.aspx,
 // and keeps the hidden fields that the page reads in step with the lists.
 function mteEl(id) { return document.querySelector('[id$="' + id + '"]'); }
 function CopyValue(list, hiddenId) { mteEl(hiddenId).value = list.value; }
@@ -32,10 +32,5 @@ function FillPunchTypes(terminal, dir) {
     mteGet('AjaxManualTimeEntry.aspx?strType=PunchTypes&TerminalType=' + dir + '&EntranceId=' + terminal.value, function (x) {
         var list = mteEl(dir == 'I' ? 'ddlInPunchTypes' : 'ddlOutPunchTypes'); mteFill(list, x.responseXML, 'PunchType', 'PunchType_Value');
         mteEl(dir == 'I' ? 'hdn_InPunchType' : 'hdn_OutPunchType').value = list.value;
-    });
-}
-function GetEmployeeName(box) {
-    mteGet('EmployeeName.aspx?LevelId=0&EmpId=' + encodeURIComponent(box.value), function (x) {
-        var t = x.responseText; mteEl('txt_Name').value = t.indexOf('Invalid') == 0 ? '' : t.split(',')[0];
     });
 }
