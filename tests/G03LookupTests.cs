@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G03: the state, city, country and religion lookups, through the running site, then their business rules.</summary>
 public class G03LookupTests
@@ -38,7 +39,6 @@ public class G03LookupTests
     }
 
     /// <summary>The form name of the page's control with this id.</summary>
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     /// <summary>The postback target of a link button with this id, in the grid row that shows the text (or anywhere).</summary>
     static string Target(SiteClient web, string id, string rowText = null)

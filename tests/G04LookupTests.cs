@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G04: the grade, designation, employee type and employee category lookups, through the running site, then their business rules.</summary>
 public class G04LookupTests
@@ -44,7 +45,6 @@ public class G04LookupTests
     }
 
     /// <summary>The form name of the page's control with this id.</summary>
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     /// <summary>The postback target (plain or with validation) of a link button with this id, in the grid row that shows the text (or anywhere).</summary>
     static string Target(SiteClient web, string id, string rowText = null)

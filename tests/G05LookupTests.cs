@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G05: punch types, attendance codes and overtime types, through the running site, then their business rules.</summary>
 public class G05LookupTests
@@ -55,7 +56,6 @@ public class G05LookupTests
     }
 
     /// <summary>The form name of the page's control with this id.</summary>
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     /// <summary>The postback target of a link button with this id (plain, or with its validation), in the grid row that shows the text (or anywhere).</summary>
     static string Target(SiteClient web, string id, string rowText = null)

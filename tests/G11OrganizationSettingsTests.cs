@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G11: shift settings (with the OT round-off remotes, the approval answer, the test mail and the directory check), news, logins and
 /// CC mail groups through the running site, then the rules of their business methods.</summary>
@@ -67,7 +68,6 @@ public class G11OrganizationSettingsTests : IDisposable
     const string Folder = "Organization%20Settings/";
 
     /// <summary>The form name of a control (or of a radio group) with this id, and the postback target of a link button.</summary>
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     static string Target(SiteClient web, string id) => Regex.Match(web.Html, "([\\w$]*\\$" + id + ")(?:\\\\?(?:'|&#39;|&quot;)|\")").Groups[1].Value;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G12: terminals and entrances, through the running site, then their business rules.</summary>
 public class G12TerminalTests : IDisposable
@@ -49,8 +50,6 @@ public class G12TerminalTests : IDisposable
         web.Login("g12t", "admin");
         return web;
     }
-
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     static string Target(SiteClient web, string id, string rowText = null)
     {

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G15: the SMS configuration, templates, receivers and log, and the mail configuration, through the running site
 /// (an SMS reaches the gateway stand-in, a mail the mail sink), then the rules of their business methods.</summary>
@@ -62,8 +63,6 @@ public class G15SmsMailTests : IDisposable
         web.Login("g15t", "admin");
         return web;
     }
-
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
     {

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G16: leave types and the leave policy list, through the running site, then their business rules.</summary>
 public class G16LeaveTypeTests
@@ -35,8 +36,6 @@ public class G16LeaveTypeTests
         web.Login("g16t", "admin");
         return web;
     }
-
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     static string Target(SiteClient web, string id) =>
         Regex.Match(web.Html, "(?:__doPostBack\\((?:'|&#39;)|WebForm_DoPostback\\(&quot;|WebForm_PostBackOptions\\(&quot;)([^'&]*" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;

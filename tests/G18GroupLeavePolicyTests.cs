@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G18: the group leave policy page and its employee picker, and the leave answers of the leave application page, through the running site, then their rules.</summary>
 public class G18GroupLeavePolicyTests
@@ -34,8 +35,6 @@ public class G18GroupLeavePolicyTests
         web.Login("g18t", "admin");
         return web;
     }
-
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     static string Target(SiteClient web, string id) => Regex.Match(web.Html, "__doPostBack\\((?:'|&#39;)([^'&]*" + id + ")(?:'|&#39;)").Groups[1].Value;
 

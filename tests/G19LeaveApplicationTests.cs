@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G19: leave applications through the running site (an employee with a policy applies; refused ones show their message), then the rules of the business methods.</summary>
 public class G19LeaveApplicationTests : IDisposable
@@ -42,8 +43,6 @@ public class G19LeaveApplicationTests : IDisposable
     static int Insert(string sql, params (string, object)[] values) => Convert.ToInt32(Db.Scalar(sql + "; select last_insert_id()", values));
 
     static string D(DateTime date) => date.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
-
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     /// <summary>Opens the add page and saves an application of the leave type as the page's script would fill it (days applied, days remaining).</summary>
     string Apply(SiteClient web, double days, double remaining, string sessionFrom = "First half", string sessionTo = "Second half")

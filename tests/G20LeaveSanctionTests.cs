@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G20: leave sanction through the running site (the filter pages send on to the list, the list shows the applications to sanction, the sanction page approves), then the rules of the business methods.</summary>
 public class G20LeaveSanctionTests : IDisposable
@@ -38,8 +39,6 @@ public class G20LeaveSanctionTests : IDisposable
     static int Insert(string sql, params (string, object)[] values) => Convert.ToInt32(Db.Scalar(sql + "; select last_insert_id()", values));
 
     static string D(DateTime date) => date.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
-
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     int Apply(string reason = "G20t wedding", DateTime? start = null)
     {

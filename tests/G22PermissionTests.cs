@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G22: permission applications through the running site (apply, list, view, modify, delete, the hours answers), then the rules of the business methods.</summary>
 public class G22PermissionTests : IDisposable
@@ -42,8 +43,6 @@ public class G22PermissionTests : IDisposable
     static string D(DateTime date) => date.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
     string T(int hour, int minute = 0) => D(day) + " " + hour.ToString("00") + ":" + minute.ToString("00");
-
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     // A link button's postback target (it renders no name).
     static string Target(SiteClient web, string id) => Regex.Match(web.Html, "(?:&#39;|&quot;)([^&'\"]*\\$" + id + ")(?:&#39;|&quot;)").Groups[1].Value;

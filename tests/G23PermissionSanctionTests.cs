@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G23: permission sanction through the running site (the filter pages send on, the list shows the permissions to sanction, the sanction pages approve and reject), then the rules of the business methods.</summary>
 public class G23PermissionSanctionTests : IDisposable
@@ -34,8 +35,6 @@ public class G23PermissionSanctionTests : IDisposable
     static int Insert(string sql, params (string, object)[] values) => Convert.ToInt32(Db.Scalar(sql + "; select last_insert_id()", values));
 
     static string D(DateTime date) => date.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
-
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     // A permission of the applicant on the day, 13:00–14:30.
     int Apply(string reason = "G23t dentist", DateTime? on = null)

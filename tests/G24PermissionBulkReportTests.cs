@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G24: permission bulk sanction (both flows) and the leave and permission daily report through the running site, then the rules of their business methods.</summary>
 public class G24PermissionBulkReportTests : IDisposable
@@ -38,8 +39,6 @@ public class G24PermissionBulkReportTests : IDisposable
     static System.Data.DataRow One(System.Data.DataTable table) { Assert.Equal(1, table.Rows.Count); return table.Rows[0]; }
 
     static string D(DateTime date) => date.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
-
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     // A permission of the applicant on the day, 13:00–14:30.
     int Apply(string reason = "G24t dentist", DateTime? on = null)

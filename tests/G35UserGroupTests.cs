@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G35: user groups, their rights and the menu they give, change and reset password, through the running site, then the business rules.</summary>
 public class G35UserGroupTests : IDisposable
@@ -59,8 +60,6 @@ public class G35UserGroupTests : IDisposable
         web.Login(User(Group(NewName("managers"), 1, 21, 228, 5, 54, 55), "manage1").login, "manage1");
         return web;
     }
-
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
     {

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G36: date and time format, the auto-complete service, branding and its preview, language selection and the audit trail,
 /// through the running site, then the rules of their business methods.</summary>
@@ -46,8 +47,6 @@ public class G36SystemSettingsTests : IDisposable
         web.Login("g36t", "g36t");
         return web;
     }
-
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     static string Target(SiteClient web, string id) =>
         Regex.Match(web.Html, "(?:__doPostBack\\((?:'|&#39;)|WebForm_DoPostback\\(&quot;)([^'&]*" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;

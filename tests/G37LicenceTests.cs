@@ -7,6 +7,7 @@ using System.Net.NetworkInformation;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G37: licence request, update and information on a site without a licence (the licence server stand-in refuses), then the request records' rules.</summary>
 public class G37LicenceTests : IDisposable
@@ -44,7 +45,6 @@ public class G37LicenceTests : IDisposable
     }
 
     /// <summary>The form name of the page's control with this id.</summary>
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     /// <summary>The postback target of a link button with this id.</summary>
     static string Target(SiteClient web, string id) => Regex.Match(web.Html, "([\\w$]*\\$" + id + ")(?:&quot;|'|&#39;)").Groups[1].Value;

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static SiteClient;
 
 /// <summary>G38: the e-mail schedules (list, add, modify), the address picker and the sample period answers through the running site,
 /// then the rules of their business methods.</summary>
@@ -41,8 +42,6 @@ public class G38EmailScheduleTests : IDisposable
         web.Login("g38t", "admin");
         return web;
     }
-
-    static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
     static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
     {

@@ -24,6 +24,9 @@ public class SiteClient : IDisposable
 
     public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path));
 
+    /// <summary>The posted name of the last page's control <paramref name="id"/> (a pattern: the id as it ends the name), or "".</summary>
+    public static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
+
     /// <summary>Posts the last page's form (or first GETs <paramref name="path"/>) with its current values, overlaid by <paramref name="fields"/>; with <paramref name="files"/> (field: file name, content) as multipart/form-data.</summary>
     public string PostBack(string path = null, IDictionary<string, string> fields = null, string eventTarget = null, string submitButton = null, string eventArgument = "",
         IDictionary<string, (string name, byte[] data)> files = null)
