@@ -78,6 +78,9 @@ namespace DevExpress.Web
             response.ContentType = contentType;
             response.AddHeader("Content-Disposition", "attachment; filename=" + fileName);
             response.BinaryWrite(content);
+            // Mono's End ends the request without a thread abort where the request can't time out, and the page then
+            // goes on to render after the file: its markup is emptied first.
+            Page.SetRenderMethodDelegate((writer, container) => { });
             response.End();
         }
 
