@@ -9,9 +9,14 @@ INSERT INTO TA_Tbl_Settings (Setting_Name, Setting_Value) VALUES
   ('IDateFormat', 'dd-MMM-yyyy'),
   ('MTimeFormat', 'HH:mm'),
   ('ITimeFormat', 'HH:mm:ss'),
-  ('ReportsBasedOn', 'False');
+  ('ReportsBasedOn', 'False'),
+  -- The report week and accounting month, as the shift settings page (044) offers them by default.
+  ('WeekStartDay', '1'),
+  ('WeekEndDay', '7'),
+  ('MonthStartDay', '1'),
+  ('MonthEndDay', '31');
 
-INSERT INTO TA_Tbl_UserGroup (UserGroup_Id, GroupName, HasSpecialRights, IndividualUsers) VALUES (1, 'Administrator', 1, 0);
+INSERT INTO TA_Tbl_UserGroup (UserGroup_Id, GroupName, HasSpecialRights, IndividualUsers) VALUES (1, 'SuperAdmin', 1, 0);
 
 INSERT INTO TA_Tbl_Employee (Employee_Auto_Id, Employee_Code_Id, Employee_Name, Email_Id, Grade_Level) VALUES (1, 'ADMIN', 'Administrator', 'admin@localhost', 1);
 
@@ -65,10 +70,10 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (47, 4, 'Menu_OrgLevelSettings', '../Organization Settings/Organization_levels.aspx', 21);
 
--- G04: grades (228), designations (17: the add page, its list is not built), employee types (95) and categories (94), under Masters.
+-- G04: grades (228), designations (17: the list, H02), employee types (95) and categories (94), under Masters.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (228, 1, 'Menu_Grade', '../Masters/TA_UI_Master_GradeList.aspx', 30),
-  (17, 1, 'Menu_Designation', '../Masters/TA_UI_Master_TitleFirstAdd.aspx', 31),
+  (17, 1, 'Menu_Designation', '../Masters/TA_UI_Master_TitleFirstList.aspx', 31),
   (95, 1, 'Menu_EmployeeType', '../Masters/TA_UI_Master_EmployeeTypeList.aspx', 32),
   (94, 1, 'Menu_EmployeeCategory', '../Masters/TA_UI_Master_EmployeeCategorylist.aspx', 33);
 
@@ -162,19 +167,19 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
   (66, 4, 'Menu_ExportData', '../Organization Settings/Organization_ExportData.aspx', 60),
   (401, 5, 'Menu_ExportDataFTP', '../System Settings/ExportDataForORCL.aspx', 70);
 
--- G11: shift settings (51), news (53), logins (72) and CC mail groups (115: the add page; the group list is in no part), under Organization settings;
+-- G11: shift settings (51), news (53), logins (72) and CC mail groups (115: the group list, linking the add and modify pages), under Organization settings;
 -- the directory sign-in is off (IsDomain 1: no) until My preferences turns it on.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (51, 4, 'Menu_ShiftSetting', '../Organization Settings/Organization_ShiftSetting.aspx', 34),
   (53, 4, 'Menu_NewsEvents', '../Organization Settings/Organization_NewsView.aspx', 35),
   (72, 4, 'Menu_LoginList', '../Organization Settings/LoginList.aspx', 36),
-  (115, 4, 'Menu_CCMailGroup', '../Organization Settings/Organization_CCMailGroupAdd.aspx', 37);
+  (115, 4, 'Menu_CCMailGroup', '../Organization Settings/Organization_CCMailGroup.aspx', 37);
 INSERT INTO TA_Tbl_Settings (Setting_Name, Setting_Value) VALUES ('IsDomain', '1');
 
--- G12: terminals (224: the list, its view, add and modify pages check page 10) and entrances (15: the add page, the entrance list is in no part), under Masters.
+-- G12: terminals (224: the list, its view, add and modify pages check page 10) and entrances (15: the entrance list, linking the add page and the views), under Masters.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (224, 1, 'Menu_Terminal', '../Masters/TA_UI_Master_Terminal.aspx', 56),
-  (15, 1, 'Menu_Entrance', '../Masters/TA_UI_Master_EntranceAdd.aspx', 57);
+  (15, 1, 'Menu_Entrance', '../Masters/TA_UI_Master_Entrance.aspx', 57);
 
 -- G36: date and time format (67), branding (77), language selection (75), audit trail (78), under System settings.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
@@ -296,11 +301,11 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 -- G23: the mails sent when a permission is sanctioned (to the applicant) and when it is forwarded (to the sanctioning authority).
 INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
   ('Permission Application Sanction By Reporting to Person', '<p><<lblPermissionSanction>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblDepartment>>: <<Department>><br/><<lblPermissionDate>>: <<PermissionDate>><br/><<lblFromTime>>: <<FromTime>><br/><<lblToTime>>: <<ToTime>><br/><<lblNumberOfHoursApplied>>: <<NumberOfHoursApplied>><br/><<lblStatus>>: <<Status>><br/><<lblReason>>: <<Reason>><br/><<lblRemarks>>: <<Remarks>></p><<divMailThread>><p><a href=<<LinkData>>><font face="Arial" size="2">Click here for approval</font></a></p>'),
-  ('Forwarded Permission Application Sanction', '<p><<lblPermissionSanction>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblDepartment>>: <<Department>><br/><<lblPermissionDate>>: <<PermissionDate>><br/><<lblFromTime>>: <<FromTime>><br/><<lblToTime>>: <<ToTime>><br/><<lblNumberOfHoursApplied>>: <<NumberOfHoursApplied>><br/><<lblStatus>>: <<Status>><br/><<lblReason>>: <<Reason>><br/><<lblRemarks>>: <<Remarks>></p><<divMailThread>><p><a href=<<LinkData>>><font face="Arial" size="2">Click here for approval</font></a></p>');
+  ('Forwarded Permission Application Sanction', '<p><<lblPermissionSanction>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblDepartment>>: <<Department>><br/><<lblPermissionDate>>: <<PermissionDate>><br/><<lblFromTime>>: <<FromTime>><br/><<lblToTime>>: <<ToTime>><br/><<lblNumberOfHoursApplied>>: <<NumberOfHoursApplied>><br/><<lblStatus>>: <<Status>><br/><<lblReason>>: <<Reason>></p><<divMailThread>><p><a href=<<LinkData>>><font face="Arial" size="2">Click here for approval</font></a></p>');
 
 -- G20: the mail sent to the applicant when an application is sanctioned.
 INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
-  ('Leave Application Sanction By Reporting to Person', '<p><<lblLeaveApplicationForm>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblApplicationDate>>: <<ApplicationDate>><br/><<lblLeaveType>>: <<LeaveType>><br/><<lblLeaveDate>> <<lblFromDate>>: <<FromDate>> <<FromSession>> <<lblToDate>>: <<ToDate>> <<ToSession>><br/><<lblNumberDaysApplied>>: <<NumberDaysApplied>><br/><<lblStatus>>: <<Status>><br/><<lblreason>>: <<reason>><br/><<lblRemarks>>: <<Remarks>></p><p><font face="Arial" size="2"><a href="<<LinkData>>">Click here for approval</a></font></p>');
+  ('Leave Application Sanction By Reporting to Person', '<p><<lblLeaveApplicationForm>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblApplicationDate>>: <<ApplicationDate>><br/><<lblLeaveType>>: <<LeaveType>><br/><<lblLeaveDate>> <<lblFromDate>>: <<FromDate>> <<FromSession>> <<lblToDate>>: <<ToDate>> <<ToSession>><br/><<lblNumberDaysApplied>>: <<NumberDaysApplied>><br/><<lblStatus>>: <<Status>><br/><<lblRemarks>>: <<Remarks>></p><p><font face="Arial" size="2"><a href="<<LinkData>>">Click here for approval</a></font></p>');
 -- G20: the mails of the other flow's leave sanction page (208): to the next authority or the applicant (one month or two), and the private notes among the authorities.
 INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
   ('Forwarded Leave Application Sanction', '<p><<lblLeaveApplicationForm>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblDepartment>>: <<Department>><br/><<lblApplicationDate>>: <<ApplicationDate>><br/><<lblNoOfLeaveAvailedMonth>>: <<NoOfLeaveAvailedMonth>><br/><<lblNumberDaysApplied>>: <<NumberDaysApplied>><br/><<lblStatus>>: <<Status>><br/><<lblReason>>: <<Reason>></p><<divMailLeaveThread>><p>Previous leaves: <<divLeaveThread>></p><<divMailThread>><p><font face="Arial" size="2"><a href="<<LinkData>>">Click here for approval</a></font></p>'),
@@ -356,11 +361,13 @@ INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deleteP
   SELECT 1, Page_Id, 1, 1, 1, 1 FROM TA_Tbl_Page;
 
 -- G03: rights on pages that other pages open and that have no menu row here: the country (225) and city (227)
--- views, whose lists are not built, and the employee page (18), on whose add right the city add page depends.
+-- views, lists and modify pages (reached from the lookup list, TA_UI_Masters_Generic_List.aspx), and the employee page (18), on whose add right the city add page depends.
 INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES
   (1, 225, 1, 1, 1, 1), (1, 227, 1, 1, 1, 1), (1, 18, 1, 1, 1, 1);
--- G09: the rights that the shift roster view and modify pages check (69), without a menu row (the roster list is in no part).
+-- G09: the rights that the shift roster view and modify pages check (69); H02: its menu row, the roster list, under Masters.
 INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES (1, 69, 1, 1, 1, 1);
+INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
+  (69, 1, 'Masters_ShiftRoster', '../Masters/TA_UI_Master_ShiftRoaster.aspx', 43);
 -- G13 (and G12): the rights that the terminal and terminal data type pages check (page 10), without a menu row.
 INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES (1, 10, 1, 1, 1, 1);
 -- G23: the right that the permission sanction list and sanction page check (248, the approvals page).
@@ -389,3 +396,12 @@ INSERT INTO TA_Tbl_HelpContent (Help_Title, Help_Content, Help_Order) VALUES
 INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES (1, 221, 1, 1, 1, 1);
 -- G41: the right that the employee detail grid report checks (232), reached from the grid reports page.
 INSERT IGNORE INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) VALUES (1, 232, 1, 1, 1, 1);
+-- H05: the mails that the leave, permission, on-duty and exemption pages look up by name; each holds the placeholders that its callers
+-- replace, and the approval link in the form that the callers remove where they send no link.
+INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
+  ('New Leave Application Form', '<div dir="<<ltr_rtl>>"><p><<lblleaveapplicationform>></p><p><<lblemployeeid>>: <<employeeid>><br/><<lblemployeename>>: <<employeename>><br/><<lblapplicationdate>>: <<applicationdate>><br/><<lblleavetype>>: <<leavetype>><br/><<lblnumberdaysapplied>>: <<numberdaysapplied>><br/><<lblleavedate>> <<lblfromdate>>: <<fromdate>> (<<lblfromsession>> <<fromsession>>) <<lbltodate>>: <<todate>> (<<lbltosession>> <<tosession>>)<br/><<lblreason>>: <<reason>></p><p><a href="<<LinkData>>">Click here for approval</a></p></div>'),
+  ('Permission Modify Form', '<p><<PermissionForm>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblDepartment>>: <<Department>><br/><<lblApplicationDate>>: <<ApplicationDate>><br/><<lblPermissionDate>>: <<PermissionDate>><br/><<lblFromTime>>: <<FromTime>><br/><<lblToTime>>: <<ToTime>><br/><<lblNumberOfHoursApplied>>: <<NumberOfHoursApplied>><br/><<lblStatus>>: <<Status>><br/><<lblReason>>: <<Reason>></p><<divMailThread>><p><a href="<<LinkData>>">Click here for approval</a></p>'),
+  ('Permission Delete Form', '<p><<PermissionForm>></p><p><<lblEmployeeId>>: <<EmployeeId>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblPermissionDate>>: <<PermissionDate>><br/><<lblFromTime>>: <<FromTime>><br/><<lblToTime>>: <<ToTime>><br/><<lblNumberOfHoursApplied>>: <<NumberOfHoursApplied>><br/><<lblReason>>: <<Reason>></p><p><a href=<<LinkData>>>      <font face="Arial" size="2">Click here for approval</font></a></p>'),
+  ('Onduty Application From', '<div dir="<<ltr_rtl>>"><p><<lblOndutyForm>></p><p><<lblEmployeeID>>: <<EmployeeID>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblApplicationDate>>: <<ApplicationDate>><br/><<lblODDate>> <<lblFromDate>>: <<FromDate>> <<lblToDate>>: <<ToDate>><br/><<lblStatus>>: <<Status>><br/><<lblReason>>: <<Reason>></p><p><font face="Arial" size="2"><a href="<<LinkData>>">Click here for approval </a></font></p></div>'),
+  ('Onduty Application Modify', '<div dir="<<ltr_rtl>>"><p><<lblOndutyForm>></p><p><<lblEmployeeID>>: <<EmployeeID>><br/><<lblEmployeeName>>: <<EmployeeName>><br/><<lblApplicationDate>>: <<ApplicationDate>><br/><<lblODDate>> <<lblFromDate>>: <<FromDate>> <<lblToDate>>: <<ToDate>><br/><<lblStatus>>: <<Status>><br/><<lblReason>>: <<Reason>><br/><<lblRemarks>>: <<Remarks>></p><p><font face="Arial" size="2"><a href="<<LinkData>>">Click here for approval </a></font></p></div>'),
+  ('ExemptionRequest', '<p><<lblemployeeid>>: <<employeeid>><br/><<lblemployeename>>: <<employeename>><br/><<lblapplicationdate>>: <<applicationdate>><br/><<lblintime>>: <<intime>><br/><<lbllateby>>: <<lateby>><br/><<lblreason>>: <<reason>></p>');

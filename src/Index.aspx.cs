@@ -48,8 +48,13 @@ public class Index : Page
         Session["userGroup_Id"] = user["UserGroup_Id"];
         Session["Ses_UserId"] = user["UserGroup_Id"];
         Session["UserGroupName"] = user["GroupName"];
-        // G20: the group's special rights (True/False), as the gate keeps them; the sanction pages read them.
-        Session["HasSpecialRights"] = Convert.ToString(new cls_Common().SelectGroupName(Convert.ToInt32(user["UserGroup_Id"])).Tables[0].Rows[0]["hasSpecialRights"]);
+        // G20: the group's special rights and whether it is individual users (True/False), as the gate keeps them; the add and sanction pages read them.
+        DataRow group = new cls_Common().SelectGroupName(Convert.ToInt32(user["UserGroup_Id"])).Tables[0].Rows[0];
+        Session["HasSpecialRights"] = Convert.ToString(group["hasSpecialRights"]);
+        Session["IndividualUsers"] = Convert.ToString(group["IndividualUsers"]);
+        // G34: the dashboard shows its counts when the group's dashboard rights (163) turn on its dashboard display.
+        DataTable display = new userRightsEventData().SelectDashboardRights(Convert.ToInt32(user["UserGroup_Id"])).Tables[3];
+        Session["IsDashboardEnable"] = display.Rows.Count > 0 && Convert.ToInt32(display.Rows[0]["Dash_Display"]) == 1 ? "Yes" : "No";
         // G20: whether the group may approve leave of past days (True/False); the sanction pages read it.
         Session["AllowLeaveApprovalPastEntry"] = Convert.ToString(Convert.ToBoolean(DataAccessLayer.DBHelper.ExecuteScalar("select Allow_LeaveApproval_PastEntry from TA_Tbl_UserGroup where UserGroup_Id=@Id", "@Id", user["UserGroup_Id"])));
         Session["GradeLevel"] = Convert.ToString(user["Grade_Level"]);
@@ -85,6 +90,8 @@ public class Index : Page
         Cache.Remove(Convert.ToString(user["Login_Name"]).ToUpper());
         Cache.Insert(Convert.ToString(user["Login_Name"]).ToUpper(), Request.ServerVariables["REMOTE_ADDR"] + "," + DateTime.Now + "," + Session.SessionID,
             null, DateTime.MaxValue, TimeSpan.FromMinutes(Session.Timeout), System.Web.Caching.CacheItemPriority.NotRemovable, null);
+        // H01: the left menus of the section landing pages, in the session language (multilingual's save clears the session so that the login rebuilds them).
+        LeftMenus.Fill(Session);
         Response.Redirect("TA_UI_Valid.aspx");
     }
 }

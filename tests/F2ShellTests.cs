@@ -175,8 +175,8 @@ public class F2ShellTests : IDisposable
         {
             web.Get("Reports/Report_OrgSettings.aspx");
             string menu = Regex.Match(web.Html, "<div id=\"ctl00_TA_uc_RptLeft1_mnu\">(.*?)</div>", RegexOptions.Singleline).Groups[1].Value;
-            string href = Regex.Match(menu, "<a class=\"leftMenu\" href=\"([^\"]+)\">Organization settings</a>").Groups[1].Value;
-            Assert.Contains("<a class=\"leftMenu\" href=\"../Reports/TA_UI_Report_RawData.aspx\">", menu);
+            string href = Regex.Match(menu, "<a class='leftMenu' href='([^']+)' title='Organization Settings Report '>").Groups[1].Value;
+            Assert.Contains("<a class='leftMenu' href='../Reports/TA_UI_Report_RawData.aspx'", menu);
             web.Get(new Uri(web.Url, href).ToString());
             Assert.EndsWith("/Reports/Report_OrgSettings.aspx", web.Url.AbsolutePath);
             Assert.Contains("id=\"ctl00_BodyContentPHRpt_tvLevel\"", web.Html);

@@ -326,7 +326,7 @@ public class G02OrganizationLevelTests : IDisposable
         Assert.Equal(b.ToString(), rights.SelectLevelRights(group).Tables[0].Rows[0]["LevelId"]);
         rights.DeleteLevelWiseRights(group);
         Assert.Empty(rights.SelectLevelRights(group).Tables[0].Rows);
-        Assert.Equal("Administrator", rights.getUserGroupNameById(1).Tables[0].Rows[0]["groupName"]);
+        Assert.Equal("SuperAdmin", rights.getUserGroupNameById(1).Tables[0].Rows[0]["groupName"]);
     }
 
     [Fact]

@@ -251,7 +251,7 @@ public class G11OrganizationSettingsTests : IDisposable
     {
         using (var web = LoggedIn())
         {
-            FromMenu(web, "Menu_CCMailGroup");
+            web.Get(Folder + "Organization_CCMailGroupAdd.aspx");
             Click(web, "ddlOrganization", "ddlOrganization", company.ToString());
             Assert.Contains("value=\"" + designation + "\"", web.Html);
             Click(web, "btnSave", "ddlDesination", designation.ToString(), Box(web, "cblPlanned", group), group.ToString(), Box(web, "cblODApproval", group), group.ToString(),

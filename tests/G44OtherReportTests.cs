@@ -145,7 +145,7 @@ public class G44OtherReportTests : IDisposable
             web.Get("Reports/TA_UI_Report_EmployeeSchedule.aspx");
             var fields = new Dictionary<string, string> { [P + "txtEmployeeName"] = code, [P + "txtFromDate"] = "12-May-1999", [P + "txtToDate"] = "12-May-1999" };
             web.PostBack(null, fields, null, P + "btn_View");
-            Assert.Contains("window.open('TA_UI_Report_ReportViewer.aspx')", web.Html);
+            Assert.Contains("window.open('TA_UI_Report_ReportViewer.aspx?ReportName=EmployeeSchedule')", web.Html);
             fields[P + "txtFromDate"] = fields[P + "txtToDate"] = "13-May-1999";
             web.PostBack(null, fields, null, P + "btn_View");
             Assert.Contains("alert('There is no record", web.Html);

@@ -198,7 +198,7 @@ public partial class Transactions_TA_UI_Transactions_LeavePermissionModify : Bas
         }
         else
         {
-          Response.Redirect("TransactionLandingPAge.aspx");
+          Response.Redirect("TransactionLandingPage.aspx");
         }
     }
 

@@ -243,7 +243,7 @@ public partial class Masters_TA_UI_Master_TerminalDatatype : Base.BasePage
 
         int TerminalDatatype_ID = Convert.ToInt32(btnEdit.CommandName);
 
-        Response.Redirect("TA_UI_Master_TerminalDatatypeModify.aspx?" + "TerminalDatatype_ID=" + Cryptography.Encrypt(Convert.ToString(TerminalDatatype_ID), "ENCRYPTION_KEY_PLACEHOLDER"));
+        Response.Redirect("TA_UI_Master_TerminalDatatypeModify.aspx?" + "TerminalDatatype_ID=" + Server.UrlEncode(Cryptography.Encrypt(Convert.ToString(TerminalDatatype_ID), "ENCRYPTION_KEY_PLACEHOLDER")));
     }
 
     protected void btn_delete_Click_1(object sender, EventArgs e)

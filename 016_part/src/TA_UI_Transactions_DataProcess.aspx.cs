@@ -173,12 +173,12 @@ public partial class Transactions_TA_UI_Transactions_DataProcess : Base.BasePage
 
                                             if (DTShu.Rows[0]["Shift_MinTimeOT"].ToString() != "")
                                             {
-                                                MinimumShiftDuration = Convert.ToInt32(DTShu.Rows[0]["Shift_MinTimeOT"]);
+                                                MinimumShiftDuration = Convert.ToDateTime(DTShu.Rows[0]["Shift_MinTimeOT"]).Hour;
                                             }
 
                                             if (DTShu.Rows[0]["Shift_MaxTimeOT"].ToString() != "")
                                             {
-                                                MaximumOTLimit = Convert.ToInt32(DTShu.Rows[0]["Shift_MaxTimeOT"]);
+                                                MaximumOTLimit = Convert.ToDateTime(DTShu.Rows[0]["Shift_MaxTimeOT"]).Hour;
                                             }
                                             
 
@@ -371,7 +371,7 @@ public partial class Transactions_TA_UI_Transactions_DataProcess : Base.BasePage
                                                     int WorkHourPart = Convert.ToInt32(WorkHours);
                                                     int WorkMinPart = Convert.ToInt32(WorkMinutes);
                                                     // The threshold compares whole hours only. With
-                                                    // Shift_MinTimeOT at 2, an extra 150 minutes
+                                                    // Shift_MinTimeOT at "02:00", an extra 150 minutes
                                                     // ("2:30") qualifies, but 119 minutes ("1:59") does
                                                     // not.
                                                     if (WorkHourPart >= MinimumShiftDuration)

@@ -1103,6 +1103,26 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
                     this.Page.Header.Title = "Cumulative Weekly Work Hours";
                 }
                 break;
+            case "TotalLateHoursList":
+                this.MinWorkHours = Convert.ToString(Request.QueryString["MinWorkHours"]);
+                if (!IsPostBack)
+                {
+                    this.LoadTotalLateHoursList();
+                }
+                if (this.blnCheckDataExits == true)
+                {
+                    this.LoadReport("TotalLateHoursList");
+                    this.Page.Header.Title = "Total Late Hours List";
+                }
+                break;
+            case "EmployeeSchedule":
+                // The schedule page hands its data over in the session (Source, Hdr, Path, reportHeader).
+                if (Session["Source"] != null)
+                {
+                    this.LoadReport("EmployeeSchedule");
+                    this.Page.Header.Title = "Employee Schedule Report";
+                }
+                break;
 
 
 

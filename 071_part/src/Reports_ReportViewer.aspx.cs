@@ -1158,6 +1158,51 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
                     rptHeader = (DataTable)Session["Ses_rptHeader_LeaveAnalysis"];
                 }
                 break;
+
+            case "TotalLateHoursList":
+                if (Session["Ses_rptFileName_TotalLateHoursList"] != null)
+                {
+                    rptFileName = Convert.ToString(Session["Ses_rptFileName_TotalLateHoursList"]);
+                }
+
+                if (Session["Ses_dtHdr_TotalLateHoursList"] != null)
+                {
+                    dtHdr = (DataTable)Session["Ses_dtHdr_TotalLateHoursList"];
+                }
+
+                if (Session["Ses_dtSource_TotalLateHoursList"] != null)
+                {
+                    dtSource = (DataTable)Session["Ses_dtSource_TotalLateHoursList"];
+                }
+
+                if (Session["Ses_rptHeader_TotalLateHoursList"] != null)
+                {
+                    rptHeader = (DataTable)Session["Ses_rptHeader_TotalLateHoursList"];
+                }
+                break;
+
+            case "EmployeeSchedule":
+                // The keys that the employee schedule page (109) writes.
+                if (Session["Path"] != null)
+                {
+                    rptFileName = Convert.ToString(Session["Path"]);
+                }
+
+                if (Session["Hdr"] != null)
+                {
+                    dtHdr = (DataTable)Session["Hdr"];
+                }
+
+                if (Session["Source"] != null)
+                {
+                    dtSource = (DataTable)Session["Source"];
+                }
+
+                if (Session["reportHeader"] != null)
+                {
+                    rptHeader = (DataTable)Session["reportHeader"];
+                }
+                break;
         }
 
         // CountfactorWorkingdays uses its own table names (Table, dt_TotalWorkingDays, dt_Header).

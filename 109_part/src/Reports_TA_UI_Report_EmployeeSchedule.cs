@@ -252,7 +252,7 @@ public class Reports_TA_UI_Report_EmployeeSchedule : Base.BasePage, System.Web.S
                 Session["Source"] = dtTemp;
                 Session["Path"] = Server.MapPath("employeeSchedule.rpt");
                 String sScript1 = "";
-                String sPageURL1 = "TA_UI_Report_ReportViewer.aspx";
+                String sPageURL1 = "TA_UI_Report_ReportViewer.aspx?ReportName=EmployeeSchedule";
                 sScript1 = "<script language='javascript'>";
                 sScript1 = sScript1 + "window.open('" + sPageURL1 + "');";
                 sScript1 += "</script>";

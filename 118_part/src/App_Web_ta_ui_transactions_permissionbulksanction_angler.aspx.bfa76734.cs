@@ -954,7 +954,7 @@ public class Transactions_TA_UI_Transactions_PermissionBulkSanction_Angler : Bas
             ObjMail.Body = ObjMail.Body.Replace("<<divMailThread>>", strHtml);
 
             string tomail, shortname;
-            tomail = ConfigurationManager.AppSettings["ServerIP"].ToString();
+            tomail = ConfigurationManager.AppSettings["HostServerURL"].ToString();
             if (Status == "Forwarded")
             {
 

@@ -44,7 +44,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveApplicationView : Base
     CultureInfo ci;
 
     int iLeaveApplication_Id = 0;
-    int YearSettingID = 0;
+    int YearSettingID { get { return Convert.ToInt32(ViewState["YearSettingID"]); } set { ViewState["YearSettingID"] = value; } }
 
     int iEmployeeID = 0;
     string strEmailIdReportingTo;
@@ -256,7 +256,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveApplicationView : Base
         }
         else
         {
-            Response.Redirect("TransactionLandingPAge.aspx");
+            Response.Redirect("TransactionLandingPage.aspx");
         }
     }
     private void loadcss()

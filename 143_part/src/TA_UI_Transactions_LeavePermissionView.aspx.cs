@@ -489,7 +489,7 @@ public partial class Transactions_TA_UI_Transactions_LeavePermissionView : Syste
         }
         else //if the control has no rights then redirect the page
         {
-            Response.Redirect("TransactionLandingPAge.aspx");
+            Response.Redirect("TransactionLandingPage.aspx");
         }
     }
     #endregion

@@ -813,7 +813,7 @@ public partial class TA_UI_Transactions_GroupLeavePolicy : Base.BasePage
         }
         else
         {
-            MessageWithRedirect(rm.GetString("Alert_YoudonothavesufficientrightsContactAdministrator", ci), "TransactionLandingPAge.aspx");
+            MessageWithRedirect(rm.GetString("Alert_YoudonothavesufficientrightsContactAdministrator", ci), "TransactionLandingPage.aspx");
         }
 
     }

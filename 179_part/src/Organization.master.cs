@@ -136,13 +136,15 @@ public partial class Organization_Settings_Organization : System.Web.UI.MasterPa
     }
     protected void GenerateMenu()
     {
-        // Resets every menu string in the session before anything else in this method runs.
+        // Resets every menu string in the session before anything else in this method runs; the left menus are built again
+        // from the group's rights (the organization left menu on this master reads one of them).
         Session["TopMenu"] = "";
         Session["MasterLeftMenu"] = "";
         Session["OrgLeftMenu"] = "";
         Session["ReportLeftMenu"] = "";
         Session["SystemLeftMenu"] = "";
         Session["TransLeftMenu"] = "";
+        LeftMenus.Fill(Session);
 
         string Session_ActiveLanguage = Convert.ToString(Session["Session_ActiveLanguage"]);
         rm = new ResourceManager(Session_ActiveLanguage, Assembly.Load("App_GlobalResources"));

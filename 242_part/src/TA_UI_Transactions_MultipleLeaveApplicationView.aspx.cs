@@ -465,7 +465,7 @@ public partial class Transactions_TA_UI_Transactions_MultipleLeaveApplicationVie
         }
         else
         {
-            Response.Redirect("TransactionLandingPAge.aspx");
+            Response.Redirect("TransactionLandingPage.aspx");
         }
     }
 

@@ -113,9 +113,9 @@ public class Transactions_TA_UI_Transactions_ManualTimeEntrySanctionView : Base.
         EndMonth = dsYearSetting.Tables[0].Rows[0]["EndMonth"].ToString();
         EndYear = dsYearSetting.Tables[0].Rows[0]["EndYear"].ToString();
         vmonthValue = MonthValue(EndMonth);
-        // The day is always 31 whatever the month; with an end month of June and year 2024 this
-        // gives "6/31/2024".
-        endDate = vmonthValue.ToString() + "/" + "31" + "/" + EndYear;
+        // The day is the month's last; with an end month of June and year 2024 this gives
+        // "6/30/2024".
+        endDate = vmonthValue.ToString() + "/" + DateTime.DaysInMonth(Convert.ToInt32(EndYear), vmonthValue) + "/" + EndYear;
 
         // A level id of "0" becomes null.
         if (LevelId == "0")
@@ -155,6 +155,20 @@ public class Transactions_TA_UI_Transactions_ManualTimeEntrySanctionView : Base.
 
     public void BindManualEntrySanctionDetails()
     {
+        // As the approval popup lists them (194), for the level, status and dates of the page load (month first, or yyyy-MM-dd
+        // when typed), without its employee filters. The table is kept for sorting.
+        DateTime fromDate = DateTime.Parse(From_Date, CultureInfo.InvariantCulture), toDate = DateTime.Parse(To_Date, CultureInfo.InvariantCulture);
+        if (Convert.ToString(Session["UserGroupName"]) == "SuperAdmin" || Convert.ToString(Session["HasSpecialRights"]) == "True")
+        {
+            dtManualEntrySanctionView = objManualEntryEventData.GetManualEntrySanctionDetailsForSuperAdmin(Convert.ToInt32(Session["EmpAutoId"]), LevelId, Status, "", "", 0, 0, fromDate.ToString("yyyy-MM-dd"), toDate.ToString("yyyy-MM-dd"), "", Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(Session["parentLevelId"]));
+        }
+        else
+        {
+            dtManualEntrySanctionView = objManualEntryEventData.GetManualEntrySanctionDetails(Convert.ToInt32(Session["EmpAutoId"]), LevelId, Status, "", "", 0, 0, fromDate, toDate, "", Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(Session["parentLevelId"]));
+        }
+        ViewState["DataManualEntrySanction"] = dtManualEntrySanctionView;
+        gdManualEntrySanctionView.DataSource = dtManualEntrySanctionView;
+        gdManualEntrySanctionView.DataBind();
     }
 
 

@@ -106,7 +106,7 @@ public partial class Organization_Settings_Organization_LevelDetails : Base.Base
             {
                 // A group with no rights row for page 47 is sent away; this redirect aborts the
                 // thread, and the resulting exception lands in the catch below.
-                Response.Redirect("Organisation_levels.aspx");
+                Response.Redirect("Organization_levels.aspx");
             } 
         }
         catch (Exception ex)

@@ -66,8 +66,9 @@ public partial class GetReports
     {
         System.DateTime? day = RptDate(date);
         if (day == null) return NoRows(2);
-        string counts = "count(*) as Total, sum(p.LeaveType='' and p.InTime not in ('','0')) as Present, sum(p.LeaveType='' and p.InTime in ('','0')) as Absent, " +
-            "sum(p.LeaveType<>'') as `Leave`, sum(p.LateIn not in ('','0','00:00','0:00')) as Late, sum(p.EarlyOut not in ('','0','00:00','0:00')) as Early ";
+        // H07: a day's status as the process writes it and the monthly attendance report reads it (DayStatus: P, A, else a leave code).
+        string counts = "count(*) as Total, sum((" + DayStatus + ")='P') as Present, sum((" + DayStatus + ")='A') as Absent, " +
+            "sum((" + DayStatus + ") not in ('P','A')) as `Leave`, sum(p.LateIn not in ('','0','00:00','0:00')) as Late, sum(p.EarlyOut not in ('','0','00:00','0:00')) as Early ";
         object[] args = RptArgs("", "", "", parentLevelId, userGroupName, 0, 0, "", 0, "", 0, "@From", day, "@To", day, "@Shift", shft, "@Min", 0);
         var ds = DBHelper.ExecuteDataSet("select ifnull(o.Level_Name,'') as LevelName, " + counts + RptDays + "group by o.Level_Name order by LevelName; " +
             "select ifnull(s.Shift_ShortName,'') as Shift, " + counts + RptDays + "group by s.Shift_ShortName order by Shift", args);

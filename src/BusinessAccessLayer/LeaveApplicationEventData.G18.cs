@@ -83,7 +83,7 @@ public partial class LeaveApplicationEventData
     public DataSet GetEmployeeForLeaveApplication(int empAutoId, string reportingTeam, string userGroupName, string gradeLevel, int parentLevelId)
     {
         return DBHelper.ExecuteDataSet("select Employee_Auto_Id, Employee_Code_Id, trim(concat(Employee_Name,' ',ifnull(Employee_LastName,''))) as Employee_Name from TA_Tbl_Employee " +
-            "where Is_Active=1 and Is_Deleted=0 and (find_in_set(Level_Id, @Team) or Employee_Auto_Id=@Me) and (@Group='Administrator' or Employee_Auto_Id=@Me or Reporting_To=@Me or Leave_Sanc_Authority=@Me) order by Employee_Code_Id",
+            "where Is_Active=1 and Is_Deleted=0 and (find_in_set(Level_Id, @Team) or Employee_Auto_Id=@Me) and (@Group='SuperAdmin' or Employee_Auto_Id=@Me or Reporting_To=@Me or Leave_Sanc_Authority=@Me) order by Employee_Code_Id",
             "@Team", reportingTeam ?? "", "@Me", empAutoId, "@Group", userGroupName ?? "");
     }
 

@@ -228,10 +228,11 @@ public partial class LeaveApplicationEventData
             "where r.Employee_Auto_Id=@Emp and h.YearSettings_Id=@Year", "@Emp", employeeId, "@Holiday", holidayId, "@Year", yearSettingsId);
     }
 
-    /// <summary>The employee's comp-off days (CompOffDays): none is earned yet (attendance processing brings it), so 0.</summary>
+    /// <summary>The employee's comp-off days (CompOffDays): the approved compensation entries (TA_Tbl_Compensation) not availed nor deleted, with duty dates up to the date (all when none is given).</summary>
     public DataSet GetCompOffDays(int employeeId, int yearSettingsId, string toDate)
     {
-        return DBHelper.ExecuteDataSet("select 0 as CompOffDays");
+        return DBHelper.ExecuteDataSet("select count(*) as CompOffDays from TA_Tbl_Compensation where Employee_Auto_Id=@Emp and Comp_Status='Approved' and Availed=0 and IsDeleted=0 " +
+            "and (@To is null or Duty_Date<=@To)", "@Emp", employeeId, "@To", Day(toDate));
     }
 
     // G19: the leave application view.

@@ -13,10 +13,10 @@ public partial class EntranceEventData
 
 public partial class PunchTypesEventdata
 {
-    /// <summary>The terminal's live punch types (PunchType, PunchType_Value) whose name starts with the direction's letter ("I": in, "O": out); all of them when none does.</summary>
+    /// <summary>The terminal's live punch types (PunchType_Id, PunchType, PunchType_Value) whose name starts with the direction's letter ("I": in, "O": out); all of them when none does.</summary>
     public DataSet Select_PunchTypeDetailsByTerminalId(int terminalId, string direction)
     {
-        return DBHelper.ExecuteDataSet("select PunchType, `Value` as PunchType_Value from TA_Tbl_PunchTypes p where Terminal_Id=@T and IsDeleted=0 and (PunchType like concat(@D,'%') " +
+        return DBHelper.ExecuteDataSet("select PunchType_Id, PunchType, `Value` as PunchType_Value from TA_Tbl_PunchTypes p where Terminal_Id=@T and IsDeleted=0 and (PunchType like concat(@D,'%') " +
             "or not exists(select 1 from TA_Tbl_PunchTypes q where q.Terminal_Id=@T and q.IsDeleted=0 and q.PunchType like concat(@D,'%'))) order by PunchType", "@T", terminalId, "@D", direction ?? "");
     }
 }

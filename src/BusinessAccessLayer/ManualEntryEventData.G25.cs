@@ -29,10 +29,18 @@ public partial class ManualEntryEventData
         return DateTime.TryParse((text ?? "").Trim(), CultureInfo.InvariantCulture, DateTimeStyles.NoCurrentDateDefault, out t) ? t.ToString("hh:mm:ss tt", CultureInfo.InvariantCulture) : (text ?? "");
     }
 
-    /// <summary>Saves a new on-duty application (mode "I") of the employee with this code; returns its Onduty_Id.</summary>
+    /// <summary>Saves a new on-duty application (mode "I") of the employee with this code; returns its Onduty_Id. Mode "U" (H04) changes application id instead
+    /// (its days marked deleted, to be saved again).</summary>
     public DataSet InsertOnDutyEntryForTable(string mode, int id, string employeeCode, DateTime entryDate, int dayType, int includeWeeklyOff, string fromDate, string fromTime,
         string toDate, string toTime, string reason, string status, int userId, string fromSession, string toSession)
     {
+        if (mode == "U")
+            return DBHelper.ExecuteDataSet("update TA_Tbl_OnDutyEntry set Onduty_EntryDate=@Entry, Onduty_Type=@Type, Include_WeeklyOff=@Week, Onduty_FromDate=@From, Onduty_FromTime=@FromTime, " +
+                "Onduty_ToDate=@To, Onduty_ToTime=@ToTime, Onduty_Reason=@Reason, Onduty_Status=@Status, From_Session=@FS, To_Session=@TS, Modified_By=@User, Modified_Date=now() where Onduty_Id=@Id; " +
+                "update TA_Tbl_ManualTimeEntry set IsDeleted=1, Modified_By=@User, Modified_Date=now() where Onduty_Id=@Id; select @Id as Onduty_Id",
+                "@Id", id, "@Entry", entryDate.Date, "@Type", dayType, "@Week", includeWeeklyOff, "@From", Day(fromDate), "@FromTime", Time(fromTime), "@To", Day(toDate),
+                "@ToTime", Time(toTime), "@Reason", (reason ?? "").Replace("''", "'"), "@Status", string.IsNullOrEmpty(status) ? "Pending" : status,
+                "@FS", dayType == 1 ? null : fromSession, "@TS", dayType == 1 ? null : toSession, "@User", userId);
         return DBHelper.ExecuteDataSet("insert into TA_Tbl_OnDutyEntry(Employee_Auto_Id, Onduty_EntryDate, Onduty_Type, Include_WeeklyOff, Onduty_FromDate, Onduty_FromTime, Onduty_ToDate, " +
             "Onduty_ToTime, Onduty_Reason, Onduty_Status, From_Session, To_Session, Created_By, Modified_By, Modified_Date) select Employee_Auto_Id, @Entry, @Type, @Week, @From, @FromTime, @To, @ToTime, " +
             "@Reason, @Status, @FS, @TS, @User, @User, now() from TA_Tbl_Employee where Employee_Code_Id=@Code limit 1; select last_insert_id() as Onduty_Id",

@@ -14,7 +14,7 @@ public partial class OTEventData
     const string Filter = " join TA_Tbl_Employee e on p.Employee_Code_Id=coalesce(nullif(e.SwipeCardNo,''), e.Employee_Code_Id) left join TA_Tbl_OrgLevel l on l.Level_Id=e.Level_Id " +
         "where str_to_date(p.`Date`,'%d/%m/%Y') between @From and @To and e.Is_Active=1 and (@Nodes='' or find_in_set(e.Level_Id, @Nodes)) and (@Cat=0 or e.Category_Id=@Cat) " +
         "and (@Type=0 or e.Type_Id=@Type) and (@Code='' or e.Employee_Code_Id like concat('%',@Code,'%')) and (@Name='' or e.Employee_Name like concat('%',@Name,'%')) " +
-        "and (@Card='' or e.SwipeCardNo=@Card) and (@Group='Administrator' or e.Reporting_To=@Me or e.Leave_Sanc_Authority=@Me) ";
+        "and (@Card='' or e.SwipeCardNo=@Card) and (@Group='SuperAdmin' or e.Reporting_To=@Me or e.Leave_Sanc_Authority=@Me) ";
 
     static DataSet List(string sql, int me, string from, string to, string code, string name, string nodes, int cat, int type, string group, string status, string card, params object[] more)
     {

@@ -37,12 +37,12 @@ public partial class ShiftEvenData
             "s.Shift_FirstHalfWorkingHours, s.Shift_SecondHalfWorkingHours" + times + " from TA_Tbl_Shift s left join TA_Tbl_OrgLevel o on o.Level_Id=s.Level_Id where s.Shift_Id=@Id", "@Id", shiftId);
     }
 
-    /// <summary>The shifts (deleted ones too) of the companies the level rights allow and those of every unit, newest first: name, short name, start and end (shiftstart, shiftend), company.</summary>
+    /// <summary>The live shifts (the list restores none: deleted ones stay out) of the companies the level rights allow and those of every unit, newest first: name, short name, start and end (shiftstart, shiftend), company.</summary>
     public DataSet SelectShiftDetails(string userGroupName, string levelRights)
     {
         return DBHelper.ExecuteDataSet("select s.Shift_Id, s.Shift_Name, s.Shift_ShortName, timestamp('1900-01-01', s.Shift_StartTime) as shiftstart, " +
             "timestamp('1900-01-01', s.Shift_EndTime) as shiftend, o.Level_Name as CompanyName, s.Isdeleted from TA_Tbl_Shift s left join TA_Tbl_OrgLevel o on o.Level_Id=s.Level_Id " +
-            "where (@Rights='0' or @Rights='' or s.Level_Id=0 or find_in_set(s.Level_Id, @Rights)) order by s.Shift_Id desc", "@Rights", levelRights ?? "");
+            "where s.Isdeleted=0 and (@Rights='0' or @Rights='' or s.Level_Id=0 or find_in_set(s.Level_Id, @Rights)) order by s.Shift_Id desc", "@Rights", levelRights ?? "");
     }
 
     /// <summary>The live shifts of a company (0: every company) and of every unit, with the short name (0 shift: all of them).</summary>

@@ -7,7 +7,7 @@ public partial class cls_Common
 {
     public DataSet SelectGroupName(int userGroupId)
     {
-        return DBHelper.ExecuteDataSet("select GroupName as groupName, HasSpecialRights as hasSpecialRights, IndividualUsers from TA_Tbl_UserGroup where UserGroup_Id=@Id", "@Id", userGroupId);
+        return DBHelper.ExecuteDataSet("select GroupName as groupName, if(HasSpecialRights=1,'True','False') as hasSpecialRights, if(IndividualUsers=1,'True','False') as IndividualUsers from TA_Tbl_UserGroup where UserGroup_Id=@Id", "@Id", userGroupId);
     }
 
     /// <summary>Whether mandatory pages are checked: one row with MandatoryChecking (also named MANDATORY, MANDENABLE), or none when never set.</summary>

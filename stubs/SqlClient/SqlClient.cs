@@ -5,6 +5,7 @@
 // Compiled into the site so these names win over the framework's; they hand on to MySqlConnector and
 // the MariaDB database of the connection string. Each connection runs in MariaDB's MSSQL sql_mode
 // (added to the server's) so the SQL written for SQL Server, [brackets] included, stays as it is.
+// The card update of the employee pages (041, 251) reaches a terminal's own database: see SqlConnection.
 using System.Data.Common;
 using MySqlConnector;
 
@@ -26,8 +27,13 @@ namespace System.Data.SqlClient
 
         public SqlConnection(string connectionString) : this()
         {
-            Inner.ConnectionString = connectionString;
+            // A terminal's own database, in the OLE DB form that the terminal data type page (307) stores ("Provider=SQLOLEDB.1;Data Source=...;
+            // Initial Catalog=..."), is a host this machine lacks: it is kept in this machine's database, the site's own.
+            Terminal = new DbConnectionStringBuilder { ConnectionString = connectionString }.ContainsKey("Provider");
+            Inner.ConnectionString = Terminal ? Configuration.ConfigurationManager.ConnectionStrings["DBConnection"].ConnectionString : connectionString;
         }
+
+        internal readonly bool Terminal;
 
         public string ConnectionString
         {
@@ -58,7 +64,10 @@ namespace System.Data.SqlClient
         {
             Inner.CommandText = cmdText;
             Inner.Connection = connection == null ? null : connection.Inner;
+            this.connection = connection;
         }
+
+        readonly SqlConnection connection;
 
         public SqlCommand(string cmdText, SqlConnection connection, SqlTransaction transaction) : this(cmdText, connection) { }
 
@@ -70,7 +79,20 @@ namespace System.Data.SqlClient
 
         public MySqlParameterCollection Parameters { get { return Inner.Parameters; } }
 
-        public int ExecuteNonQuery() { return Inner.ExecuteNonQuery(); }
+        public int ExecuteNonQuery()
+        {
+            try { return Inner.ExecuteNonQuery(); }
+            catch (MySqlException e) when (e.ErrorCode == MySqlErrorCode.NoSuchTable && connection != null && connection.Terminal)
+            {
+                // The terminal's card table (e.g. "insert into USERINFO(CardNo) ...") is made here on its first card.
+                Text.RegularExpressions.Match insert = Text.RegularExpressions.Regex.Match(Inner.CommandText, @"^\s*insert\s+into\s+([\w.]+)\s*\(([^)]*)\)", Text.RegularExpressions.RegexOptions.IgnoreCase);
+                if (!insert.Success) throw;
+                using (var create = new MySqlCommand("create table if not exists " + insert.Groups[1].Value + "(" +
+                    string.Join(", ", Array.ConvertAll(insert.Groups[2].Value.Split(','), c => c.Trim() + " varchar(100) null")) + ")", Inner.Connection))
+                    create.ExecuteNonQuery();
+                return Inner.ExecuteNonQuery();
+            }
+        }
         public void Dispose() { Inner.Dispose(); }
     }
 

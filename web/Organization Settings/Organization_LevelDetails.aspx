@@ -5,7 +5,8 @@
   <h4><asp:Label ID="lblHead" runat="server" /></h4>
   <asp:GridView ID="grvLevel" runat="server" DataSourceID="ObjectDataSource1" DataKeyNames="levelIds" AutoGenerateColumns="false" OnRowDataBound="grvLevel_RowDataBound">
     <Columns>
-      <asp:HyperLinkField DataTextField="levelIds" DataNavigateUrlFields="levelIds" DataNavigateUrlFormatString="Organization_LevelDetails.aspx?tid={0}" />
+      <%-- A template, not a HyperLinkField: Mono's HyperLinkField keeps the columns of its first binding, and the page binds the grid before it sets the new level. --%>
+      <asp:TemplateField><ItemTemplate><asp:HyperLink ID="lnkLevel" runat="server" Text='<%# Eval("levelIds") %>' NavigateUrl='<%# "Organization_LevelDetails.aspx?tid=" + Eval("levelIds") %>' /></ItemTemplate></asp:TemplateField>
       <asp:BoundField DataField="parentlevelid" />
       <asp:BoundField DataField="levelName" />
       <asp:BoundField DataField="description" />

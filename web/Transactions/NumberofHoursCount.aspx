@@ -1,1 +1,1 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Transactions_NumberofHoursCount" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Transactions_NumberofHoursCount" Culture="en-US" %>

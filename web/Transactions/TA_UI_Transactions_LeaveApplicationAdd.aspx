@@ -9,8 +9,9 @@
   <asp:HiddenField ID="hdnApplicationYear" runat="server" /><asp:HiddenField ID="hdnSuccessiveYear" runat="server" /><asp:HiddenField ID="Intervening" runat="server" />
   <asp:Label ID="lblIndicatesMandatoryFields" runat="server" />
   <p><asp:Label ID="lblApplicationYear" runat="server" /> <asp:RadioButton ID="rbtnCurrentYear" runat="server" GroupName="Year" Checked="true" /> <asp:RadioButton ID="rbtnSuccessiveYear" runat="server" GroupName="Year" /></p>
-  <div id="divAdmin" runat="server"><asp:Label ID="lblSelectEmployee" runat="server" />
-    <asp:Label ID="lblEmpId" runat="server" /> <asp:Label ID="lblempname" runat="server" /></div>
+  <div id="divAdmin" runat="server"><asp:Label ID="lblSelectEmployee" runat="server" /> <select id="ddlEmployee" onchange="EmployeeChosen(this);"></select>
+    <asp:Label ID="lblEmpId" runat="server" /> <input type="text" id="txt_EmployeeId" onchange="GetEmployeeName(this);" /> <asp:Label ID="lblempname" runat="server" /> <input type="text" id="txt_Name" readonly="readonly" />
+    <script type="text/javascript">LoadEmployees();</script></div>
   <div id="divEmployees" runat="server"><asp:Label ID="lblEmployeeId" runat="server" /> <asp:Label ID="lblEmployeeIdData" runat="server" />
     <asp:Label ID="lblEmployeeName" runat="server" /> <asp:Label ID="lblEmployeeNameData" runat="server" /></div>
   <p><asp:Label ID="lblLeaveApplicationDate" runat="server" /> <asp:Label ID="lblLeaveApplicationDateData" runat="server" /></p>

@@ -43,3 +43,19 @@ function LoadRemaining() {
     if (kind == "LOP") LeaveGet("AjaxRemainingNoOfLOPDays.aspx?" + q, function (t, x) { ShowRemaining(XmlValue(x, "NumberOfDays")); });
     if (kind == "Restricted Holiday") LeaveGet("AjaxRemainingNoOfHolidays.aspx?" + q, function (t) { var p = t.split(","); if (p.length == 3) { ShowRemaining(p[0]); Field("txtFromDate").value = p[1]; Field("txtToDate").value = p[2]; CountDays(); } });
 }
+// H06: the admin division's employee choice: the employees of the session's unit (AjaxEmployeeForLeaveApplication.aspx) in the list, or a typed
+// employee code (GetEmployeeName in js/Common.js, through EmployeeName.aspx); either puts the employee's id in hdnEmployeeId, whom the page applies for.
+function LoadEmployees() {
+    LeaveGet("AjaxEmployeeForLeaveApplication.aspx", function (t, x) {
+        var list = document.getElementById("ddlEmployee"), rows = x ? x.getElementsByTagName("Details") : [];
+        list.length = 0; list.options[0] = new Option(rows.length ? MsgEmp[2] : MsgEmp[0], "");
+        for (var i = 0; i < rows.length; i++) {
+            var o = new Option(XmlValue(rows[i], "Employee_Code_Id") + " - " + XmlValue(rows[i], "Employee_Name"), XmlValue(rows[i], "Employee_Auto_Id"));
+            o.code = XmlValue(rows[i], "Employee_Code_Id"); o.empName = XmlValue(rows[i], "Employee_Name"); list.options[list.length] = o;
+        }
+    });
+}
+function EmployeeChosen(list) {
+    var o = list.options[list.selectedIndex];
+    Field("hdnEmployeeId").value = list.value; Field("txt_EmployeeId").value = o.code || ""; Field("txt_Name").value = o.empName || ""; LoadLeaveTypes();
+}
