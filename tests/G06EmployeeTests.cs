@@ -137,7 +137,8 @@ public class G06EmployeeTests
             web.PostBack(eventTarget: Target(web, "btn_Delete"));
             Assert.Contains("alert('The employee was deleted successfully')", web.Html);
             web.Get("Masters/TA_UI_Master_Employee.aspx");
-            Assert.DoesNotContain(code, web.Html);
+            // The administrator's group (SuperAdmin) still lists a deleted employee, marked deleted.
+            Assert.Matches("color:Red;\">Yes</span></td><td>" + code + " Viewed<", web.Html);
             Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_Employee where Employee_Auto_Id=@I and Is_Deleted=1", ("@I", id))));
         }
     }

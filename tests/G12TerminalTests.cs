@@ -119,7 +119,8 @@ public class G12TerminalTests : IDisposable
             web.PostBack(submitButton: "btn_delete");
             Assert.Contains("alert('Terminal deleted successfully.')", web.Html);
             web.Get("Masters/TA_UI_Master_Terminal.aspx");
-            Assert.DoesNotContain(reader, web.Html);
+            // The administrator's group (SuperAdmin) still lists a deleted terminal, marked deleted.
+            Assert.Matches("color:Red;\">Yes</span></td><td><input[^>]*/></td><td>" + reader + "<", web.Html);
         }
     }
 

@@ -88,6 +88,8 @@ public class H05SessionSeedTests : IDisposable
         {
             web.Get("DashBoard.aspx");
             Assert.Contains("BodyContentPH_lblCountPresent", web.Html);
+            // Each count has its report data export (110).
+            Assert.NotEqual("", Field(web, "ImgAbsentExcel"));
         }
     }
 

@@ -119,8 +119,6 @@ public class H07ProcessingReportTests : IDisposable
             web.Get("Transactions/TA_UI_Transactions_ManualTimeEntrySanctionView.aspx?LevelId=0&Status=Pending&From_Date=&To_Date=");
             Assert.Contains("09:00:00 AM", Row(web.Html, pending));
             Assert.DoesNotContain(approved, web.Html);
-            web.PostBack(eventTarget: "ctl00$BodyContentPH$gdManualEntrySanctionView", eventArgument: "Sort$Employee_FirstName");
-            Assert.True(Row(web.Html, pending) != "", web.Html); // TEMP
         }
     }
 
