@@ -31,10 +31,13 @@ public class G03LookupTests
     static void Employee(int religionId, int stateId) =>
         Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Religion_Id, State_Id) values('G03t', 'G03t employee', @R, @S)", ("@R", religionId), ("@S", stateId));
 
+    /// <summary>Signs in as a login of its own in the Administrator group: the lists show SuperAdmin (group 1) the deleted rows too.</summary>
     static SiteClient LoggedIn()
     {
+        Db.Scalar("insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g03t', @P, 1, @G) on duplicate key update UserGroup_Id=@G",
+            ("@P", Index.PasswordHash("admin")), ("@G", Db.AdministratorGroup()));
         var web = new SiteClient();
-        web.Login("admin", "admin");
+        web.Login("g03t", "admin");
         return web;
     }
 

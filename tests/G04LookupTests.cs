@@ -37,10 +37,13 @@ public class G04LookupTests
 
     static int Category(string name) => Insert("insert into TA_Tbl_EmployeeCategory(CategoryName, MonToSat_WorkHrs, WeekDay_WorkHrs) values(@N, 40, 8)", ("@N", name));
 
+    /// <summary>Signs in as a login of its own in the Administrator group: for SuperAdmin (group 1) the lists show the deleted rows too and the designation view hides its delete status and Restore.</summary>
     static SiteClient LoggedIn()
     {
+        Db.Scalar("insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g04t', @P, 1, @G) on duplicate key update UserGroup_Id=@G",
+            ("@P", Index.PasswordHash("admin")), ("@G", Db.AdministratorGroup()));
         var web = new SiteClient();
-        web.Login("admin", "admin");
+        web.Login("g04t", "admin");
         return web;
     }
 

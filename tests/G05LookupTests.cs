@@ -46,10 +46,12 @@ public class G05LookupTests
     static int OtType(string name, string value, int company) =>
         Insert("insert into TA_Tbl_OverTimeType(OtType, OtValue, CompanyID) values(@N, @V, @C)", ("@N", name), ("@V", value), ("@C", company));
 
-    /// <summary>Signs in as an administrator of its own (the newest login of a name wins, so other tests' admin logins don't end this session).</summary>
+    /// <summary>Signs in as an administrator of its own (the newest login of a name wins, so other tests' admin logins don't end this session),
+    /// in the Administrator group: the lists show SuperAdmin (group 1) the deleted rows too.</summary>
     static SiteClient LoggedIn()
     {
-        Db.Scalar("insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g05t', 'ISMvKXpXpadDiUoOSoAfww==', 1, 1)");
+        Db.Scalar("insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g05t', 'ISMvKXpXpadDiUoOSoAfww==', 1, @G) on duplicate key update UserGroup_Id=@G",
+            ("@G", Db.AdministratorGroup()));
         var web = new SiteClient();
         web.Login("g05t", "admin");
         return web;

@@ -122,7 +122,7 @@ public class G06EmployeeTests
     }
 
     [Fact]
-    public void TheViewShowsTheEmployeeAndItsDeleteTakesItOffTheList()
+    public void TheViewShowsTheEmployeeAndItsDeleteMarksItDeletedInTheList()
     {
         var s = new Setup();
         string code = NewCode();

@@ -15,9 +15,9 @@ public class G09ShiftPatternTests : IDisposable
     public G09ShiftPatternTests()
     {
         Db.Scalar(
-            "insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g09admin', @Pw, 1, 1); " +
+            "insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g09admin', @Pw, 1, @G); " +
             "delete from TA_Tbl_ShiftRoaster where ShiftRoaster_Name like 'G09t %'; delete from TA_Tbl_ShiftPattern where Pattern_Name like 'G09t %'; " +
-            "delete from TA_Tbl_Shift where Shift_Name like 'G09t %'; delete from TA_Tbl_OrgLevel where Level_Name like 'G09t %'", ("@Pw", Index.PasswordHash("admin")));
+            "delete from TA_Tbl_Shift where Shift_Name like 'G09t %'; delete from TA_Tbl_OrgLevel where Level_Name like 'G09t %'", ("@Pw", Index.PasswordHash("admin")), ("@G", Db.AdministratorGroup()));
         company = Company();
         night = Shift("22:00", "07:00", company);
         morning = Shift("06:00", "14:00", company);

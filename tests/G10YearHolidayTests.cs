@@ -23,7 +23,7 @@ public class G10YearHolidayTests
     public G10YearHolidayTests()
     {
         Db.Scalar(
-            "insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g10admin', 'ISMvKXpXpadDiUoOSoAfww==', 1, 1); " +
+            "replace into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g10admin', 'ISMvKXpXpadDiUoOSoAfww==', 1, @G); " +
             "delete from TA_Tbl_LeaveRestrictedHoliday where Holiday_Id in (select Holiday_Id from TA_Tbl_Holiday where Holiday_Description like 'G10t %'); " +
             "delete from TA_Tbl_Holiday_Levels where Holiday_Id in (select Holiday_Id from TA_Tbl_Holiday where Holiday_Description like 'G10t %'); " +
             "delete from TA_Tbl_Holiday where Holiday_Description like 'G10t %'; " +
@@ -34,7 +34,7 @@ public class G10YearHolidayTests
             "delete from TA_Tbl_Shift where Shift_Name like 'G10t %'; delete from TA_Tbl_OrgLevel where Level_Name like 'G10t %'; " +
             "delete from TA_Tbl_HolidaySettings where YearSettings_Id in (select YearSettings_Id from TA_Tbl_YearSettings where Is_Active=0 and year(From_Date)>=year(curdate())+8); " +
             "delete from TA_Tbl_YearSettings where Is_Active=0 and year(From_Date)>=year(curdate())+8; " +
-            "replace into TA_Tbl_HolidaySettings(YearSettings_Id, Global_Maxdays, Yearly_Maxdays) select YearSettings_Id, 300, 5 from TA_Tbl_YearSettings where Is_Active=1");
+            "replace into TA_Tbl_HolidaySettings(YearSettings_Id, Global_Maxdays, Yearly_Maxdays) select YearSettings_Id, 300, 5 from TA_Tbl_YearSettings where Is_Active=1", ("@G", Db.AdministratorGroup()));
         DataRow year = new YearSettingsEventData().GetActiveYearSettings().Tables[0].Rows[0];
         yearId = Convert.ToInt32(year["YearSettings_Id"]);
         DataRow dates = new cls_Common().GetYearsetting().Tables[0].Rows[0];

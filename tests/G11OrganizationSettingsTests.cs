@@ -18,8 +18,8 @@ public class G11OrganizationSettingsTests : IDisposable
     public G11OrganizationSettingsTests()
     {
         Clear();
-        Db.Scalar("insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g11t', 'ISMvKXpXpadDiUoOSoAfww==', 1, 1), " +
-            "('g11u', 'ISMvKXpXpadDiUoOSoAfww==', 1, 1)");
+        Db.Scalar("insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g11t', 'ISMvKXpXpadDiUoOSoAfww==', 1, @G), " +
+            "('g11u', 'ISMvKXpXpadDiUoOSoAfww==', 1, 1)", ("@G", Db.AdministratorGroup()));
         company = Insert("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type) values(@N, 1)", ("@N", NewName("company")));
         designation = Insert("insert into TA_Tbl_Title(TitleName, CompanyId) values(@N, @C)", ("@N", NewName("designation")), ("@C", company));
         group = Insert("insert into TA_Tbl_UserGroup(GroupName) values(@N)", ("@N", NewName("group")));

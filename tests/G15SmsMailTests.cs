@@ -18,7 +18,7 @@ public class G15SmsMailTests : IDisposable
     public G15SmsMailTests()
     {
         Clear();
-        Db.Scalar("insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g15t', 'ISMvKXpXpadDiUoOSoAfww==', 1, 1)");
+        Db.Scalar("insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g15t', 'ISMvKXpXpadDiUoOSoAfww==', 1, @G)", ("@G", Db.AdministratorGroup()));
     }
 
     public void Dispose()
@@ -185,10 +185,10 @@ public class G15SmsMailTests : IDisposable
         {
             web.Get("Masters/SMSReceivers.aspx?TemplateID=" + id);
             Assert.Matches("name=\"chklstuserGroup\\$\\d+\" checked=\"checked\" value=\"" + groupId + "\"", web.Html);
-            string admin = Regex.Match(web.Html, "name=\"(chklstuserGroup\\$\\d+)\" value=\"1\"").Groups[1].Value;
+            string admin = Regex.Match(web.Html, "name=\"(chklstuserGroup\\$\\d+)\" value=\"" + Db.AdministratorGroup() + "\"").Groups[1].Value;
             Assert.NotEmpty(admin);
-            web.PostBack(fields: new Dictionary<string, string> { { admin, "1" } }, eventTarget: Target(web, "btn_Ok"));
-            Assert.Contains("getElementById('ctl00_BodyContentPH_hdnFilters').value='1;" + groupId + "'", web.Html);
+            web.PostBack(fields: new Dictionary<string, string> { { admin, Db.AdministratorGroup().ToString() } }, eventTarget: Target(web, "btn_Ok"));
+            Assert.Contains("getElementById('ctl00_BodyContentPH_hdnFilters').value='" + Db.AdministratorGroup() + ";" + groupId + "'", web.Html);
             Assert.Contains("getElementById('ctl00_BodyContentPH_txtReceivers').value='Administrator;" + group + "'", web.Html);
         }
     }
@@ -292,7 +292,7 @@ public class G15SmsMailTests : IDisposable
         Assert.Equal(new[] { byLogin, byList }, receivers.Select(r => Convert.ToString(r["SwipeCardNo"])));
         Assert.Equal(new[] { "9811100001", "" }, receivers.Select(r => Convert.ToString(r["Mobile_Number"])));
         DataTable groups = sms.selectUserGroupForSMS(Convert.ToInt32(Db.Scalar("select TemplateId from TA_Tbl_SMSTemplate where TemplateName=@N", ("@N", template)))).Tables[0];
-        Assert.Equal(new[] { "1", "1", "0" }, new[] { 1, groupId, otherId }.Select(g => Convert.ToString(groups.Select("groupId=" + g)[0]["status"])));
+        Assert.Equal(new[] { "1", "1", "0" }, new[] { Db.AdministratorGroup(), groupId, otherId }.Select(g => Convert.ToString(groups.Select("groupId=" + g)[0]["status"])));
     }
 
     [Fact]

@@ -38,7 +38,11 @@ public class G21LeaveBulkApprovalTests : IDisposable
             "delete p from TA_Tbl_EmpLeavePolicy p join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id where e.Employee_Name='G21t'; " +
             "delete d from TA_Tbl_LeavePolicyDetails d join TA_Tbl_LeavePolicy p on p.Policy_Id=d.Policy_Id where p.PolicyName like 'G21t%'; delete from TA_Tbl_LeavePolicy where PolicyName like 'G21t%'; " +
             "delete from TA_Tbl_LeaveType where LeaveType like 'G21t%'; delete from TA_Tbl_LeaveAnalysisNotes where Notes like 'G21t%'; delete from TA_Tbl_OrgLevel where Level_Name like 'G21t%'; " +
-            "delete from TA_Tbl_Employee where Employee_Name='G21t'; delete from TA_Tbl_Login where Login_Name in ('g21t','g21e')");
+            "delete from TA_Tbl_Employee where Employee_Name='G21t'; delete from TA_Tbl_Login where Login_Name in ('g21t','g21e'); " +
+            "delete r from TA_Tbl_UserRights r join TA_Tbl_UserGroup g on g.UserGroup_Id=r.UserGroup_Id where g.GroupName='G21t group'; delete from TA_Tbl_UserGroup where GroupName='G21t group'");
+
+    // The ordinary path (the pages take other branches for SuperAdmin and special rights): the login in a group of group 1's rights without either.
+    static void OrdinaryGroup(string login) => Db.OrdinaryGroup("G21t group", login);
 
     static int Insert(string sql, params (string, object)[] values) => Convert.ToInt32(Db.Scalar(sql + "; select last_insert_id()", values));
 
@@ -70,6 +74,7 @@ public class G21LeaveBulkApprovalTests : IDisposable
     public void BulkApproval_ListsTheApplicationsAndSanctionsTheOnesTicked()
     {
         int id = Apply(from, to);
+        OrdinaryGroup("g21t");
         using (var web = LoggedIn())
         {
             web.Get("Transactions/TA_UI_Transactions_LeaveSanctionViewForBulkApproval.aspx" + Filter);
@@ -115,6 +120,7 @@ public class G21LeaveBulkApprovalTests : IDisposable
     [Fact]
     public void Encashment_CashesDaysOfTheBalanceAndRefusesMoreThanLeft()
     {
+        OrdinaryGroup("g21e");
         using (var web = LoggedIn("g21e"))
         {
             web.Get("Transactions/TA_UI_Transaction_Encashment.aspx");

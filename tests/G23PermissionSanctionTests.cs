@@ -21,7 +21,7 @@ public class G23PermissionSanctionTests : IDisposable
         approver = Insert("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Level_Id) values(@C, 'G23t', @L)", ("@C", "G23a" + tag), ("@L", company));
         applicant = Insert("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Employee_LastName, Level_Id, Reporting_To, Leave_Sanc_Authority) values(@C, 'G23t', 'Applicant', @L, @A, @A)",
             ("@C", "G23e" + tag), ("@L", company), ("@A", approver));
-        Db.Scalar("insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g23t', @P, @E, 1)", ("@P", Index.PasswordHash("admin")), ("@E", approver));
+        Db.Scalar("insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g23t', @P, @E, @G)", ("@P", Index.PasswordHash("admin")), ("@E", approver), ("@G", Db.AdministratorGroup()));
     }
 
     public void Dispose() => Clear();

@@ -32,7 +32,11 @@ public class G24PermissionBulkReportTests : IDisposable
             "delete p from TA_Tbl_LeavePermission p join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id where e.Employee_Name='G24t'; " +
             "delete a from TA_Tbl_LeaveApplication a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id where e.Employee_Name='G24t'; " +
             "delete s from TA_Tbl_ApprovalSettings s join TA_Tbl_OrgLevel l on l.Level_Id=s.CompanyId where l.Level_Name like 'G24t%'; delete from TA_Tbl_OrgLevel where Level_Name like 'G24t%'; " +
-            "delete from TA_Tbl_Employee where Employee_Name='G24t'; delete from TA_Tbl_Login where Login_Name='g24t'");
+            "delete from TA_Tbl_Employee where Employee_Name='G24t'; delete from TA_Tbl_Login where Login_Name='g24t'; " +
+            "delete r from TA_Tbl_UserRights r join TA_Tbl_UserGroup g on g.UserGroup_Id=r.UserGroup_Id where g.GroupName='G24t group'; delete from TA_Tbl_UserGroup where GroupName='G24t group'");
+
+    // The ordinary path (the pages take other branches for SuperAdmin and special rights): the login in a group of group 1's rights without either.
+    static void OrdinaryGroup() => Db.OrdinaryGroup("G24t group", "g24t");
 
     static int Insert(string sql, params (string, object)[] values) => Convert.ToInt32(Db.Scalar(sql + "; select last_insert_id()", values));
 
@@ -65,6 +69,7 @@ public class G24PermissionBulkReportTests : IDisposable
     public void TheBulkSanctionPageSanctionsTheCheckedPermissions()
     {
         int id = Apply();
+        OrdinaryGroup();
         using (var web = LoggedIn())
         {
             web.Get("Transactions/TA_UI_Transactions_PermissionBulkSanction.aspx" + Query("Pending"));

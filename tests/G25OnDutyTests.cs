@@ -30,7 +30,11 @@ public class G25OnDutyTests : IDisposable
         "delete p from TA_Tbl_PermanentShiftAllocation p join TA_Tbl_Employee e on e.Employee_Auto_Id=p.EmployeeId where e.Employee_Code_Id like 'G25t%'; " +
         "delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G25t%'; delete from TA_Tbl_Employee where Employee_Code_Id like 'G25t%'; delete from TA_Tbl_Shift where Shift_Name='G25t day'; " +
         "delete from TA_Tbl_ApprovalSettings where CompanyId in (select Level_Id from TA_Tbl_OrgLevel where Level_Name='G25t Co'); delete from TA_Tbl_OrgLevel where Level_Name='G25t Co'; " +
-        "delete from TA_Tbl_Login where Login_Name='g25admin'");
+        "delete from TA_Tbl_Login where Login_Name='g25admin'; delete r from TA_Tbl_UserRights r join TA_Tbl_UserGroup g on g.UserGroup_Id=r.UserGroup_Id where g.GroupName='G25t group'; " +
+        "delete from TA_Tbl_UserGroup where GroupName='G25t group'");
+
+    // The ordinary path (the pages skip the past-date check and the bulk actions for SuperAdmin and special rights): the login in a group of group 1's rights without either.
+    static void OrdinaryGroup() => Db.OrdinaryGroup("G25t group", "g25admin");
 
     // A one-day application of the test employee (status as given) with its day as an on-duty manual entry.
     int Apply(string status, string reason = "G25t client visit")
@@ -74,6 +78,7 @@ public class G25OnDutyTests : IDisposable
     [Fact]
     public void AddPageRefusesADayWithoutShiftOrInThePast()
     {
+        OrdinaryGroup();
         using (var web = LoggedIn())
         {
             Assert.Contains("No shift has been allocated", AddPage(web, Tomorrow));
@@ -151,6 +156,7 @@ public class G25OnDutyTests : IDisposable
     public void BulkApprovalApprovesTheTickedOnlyForTheirSanctioningAuthority()
     {
         int mine = Apply("Forwarded"), other = Apply("Forwarded", "G25t other");
+        OrdinaryGroup();
         using (var web = LoggedIn(company))
         {
             web.Get("Transactions/TA_UI_Transactions_OnDutySanctionViewForBulkApproval.aspx?Status=Forwarded");

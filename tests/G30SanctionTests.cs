@@ -119,7 +119,7 @@ public class G30SanctionTests : IDisposable
         }
     }
 
-    DataTable List(string type, string group = "Administrator", int me = 1, string status = "All") =>
+    DataTable List(string type, string group = "SuperAdmin", int me = 1, string status = "All") =>
         new OTEventData().SelectOverTimeEmployee(me, Day.AddDays(-1).ToString("yyyy-MM-dd"), Day.ToString("yyyy-MM-dd"), code, "", "", 0, 0, group, "", status, "", company, type).Tables[0];
 
     [Fact]

@@ -238,6 +238,8 @@ public class G34DashboardTests : IDisposable
     [Fact]
     public void DashboardOpensInTheUnlicensedLandingState()
     {
+        // A group without dashboard display (the login turns the dashboard's counts on for a group whose dashboard rights display it).
+        Db.Scalar("update TA_Tbl_Login set UserGroup_Id=@G where Login_Name='g34t'", ("@G", Insert("insert into TA_Tbl_UserGroup(GroupName) values('G34t landing')")));
         using (var web = LoggedIn())
         {
             web.Get("DashBoard.aspx");
