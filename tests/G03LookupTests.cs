@@ -41,8 +41,6 @@ public class G03LookupTests
         return web;
     }
 
-    /// <summary>The form name of the page's control with this id.</summary>
-
     /// <summary>The postback target of a link button with this id, in the grid row that shows the text (or anywhere).</summary>
     static string Target(SiteClient web, string id, string rowText = null)
     {
@@ -57,13 +55,6 @@ public class G03LookupTests
         web.Get("landing.aspx");
         var href = Regex.Match(web.Html, "<li id='" + entry + "'><a href='([^']*)'").Groups[1].Value;
         web.Get(new Uri(web.Url, href).PathAndQuery.TrimStart('/'));
-    }
-
-    static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
-    {
-        var fields = new Dictionary<string, string>();
-        for (int i = 0; i < idValue.Length; i += 2) fields[Field(web, idValue[i])] = idValue[i + 1];
-        return fields;
     }
 
     [Fact]

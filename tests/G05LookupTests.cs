@@ -57,21 +57,12 @@ public class G05LookupTests
         return web;
     }
 
-    /// <summary>The form name of the page's control with this id.</summary>
-
     /// <summary>The postback target of a link button with this id (plain, or with its validation), in the grid row that shows the text (or anywhere).</summary>
     static string Target(SiteClient web, string id, string rowText = null)
     {
         string html = rowText == null ? web.Html
             : Regex.Matches(web.Html, "<tr[^>]*>(?:(?!<tr).)*?</tr>", RegexOptions.Singleline).Cast<Match>().First(m => m.Value.Contains(rowText)).Value;
         return Regex.Match(html, "(?:__doPostBack\\((?:'|&#39;)|WebForm_DoPostback\\(&quot;)([^'&]*" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
-    }
-
-    static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
-    {
-        var fields = new Dictionary<string, string>();
-        for (int i = 0; i < idValue.Length; i += 2) fields[Field(web, idValue[i])] = idValue[i + 1];
-        return fields;
     }
 
     /// <summary>The text of a grid row that shows the text.</summary>

@@ -67,8 +67,7 @@ public class G11OrganizationSettingsTests : IDisposable
 
     const string Folder = "Organization%20Settings/";
 
-    /// <summary>The form name of a control (or of a radio group) with this id, and the postback target of a link button.</summary>
-
+    /// <summary>The postback target of a link button with this id.</summary>
     static string Target(SiteClient web, string id) => Regex.Match(web.Html, "([\\w$]*\\$" + id + ")(?:\\\\?(?:'|&#39;|&quot;)|\")").Groups[1].Value;
 
     /// <summary>The name of a check box list's box for a value.</summary>

@@ -58,13 +58,6 @@ public class G12TerminalTests : IDisposable
         return Regex.Match(html, "(?:__doPostBack\\((?:'|&#39;)|WebForm_DoPostback\\(&quot;)([^'&]*" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
     }
 
-    static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
-    {
-        var fields = new Dictionary<string, string>();
-        for (int i = 0; i < idValue.Length; i += 2) fields[Field(web, idValue[i])] = idValue[i + 1];
-        return fields;
-    }
-
     // ---- Through the running site ----
 
     [Fact]

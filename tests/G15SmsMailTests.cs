@@ -64,13 +64,6 @@ public class G15SmsMailTests : IDisposable
         return web;
     }
 
-    static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
-    {
-        var fields = new Dictionary<string, string>();
-        for (int i = 0; i < idValue.Length; i += 2) fields[Field(web, idValue[i])] = idValue[i + 1];
-        return fields;
-    }
-
     /// <summary>The postback target of a link button with this id (plain, or with its validation), in the grid row that shows the text (or anywhere).</summary>
     static string Target(SiteClient web, string id, string rowText = null) =>
         Regex.Match(rowText == null ? web.Html : RowHtml(web, rowText), "(?:__doPostBack\\((?:'|&#39;)|WebForm_DoPostback\\(&quot;)([^'&]*" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;

@@ -61,13 +61,6 @@ public class G35UserGroupTests : IDisposable
         return web;
     }
 
-    static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
-    {
-        var fields = new Dictionary<string, string>();
-        for (int i = 0; i < idValue.Length; i += 2) fields[Field(web, idValue[i])] = idValue[i + 1];
-        return fields;
-    }
-
     static string Target(SiteClient web, string id) =>
         Regex.Match(web.Html, "Post[Bb]ack(?:Options)?\\((?:'|&#39;|&quot;)([^'&]*\\$" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
 

@@ -44,17 +44,8 @@ public class G37LicenceTests : IDisposable
         return web;
     }
 
-    /// <summary>The form name of the page's control with this id.</summary>
-
     /// <summary>The postback target of a link button with this id.</summary>
     static string Target(SiteClient web, string id) => Regex.Match(web.Html, "([\\w$]*\\$" + id + ")(?:&quot;|'|&#39;)").Groups[1].Value;
-
-    static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
-    {
-        var fields = new Dictionary<string, string>();
-        for (int i = 0; i < idValue.Length; i += 2) fields[Field(web, idValue[i])] = idValue[i + 1];
-        return fields;
-    }
 
     static void Request(SiteClient web, string company, string concurrentUsers, string employees)
     {

@@ -43,13 +43,6 @@ public class G38EmailScheduleTests : IDisposable
         return web;
     }
 
-    static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
-    {
-        var fields = new Dictionary<string, string>();
-        for (int i = 0; i < idValue.Length; i += 2) fields[Field(web, idValue[i])] = idValue[i + 1];
-        return fields;
-    }
-
     /// <summary>Saves the schedule page as typed (the report filters as the filter window hands them back).</summary>
     static void Save(SiteClient web, string name, string to, string subject = "Weekly absentees")
     {

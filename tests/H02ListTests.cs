@@ -76,13 +76,6 @@ public class H02ListTests : IDisposable
 
     static string Target(SiteClient web, string id) => Regex.Match(web.Html, "([\\w$]*\\$" + id + ")(?:\\\\?(?:'|&#39;|&quot;)|\")").Groups[1].Value;
 
-    static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
-    {
-        var fields = new Dictionary<string, string>();
-        for (int i = 0; i < idValue.Length; i += 2) fields[Field(web, idValue[i])] = idValue[i + 1];
-        return fields;
-    }
-
     [Fact]
     public void AnEntranceAddedShowsInTheEntranceListWhoseLinkOpensItsView()
     {

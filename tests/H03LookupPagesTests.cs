@@ -35,13 +35,6 @@ public class H03LookupPagesTests : IDisposable
 
     static string Alert(SiteClient web) => Regex.Match(web.Html, "alert\\('([^']*)'\\)").Groups[1].Value;
 
-    static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
-    {
-        var fields = new Dictionary<string, string>();
-        for (int i = 0; i < idValue.Length; i += 2) fields[Field(web, idValue[i])] = idValue[i + 1];
-        return fields;
-    }
-
     /// <summary>Opens the link of the list row that shows the text, to the page named.</summary>
     static void FollowRowLink(SiteClient web, string rowText, string page)
     {

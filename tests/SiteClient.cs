@@ -27,6 +27,14 @@ public class SiteClient : IDisposable
     /// <summary>The posted name of the last page's control <paramref name="id"/> (a pattern: the id as it ends the name), or "".</summary>
     public static string Field(SiteClient web, string id) => Regex.Match(web.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
 
+    /// <summary>The posted names of the last page's controls, each paired with its value: id, value, id, value ...</summary>
+    public static Dictionary<string, string> Fields(SiteClient web, params string[] idValue)
+    {
+        var fields = new Dictionary<string, string>();
+        for (int i = 0; i < idValue.Length; i += 2) fields[Field(web, idValue[i])] = idValue[i + 1];
+        return fields;
+    }
+
     /// <summary>Posts the last page's form (or first GETs <paramref name="path"/>) with its current values, overlaid by <paramref name="fields"/>; with <paramref name="files"/> (field: file name, content) as multipart/form-data.</summary>
     public string PostBack(string path = null, IDictionary<string, string> fields = null, string eventTarget = null, string submitButton = null, string eventArgument = "",
         IDictionary<string, (string name, byte[] data)> files = null)
