@@ -271,15 +271,15 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 -- G42: the attendance reports under Reports: raw data (183), monthly attendance (40), worked days (184), employee in-out (105), detailed attendance (30).
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (183, 3, 'Menu_Report_RawData', '../Reports/TA_UI_Report_RawData.aspx', 30),
-  (40, 3, 'Menu_Report_MonthlyAttendance', '../Reports/TA_UI_Report_MonthlyAttendance.aspx', 31),
+  (40, 3, 'Report_Monthly_Attendance', '../Reports/TA_UI_Report_MonthlyAttendance.aspx', 31),
   (184, 3, 'Menu_Report_WorkedDays', '../Reports/TA_UI_Report_WorkedDays.aspx', 32),
-  (105, 3, 'Menu_Report_EmployeeInOut', '../Reports/TA_UI_Report_EmployeeInOut.aspx', 33),
-  (30, 3, 'Menu_Report_DetailAttendance', '../Reports/TA_UI_Report_DetailAttendance.aspx', 34);
+  (105, 3, 'MustoRollReport', '../Reports/TA_UI_Report_EmployeeInOut.aspx', 33),
+  (30, 3, 'Report_Detailed_Attendance', '../Reports/TA_UI_Report_DetailAttendance.aspx', 34);
 
 -- G44: the overtime (36), summary (118) and system log (265) reports under Reports; the shift report checks page 44 (the nearest shift
 -- allocation's row) and the employee schedule checks none, so their menu rows take ids of their own (1044, 1109).
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
-  (36, 3, 'Menu_Reports_OverTime', '../Reports/TA_UI_Report_OverTime.aspx', 40),
+  (36, 3, 'Report_Overtime', '../Reports/TA_UI_Report_OverTime.aspx', 40),
   (118, 3, 'Report_SummaryReport', '../Reports/TA_UI_Report_Summary.aspx', 41),
   (265, 3, 'Menu_Report_SystemLogs', '../Reports/TA_UI_Report_SystemLogDetails.aspx', 42),
   (1044, 3, 'Reports_Shift_ShiftReport', '../Reports/TA_UI_Report_Shift.aspx', 43),
@@ -319,9 +319,9 @@ INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
 -- G43: the late, early, hours and deviation reports under Reports: late and early entries (37; its late-in and early-exit grids are opened from it),
 -- total late hours (74), less hours worked (127), work hours deviation (161), daily deviation (163).
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
-  (37, 3, 'Menu_Reports_Entries', '../Reports/TA_UI_Report_LateInstance.aspx', 40),
+  (37, 3, 'Report_Late_Entry', '../Reports/TA_UI_Report_LateInstance.aspx', 40),
   (74, 3, 'Menu_Report_TotalHoursList', '../Reports/TA_UI_Report_TotalHoursList.aspx', 41),
-  (127, 3, 'Menu_Report_LessHoursWorked', '../Reports/TA_UI_Report_LessHoursWorked.aspx', 42),
+  (127, 3, 'Report_LessHoursWorked', '../Reports/TA_UI_Report_LessHoursWorked.aspx', 42),
   (161, 3, 'Menu_Report_DeviatedWorkHours', '../Reports/TA_UI_Report_DeviatedWorkHours.aspx', 43),
   (163, 3, 'Menu_Report_DailyDeviation', '../Reports/TA_UI_Report_DailyDeviation.aspx', 44);
 
@@ -354,7 +354,7 @@ INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order
 
 -- G27: the movements (all swipes) report (144) under Reports; it checks page 41.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
-  (41, 3, 'Reports_AllSwipes_AllSwipesReport', '../Reports/TA_UI_Report_MovementsEntry.aspx', 45);
+  (41, 3, 'Report_All_Swipes', '../Reports/TA_UI_Report_MovementsEntry.aspx', 45);
 
 -- The administrator group (1) holds every right on every page row above.
 INSERT INTO TA_Tbl_UserRights (UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv)

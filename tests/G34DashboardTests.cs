@@ -111,7 +111,7 @@ public class G34DashboardTests : IDisposable
         {
             Assert.Contains("G34t Canteen opens", web.Fetch("MasterFile/GetNotification.aspx?IsFrom=News"));
             Assert.Contains("<b>G34t Canteen opens</b><br><br>On the ground floor", web.Fetch("MasterFile/GetNotification.aspx?IsFrom=NewsContent&NewsID=" + news));
-            // The program keeps no sanction state yet: no pending or forwarded applications to show ("*No" when no sanction page is installed).
+            // SuperAdmin (the login's group) is shown no pending or forwarded applications ("*No").
             Assert.DoesNotContain("<li", web.Fetch("MasterFile/GetNotification.aspx?IsFrom=Notification"));
         }
     }

@@ -2428,7 +2428,7 @@ public partial class ExportReportData : System.Web.UI.Page
                 break;
             // Raw Data: one row per punch, keyed by Employee_Code_Id and shown under "Card Id".
             case "RawData":
-                hssfsheet = hssfworkbook.CreateSheet("Raw Data Report Detailed Punches");
+                hssfsheet = hssfworkbook.CreateSheet("RawData Report Detailed Punches");
                 headerRow = hssfsheet.CreateRow(rowIndex);
                 hssfFontheader = (HSSFFont)hssfworkbook.CreateFont();
                 hssfFontheader.Boldweight = 700;

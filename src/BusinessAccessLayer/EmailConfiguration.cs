@@ -95,14 +95,6 @@ public partial class EmailConfiguration
             "@Status", status, "@Ids", (scheduleIds ?? "").Replace(" ", ""));
     }
 
-    /// <summary>A scheduled report's data: the program keeps no data for the scheduled reports here, so an empty table.</summary>
-    public DataSet SelectReportData(string filters, string reportName, string reportType)
-    {
-        var ds = new DataSet();
-        ds.Tables.Add("Table");
-        return ds;
-    }
-
     /// <summary>The sample period a schedule would report on, seen from today: frequency 1 the last week's DayFrom to DayTo
     /// (weekday names), 2 the last month's DateFrom to DateTo (day numbers, kept within the month); one row Fromdate, Todate (dd/MM/yyyy), frequency.</summary>
     public DataSet GetSampleWeekDays(int frequency, string dayFrom, string dayTo, int dateFrom, int dateTo)

@@ -60,8 +60,8 @@ public partial class GetReports
             RptArgs(empId, employeeName, "", parentLevelId, userGroupName, category, type, "", designation, gender, empAutoId, "@From", day, "@To", day, "@Shift", shift, "@Min", 0));
     }
 
-    /// <summary>Each unit's head count and present, absent, leave, late and early counts on the date (first table; mode 0: one cell holding them as JSON, for the chart)
-    /// and each shift's (second table).</summary>
+    /// <summary>Each unit's head count and present, absent, leave, late and early counts on the date, with the summary export's columns (first table; mode 0: one cell
+    /// holding them as JSON, for the chart) and each shift's (second table).</summary>
     public DataSet SelectSummaryReport(string date, string userGroupName, short parentLevelId, int shft, int mode, int empAutoId)
     {
         System.DateTime? day = RptDate(date);
@@ -69,8 +69,11 @@ public partial class GetReports
         // H07: a day's status as the process writes it and the monthly attendance report reads it (DayStatus: P, A, else a leave code).
         string counts = "count(*) as Total, sum((" + DayStatus + ")='P') as Present, sum((" + DayStatus + ")='A') as Absent, " +
             "sum((" + DayStatus + ") not in ('P','A')) as `Leave`, sum(p.LateIn not in ('','0','00:00','0:00')) as Late, sum(p.EarlyOut not in ('','0','00:00','0:00')) as Early ";
+        // J04: also the summary page's export columns (267): a processed day keeps no sessions, so it counts in the first (FS) and the second (SS) alike; LOP apart from the other leave.
+        string export = ", ifnull(o.Level_Name,'') as OrgLevel, count(*) as TotalEmployees" + string.Concat(new[] { "Present:='P'", "Absent:='A'", "Leave: not in ('P','A','LOP')", "LOP:='LOP'" }
+            .Select(c => c.Split(':')).Select(c => ", sum((" + DayStatus + ")" + c[1] + ") as " + c[0] + "FS, sum((" + DayStatus + ")" + c[1] + ") as " + c[0] + "SS")) + " ";
         object[] args = RptArgs("", "", "", parentLevelId, userGroupName, 0, 0, "", 0, "", 0, "@From", day, "@To", day, "@Shift", shft, "@Min", 0);
-        var ds = DBHelper.ExecuteDataSet("select ifnull(o.Level_Name,'') as LevelName, " + counts + RptDays + "group by o.Level_Name order by LevelName; " +
+        var ds = DBHelper.ExecuteDataSet("select ifnull(o.Level_Name,'') as LevelName, " + counts + export + RptDays + "group by o.Level_Name order by LevelName; " +
             "select ifnull(s.Shift_ShortName,'') as Shift, " + counts + RptDays + "group by s.Shift_ShortName order by Shift", args);
         if (mode != 0 || ds.Tables[0].Rows.Count == 0) return ds;
         var json = new System.Text.StringBuilder("[");

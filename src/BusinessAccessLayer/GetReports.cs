@@ -57,7 +57,7 @@ public partial class GetReports
         return null;
     }
 
-    /// <summary>The answer of a report whose data the program does not hold yet (processed attendance, applications, overtime, audit, payroll, schedules): no rows.</summary>
+    /// <summary>The answer of a report whose data the program does not hold yet (processed attendance, applications, overtime, audit, payroll): no rows.</summary>
     static DataSet NoRows(int tables = 1)
     {
         var ds = new DataSet();
@@ -189,8 +189,8 @@ public partial class GetReports
             RptArgs(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, "@Year", year));
     }
 
-    /// <summary>The terminals' punches of the employees (by card) between the dates (either empty: no bound); process type 1 asks for processed
-    /// punches only, and the raw data has no processed mark yet, so none; 0 and 2 every punch.</summary>
+    /// <summary>The terminals' punches of the employees (by card) between the dates (either empty: no bound); process type 0 every punch, 1 the processed ones
+    /// (their card's processed day has an attendance code, as NonProcessed reads it), 2 the others.</summary>
     public DataSet RawData(string dtFrom, string dtTo, string empId, string employeeName, string userGroupName, int parentLevelId, int category, int type, int designation,
         string gender, int processType, int empAutoId)
     {
@@ -198,7 +198,8 @@ public partial class GetReports
         return DBHelper.ExecuteDataSet("select e.Employee_Code_Id, " + RptName + " as Employee_Name, o.Level_Name as LevelName, r.SwipeCardNo, date(r.PunchTime) as PunchDate, " +
             "time_format(r.PunchTime,'%H:%i:%s') as PunchTime, ifnull(tm.Terminal_Name, tm.Terminal_ReaderID) as Terminal, r.PunchValue " +
             RptEmployees.Replace("where e.Is_Deleted=0", "join TA_Tbl_RawData r on r.SwipeCardNo=e.SwipeCardNo left join TA_Tbl_Terminal tm on tm.Terminal_Id=r.Terminal_Id where e.Is_Deleted=0") +
-            "and @Process<>1 and (@From is null or r.PunchTime>=@From) and (@To is null or r.PunchTime<@To) order by Employee_Name, r.PunchTime",
+            "and (@Process=0 or (@Process=1)=exists(select 1 from TA_Tbl_ProcessedData p where p.Employee_Code_Id=r.SwipeCardNo and p.`Date`=date_format(r.PunchTime, '%d/%m/%Y') and p.LeaveType<>'')) " +
+            "and (@From is null or r.PunchTime>=@From) and (@To is null or r.PunchTime<@To) order by Employee_Name, r.PunchTime",
             RptArgs(empId, employeeName, "", parentLevelId, userGroupName, category, type, "", designation, gender, empAutoId,
                 "@Process", processType, "@From", RptDate(dtFrom), "@To", to == null ? (object)null : to.Value.AddDays(1)));
     }
@@ -310,7 +311,7 @@ public partial class GetReports
 }
 
 /// <summary>G40: the viewer's reports on data the program does not hold yet (punches per day, leave, permission, on-duty and
-/// manual entries, audit trail, payroll, e-mail schedules): no rows, so the viewer says there is no record; their groups give them their SQL.</summary>
+/// manual entries, audit trail, payroll): no rows, so the viewer says there is no record; their groups give them their SQL.</summary>
 public partial class GetReports
 {
     public DataSet SelectWeeklyWorkHours_Angler(string empId, string level, string dtFrom, string dtTo, string empName, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int empAutoId, int parentLevelId, int shft) => NoRows(2);
@@ -320,22 +321,13 @@ public partial class GetReports
     public DataSet SelectGeneralMonthlyAttendanceReport(string dtFrom, string dtTo, string employeeName, string level, string empId, int category, int type, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, int shft, int empAutoId) => NoRows();
     public DataSet GetFirstInPunchDifference(string empId, string level, string dtFrom, string dtTo, string employeeName, int category, int type, string userGroupName, string gradeLevel, int empAutoId, string maxDeviation, string punchType, short parentLevelId) => NoRows();
     public DataSet SelectTotalDaysWorkedReport(string dtFrom, string dtTo, string employeeName, string level, string empId, int category, int type, int noOfDays, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, string totalDays, int empAutoId) => NoRows();
-    public DataSet SelectPunctuality(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, long empAutoId, int mode) => NoRows();
-    public DataSet Select_Graph_Late_PunctualityReport(string empId, string level, string dtFrom, string dtTo, string employeeName, int shft, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int empAutoId) => NoRows();
-    public DataSet SelectDiscrepancy(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, long empAutoId, int mode) => NoRows();
     public DataSet SelectOverTimewithAmountDetails(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string status, string swipeCard, short parentLevelId, int designation, string gender, decimal amount, int empAutoId) => NoRows();
     public DataSet SelectOverTimewithAmountSummary() => NoRows();
-    public DataSet SelectLeave(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, string leaveType, string status, int category, int type, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, int empAutoId) => NoRows(2);
-    public DataSet SelectLeaveSummary(string dtFrom, string dtTo, string empId, int shft, string employeeName, string leaveType, string status, int category, int type, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, int empAutoId) => NoRows(2);
-    public DataSet SelectMonthlyAttendanceReportDashboard(string minWorkHours, string dtFrom, string dtTo, string employeeName, string level, string empId, int category, int type, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, int shft, int dataLoading, long empAutoId) => NoRows();
     public DataSet SelectAuditTrailReport(string dtFrom, string dtTo, string tableDescription, string operation) => NoRows();
     public DataSet SelectPermissionReport(string dtFrom, string dtTo, string employeeName, string level, string empId, int category, int type, string userGroupName, string gradeLevel, string status, string swipeCard, short parentLevelId, int designation, string gender, long empAutoId) => NoRows();
     public DataSet SelectManualTimeEntryReport(string employeeName, string empId, string dtFrom, string dtTo, string level, int category, int type, string userGroupName, string gradeLevel, string status, string swipeCard, short parentLevelId, int designation, string gender, int empAutoId) => NoRows();
-    public DataSet SelectOnDutyEntryReport(string employeeName, string empId, string dtFrom, string dtTo, string level, int category, int type, string userGroupName, string gradeLevel, string status, string swipeCard, short parentLevelId, int designation, string gender, int empAutoId) => NoRows();
-    public DataSet SelectAbsent(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, int absentType, long empAutoId, int mode) => NoRows();
     public DataSet SelectCountfactorWorkingdays(string employeeName, string empId, string dtFrom, string dtTo, string level, int category, int type, string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, int empAutoId) => NoRows();
     public DataSet SelectDetailsReport(string date, string userGroupName, short parentLevelId, int shft, int empAutoId) => NoRows();
-    public DataSet SelectReportData(string filters, string reportName, string reportType) => NoRows(2);
 }
 
 // G28

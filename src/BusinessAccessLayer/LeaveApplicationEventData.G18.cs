@@ -58,10 +58,10 @@ public partial class LeaveApplicationEventData
         return ds;
     }
 
-    /// <summary>Whether the employee may take the leave type in the period (RemainingNoOfLeaves 'Y'), or 'NoPolicy' when the policy holding the period has no such type.</summary>
+    /// <summary>Whether the employee may take the leave type in the period (RemainingNoOfLeaves 'Y'), or 'N' when the policy holding the period has no such type (J04: the answer gives the remaining days either way, the add page's save tells of the missing policy).</summary>
     public DataSet GetEmployeeRequiredPeriod(int employeeId, int leaveTypeId, string fromDate, string toDate)
     {
-        return DBHelper.ExecuteDataSet("select if(exists(select 1 " + Covering + " and d.LeaveType_Id=@Type),'Y','NoPolicy') as RemainingNoOfLeaves",
+        return DBHelper.ExecuteDataSet("select if(exists(select 1 " + Covering + " and d.LeaveType_Id=@Type),'Y','N') as RemainingNoOfLeaves",
             "@Emp", employeeId, "@Type", leaveTypeId, "@From", Day(fromDate), "@To", Day(toDate));
     }
 

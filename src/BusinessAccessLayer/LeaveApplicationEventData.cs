@@ -45,18 +45,6 @@ public partial class LeaveApplicationEventData
             "where a.Employee_Auto_Id=@Emp and a.LeaveType_Id=@Type and a.Type_Of_Leave='Leave' and a." + Live.Replace(" and ", " and a."), "@Emp", employeeId, "@Type", leaveTypeId);
     }
 
-    /// <summary>The employee's permissions before (LeaveBeforePermission: on the day after the period), after (LeaveAfterPermission: on the day before) or on (LeaveOnPermission) the leave period. No permission is kept yet (the permission pages bring them): no row.</summary>
-    public DataSet CheckLeaveBeforeAfterWithPermission(string fromDate, string toDate, string mode, int employeeId)
-    {
-        return DBHelper.ExecuteDataSet("select curdate() as permission_Date, now() as Permission_FromTime, now() as Permission_ToTime from dual where false");
-    }
-
-    /// <summary>How many permissions the employee has in the period; none is kept yet (the permission pages bring them).</summary>
-    public int CheckLeaveWithPermission(string fromDate, string toDate, int employeeId)
-    {
-        return 0;
-    }
-
     /// <summary>How many of the employee's applications in force overlap the period.</summary>
     public int CheckLeaveApplication(int employeeId, string fromDate, string toDate)
     {

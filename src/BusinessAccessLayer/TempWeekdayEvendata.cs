@@ -80,10 +80,12 @@ public partial class TempWeekdayEvendata
         return ds;
     }
 
-    /// <summary>How many days of an entry attendance processing has handled; no processed attendance is kept yet (data processing brings it), so 0.</summary>
+    /// <summary>How many days of an entry attendance processing has handled: processed days (an attendance code given) of its units' employees in its dates.</summary>
     public int GetTempWeeklyOffProcessedDays(int tempWeekdayId)
     {
-        return 0;
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select count(distinct p.`Date`) from TA_Tbl_Temporary_WeeklyOff t join TA_Tbl_ProcessedData p on p.LeaveType<>'' " +
+            "and str_to_date(p.`Date`, '%d/%m/%Y') between t.Temporary_FromDate and t.Temporary_ToDate join TA_Tbl_Employee e on e.SwipeCardNo=p.Employee_Code_Id " +
+            "where t.TempWeekday_Id=@Id and exists(select 1 from TA_Tbl_Temporary_WeeklyOff_Levels l where l.TempWeekday_Id=t.TempWeekday_Id and l.LevelId in (0, e.Level_Id))", "@Id", tempWeekdayId));
     }
 
     /// <summary>How many live entries clash with a deleted entry's dates and units, so that it can't be restored.</summary>

@@ -59,10 +59,30 @@ public partial class YearSettingsEventData
             "@From", fromYearId, "@To", toYearId);
     }
 
-    /// <summary>Carries the shift allocations forward into a new year; the allocations come with the shift allocation pages, so there is nothing to carry yet (0).</summary>
+    /// <summary>Carries the shift allocations forward into a new year: each live employee's last allocated shift before the year (permanent allocation) fills the
+    /// year's days up to toDate (M/d/yyyy), the weekdays of the list (1 Sunday .. 7 Saturday) off; days already allocated stay. Answers how many employees were carried.</summary>
     public int AutoInsertShiftAllocation(string toDate, int yearSettingsId, string userGroupName, string levelRights, string empId, string weeklyOffDays)
     {
-        return 0;
+        DateTime from = Convert.ToDateTime(DBHelper.ExecuteScalar("select From_Date from TA_Tbl_YearSettings where YearSettings_Id=@Id", "@Id", yearSettingsId)), to = UsDate(toDate);
+        string[] off = (weeklyOffDays ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+        string last = "", days = "", sql = "";
+        for (int i = 31; i >= 1; i--) last += (i == 31 ? "" : ", ") + "if(a.Day" + i + "Shift>0, a.Day" + i + "Shift, null)";
+        for (DateTime d = from; d <= to; d = d.AddDays(1))
+        {
+            days += (days == "" ? "" : ", ") + "Day" + d.Day + "Shift=if(Day" + d.Day + "Shift<>0, Day" + d.Day + "Shift, " + (Array.IndexOf(off, ((int)d.DayOfWeek + 1).ToString()) >= 0 ? "-1" : "@Shift") + ")";
+            if (d == to || d.AddDays(1).Day == 1)
+            {
+                sql += "insert ignore into TA_Tbl_PermanentShiftAllocation(EmployeeId, Year, Month) values(@E, " + d.Year + ", " + d.Month + "); " +
+                    "update TA_Tbl_PermanentShiftAllocation set " + days + " where EmployeeId=@E and Year=" + d.Year + " and Month=" + d.Month + "; ";
+                days = "";
+            }
+        }
+        DataTable carried = DBHelper.ExecuteDataTable("select EmployeeId, Shift from (select a.EmployeeId, coalesce(" + last + ") as Shift, row_number() over (partition by a.EmployeeId " +
+            "order by a.Year desc, a.Month desc) as n from TA_Tbl_PermanentShiftAllocation a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.EmployeeId and e.Is_Deleted=0 " +
+            "where a.Year*12+a.Month<@Start and coalesce(" + last + ") is not null) c where n=1", "@Start", from.Year * 12 + from.Month);
+        foreach (DataRow r in carried.Rows)
+            DBHelper.ExecuteNonQuery(sql, "@E", r["EmployeeId"], "@Shift", r["Shift"]);
+        return carried.Rows.Count;
     }
 
     /// <summary>Removes the holidays (with their units) and holiday settings of a year that is not the active one.</summary>

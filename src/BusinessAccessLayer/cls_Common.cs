@@ -190,13 +190,6 @@ public partial class cls_Common
         return value.ToString("yyyy-MM-dd HH:mm:ss");
     }
 
-    /// <summary>G34: the counts of applications waiting for the user's sanction (leave, permission, on duty: the program keeps no sanction state yet, so 0) and the user's level.</summary>
-    public DataSet GetNotification(int employeeId, string userGroupName)
-    {
-        return DBHelper.ExecuteDataSet("select 0 as PendingLeave, 0 as ForwardLeave, 0 as PendingPermission, 0 as ForwardPermission, 0 as PendingOnduty, 0 as ForwardOnduty, " +
-            "0 as TotalNotification, ifnull((select Level_Id from TA_Tbl_Employee where Employee_Auto_Id=@Emp),0) as LevelID", "@Emp", employeeId);
-    }
-
     /// <summary>G34: one news item (not deleted).</summary>
     public DataSet getNewsByID(int newsId)
     {

@@ -8,7 +8,7 @@
   <asp:LinkButton ID="btn_Delete" runat="server" OnClick="btn_Delete_Click" />
   <asp:LinkButton ID="btn_Restore" runat="server" OnClick="btn_Restore_Click" />
   <asp:LinkButton ID="btn_PermanentDelete" runat="server" OnClick="btn_PermanentDelete_Click" />
-  <asp:LinkButton ID="btn_Cancel" runat="server" OnClick="btn_Cancel_Click" Visible="false" />
+  <asp:LinkButton ID="btn_Cancel" runat="server" OnClick="btn_Cancel_Click" />
   <asp:LinkButton ID="btnsync" runat="server" Enabled="false" OnClick="btnsync_Click" />
   <asp:Label ID="lblDataView" runat="server" />
   <asp:HiddenField ID="hdnSelectRow" runat="server" />

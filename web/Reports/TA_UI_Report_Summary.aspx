@@ -11,6 +11,6 @@
   <p><asp:Label ID="lblReportType" runat="server" /> <asp:RadioButton ID="rbtnSummary" runat="server" GroupName="ReportType" Checked="true" /> <asp:RadioButton ID="rbtnDetails" runat="server" GroupName="ReportType" /></p>
   <p><asp:RadioButton ID="rbtNormalReport" runat="server" GroupName="ReportView" Checked="true" /> <asp:RadioButton ID="rbtGraphReport" runat="server" GroupName="ReportView" /></p>
   <asp:ValidationSummary ID="ValidationSummary1" runat="server" ShowSummary="false" />
-  <div id="trView" runat="server"><asp:LinkButton ID="btn_View" runat="server" OnClick="btn_View_Click" /> <asp:LinkButton ID="btn_Export" runat="server" OnClick="btn_Export_Click" CausesValidation="false" /></div>
+  <div id="trView" runat="server"><asp:LinkButton ID="btn_View" runat="server" OnClick="btn_View_Click" /> <asp:LinkButton ID="btn_Export" runat="server" OnClick="btn_Export_Click" /></div>
   <div id="trSave" runat="server" visible="false"><asp:LinkButton ID="btnSave" runat="server" OnClick="btnSave_Click" /> <asp:LinkButton ID="btnBack" runat="server" OnClick="btnBack_Click" CausesValidation="false" /></div>
 </asp:Content>

@@ -13,12 +13,12 @@
   <asp:HiddenField ID="hdnSelectRow" runat="server" />
   <dx:ASPxGridView ID="gdLeaveSanctionView" runat="server" KeyFieldName="LeaveApplication_Id" OnHtmlRowCreated="gdLeaveSanctionView_HtmlRowCreated" OnPageIndexChanged="gdLeaveSanctionView_PageIndexChanged">
     <Columns>
-      <dx:GridViewDataTextColumn><DataItemTemplate><input type="checkbox" id="chkSelect" runat="server" class="laSelect" value='<%# Eval("LeaveApplication_Id") %>' onclick="selectRows()" /></DataItemTemplate></dx:GridViewDataTextColumn>
-      <dx:GridViewDataTextColumn FieldName="EmployeeName" />
-      <dx:GridViewDataTextColumn><DataItemTemplate><asp:Label ID="Label1" runat="server" Text='<%# Eval("ApplicationDate") %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
-      <dx:GridViewDataTextColumn FieldName="Duration" />
-      <dx:GridViewDataTextColumn FieldName="LeaveType" />
-      <dx:GridViewDataTextColumn><DataItemTemplate><asp:Label ID="Label2" runat="server" Text='<%# Eval("Status") %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+      <dx:GridViewDataTextColumn VisibleIndex="0"><DataItemTemplate><input type="checkbox" id="chkSelect" runat="server" class="laSelect" value='<%# Eval("LeaveApplication_Id") %>' onclick="selectRows()" /></DataItemTemplate></dx:GridViewDataTextColumn>
+      <dx:GridViewDataTextColumn FieldName="EmployeeName" VisibleIndex="1" />
+      <dx:GridViewDataTextColumn VisibleIndex="2"><DataItemTemplate><asp:Label ID="Label1" runat="server" Text='<%# Eval("ApplicationDate") %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
+      <dx:GridViewDataTextColumn FieldName="Duration" VisibleIndex="4" />
+      <dx:GridViewDataTextColumn FieldName="LeaveType" VisibleIndex="3" />
+      <dx:GridViewDataTextColumn VisibleIndex="5"><DataItemTemplate><asp:Label ID="Label2" runat="server" Text='<%# Eval("Status") %>' /></DataItemTemplate></dx:GridViewDataTextColumn>
     </Columns>
   </dx:ASPxGridView>
   <div id="divMandatory" runat="server">*</div>
