@@ -38,7 +38,7 @@ public class J04SlipsTests : IDisposable
         Db.Scalar("delete a from TA_Tbl_LeaveApplication a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id where e.Employee_Name='J04t'; " +
             "delete p from TA_Tbl_EmpLeavePolicy p join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id where e.Employee_Name='J04t'; " +
             "delete d from TA_Tbl_LeavePolicyDetails d join TA_Tbl_LeavePolicy p on p.Policy_Id=d.Policy_Id where p.PolicyName like 'J04t%'; delete from TA_Tbl_LeavePolicy where PolicyName like 'J04t%'; " +
-            "delete from TA_Tbl_LeaveType where LeaveType like 'J04t%'; delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'J04t%'; delete from TA_Tbl_Shift where Shift_Name like 'J04t%'; " +
+            "delete from TA_Tbl_LeaveType where LeaveType like 'J04t%'; delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'J04t%'; delete from TA_Tbl_RawData where SwipeCardNo like 'J04t%'; delete from TA_Tbl_Shift where Shift_Name like 'J04t%'; " +
             "delete from TA_Tbl_Employee where Employee_Name='J04t'; delete from TA_Tbl_OrgLevel where Level_Name like 'J04t%'; delete from TA_Tbl_Login where Login_Name='j04t'; " +
             "delete r from TA_Tbl_UserRights r join TA_Tbl_UserGroup g on g.UserGroup_Id=r.UserGroup_Id where g.GroupName='J04t group'; delete from TA_Tbl_UserGroup where GroupName='J04t group'");
 
@@ -68,14 +68,20 @@ public class J04SlipsTests : IDisposable
     }
 
     [Fact]
-    public void RawDataExportNamesItsSheetAsTheWorkbookAllows()
+    public void DashboardsNonProcessedExportWritesTheRawDataSheet()
     {
+        // A punch on a day that no processing has handled: the dashboard counts it as non-processed, and its Excel export is the raw data layout.
+        Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Level_Id, Is_Active, SwipeCardNo) values('J04tpunch', 'J04t', @L, 1, 'J04tpunch'); " +
+            "insert into TA_Tbl_RawData(Terminal_Id, SwipeCardNo, PunchTime) values(0, 'J04tpunch', '1997-06-05 09:01:00')", ("@L", company));
         using (var web = LoggedIn())
         {
-            // No page puts raw punches in the session (the dashboard's non-processed count is 0), so the export opens by its address: the workbook
-            // library takes its sheet now (the page then stops on the missing data set, as every layout does without one).
-            web.Get("ExportReportData.aspx?ReportName=RawData&FromDate=01-Mar-2001&Todate=31-Mar-2001");
-            Assert.DoesNotContain("sheetName", web.Html);
+            web.Fetch("Masters/TA_UI_Master_getOrg.aspx?level=" + company + "&ses=0&ctr=1");
+            web.Get("DashBoard.aspx?From_Date=1997-06-05");
+            string excel = Field(web, "ImgNonProcessedRecordExcel");
+            web.PostBack(fields: new Dictionary<string, string> { [excel + ".x"] = "1", [excel + ".y"] = "1" });
+            string workbook = web.Fetch(System.Net.WebUtility.HtmlDecode(Regex.Match(web.Html, "src=\"(ExportReportData\\.aspx[^\"]*)\"").Groups[1].Value));
+            Assert.Contains("RawData Report Detailed Punches", workbook);
+            Assert.Contains("J04tpunch", workbook);
         }
     }
 

@@ -29,15 +29,16 @@ public partial class GetReports
 
     static int Num(string text) { int n; return int.TryParse(text, out n) ? n : 0; }
 
-    /// <summary>The days of the reports' employees: code, name, unit, designation, gender, date, shift, in, out, worked hours (H:mm), late, early, overtime and status.</summary>
+    /// <summary>The days of the reports' employees: code, name, unit, designation, gender, date, shift, in, out, worked hours (H:mm), late, early, overtime and status
+    /// (and the further columns: more).</summary>
     DataSet AttendanceDays(string dtFrom, string dtTo, string empId, string employeeName, string level, string userGroupName, string swipeCard, int parentLevelId,
-        int designation, string gender, int category, int type, int shft, long empAutoId, string minWorkHours)
+        int designation, string gender, int category, int type, int shft, long empAutoId, string minWorkHours, string more = "")
     {
         System.DateTime? from = RptDate(dtFrom), to = RptDate(dtTo);
         if (from == null && to == null) return NoRows();
         return DBHelper.ExecuteDataSet("select e.Employee_Code_Id, " + RptName + " as Employee_Name, o.Level_Name as LevelName, t.TitleName as Designation, e.Gender, pd.d as `Date`, " +
             "s.Shift_ShortName as Shift, p.InTime, p.OutTime, concat(floor(" + WorkedMins + "/60), ':', lpad(" + WorkedMins + " mod 60, 2, '0')) as HrsWork, " +
-            "p.LateIn, p.EarlyOut, p.HrsOT, " + DayStatus + " as Status " + RptDays + "order by Employee_Name, e.Employee_Code_Id, pd.d",
+            "p.LateIn, p.EarlyOut, p.HrsOT, " + DayStatus + " as Status" + more + " " + RptDays + "order by Employee_Name, e.Employee_Code_Id, pd.d",
             RptArgs(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId,
                 "@From", from ?? to, "@To", to ?? from, "@Shift", shft, "@Min", MinWorkMinutes(minWorkHours)));
     }
@@ -80,10 +81,15 @@ public partial class GetReports
         string swipeCard, int parentLevelId, int designation, string gender, int category, int type, int empAutoId)
         => AttendanceDays(dtFrom, dtTo, empId, employeeName, level, userGroupName, swipeCard, parentLevelId, designation, gender, category, type, 0, 0, "");
 
-    /// <summary>The monthly attendance, one row a day (a day under the minimum work hours counts absent).</summary>
+    /// <summary>The monthly attendance, one row a day (a day under the minimum work hours counts absent), with the monthly layout's further columns that its Excel
+    /// exports read (the report page's and the dashboard's); an in or out of none ('0') is empty.</summary>
     public DataSet SelectMonthlyAttendanceReport(string minWorkHours, string dtFrom, string dtTo, string employeeName, string level, string empId, int category, int type,
         string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, int shft, int dataLoading, long empAutoId, int mode)
-        => AttendanceDays(dtFrom, dtTo, empId, employeeName, level, userGroupName, swipeCard, parentLevelId, designation, gender, category, type, shft, empAutoId, minWorkHours);
+    {
+        var ds = AttendanceDays(dtFrom, dtTo, empId, employeeName, level, userGroupName, swipeCard, parentLevelId, designation, gender, category, type, shft, empAutoId, minWorkHours, ", " + J01Monthly);
+        foreach (DataRow r in ds.Tables[0].Rows) foreach (string c in new[] { "InTime", "OutTime" }) if (System.Convert.ToString(r[c]) == "0") r[c] = "";
+        return ds;
+    }
 
     /// <summary>The monthly attendance, one row an employee with the totals.</summary>
     public DataSet SelectMonthlyAttendanceDetailReport(string minWorkHours, string dtFrom, string dtTo, string employeeName, string level, string empId, int category, int type,

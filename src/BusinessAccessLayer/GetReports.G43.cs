@@ -42,10 +42,12 @@ public partial class GetReports
             new object[] { "@From", from ?? to ?? DateTime.Today, "@To", to ?? from ?? DateTime.Today, "@Shift", shft }.Concat(more).ToArray());
     }
 
-    /// <summary>The days whose minutes (an expression on p and s) reach the minimum (more than none), of employees with at least minDays such days.</summary>
-    DataSet G43Exceptions(string minutes, string column, object[] args, string minHours, int minDays)
+    /// <summary>The days whose minutes (an expression on p and s) reach the minimum (more than none), of employees with at least minDays such days; with the minutes
+    /// (column + "Mins"), the shift's short name and the further columns (more) that the Excel exports read.</summary>
+    DataSet G43Exceptions(string minutes, string column, object[] args, string minHours, int minDays, string more = "")
     {
-        var ds = DBHelper.ExecuteDataSet("select " + G43Columns + ", " + HhMm(minutes) + " as " + column + ", ifnull(rs.Reason,'') as Reason, ifnull(rs.Status,'-') as status " +
+        var ds = DBHelper.ExecuteDataSet("select " + G43Columns + ", " + HhMm(minutes) + " as " + column + ", ifnull(rs.Reason,'') as Reason, ifnull(rs.Status,'-') as status, " +
+            minutes + " as " + column + "Mins, s.Shift_ShortName as shift_shortName" + more + " " +
             RptEmployees.Replace("where e.Is_Deleted=0", G43Days) + "and (@Shift<=0 or p.Shift_Id=@Shift) and " + minutes + ">0 and " + minutes + ">=@Min order by Employee_Name, str_to_date(p.`Date`,'%d/%m/%Y')",
             args.Concat(new object[] { "@Min", G43Minutes(minHours) }).ToArray());
         if (minDays > 0)
@@ -56,11 +58,13 @@ public partial class GetReports
 
     /// <summary>Late entries: the days the employee came in late (LateIn), with the reason given and its status.</summary>
     public DataSet SelectLateInstanceReport(string empId, string level, string dtFrom, string dtTo, string employeeName, int shft, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, long empAutoId, int mode, string minHours, int minDays, string extra) =>
-        G43Exceptions(Mins("p.LateIn"), "LateIn", G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, minDays);
+        G43Exceptions(Mins("p.LateIn"), "LateIn", G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, minDays,
+            ", e.Employee_Code_Id as CardNo, " + RptName + " as `Employee Name`, o.Level_Name as `Level Name`, ifnull(time_format(s.Shift_StartTime,'%H:%i'),'') as Shift_StartTime, " + HhMm(Mins("p.LateIn")) + " as LateBy");
 
     /// <summary>Early exits: the days the employee left before the shift's end (EarlyOut).</summary>
     public DataSet SelectEarlyOutReportNew(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, int mode, string minHours, int empAutoId) =>
-        G43Exceptions(Mins("p.EarlyOut"), "EarlyOut", G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0);
+        G43Exceptions(Mins("p.EarlyOut"), "EarlyOut", G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0,
+            ", " + RptName + " as Employee_FirstName, t.TitleName, ifnull(time_format(s.Shift_EndTime,'%H:%i'),'') as shiftOut");
 
     /// <summary>Early entries: the days the employee came in before the shift's start.</summary>
     public DataSet SelectEarlyEntryReport(string empId, string level, string dtFrom, string dtTo, string employeeName, int shft, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, int mode, string minHours, int empAutoId) =>
@@ -77,7 +81,8 @@ public partial class GetReports
         G43Exceptions("(" + Mins("p.LateIn") + "+" + Mins("p.EarlyOut") + ")", "Exception",
             G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0);
 
-    /// <summary>Less hours worked: the days worked short of the shift's hours (HrsLess); summary ("s"): per employee, the days and the hours short in all.</summary>
+    /// <summary>Less hours worked: the days worked short of the shift's hours (HrsLess; the details also under the names the Excel exports read);
+    /// summary ("s"): per employee, the days and the hours short in all.</summary>
     public DataSet SelectLessHoursWorkedReport(string empId, string dtFrom, string dtTo, string employeeName, int shft, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, string summaryOrDetail, long empAutoId)
     {
         var args = G43Args(empId, employeeName, "", parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft);
@@ -86,7 +91,8 @@ public partial class GetReports
             return DBHelper.ExecuteDataSet("select e.Employee_Code_Id, " + RptName + " as Employee_Name, o.Level_Name as LevelName, t.TitleName as Designation, e.Gender, count(*) as Days, " +
                 HhMm("sum(" + Mins("p.HrsWork") + ")") + " as HrsWork, " + HhMm("sum(" + Mins("p.HrsLess") + ")") + " as HrsLess " + from +
                 "group by e.Employee_Auto_Id order by Employee_Name", args);
-        return DBHelper.ExecuteDataSet("select " + G43Columns + ", s.Shift_TotalWorkingHours as WorkHours, " + HhMm(Mins("p.HrsLess")) + " as HrsLess " + from +
+        return DBHelper.ExecuteDataSet("select " + G43Columns + ", s.Shift_TotalWorkingHours as WorkHours, " + HhMm(Mins("p.HrsLess")) + " as HrsLess, e.Employee_Code_Id as Employee_Id, " +
+            RptName + " as empName, o.Level_Name as BranchName, s.Shift_TotalWorkingHours as shift_TotalWorkingHours, " + HhMm(Mins("p.HrsLess")) + " as TotalLessHrs " + from +
             "order by Employee_Name, str_to_date(p.`Date`,'%d/%m/%Y')", args);
     }
 

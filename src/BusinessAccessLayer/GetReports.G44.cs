@@ -9,16 +9,25 @@ public partial class GetReports
     const string OTMinsOf = "(case when p.HrsOT like '%:%' then round(time_to_sec(p.HrsOT)/60) when p.HrsOT regexp '^[0-9]+$' then p.HrsOT+0 else 0 end)";
 
     /// <summary>The processed days with overtime (sanctioned minutes, else the computed ones) of the reports' employees between the dates, of the status
-    /// ("All": any) and, when asked, only those taken as overtime (OverTime), as comp-off (CompOff) or either (OTCompOff; anything else: any).</summary>
+    /// ("All": any) and, when asked, only those taken as overtime (OverTime), as comp-off (CompOff) or either (OTCompOff; anything else: any); with the worked hours and, as the
+    /// Excel exports read them, each kind's computed (Act*) and sanctioned hours and minutes and the minutes the sanction took off (RejectOTHours: all of a rejected day's).</summary>
     DataSet OverTimeDays(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string status,
         string swipeCard, int parentLevelId, int designation, string gender, string sanctionType, long empAutoId)
     {
         System.DateTime? from = RptDate(dtFrom), to = RptDate(dtTo);
         if (from == null && to == null) return NoRows();
-        string mins = "ifnull(p.OTMins, " + OTMinsOf + ")";
+        string mins = "ifnull(p.OTMins, " + OTMinsOf + ")", kinds = "", act = "0", cur = "0";
+        foreach (string[] k in new[] { new[] { "NormOT", "ActHrsOT", "HrsOT", "NormOTMins" }, new[] { "OffOT", "ActOffOT", "OffOT", "WeekOffOTMins" }, new[] { "HolOT", "ActHolOT", "HolOT", "HolidayOTMins" } })
+        {
+            string a = Mins("coalesce(nullif(p.Act" + k[0] + ",''), p." + k[0] + ")"), m = Mins("p." + k[0]);
+            kinds += HhMm(a) + " as " + k[1] + ", " + HhMm(m) + " as " + k[2] + ", " + a + " as Act" + k[3] + ", " + m + " as " + k[3] + ", ";
+            act += "+" + a;
+            cur += "+" + m;
+        }
         return DBHelper.ExecuteDataSet("select e.Employee_Code_Id, " + RptName + " as Employee_Name, o.Level_Name as LevelName, t.TitleName as Designation, pd.d as `Date`, " +
             "s.Shift_ShortName as Shift, p.InTime, p.OutTime, concat(floor(" + mins + "/60), ':', lpad(" + mins + " mod 60, 2, '0')) as OverTime, p.OverTimeStatus as Status, " +
-            "if(p.CompOffSelection=1, 'CompOff', 'OverTime') as SanctionType " + RptDays + "and " + mins + ">0 and (@Status in ('','All') or p.OverTimeStatus=@Status) " +
+            "if(p.CompOffSelection=1, 'CompOff', 'OverTime') as SanctionType, " + RptName + " as Employee_FirstName, e.Gender, s.Shift_ShortName as shiftName, p.HrsWork, " + kinds +
+            "p.OverTimeStatus, if(p.OverTimeStatus='Rejected', " + act + ", " + act + "-(" + cur + ")) as RejectOTHours " + RptDays + "and " + mins + ">0 and (@Status in ('','All') or p.OverTimeStatus=@Status) " +
             "and (@Sanction<>'OverTime' or ifnull(p.CompOffSelection,0)=0) and (@Sanction<>'CompOff' or p.CompOffSelection=1) " +
             "and (@Sanction<>'OTCompOff' or p.CompOffSelection=1 or p.OTSelection=1) order by Employee_Name, e.Employee_Code_Id, pd.d",
             RptArgs(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId,

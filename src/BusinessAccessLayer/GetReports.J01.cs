@@ -31,17 +31,26 @@ public partial class GetReports
             G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft, "@Min", 0));
     }
 
+    /// <summary>The monthly attendance layout's columns (as its Excel exports read them) of a processed day p with shift s, other than its designation, gender, date,
+    /// in, out and worked hours (which the monthly attendance report names otherwise); each session the day's status.</summary>
+    static string J01Monthly
+    {
+        get
+        {
+            string ot = "";
+            foreach (string c in new[] { "NormOT", "OffOT", "HolOT" }) ot += HhMm(Mins("p." + c)) + " as " + c.ToUpper() + ", " + Mins("p." + c) + " as " + c.ToUpper() + "MIN, ";
+            return "e.Employee_Code_Id as EMPLOYEE_ID, o.Level_Name as BRANCHNAME, " + RptName + " as EMPNAME, s.Shift_ShortName as SHIFT_SHORTNAME, '' as BREAKHOURS, 0 as BREAKHOURSMINS, " +
+                "'' as LUNCHHOURS, 0 as LUNCHHOURSMINS, " + WorkedMins + " as TOTALMINSWORKED, " + Mins("p.LateIn") + " as LATEINMIN, " + Mins("p.EarlyOut") + " as EARLYOUTMIN, " + ot +
+                Mins("s.Shift_TotalWorkingHours") + " as TOTSUPWORKHRS, " + Mins("p.WorkHrs") + " as TOTDEFWORKHRS, (" + DayStatus + ") as FIRSTSESSION, (" + DayStatus + ") as SECONDSESSION";
+        }
+    }
+
     /// <summary>The present days (P: an in punch, and the minimum work hours when given) of the monthly attendance, one row a day.</summary>
     public DataSet SelectMonthlyAttendanceReportDashboard(string minWorkHours, string dtFrom, string dtTo, string employeeName, string level, string empId, int category, int type,
         string userGroupName, string gradeLevel, string swipeCard, short parentLevelId, int designation, string gender, int shft, int dataLoading, long empAutoId)
     {
-        string ot = "";
-        foreach (string c in new[] { "NormOT", "OffOT", "HolOT" }) ot += HhMm(Mins("p." + c)) + " as " + c.ToUpper() + ", " + Mins("p." + c) + " as " + c.ToUpper() + "MIN, ";
-        return DBHelper.ExecuteDataSet("select e.Employee_Code_Id as EMPLOYEE_ID, o.Level_Name as BRANCHNAME, " + RptName + " as EMPNAME, t.TitleName as DESIGNATION, e.Gender as GENDER, " +
-            J01Date + " as `DATE`, s.Shift_ShortName as SHIFT_SHORTNAME, " + J01Time("p.InTime") + " as INTIME, " + J01Time("p.OutTime") + " as OUTTIME, '' as BREAKHOURS, 0 as BREAKHOURSMINS, " +
-            "'' as LUNCHHOURS, 0 as LUNCHHOURSMINS, " + HhMm(WorkedMins) + " as HRSWORK, " + WorkedMins + " as TOTALMINSWORKED, " + Mins("p.LateIn") + " as LATEINMIN, " +
-            Mins("p.EarlyOut") + " as EARLYOUTMIN, " + ot + Mins("s.Shift_TotalWorkingHours") + " as TOTSUPWORKHRS, " + Mins("p.WorkHrs") + " as TOTDEFWORKHRS, " +
-            "'P' as FIRSTSESSION, 'P' as SECONDSESSION " + J01Days("(" + DayStatus + ")='P'") + "order by EMPNAME, EMPLOYEE_ID, str_to_date(p.`Date`,'%d/%m/%Y')",
+        return DBHelper.ExecuteDataSet("select " + J01Monthly + ", t.TitleName as DESIGNATION, e.Gender as GENDER, " + J01Date + " as `DATE`, " + J01Time("p.InTime") + " as INTIME, " +
+            J01Time("p.OutTime") + " as OUTTIME, " + HhMm(WorkedMins) + " as HRSWORK " + J01Days("(" + DayStatus + ")='P'") + "order by EMPNAME, EMPLOYEE_ID, str_to_date(p.`Date`,'%d/%m/%Y')",
             G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft, "@Min", MinWorkMinutes(minWorkHours)));
     }
 

@@ -190,17 +190,21 @@ public partial class GetReports
     }
 
     /// <summary>The terminals' punches of the employees (by card) between the dates (either empty: no bound); process type 0 every punch, 1 the processed ones
-    /// (their card's processed day has an attendance code, as NonProcessed reads it), 2 the others.</summary>
+    /// (their card's processed day has an attendance code, as NonProcessed reads it), 2 the others; with the names, status (Process) and remedy (Resolution) that the Excel
+    /// exports read. Its callers pass the login's own employee whatever the reporting choice, so that is a filter only when reports go by reporting, as in the G43 reports.</summary>
     public DataSet RawData(string dtFrom, string dtTo, string empId, string employeeName, string userGroupName, int parentLevelId, int category, int type, int designation,
         string gender, int processType, int empAutoId)
     {
         System.DateTime? to = RptDate(dtTo);
+        const string done = "exists(select 1 from TA_Tbl_ProcessedData p where p.Employee_Code_Id=r.SwipeCardNo and p.`Date`=date_format(r.PunchTime, '%d/%m/%Y') and p.LeaveType<>'')";
         return DBHelper.ExecuteDataSet("select e.Employee_Code_Id, " + RptName + " as Employee_Name, o.Level_Name as LevelName, r.SwipeCardNo, date(r.PunchTime) as PunchDate, " +
-            "time_format(r.PunchTime,'%H:%i:%s') as PunchTime, ifnull(tm.Terminal_Name, tm.Terminal_ReaderID) as Terminal, r.PunchValue " +
+            "time_format(r.PunchTime,'%H:%i:%s') as PunchTime, ifnull(tm.Terminal_Name, tm.Terminal_ReaderID) as Terminal, r.PunchValue, " + RptName + " as EmployeeName, " +
+            "ifnull(tm.Terminal_Name, tm.Terminal_ReaderID) as Terminal_Name, r.PunchValue as PunchType, if(" + done + ", 'Processed', 'Not Processed') as Process, " +
+            "if(" + done + ", 'Processed', 'Process the day''s attendance') as Resolution " +
             RptEmployees.Replace("where e.Is_Deleted=0", "join TA_Tbl_RawData r on r.SwipeCardNo=e.SwipeCardNo left join TA_Tbl_Terminal tm on tm.Terminal_Id=r.Terminal_Id where e.Is_Deleted=0") +
             "and (@Process=0 or (@Process=1)=exists(select 1 from TA_Tbl_ProcessedData p where p.Employee_Code_Id=r.SwipeCardNo and p.`Date`=date_format(r.PunchTime, '%d/%m/%Y') and p.LeaveType<>'')) " +
             "and (@From is null or r.PunchTime>=@From) and (@To is null or r.PunchTime<@To) order by Employee_Name, r.PunchTime",
-            RptArgs(empId, employeeName, "", parentLevelId, userGroupName, category, type, "", designation, gender, empAutoId,
+            RptArgs(empId, employeeName, "", parentLevelId, userGroupName, category, type, "", designation, gender, G43Self(empAutoId),
                 "@Process", processType, "@From", RptDate(dtFrom), "@To", to == null ? (object)null : to.Value.AddDays(1)));
     }
 
