@@ -1744,7 +1744,7 @@ public partial class DashBoard : Base.BasePage
         {
             if (ExType == "PDF")
             {
-                script += BuildReportWindowScript("EarlyExit", fromDate, employeeId, shiftId, levelNodes, LateEarlyOptions);
+                script += BuildReportWindowScript("EarlyExit", fromDate, employeeId, shiftId, levelNodes, LateEarlyOptions + pdfOption);
             }
             else
             {
@@ -2003,9 +2003,9 @@ public partial class DashBoard : Base.BasePage
         headerRow.Controls.Add(approvedCell);
 
         // The extra header row is inserted at index 0 of the grid's inner table, above the grid's
-        // own header. HeaderRow must exist, which requires the grid to have rendered a header when
-        // it was bound.
-        gvBoardDetails.HeaderRow.Parent.Controls.AddAt(0, headerRow);
+        // own header, once the view state is saved (so the rows rebuilt on a postback meet their own
+        // state). HeaderRow must exist, which requires the grid to have rendered a header when bound.
+        Page.SaveStateComplete += delegate { gvBoardDetails.HeaderRow.Parent.Controls.AddAt(0, headerRow); };
     }
 
     protected void gvBoardDetails_RowDataBound(object sender, GridViewRowEventArgs e)
@@ -2067,8 +2067,6 @@ public partial class DashBoard : Base.BasePage
         {
             Label lblTopic = (Label)e.Row.Cells[0].FindControl("lbltopic");
             ImageButton imgBtn = (ImageButton)e.Row.Cells[0].FindControl("imgbtn");
-            ImageButton btnExcel = (ImageButton)e.Row.Cells[3].FindControl("btnImagExcel");
-            ImageButton btnPdf = (ImageButton)e.Row.Cells[4].FindControl("btnimgPDF");
 
             if (lblTopic.Text == "Late Entry")
             {
@@ -2099,9 +2097,6 @@ public partial class DashBoard : Base.BasePage
             {
                 lblTopic.Text = rm.GetString("Dash_NonProcessedRecord", ci);
                 imgBtn.ImageUrl = "dist/img/icon12.jpg";
-                // The non-processed row has no Excel or PDF export, so its buttons are disabled.
-                btnExcel.Enabled = false;
-                btnPdf.Enabled = false;
             }
         }
     }

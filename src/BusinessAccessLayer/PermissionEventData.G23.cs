@@ -32,7 +32,7 @@ public partial class PermissionEventData
     public DataTable GetPermissionSanctionDetailsForSuperAdmin(int empAutoId, string levelId, string status, string fromDate, string toDate, string swipeCardNo, string employeeName,
         string employeeCodeId, string userGroupName, short parentLevelId, int pageIndex, int pageSize)
     {
-        return SanctionList(0, levelId, status, fromDate, toDate, swipeCardNo, employeeName, employeeCodeId);
+        return PermissionEventData_Angler.AppliedDateAsText(SanctionList(0, levelId, status, fromDate, toDate, swipeCardNo, employeeName, employeeCodeId));
     }
 
     /// <summary>The permissions the employee sanctions (as reporting or sanctioning authority) in the units.</summary>
