@@ -343,7 +343,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                             //From
                             if (DateFrom <= 28)
                             {
-                                dt = Convert.ToDateTime(Month + "/" + DateFrom + "/" + Year);
+                                dt = Convert.ToDateTime(Month + "/" + DateFrom + "/" + Year, CultureInfo.InvariantCulture);
                                 FromDateAdded = dt.ToString();
                             }
                             else
@@ -352,7 +352,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                                 {
                                     if (DateFrom == 31)
                                     {
-                                        dt = Convert.ToDateTime(Month + "/" + "30" + "/" + Year);
+                                        dt = Convert.ToDateTime(Month + "/" + "30" + "/" + Year, CultureInfo.InvariantCulture);
                                         FromDateAdded = dt.ToString();
                                     }
                                 }
@@ -360,18 +360,18 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                                 {
                                     if (DateFrom > 29)
                                     {
-                                        dt = Convert.ToDateTime(Month + "/" + "29" + "/" + Year);
+                                        dt = Convert.ToDateTime(Month + "/" + "29" + "/" + Year, CultureInfo.InvariantCulture);
                                         FromDateAdded = dt.ToString();
                                     }
                                 }
                                 else if (Month == 2 && Month % 4 != 0)
                                 {
-                                    dt = Convert.ToDateTime(Month + "/" + 28 + "/" + Year);
+                                    dt = Convert.ToDateTime(Month + "/" + 28 + "/" + Year, CultureInfo.InvariantCulture);
                                     FromDateAdded = dt.ToString();
                                 }
                                 else
                                 {
-                                    dt = Convert.ToDateTime(Month + "/" + DateFrom + "/" + Year);
+                                    dt = Convert.ToDateTime(Month + "/" + DateFrom + "/" + Year, CultureInfo.InvariantCulture);
                                     FromDateAdded = dt.ToString();
                                 }
                             }
@@ -380,7 +380,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                             //To
                             if (DateTo <= 28)
                             {
-                                dt = Convert.ToDateTime(Month + "/" + DateTo + "/" + Year);
+                                dt = Convert.ToDateTime(Month + "/" + DateTo + "/" + Year, CultureInfo.InvariantCulture);
                                 ToDateAdded = dt.ToString();
                             }
                             else
@@ -389,7 +389,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                                 {
                                     if (DateTo == 31)
                                     {
-                                        dt = Convert.ToDateTime(Month + "/" + "30" + "/" + Year);
+                                        dt = Convert.ToDateTime(Month + "/" + "30" + "/" + Year, CultureInfo.InvariantCulture);
                                         ToDateAdded = dt.ToString();
                                     }
                                 }
@@ -397,18 +397,18 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                                 {
                                     if (DateTo > 29)
                                     {
-                                        dt = Convert.ToDateTime(Month + "/" + "29" + "/" + Year);
+                                        dt = Convert.ToDateTime(Month + "/" + "29" + "/" + Year, CultureInfo.InvariantCulture);
                                         ToDateAdded = dt.ToString();
                                     }
                                 }
                                 else if (Month == 2 && Month % 4 != 0)
                                 {
-                                    dt = Convert.ToDateTime(Month + "/" + 28 + "/" + Year);
+                                    dt = Convert.ToDateTime(Month + "/" + 28 + "/" + Year, CultureInfo.InvariantCulture);
                                     ToDateAdded = dt.ToString();
                                 }
                                 else
                                 {
-                                    dt = Convert.ToDateTime(Month + "/" + DateTo + "/" + Year);
+                                    dt = Convert.ToDateTime(Month + "/" + DateTo + "/" + Year, CultureInfo.InvariantCulture);
                                     ToDateAdded = dt.ToString();
                                 }
                             }
@@ -422,7 +422,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                             //From
                             if (DateFrom <= 28)
                             {
-                                dt = Convert.ToDateTime(Month + "/" + DateFrom + "/" + Year);
+                                dt = Convert.ToDateTime(Month + "/" + DateFrom + "/" + Year, CultureInfo.InvariantCulture);
                                 FromDateAdded = dt.ToString();
                             }
                             else
@@ -431,7 +431,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                                 {
                                     if (DateFrom == 31)
                                     {
-                                        dt = Convert.ToDateTime(Month + "/" + "30" + "/" + Year);
+                                        dt = Convert.ToDateTime(Month + "/" + "30" + "/" + Year, CultureInfo.InvariantCulture);
                                         FromDateAdded = dt.ToString();
                                     }
                                 }
@@ -439,18 +439,18 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                                 {
                                     if (DateFrom > 29)
                                     {
-                                        dt = Convert.ToDateTime(Month + "/" + "29" + "/" + Year);
+                                        dt = Convert.ToDateTime(Month + "/" + "29" + "/" + Year, CultureInfo.InvariantCulture);
                                         FromDateAdded = dt.ToString();
                                     }
                                 }
                                 else if (Month == 2 && Month % 4 != 0)
                                 {
-                                    dt = Convert.ToDateTime(Month + "/" + 28 + "/" + Year);
+                                    dt = Convert.ToDateTime(Month + "/" + 28 + "/" + Year, CultureInfo.InvariantCulture);
                                     FromDateAdded = dt.ToString();
                                 }
                                 else
                                 {
-                                    dt = Convert.ToDateTime(Month + "/" + DateFrom + "/" + Year);
+                                    dt = Convert.ToDateTime(Month + "/" + DateFrom + "/" + Year, CultureInfo.InvariantCulture);
                                     FromDateAdded = dt.ToString();
                                 }
                             }
@@ -458,7 +458,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                             //To
                             if (DateTo <= 28)
                             {
-                                dt = Convert.ToDateTime(Month + "/" + DateTo + "/" + Year);
+                                dt = Convert.ToDateTime(Month + "/" + DateTo + "/" + Year, CultureInfo.InvariantCulture);
                                 ToDateAdded = dt.ToString();
                             }
                             else
@@ -467,7 +467,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                                 {
                                     if (DateTo == 31)
                                     {
-                                        dt = Convert.ToDateTime(Month + "/" + "30" + "/" + Year);
+                                        dt = Convert.ToDateTime(Month + "/" + "30" + "/" + Year, CultureInfo.InvariantCulture);
                                         ToDateAdded = dt.ToString();
                                     }
                                 }
@@ -475,18 +475,18 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                                 {
                                     if (DateTo > 29)
                                     {
-                                        dt = Convert.ToDateTime(Month + "/" + "29" + "/" + Year);
+                                        dt = Convert.ToDateTime(Month + "/" + "29" + "/" + Year, CultureInfo.InvariantCulture);
                                         ToDateAdded = dt.ToString();
                                     }
                                 }
                                 else if (Month == 2 && Month % 4 != 0)
                                 {
-                                    dt = Convert.ToDateTime(Month + "/" + 28 + "/" + Year);
+                                    dt = Convert.ToDateTime(Month + "/" + 28 + "/" + Year, CultureInfo.InvariantCulture);
                                     ToDateAdded = dt.ToString();
                                 }
                                 else
                                 {
-                                    dt = Convert.ToDateTime(Month + "/" + DateTo + "/" + Year);
+                                    dt = Convert.ToDateTime(Month + "/" + DateTo + "/" + Year, CultureInfo.InvariantCulture);
                                     ToDateAdded = dt.ToString();
                                 }
                             }
@@ -495,9 +495,11 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
 
                     DateTime reportDate = Convert.ToDateTime(FromDateAdded);
                     FromDateForReport = reportDate.ToString(DateFormat);
+                    FromDateAdded = reportDate.ToString("yyyy-MM-dd");
 
                     reportDate = Convert.ToDateTime(ToDateAdded);
                     ToDateForReport = reportDate.ToString(DateFormat);
+                    ToDateAdded = reportDate.ToString("yyyy-MM-dd");
 
                     LoadReport(ds.Tables[0].Rows[0]["displayName"].ToString(),
                                 ds.Tables[0].Rows[0]["Filters"].ToString(),

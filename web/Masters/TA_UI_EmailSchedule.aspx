@@ -10,7 +10,7 @@
   <asp:Label ID="lblSelectEmployee" runat="server" />
   <div id="myModal" style="display:none"><iframe id="iframePopup" runat="server" name="iframePopup" width="800" height="500"></iframe></div>
   <asp:Label ID="lbl_ReportName" runat="server" />
-  <iframe id="iframeReport" runat="server" style="display:none"></iframe>
+  <div id="myModalReport" style="display:none"><iframe id="iframeReport" runat="server" name="iframeReport" width="900" height="600"></iframe></div>
   <asp:Label ID="lbl_IndicatesMandatoryFields" runat="server" />
   <asp:HiddenField ID="hdnFilters" runat="server" />
   <asp:HiddenField ID="hdnReportType" runat="server" />

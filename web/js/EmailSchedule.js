@@ -9,7 +9,7 @@ if (!window.$) window.$ = function (selector) {
 };
 function SetFrequency() { EsShow("trWeekly", EsChecked("rbWeekly")); EsShow("trMonthly", EsChecked("rbMonthly")); GetSample(); }
 function SetAuthentication() { EsShow("tdLoginRequired", EsChecked("rbLink")); EsShow("trFiletype", EsChecked("rbAttachment")); }
-function openURL(url) { window.open(url, "EmailFilters", "width=900,height=600,scrollbars=yes,resizable=yes"); }
+function openURL(url) { EsField("iframeReport").src = url; $("#myModalReport").modal("show"); }
 function OpenEmailIds(type) { EsField("iframePopup").src = "GetEmailIds.aspx?MailType=" + type; $("#myModal").modal("show"); }
 function EmailScheduleCheck() {
     var m = window.MsgAlerts || [];
