@@ -99,14 +99,14 @@ public class G42AttendanceReportTests : IDisposable
     }
 
     [Fact]
-    public void DetailedAttendance_ShowsInOutAndHoursOfTheDay()
+    public void DetailedAttendance_ShowsTheHoursOfTheDayUnderItsDate()
     {
         string code = Employee("2001-03-07 08:30", "2001-03-07 17:15");
         using (var web = LoggedIn())
         {
             string html = View(web, "TA_UI_Report_DetailAttendance.aspx", "txtEmpId", code), row = Row(html, code);
-            Assert.True(row.Contains("08:30"), html.Substring(Math.Max(0, html.IndexOf("<body"))));
-            Assert.Contains("8:45", row);
+            Assert.True(row.Contains("<td>8.75</td>"), html.Substring(Math.Max(0, html.IndexOf("<body"))));
+            Assert.Contains("<td>07-Mar-2001</td>", html);
         }
     }
 

@@ -83,7 +83,7 @@ public class K02EmailScheduleTests : IDisposable
             web.Get("Reports/TA_UI_Report_ReportViewer.aspx?ScheduleId=" + Uri.EscapeDataString(Encryption.Encrypt(id.ToString(), "")) +
                 "&FromDate=" + Uri.EscapeDataString(Encryption.Encrypt(today, "")) + "&ToDate=" + Uri.EscapeDataString(Encryption.Encrypt(today, "")));
             Assert.Contains(code, web.Html);
-            Assert.Contains("09:30", web.Html);
+            Assert.Contains("<td>7.50</td>", web.Html);
         }
     }
 }

@@ -697,7 +697,7 @@ public partial class Reports_TA_UI_Report_RawData : Base.BasePage, System.Web.Se
         }
         else
         {
-            strRawData = "Raw Data Report Detailed Punches";
+            strRawData = "RawData Report Detailed Punches";
         }
 
         string strTimeFormat = string.Empty;

@@ -634,7 +634,7 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
 
             if (chekNewQuery == 0)
             {
-                dsEmp = rptEmp.SelectDetailAttendDays(dtFrom, dtTo, empId, employeeName, Level, Convert.ToString(Session["UserGroupName"]), GradeLevel, strSwipeCard, (short)Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, (int)Convert.ToInt16(EmployeeCategory), (int)Convert.ToInt16(EmployeeType), Convert.ToInt32(strEmpAutoId));
+                dsEmp = rptEmp.SelectDetailAttend(dtFrom, dtTo, empId, employeeName, Level, Convert.ToString(Session["UserGroupName"]), GradeLevel, strSwipeCard, (short)Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, (int)Convert.ToInt16(EmployeeCategory), (int)Convert.ToInt16(EmployeeType), Convert.ToInt32(strEmpAutoId));
 
                 // Normal must be the exact string "True" to get the table layout. Any other value,
                 // including null, picks the graph layout.

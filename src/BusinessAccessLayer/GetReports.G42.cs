@@ -64,14 +64,34 @@ public partial class GetReports
         string swipeCard, int parentLevelId, int designation, string gender, int empAutoId)
         => AttendanceDays(dtFrom, dtTo, empId, employeeName, "", userGroupName, swipeCard, parentLevelId, designation, gender, category, type, shft, 0, "");
 
+    /// <summary>The detailed attendance, as its Excel export and the report viewer read it: one row an employee (code, name, gender, present and absent days, late, early exit and overtime
+    /// days and minutes, normal, week-off and holiday overtime minutes, the other days, unit, the category and type columns), then from the 20th column each day of
+    /// the period (dd-MMM-yyyy) with the hours worked on it; and the further columns (more).</summary>
+    DataSet DetailAttendTotals(string dtFrom, string dtTo, string empId, string employeeName, string level, string userGroupName, string swipeCard, int parentLevelId,
+        int designation, string gender, int category, int type, string more)
+    {
+        System.DateTime? from = RptDate(dtFrom), to = RptDate(dtTo);
+        if (from == null && to == null) return NoRows();
+        System.DateTime first = (from ?? to).Value, last = (to ?? from).Value;
+        var args = new System.Collections.Generic.List<object>(RptArgs(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, 0,
+            "@From", first, "@To", last, "@Shift", 0, "@Min", 0));
+        string days = "", status = "(" + DayStatus + ")";
+        for (int n = 0; first.AddDays(n) <= last; n++)
+        {
+            days += ", round(sum(if(pd.d=@D" + n + ", " + WorkedMins + ", 0))/60, 2) as `" + first.AddDays(n).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture) + "`";
+            args.AddRange(new object[] { "@D" + n, first.AddDays(n) });
+        }
+        return DBHelper.ExecuteDataSet("select e.Employee_Code_Id as `Employee Id`, " + RptName + " as `Employee Name`, e.Gender, sum(" + status + "='P') as Present, " +
+            "sum(" + status + "='A') as Absent, sum(" + Mins("p.LateIn") + ">0) as `Total Late Days`, sum(" + Mins("p.LateIn") + ") as `Total Late Hours`, " +
+            "sum(" + Mins("p.EarlyOut") + ">0) as `Total Early Exit Days`, sum(" + Mins("p.EarlyOut") + ") as `Total Early Exit Hours`, sum(" + Mins("p.HrsOT") + ">0) as `Total OT Days`, " +
+            "sum(" + Mins("p.HrsOT") + ") as `Total OT Hours`, sum(" + Mins("p.NormOT") + ") as `Norm OT Hrs`, sum(" + Mins("p.OffOT") + ") as `WeekOff OT Hrs`, " +
+            "sum(" + Mins("p.HolOT") + ") as `Holiday OT Hrs`, sum(" + status + " not in ('P','A')) as Others, o.Level_Name as LevelName, '' as EmployeeCategory, '' as EmpCategory, " +
+            "'' as EmployeeType" + days + more + " " + RptDays + "group by e.Employee_Auto_Id order by `Employee Name`, `Employee Id`", args.ToArray());
+    }
+
     public DataSet SelectDetailAttend(string dtFrom, string dtTo, string empId, string employeeName, string level, string userGroupName, string gradeLevel, string swipeCard,
         int parentLevelId, int designation, string gender, int category, int type, int empAutoId)
-    {
-        // The viewer takes the category and type columns of this query off before it lays the days out.
-        var ds = AttendanceDays(dtFrom, dtTo, empId, employeeName, level, userGroupName, swipeCard, parentLevelId, designation, gender, category, type, 0, 0, "");
-        foreach (string c in new[] { "EmployeeCategory", "EmpCategory", "EmployeeType" }) if (ds.Tables[0].Columns[c] == null) ds.Tables[0].Columns.Add(c);
-        return ds;
-    }
+        => DetailAttendTotals(dtFrom, dtTo, empId, employeeName, level, userGroupName, swipeCard, parentLevelId, designation, gender, category, type, "");
 
     public DataSet SelectDetailAttend_Old(string dtFrom, string dtTo, string empId, string employeeName, string level, string userGroupName, string gradeLevel, string swipeCard,
         long empAutoId, int designation, string gender, int parentLevelId, int mode)
@@ -79,7 +99,8 @@ public partial class GetReports
 
     public DataSet Select_DetailAttendanceforExportTally(string dtFrom, string dtTo, string empId, string employeeName, string level, string userGroupName, string gradeLevel,
         string swipeCard, int parentLevelId, int designation, string gender, int category, int type, int empAutoId)
-        => AttendanceDays(dtFrom, dtTo, empId, employeeName, level, userGroupName, swipeCard, parentLevelId, designation, gender, category, type, 0, 0, "");
+        => DetailAttendTotals(dtFrom, dtTo, empId, employeeName, level, userGroupName, swipeCard, parentLevelId, designation, gender, category, type,
+            ", sum((" + DayStatus + ")='WO') as WeeklyOff, sum((" + DayStatus + ")='H') as Holiday, sum((" + DayStatus + ") not in ('P','A','WO','H','LOP')) as `Leave`, sum((" + DayStatus + ")='LOP') as LOP");
 
     /// <summary>The monthly attendance, one row a day (a day under the minimum work hours counts absent), with the monthly layout's further columns that its Excel
     /// exports read (the report page's and the dashboard's); an in or out of none ('0') is empty.</summary>
@@ -105,14 +126,30 @@ public partial class GetReports
         string userGroupName, string gradeLevel, string swipeCard, int empAutoId, int designation, int parentLevelId, string gender)
         => AttendanceTotals(dtFrom, dtTo, empId, employeeName, level, userGroupName, swipeCard, parentLevelId, designation, gender, category, type, 0, empAutoId, "");
 
-    /// <summary>The employee in-out report's days (first table) and each employee's totals (second).</summary>
+    /// <summary>The employee in-out report, as the report and its detailed export read it: one row an employee (first table: SlNo, Name, Employee_Code_Id, Designation,
+    /// then Day1..DayN, the period's days in order, each "in#out#worked hours#status") and the days' captions (second, one row: id, Day1..DayN).</summary>
     public DataSet SelectInOutEmployeeNew(string empId, string empName, string level, string category, string type, string userGroupName, string gradeLevel, string swipeCard,
         int parentLevelId, string dtFrom, string dtTo, int designation, string gender, int empAutoId)
     {
-        var ds = AttendanceDays(dtFrom, dtTo, empId, empName, level, userGroupName, swipeCard, parentLevelId, designation, gender, Num(category), Num(type), 0, empAutoId, "");
-        var totals = AttendanceTotals(dtFrom, dtTo, empId, empName, level, userGroupName, swipeCard, parentLevelId, designation, gender, Num(category), Num(type), 0, empAutoId, "").Tables[0].Copy();
-        totals.TableName = "Table1";
-        ds.Tables.Add(totals);
+        DataTable days = AttendanceDays(dtFrom, dtTo, empId, empName, level, userGroupName, swipeCard, parentLevelId, designation, gender, Num(category), Num(type), 0, G43Self(empAutoId), "").Tables[0];
+        System.DateTime from = RptDate(dtFrom) ?? RptDate(dtTo) ?? System.DateTime.Today, to = RptDate(dtTo) ?? from;
+        var ds = NoRows(2);
+        DataTable grid = ds.Tables[0], captions = ds.Tables[1];
+        foreach (string c in new[] { "SlNo", "Name", "Employee_Code_Id", "Designation" }) grid.Columns.Add(c);
+        captions.Columns.Add("id");
+        DataRow caption = captions.Rows.Add(1), row = null;
+        for (int k = 1; k <= (to - from).Days + 1; k++)
+        {
+            grid.Columns.Add("Day" + k);
+            captions.Columns.Add("Day" + k);
+            caption["Day" + k] = from.AddDays(k - 1).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
+        }
+        foreach (DataRow d in days.Rows)
+        {
+            if (row == null || System.Convert.ToString(row["Employee_Code_Id"]) != System.Convert.ToString(d["Employee_Code_Id"]))
+                row = grid.Rows.Add(grid.Rows.Count + 1, d["Employee_Name"], d["Employee_Code_Id"], d["Designation"]);
+            row["Day" + (((System.DateTime)d["Date"] - from).Days + 1)] = d["InTime"] + "#" + d["OutTime"] + "#" + d["HrsWork"] + "#" + d["Status"];
+        }
         return ds;
     }
 
@@ -120,7 +157,7 @@ public partial class GetReports
     public DataSet SelectInOutEmployeeSummary(string empId, string empName, string level, string category, string type, string userGroupName, string gradeLevel, string swipeCard,
         int parentLevelId, string dtFrom, string dtTo, int designation, string gender, int empAutoId)
     {
-        var ds = AttendanceTotals(dtFrom, dtTo, empId, empName, level, userGroupName, swipeCard, parentLevelId, designation, gender, Num(category), Num(type), 0, empAutoId, "");
+        var ds = AttendanceTotals(dtFrom, dtTo, empId, empName, level, userGroupName, swipeCard, parentLevelId, designation, gender, Num(category), Num(type), 0, G43Self(empAutoId), "");
         ds.Tables.Add("Table1");
         return ds;
     }

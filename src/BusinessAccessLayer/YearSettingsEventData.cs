@@ -85,10 +85,12 @@ public partial class YearSettingsEventData
         return carried.Rows.Count;
     }
 
-    /// <summary>Removes the holidays (with their units) and holiday settings of a year that is not the active one.</summary>
+    /// <summary>Removes the shift allocations of the months, the holidays (with their units) and holiday settings of a year that is not the active one.</summary>
     public void DeleteShiftHolidayYearSetting(int yearSettingsId)
     {
         DBHelper.ExecuteNonQuery(
+            "delete a from TA_Tbl_PermanentShiftAllocation a join TA_Tbl_YearSettings y on a.Year*12+a.Month between year(y.From_Date)*12+month(y.From_Date) and year(y.To_Date)*12+month(y.To_Date) " +
+            "where y.YearSettings_Id=@Id and y.Is_Active=0; " +
             "delete l from TA_Tbl_Holiday_Levels l join TA_Tbl_Holiday h on h.Holiday_Id=l.Holiday_Id join TA_Tbl_YearSettings y on y.YearSettings_Id=h.YearSettings_Id where y.YearSettings_Id=@Id and y.Is_Active=0; " +
             "delete h from TA_Tbl_Holiday h join TA_Tbl_YearSettings y on y.YearSettings_Id=h.YearSettings_Id where y.YearSettings_Id=@Id and y.Is_Active=0; " +
             "delete s from TA_Tbl_HolidaySettings s join TA_Tbl_YearSettings y on y.YearSettings_Id=s.YearSettings_Id where y.YearSettings_Id=@Id and y.Is_Active=0", "@Id", yearSettingsId);
