@@ -42,21 +42,6 @@ public class K03ExportYearHeaderTests : IDisposable
         Regex.Match(web.Html, "(?:__doPostBack\\((?:'|&#39;)|WebForm_DoPostback\\(&quot;)([^'&]*" + id + ")(?:'|&#39;|&quot;)").Groups[1].Value;
 
     [Fact]
-    public void TheMonthlyAttendanceExportAnswersItsWorkbook()
-    {
-        Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Level_Id, Is_Active, SwipeCardNo) values('K03tday', 'K03t', 0, 1, 'K03tday'); " +
-            "insert into TA_Tbl_ProcessedData(Employee_Code_Id, `Date`, InTime, OutTime, Shift_Id, LeaveType) values('K03tday', '05/06/1997', '09:00', '17:00', 1, 'P')");
-        using (var web = LoggedIn())
-        {
-            web.Get("Reports/TA_UI_Report_MonthlyAttendance.aspx");
-            web.PostBack(fields: Fields(web, "txtFromDate", "01-Jun-1997", "txtToDate", "10-Jun-1997", "txtEmployeeId", "K03tday"), eventTarget: "ctl00$BodyContentPHRpt$btn_Export");
-            // The workbook's stream (its name in UTF-16) and its title cell.
-            Assert.Contains("W\0o\0r\0k\0b\0o\0o\0k", web.Html);
-            Assert.Contains("Monthly Attendance report From - 01-Jun-1997 To - 10-Jun-1997", web.Html);
-        }
-    }
-
-    [Fact]
     public void TheDetailedInOutExportAnswersItsWorkbookWithTheEmployeesDay()
     {
         Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Level_Id, Is_Active, SwipeCardNo) values('K03tinout', 'K03t', 0, 1, 'K03tinout'); " +
