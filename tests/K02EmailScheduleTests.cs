@@ -58,7 +58,7 @@ public class K02EmailScheduleTests : IDisposable
         using (var web = new SiteClient())
         {
             web.Login("k02t", "k02t");
-            int id = Schedule(web, "TA_UI_Report_LateInstance.aspx", "txtEmployeeId", 37, "Frequency", "rbMonthly", "ddlDateFrom", "10", "ddlDateTo", "20");
+            int id = Schedule(web, "TA_UI_Report_LateInstance.aspx", "txtEmployeeId", 37, "Frequency", "rbMonthly", "ddlDateFrom", "10", "ddlDateTo", "30");
             web.Get("Masters/TA_UI_EmailScheduleList.aspx");
             string row = web.Html.Substring(web.Html.IndexOf("ScheduleId=" + id + "'"));
             web.PostBack(eventTarget: Regex.Match(row, "__doPostBack\\((?:'|&#39;)([^'&]*lbPreview)").Groups[1].Value);
@@ -67,7 +67,8 @@ public class K02EmailScheduleTests : IDisposable
             string report = web.Fetch(file);
             Assert.Contains(code, report);
             Assert.Contains(new DateTime(month.Year, month.Month, 10).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
-            Assert.Contains(new DateTime(month.Year, month.Month, 20).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
+            // The period ends on the 30th (the 28th in a February).
+            Assert.Contains(new DateTime(month.Year, month.Month, month.Month == 2 ? 28 : 30).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
         }
     }
 

@@ -355,6 +355,11 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                                         dt = Convert.ToDateTime(Month + "/" + "30" + "/" + Year, CultureInfo.InvariantCulture);
                                         FromDateAdded = dt.ToString();
                                     }
+                                    else
+                                    {
+                                        dt = Convert.ToDateTime(Month + "/" + DateFrom + "/" + Year, CultureInfo.InvariantCulture);
+                                        FromDateAdded = dt.ToString();
+                                    }
                                 }
                                 else if (Month == 2 && Month % 4 == 0)
                                 {
@@ -390,6 +395,11 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                                     if (DateTo == 31)
                                     {
                                         dt = Convert.ToDateTime(Month + "/" + "30" + "/" + Year, CultureInfo.InvariantCulture);
+                                        ToDateAdded = dt.ToString();
+                                    }
+                                    else
+                                    {
+                                        dt = Convert.ToDateTime(Month + "/" + DateTo + "/" + Year, CultureInfo.InvariantCulture);
                                         ToDateAdded = dt.ToString();
                                     }
                                 }

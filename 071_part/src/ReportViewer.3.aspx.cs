@@ -31,7 +31,9 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
                 case "Excel": exportType = ExportFormatType.Excel; break;
             }
             rptDoc.ExportToHttpResponse(exportType, Response, true, Reportname);
-            Response.End();
+            Response.Flush();
+            Response.SuppressContent = true;
+            HttpContext.Current.ApplicationInstance.CompleteRequest();
         }
         catch (Exception Ex) { }
     }

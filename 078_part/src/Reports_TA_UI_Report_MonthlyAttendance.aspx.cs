@@ -1390,7 +1390,9 @@ public partial class Reports_TA_UI_Report_MonthlyAttendance : Base.BasePage
                         // bytes are sent.
                         Response.Clear();
                         Response.BinaryWrite(stream.GetBuffer());
-                        Response.End();
+                        Response.Flush();
+                        Response.SuppressContent = true;
+                        HttpContext.Current.ApplicationInstance.CompleteRequest();
                     }
 
                 }

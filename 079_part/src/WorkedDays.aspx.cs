@@ -541,7 +541,9 @@ protected new ASP.global_asax ApplicationInstance
                 }
 
                 Response.Write("</tr></BODY></HTML>");
-                Response.End();
+                Response.Flush();
+                Response.SuppressContent = true;
+                HttpContext.Current.ApplicationInstance.CompleteRequest();
             }
         }
         catch

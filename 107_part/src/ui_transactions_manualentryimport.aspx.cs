@@ -152,7 +152,9 @@ public partial class Transactions_TA_UI_Transactions_ManualEntryImport : Base.Ba
                 Response.AddHeader("Content-Type", "application/Excel");
                 Response.AddHeader("Content-Disposition", "attachment;filename=TC_ManualEntry_Import.csv");
                 Response.BinaryWrite(fileBytes);
-                Response.End();
+                Response.Flush();
+                Response.SuppressContent = true;
+                HttpContext.Current.ApplicationInstance.CompleteRequest();
             }
             else
             {

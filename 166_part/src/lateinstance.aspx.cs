@@ -1675,8 +1675,10 @@ protected void Page_PreInit(object sender, EventArgs e)
                     // are kept.
                     Response.Clear();
                     Response.BinaryWrite(ms.ToArray());
-                    // End stops the page lifecycle so that no page markup is appended to the file.
-                    Response.End();
+                    // Sent now; the page's markup is suppressed and the request completed, without a thread abort.
+                    Response.Flush();
+                    Response.SuppressContent = true;
+                    HttpContext.Current.ApplicationInstance.CompleteRequest();
             }
 
         }

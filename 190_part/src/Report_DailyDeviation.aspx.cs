@@ -769,8 +769,10 @@ public partial class Reports_TA_UI_Report_DailyDeviation : Base.BasePage
                         // bytes are sent as the download.
                         Response.Clear();
                         Response.BinaryWrite(exportData.ToArray());
-                        // Response.End stops the page from rendering after the file is written.
-                        Response.End();
+                        // Sent now; the page's markup is suppressed and the request completed, without a thread abort.
+                        Response.Flush();
+                        Response.SuppressContent = true;
+                        HttpContext.Current.ApplicationInstance.CompleteRequest();
                     }
                 }
                 else

@@ -1288,7 +1288,9 @@ public partial class Transactions_TA_UI_Transaction_ShiftAllocationAdd : BasePag
 
             Response.BinaryWrite(data1);
 
-            Response.End();
+            Response.Flush();
+            Response.SuppressContent = true;
+            HttpContext.Current.ApplicationInstance.CompleteRequest();
         }
         catch (Exception ex)
         {

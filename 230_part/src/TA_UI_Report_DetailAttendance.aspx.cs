@@ -832,7 +832,9 @@ public partial class Reports_TA_UI_Report_DetailAttendance : Base.BasePage
                                        string.Format("attachment;filename={0}", fileName));
                     Response.Clear();
                     Response.BinaryWrite(mem_stream.ToArray());
-                    Response.End();
+                    Response.Flush();
+                    Response.SuppressContent = true;
+                    HttpContext.Current.ApplicationInstance.CompleteRequest();
                 }
 
             }
@@ -955,7 +957,9 @@ public partial class Reports_TA_UI_Report_DetailAttendance : Base.BasePage
                 Response.ContentType = "application/xml";
                 Response.AddHeader("content-disposition", TheFile);
                 Response.Write(CONTENT1);
-                Response.End();
+                Response.Flush();
+                Response.SuppressContent = true;
+                HttpContext.Current.ApplicationInstance.CompleteRequest();
 
             }
         }

@@ -870,9 +870,11 @@ public class Reports_TA_UI_Report_Summary : Base.BasePage
             // response then holds only the workbook bytes.
             Response.Clear();
             Response.BinaryWrite(memoryStream.GetBuffer());
-            // End stops the page so no page HTML is appended after the file. In ASP.NET it raises
-            // a ThreadAbortException, which passes through the catch in btn_Export_Click.
-            Response.End();
+            // Sent now; the page's markup is suppressed and the request completed, without the thread
+            // abort that the catch in btn_Export_Click would take.
+            Response.Flush();
+            Response.SuppressContent = true;
+            HttpContext.Current.ApplicationInstance.CompleteRequest();
         }
     }
 

@@ -265,7 +265,9 @@ public partial class System_Settings_SystemSetting_LicenseRequest : System.Web.U
                         objFileStream.Read(buffer, 0, (int)objFileStream.Length);
                         objFileStream.Close();
                         Response.BinaryWrite(buffer);
-                        Response.End();
+                        Response.Flush();
+                        Response.SuppressContent = true;
+                        HttpContext.Current.ApplicationInstance.CompleteRequest();
 
                     }
                     #endregion
@@ -342,7 +344,9 @@ public partial class System_Settings_SystemSetting_LicenseRequest : System.Web.U
                     objFileStream.Read(buffer, 0, (int)objFileStream.Length);
                     objFileStream.Close();
                     Response.BinaryWrite(buffer);
-                    Response.End();
+                    Response.Flush();
+                    Response.SuppressContent = true;
+                    HttpContext.Current.ApplicationInstance.CompleteRequest();
                     #endregion
                 }
                 #endregion

@@ -455,7 +455,9 @@ public partial class Reports_TA_UI_Report_DeviatedWorkHours : Base.BasePage
                         Response.AddHeader("Content-Disposition", string.Format("attachment;filename={0}", saveAsFileName));
                         Response.Clear();
                         Response.BinaryWrite(exportData.GetBuffer());
-                        Response.End();
+                        Response.Flush();
+                        Response.SuppressContent = true;
+                        HttpContext.Current.ApplicationInstance.CompleteRequest();
                     }
                 }
             }

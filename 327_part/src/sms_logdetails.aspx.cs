@@ -297,8 +297,10 @@ public partial class Masters_SMS_LogDetails : Base.BasePage
                 // GetBuffer returns the stream's whole internal array, which can be longer than
                 // the bytes actually written.
                 Response.BinaryWrite(exportData.GetBuffer());
-                // End stops the page here so no page markup is appended to the file.
-                Response.End();
+                // Sent now; the page's markup is suppressed and the request completed, without a thread abort.
+                Response.Flush();
+                Response.SuppressContent = true;
+                System.Web.HttpContext.Current.ApplicationInstance.CompleteRequest();
 
             }
         }
