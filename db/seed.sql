@@ -151,7 +151,7 @@ INSERT INTO TA_Tbl_EmailScripts (Script_Name, ScriptText) VALUES
 -- G13: terminal data types (223), under Masters; the terminal makes a data type can be for.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES
   (223, 1, 'Menu_TerminalDatatype', '../Masters/TA_UI_Master_TerminalDatatype.aspx', 55);
-INSERT INTO TA_Tbl_TerminalBrand (KeyValue, DisplayName) VALUES (1, 'Generic');
+INSERT INTO TA_Tbl_TerminalBrand (KeyValue, DisplayName) VALUES (1, 'Generic'), (3, 'Access control database');
 
 -- G09: shift patterns (20: the list, its view, add and modify pages), under Masters.
 INSERT INTO TA_Tbl_Page (Page_Id, Parent_Id, Display_Name, Page_Path, Page_Order) VALUES

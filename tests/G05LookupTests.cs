@@ -248,9 +248,9 @@ public class G05LookupTests
         PunchType(terminal, "In", "71");
         // The access-control database (an RDBMS terminal data type of brand 3) is, here, a table of the test database.
         string connection = Encryption.Encrypt(Db.ConnectionString, "");
-        Db.Scalar("create table if not exists PunchTypes(nReaderIdn varchar(50), PunchType varchar(50), `Value` varchar(50)); delete from PunchTypes; " +
-            "insert into PunchTypes values(@R, 'Out', '72'), (@R, 'Break In', '71'), ('G05t-unknown', 'In', '73'); " +
-            "insert into TA_Tbl_TerminalDatatype(FileType, BrandId, ConnectionString) values('RDBMS', 3, @C)", ("@R", reader), ("@C", connection));
+        Db.Scalar("create table if not exists PunchTypes(nReaderIdn varchar(50), PunchValue varchar(50)); delete from PunchTypes; " +
+            "insert into PunchTypes values(@R, '72'), (@R, '71'), ('G05t-unknown', '73'); " +
+            "insert into TA_Tbl_TerminalDatatype(FileType, BrandId, ConnectionString, TableName, RDBMS_ReaderNo, RDBMS_Type) values('RDBMS', 3, @C, 'PunchTypes', 'nReaderIdn', 'PunchValue')", ("@R", reader), ("@C", connection));
         try
         {
             using (var web = LoggedIn())
@@ -263,8 +263,7 @@ public class G05LookupTests
                     .Select(m => Regex.Replace(m.Value, "<[^>]*>", " ")).Where(r => r.Contains(reader)).ToList();
                 // The new value comes in; a value the terminal already has and an unknown reader's don't.
                 Assert.Equal(2, rows.Count);
-                Assert.Contains(rows, r => r.Contains(" Out ") && r.Contains(" 72 "));
-                Assert.DoesNotContain(rows, r => r.Contains("Break In"));
+                Assert.Contains(rows, r => r.Contains(" 72 "));
             }
         }
         finally

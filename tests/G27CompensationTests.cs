@@ -391,8 +391,8 @@ public class G27CompensationTests : IDisposable
             Assert.Contains("18:00:00", web.Html);
             web.Get("Reports/TA_UI_Report_MovementsEntry.aspx");
             web.PostBack(null, new Dictionary<string, string> { [P + "txtEmployeeId"] = code, [P + "txtFromDate"] = Shown(Today), [P + "txtToDate"] = Shown(Today) }, P + "btn_Export");
-            int name = web.Html.IndexOf("G27t Person");
-            Assert.True(name >= 0 && name < web.Html.IndexOf("<!DOCTYPE"), "the workbook comes first");
+            Assert.Contains("G27t Person", web.Html);
+            Assert.DoesNotContain("<!DOCTYPE", web.Html);
         }
     }
 

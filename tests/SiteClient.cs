@@ -13,6 +13,8 @@ public class SiteClient : IDisposable
     public string Html { get; private set; } = "";
     public Uri Url { get; private set; } = Base;
     public HttpStatusCode Status { get; private set; }
+    /// <summary>The last answer's body as sent (a workbook's bytes).</summary>
+    public byte[] Bytes { get; private set; }
 
     public SiteClient()
     {
@@ -86,6 +88,7 @@ public class SiteClient : IDisposable
         {
             Status = response.StatusCode;
             Url = response.RequestMessage.RequestUri;
+            Bytes = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
             Html = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
             return Html;
         }

@@ -946,8 +946,10 @@ public partial class Reports_TA_UI_Report_RawData : Base.BasePage, System.Web.Se
             // GetBuffer returns the stream's whole internal array, which can be longer than the
             // written data, so the file may end with padding bytes.
             Response.BinaryWrite(exportData.GetBuffer());
-            // CompleteRequest skips the rest of the pipeline so page markup is not appended to the
-            // file, without the abort that Response.End raises.
+            // The file is flushed and the page's output suppressed, then CompleteRequest skips the rest of
+            // the pipeline, so page markup is not appended to the file, without the abort that Response.End raises.
+            Response.Flush();
+            Response.SuppressContent = true;
             HttpContext.Current.ApplicationInstance.CompleteRequest();
         }
     }

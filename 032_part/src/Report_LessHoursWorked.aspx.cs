@@ -1022,6 +1022,8 @@ public partial class Reports_TA_UI_Report_LessHoursWorked : Base.BasePage
 
 
             Response.BinaryWrite(exportData.ToArray());
+            Response.Flush();
+            Response.SuppressContent = true;
             System.Web.HttpContext.Current.ApplicationInstance.CompleteRequest();
         }
     }

@@ -984,7 +984,8 @@ public partial class Reports_TA_UI_Report_OverTime : Base.BasePage
 
             // We need to send all the data in the memory stream to the client by writing directly to the output
             Response.BinaryWrite(memoryStream.GetBuffer());
-
+            Response.Flush();
+            Response.SuppressContent = true;
             HttpContext.Current.ApplicationInstance.CompleteRequest();
         }
     }

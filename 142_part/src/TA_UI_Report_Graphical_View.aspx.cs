@@ -323,34 +323,34 @@ public partial class Reports_TA_UI_Report_Graphical_View : System.Web.UI.Page
     //on dropdown changed node based on Generate Chart
     protected void ddlReportType_SelectedIndexChanged(object sender, EventArgs e)
     {
-        // Values other than 0 to 3 leave the panels' display attributes as they were.
+        // Values other than 0 to 3 leave the panels' display styles as they were.
         if (ddlReportType.SelectedValue == "0")
         {
-            SplineChart.Attributes.Add("display", "block");
-            PieChart.Attributes.Add("display", "none");
-            DoughnutChart.Attributes.Add("display", "none");
-            CloumnChart.Attributes.Add("display", "none");
+            SplineChart.Style.Add("display", "block");
+            PieChart.Style.Add("display", "none");
+            DoughnutChart.Style.Add("display", "none");
+            CloumnChart.Style.Add("display", "none");
         }
         else if (ddlReportType.SelectedValue == "1")
         {
-            SplineChart.Attributes.Add("display", "none");
-            PieChart.Attributes.Add("display", "none");
-            DoughnutChart.Attributes.Add("display", "none");
-            CloumnChart.Attributes.Add("display", "block");
+            SplineChart.Style.Add("display", "none");
+            PieChart.Style.Add("display", "none");
+            DoughnutChart.Style.Add("display", "none");
+            CloumnChart.Style.Add("display", "block");
         }
         else if (ddlReportType.SelectedValue == "2")
         {
-            SplineChart.Attributes.Add("display", "none");
-            PieChart.Attributes.Add("display", "block");
-            DoughnutChart.Attributes.Add("display", "none");
-            CloumnChart.Attributes.Add("display", "none");
+            SplineChart.Style.Add("display", "none");
+            PieChart.Style.Add("display", "block");
+            DoughnutChart.Style.Add("display", "none");
+            CloumnChart.Style.Add("display", "none");
         }
         else if (ddlReportType.SelectedValue == "3")
         {
-            SplineChart.Attributes.Add("display", "none");
-            PieChart.Attributes.Add("display", "none");
-            DoughnutChart.Attributes.Add("display", "block");
-            CloumnChart.Attributes.Add("display", "none");
+            SplineChart.Style.Add("display", "none");
+            PieChart.Style.Add("display", "none");
+            DoughnutChart.Style.Add("display", "block");
+            CloumnChart.Style.Add("display", "none");
         }
     }
 

@@ -1576,8 +1576,10 @@ public partial class Reports_TA_UI_Report_MovementsEntry : Base.BasePage
             Response.Clear();
             Response.BinaryWrite(exportdata.GetBuffer());
 
-            // CompleteRequest ends the request after the workbook bytes are written, so the page
-            // markup is not sent after the file.
+            // The workbook bytes are flushed and the page's output suppressed before CompleteRequest ends
+            // the request, so the page markup is not sent after the file.
+            Response.Flush();
+            Response.SuppressContent = true;
             HttpContext.Current.ApplicationInstance.CompleteRequest();
         }
     }

@@ -217,7 +217,7 @@ public partial class Reports_TA_UI_Report_DeviatedWorkHours : Base.BasePage
                     ///////////////////* Export to excel using npoi *///////////
 
                     HSSFWorkbook workbook = new HSSFWorkbook();
-                    ISheet sheet = workbook.CreateSheet("ARMIS_Cumulative_WorkHrs_Deviation_Report");
+                    ISheet sheet = workbook.CreateSheet("Cumulative_WorkHrs_Deviation");
                     sheet.IsPrintGridlines = true;
                     sheet.VerticallyCenter = true;
                     int rowNumber = 0;

@@ -133,13 +133,16 @@ public partial class Dashboard
 
     /// <summary>The second dashboard's data for the dates (yyyy-MM-dd) and an employee code (none: all): 0 each employee's day (code, name, date, first in,
     /// last out, status P/L/A), 1 the employees active or blocked, 2 each day's counts, 3 each month's present days of the year, 4 the employees expected
-    /// today who have not punched. The flags choose nothing here: every table comes back.</summary>
+    /// today who have not punched. Every table comes back; an export (isExport 1) of "BE" drops table 0 (the employees' status comes first), of "MD" takes
+    /// the days of the chosen year (to today), of "QD" the days from the first of the current four-month block to today.</summary>
     public DataSet GetDashboardData_Quavilor(string flag, string fromDate, string toDate, string employeeCode, string loginEmployeeId, string userGroupName,
         int daily, int present, int weekly, int quarterly, int absent, int isExport, int selectedYear)
     {
         DateTime from, to;
         if (!DateTime.TryParse(fromDate, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out from)) from = DateTime.Today;
         if (!DateTime.TryParse(toDate, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out to) || to < from) to = from;
+        if (isExport == 1 && flag == "MD") { from = new DateTime(selectedYear, 1, 1); to = selectedYear < DateTime.Today.Year ? new DateTime(selectedYear, 12, 31) : DateTime.Today; }
+        if (isExport == 1 && flag == "QD") { from = new DateTime(DateTime.Today.Year, (DateTime.Today.Month - 1) / 4 * 4 + 1, 1); to = DateTime.Today; }
         const string days = "(select adddate(@From, n) as d from (select a.i + b.i * 10 + c.i * 100 as n from (select 0 i union select 1 union select 2 union select 3 union select 4 " +
             "union select 5 union select 6 union select 7 union select 8 union select 9) a, (select 0 i union select 1 union select 2 union select 3 union select 4 union select 5 " +
             "union select 6 union select 7 union select 8 union select 9) b, (select 0 i union select 1 union select 2 union select 3) c) k where adddate(@From, n)<=@To)";
@@ -148,7 +151,7 @@ public partial class Dashboard
         const string punches = "left join (select SwipeCardNo, date(PunchTime) as d, min(PunchTime) as inTime, max(PunchTime) as outTime from TA_Tbl_RawData " +
             "where PunchTime>=@From and PunchTime<adddate(@To,1) group by SwipeCardNo, date(PunchTime)) r on r.SwipeCardNo=e.SwipeCardNo and r.d=dd.d ";
         const string employees = "from TA_Tbl_Employee e join " + days + " dd " + punches + "where e.Is_Active=1 and e.Is_Deleted=0 and (@Code='' or e.Employee_Code_Id=@Code)";
-        return DBHelper.ExecuteDataSet(
+        DataSet ds = DBHelper.ExecuteDataSet(
             "select e.Employee_Code_Id, e.Employee_Name, date_format(dd.d,'%Y-%m-%d') as Date, time_format(r.inTime,'%H:%i') as InTime, time_format(r.outTime,'%H:%i') as OutTime, " +
             mark + " as Status " + employees + " order by dd.d, e.Employee_Code_Id; " +
             "select Employee_Code_Id, Employee_Name, if(Is_Active=1,'Active','Blocked') as Status from TA_Tbl_Employee where Is_Deleted=0 and (@Code='' or Employee_Code_Id=@Code) order by Is_Active, Employee_Code_Id; " +
@@ -160,5 +163,7 @@ public partial class Dashboard
             "from TA_Tbl_RawData r where r.SwipeCardNo=e.SwipeCardNo and r.PunchTime>=curdate()) and not exists(select 1 from TA_Tbl_LeaveApplication a where " +
             "a.Employee_Auto_Id=e.Employee_Auto_Id and a.Is_Deleted=0 and curdate() between a.From_Date and a.To_Date) order by e.Employee_Code_Id",
             "@From", from.Date, "@To", to.Date, "@Code", (employeeCode ?? "").Trim(), "@Year", selectedYear);
+        if (isExport == 1 && flag == "BE") ds.Tables.RemoveAt(0);
+        return ds;
     }
 }

@@ -56,20 +56,31 @@ public partial class GetReports
         return ds;
     }
 
+    /// <summary>Mode 0 (the graphical view): one cell holding the chart's points as JSON, each employee (Name) with the days (Count) and their minutes in all (Total).</summary>
+    static DataSet G43Chart(DataSet ds, int mode, string column)
+    {
+        if (mode != 0 || ds.Tables[0].Rows.Count == 0) return ds;
+        var chart = new DataSet();
+        chart.Tables.Add("Table").Columns.Add("Data");
+        chart.Tables[0].Rows.Add("[" + string.Join(",", ds.Tables[0].Rows.Cast<DataRow>().GroupBy(r => r["Employee_Auto_Id"]).Select(g => "{\"Name\":\"" +
+            System.Web.HttpUtility.JavaScriptStringEncode(Convert.ToString(g.First()["Employee_Name"])) + "\",\"Count\":" + g.Count() + ",\"Total\":" + g.Sum(r => Convert.ToInt64(r[column + "Mins"])) + "}")) + "]");
+        return chart;
+    }
+
     /// <summary>Late entries: the days the employee came in late (LateIn), with the reason given and its status.</summary>
     public DataSet SelectLateInstanceReport(string empId, string level, string dtFrom, string dtTo, string employeeName, int shft, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, long empAutoId, int mode, string minHours, int minDays, string extra) =>
-        G43Exceptions(Mins("p.LateIn"), "LateIn", G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, minDays,
-            ", e.Employee_Code_Id as CardNo, " + RptName + " as `Employee Name`, o.Level_Name as `Level Name`, ifnull(time_format(s.Shift_StartTime,'%H:%i'),'') as Shift_StartTime, " + HhMm(Mins("p.LateIn")) + " as LateBy");
+        G43Chart(G43Exceptions(Mins("p.LateIn"), "LateIn", G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, minDays,
+            ", e.Employee_Code_Id as CardNo, " + RptName + " as `Employee Name`, o.Level_Name as `Level Name`, ifnull(time_format(s.Shift_StartTime,'%H:%i'),'') as Shift_StartTime, " + HhMm(Mins("p.LateIn")) + " as LateBy"), mode, "LateIn");
 
     /// <summary>Early exits: the days the employee left before the shift's end (EarlyOut).</summary>
     public DataSet SelectEarlyOutReportNew(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, int mode, string minHours, int empAutoId) =>
-        G43Exceptions(Mins("p.EarlyOut"), "EarlyOut", G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0,
-            ", " + RptName + " as Employee_FirstName, t.TitleName, ifnull(time_format(s.Shift_EndTime,'%H:%i'),'') as shiftOut");
+        G43Chart(G43Exceptions(Mins("p.EarlyOut"), "EarlyOut", G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0,
+            ", " + RptName + " as Employee_FirstName, t.TitleName, ifnull(time_format(s.Shift_EndTime,'%H:%i'),'') as shiftOut"), mode, "EarlyOut");
 
     /// <summary>Early entries: the days the employee came in before the shift's start.</summary>
     public DataSet SelectEarlyEntryReport(string empId, string level, string dtFrom, string dtTo, string employeeName, int shft, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, int mode, string minHours, int empAutoId) =>
-        G43Exceptions("(if(p.InTime in ('','0') or s.Shift_Id is null, 0, (time_to_sec(s.Shift_StartTime)-time_to_sec(p.InTime)) div 60))", "EarlyEntry",
-            G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0);
+        G43Chart(G43Exceptions("(if(p.InTime in ('','0') or s.Shift_Id is null, 0, (time_to_sec(s.Shift_StartTime)-time_to_sec(p.InTime)) div 60))", "EarlyEntry",
+            G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0), mode, "EarlyEntry");
 
     /// <summary>Late exits: the days the employee left after the shift's end.</summary>
     public DataSet SelectLateExit(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, string minHours, int empAutoId) =>
@@ -89,8 +100,12 @@ public partial class GetReports
         string from = RptEmployees.Replace("where e.Is_Deleted=0", G43Days) + "and (@Shift<=0 or p.Shift_Id=@Shift) and " + Mins("p.HrsLess") + ">0 ";
         if (summaryOrDetail == "s")
             return DBHelper.ExecuteDataSet("select e.Employee_Code_Id, " + RptName + " as Employee_Name, o.Level_Name as LevelName, t.TitleName as Designation, e.Gender, count(*) as Days, " +
-                HhMm("sum(" + Mins("p.HrsWork") + ")") + " as HrsWork, " + HhMm("sum(" + Mins("p.HrsLess") + ")") + " as HrsLess " + from +
-                "group by e.Employee_Auto_Id order by Employee_Name", args);
+                HhMm("sum(" + Mins("p.HrsWork") + ")") + " as HrsWork, " + HhMm("sum(" + Mins("p.HrsLess") + ")") + " as HrsLess, e.Employee_Code_Id as Employee_id, " + RptName + " as empName, " +
+                HhMm("ifnull(w.Mins,0)") + " as TotalMinsAllocated, " + HhMm("sum(" + Mins("p.HrsLess") + ")") + " as TotalLessHrs, count(*) as TotalLessHrsCountDays, ifnull(w.Days,0) as WorkingDays " +
+                // The export's totals: the employee's working days in the period (processed, with a shift, no week off or holiday) and their shift hours.
+                from.Replace(" where e.Is_Deleted=0", " left join (select d.Employee_Code_Id as Card, count(*) as Days, sum(" + Mins("ds.Shift_TotalWorkingHours") + ") as Mins from TA_Tbl_ProcessedData d " +
+                "join TA_Tbl_Shift ds on ds.Shift_Id=d.Shift_Id where str_to_date(d.`Date`,'%d/%m/%Y') between @From and @To and (@Shift<=0 or d.Shift_Id=@Shift) and d.LeaveType not in ('','WO','H') " +
+                "group by d.Employee_Code_Id) w on w.Card=e.SwipeCardNo where e.Is_Deleted=0") + "group by e.Employee_Auto_Id order by Employee_Name", args);
         return DBHelper.ExecuteDataSet("select " + G43Columns + ", s.Shift_TotalWorkingHours as WorkHours, " + HhMm(Mins("p.HrsLess")) + " as HrsLess, e.Employee_Code_Id as Employee_Id, " +
             RptName + " as empName, o.Level_Name as BranchName, s.Shift_TotalWorkingHours as shift_TotalWorkingHours, " + HhMm(Mins("p.HrsLess")) + " as TotalLessHrs " + from +
             "order by Employee_Name, str_to_date(p.`Date`,'%d/%m/%Y')", args);
@@ -100,9 +115,19 @@ public partial class GetReports
     public DataSet SelectDailyDeviationReport(string dtFrom, string dtTo, string employeeName, string level, string empId, int category, int type, string userGroupName, string gradeLevel, string swipeCard, long empAutoId, int parentLevelId, int designation, string gender, int mode)
     {
         string deviation = "(" + Mins("p.HrsWork") + "-" + Mins("s.Shift_TotalWorkingHours") + ")";
+        var args = G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, 0);
+        // Mode 1 (the Excel export): the same days under the names its loop reads, grouped by employee (Sl.No: the employee's number in the list), leave and
+        // permission hours as the work hours deviation report keeps them (none), target the shift's hours, and on each row the employee's total deviation.
+        if (mode == 1)
+            return DBHelper.ExecuteDataSet("select dense_rank() over (order by " + RptName + ", e.Employee_Auto_Id) as `Sl.No`, o.Level_Name as level, e.Employee_Code_Id as `Emp. No`, " +
+                RptName + " as `Employee Name`, t.TitleName as Designation, e.Gender, ifnull(c.CategoryName,'') as `Employee Category`, date_format(str_to_date(p.`Date`,'%d/%m/%Y'),'%d-%b-%Y') as `Date`, " +
+                HhMm(Mins("s.Shift_TotalWorkingHours")) + " as `Daily Minimum Working Hrs`, '00:00' as `Leave/Permission Hrs`, " + HhMm(Mins("s.Shift_TotalWorkingHours")) + " as `Target Worked Hrs`, " +
+                HhMm(Mins("p.HrsWork")) + " as `Actual Worked Hrs`, " + HhMm(deviation) + " as `Deviated Hrs`, " + HhMm("sum(" + deviation + ") over (partition by e.Employee_Auto_Id)") + " as TotaldeviationHrs " +
+                RptEmployees.Replace("where e.Is_Deleted=0", G43Days.Replace(" where", " left join TA_Tbl_EmployeeCategory c on c.CategoryId=e.Category_Id where")) +
+                "and p.InTime not in ('','0') and p.OutTime not in ('','0') order by `Sl.No`, str_to_date(p.`Date`,'%d/%m/%Y')", args);
         return DBHelper.ExecuteDataSet("select " + G43Columns + ", s.Shift_TotalWorkingHours as WorkHours, " + HhMm(deviation) + " as Deviation " +
             RptEmployees.Replace("where e.Is_Deleted=0", G43Days) + "and p.InTime not in ('','0') and p.OutTime not in ('','0') order by Employee_Name, str_to_date(p.`Date`,'%d/%m/%Y')",
-            G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, 0));
+            args);
     }
 
     /// <summary>Work hours deviation by week (weeks of seven days from the from date, up to five): per employee and week the target (the shift's hours of each

@@ -26,14 +26,14 @@ public partial class GetReports
 
     /// <summary>The reports' employees (e, with unit o, designation t): live ones matching the codes (comma list), the name (spaces: any text),
     /// the units (comma list; empty: every unit) and the unit chosen with those under it, the group's level rights ("0" or none: every unit),
-    /// category, type, card (part), designation, gender ("Both" or empty: any) and, when reports go by reporting (@Self &gt; 0), that employee and who reports to them.</summary>
+    /// category, type, card (part, or a comma list of cards or codes), designation, gender ("Both" or empty: any) and, when reports go by reporting (@Self &gt; 0), that employee and who reports to them.</summary>
     const string RptEmployees = "from TA_Tbl_Employee e left join TA_Tbl_OrgLevel o on o.Level_Id=e.Level_Id left join TA_Tbl_Title t on t.TitleId=e.Title_Id " +
         "left join (select r.LevelId from TA_Tbl_LevelRights r join TA_Tbl_UserGroup g on g.UserGroup_Id=r.UserGroup_Id where g.GroupName=@Group limit 1) lr on 1=1 " +
         "where e.Is_Deleted=0 and (@Codes='' or find_in_set(e.Employee_Code_Id, @Codes)) and " + RptName + " like concat('%', replace(@Name,' ','%'), '%') " +
         "and (@Levels='' or find_in_set(e.Level_Id, @Levels)) and (ifnull(lr.LevelId,'') in ('','0') or find_in_set(e.Level_Id, lr.LevelId)) " +
         "and (@Parent<=0 or e.Level_Id in (with recursive u as (select Level_Id, 0 as Depth from TA_Tbl_OrgLevel where Level_Id=@Parent union all " +
         "select c.Level_Id, u.Depth+1 from TA_Tbl_OrgLevel c join u on c.Parent_Id=u.Level_Id where u.Depth<50) select Level_Id from u)) " +
-        "and (@Category<=0 or e.Category_Id=@Category) and (@Type<=0 or e.Type_Id=@Type) and (@Card='' or e.SwipeCardNo like concat('%',@Card,'%')) " +
+        "and (@Category<=0 or e.Category_Id=@Category) and (@Type<=0 or e.Type_Id=@Type) and (@Card='' or e.SwipeCardNo like concat('%',@Card,'%') or find_in_set(e.SwipeCardNo, replace(@Card,' ','')) or find_in_set(e.Employee_Code_Id, replace(@Card,' ',''))) " +
         "and (@Designation<=0 or e.Title_Id=@Designation) and (ifnull(@Gender,'') in ('','Both') or e.Gender=@Gender) " +
         "and (@Self<=0 or e.Employee_Auto_Id=@Self or e.Reporting_To=@Self) ";
 

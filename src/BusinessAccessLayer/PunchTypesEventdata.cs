@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using DataAccessLayer;
-using MySqlConnector;
 
 /// <summary>Punch types: which value a terminal sends for In, Out, Break In ... (TA_Tbl_PunchTypes).</summary>
 public partial class PunchTypesEventdata
@@ -57,17 +56,20 @@ public partial class PunchTypesEventdata
         return 0;
     }
 
-    /// <summary>Takes the punch types that the access-control database (RDBMS terminal data type) keeps per reader, for readers known here, that are not here yet.</summary>
+    /// <summary>Takes the punch type values in the type column (RDBMS_Type) of the table that the RDBMS data types of this database name (read through SqlClient),
+    /// for the terminals known here by the row's reader column, that the terminal does not have yet: unnamed, to be named on the modify page.</summary>
     public void PunchTypeSync(string connectionString)
     {
-        DataTable external = new DataTable();
-        using (var con = new MySqlConnection(connectionString))
-        using (var da = new MySqlDataAdapter("select nReaderIdn, PunchType, `Value` from PunchTypes", con))
-            da.Fill(external);
-        foreach (DataRow row in external.Rows)
-            DBHelper.ExecuteNonQuery(
-                "insert into TA_Tbl_PunchTypes(Terminal_Id, PunchType, `Value`, Modified_Date) select t.Terminal_Id, @Type, @Value, now() from TA_Tbl_Terminal t " +
-                "where t.Terminal_ReaderID=@Reader and not exists(select 1 from TA_Tbl_PunchTypes p where p.Terminal_Id=t.Terminal_Id and p.`Value`=@Value and p.IsDeleted=0)",
-                "@Reader", Convert.ToString(row["nReaderIdn"]), "@Type", Convert.ToString(row["PunchType"]), "@Value", Convert.ToString(row["Value"]));
+        foreach (DataRow type in DBHelper.ExecuteDataTable("select TableName, RDBMS_ReaderNo, RDBMS_Type from TA_Tbl_TerminalDatatype where IsDeleted=0 and FileType='RDBMS' and ConnectionString=@Conn",
+            "@Conn", Encryption.Encrypt(connectionString ?? "", "")).Rows)
+        {
+            DataTable external = new DataTable();
+            new System.Data.SqlClient.SqlDataAdapter("select distinct " + type["RDBMS_ReaderNo"] + ", " + type["RDBMS_Type"] + " from " + type["TableName"], new System.Data.SqlClient.SqlConnection(connectionString)).Fill(external);
+            foreach (DataRow row in external.Rows)
+                DBHelper.ExecuteNonQuery(
+                    "insert into TA_Tbl_PunchTypes(Terminal_Id, PunchType, `Value`, Modified_Date) select t.Terminal_Id, @Type, @Value, now() from TA_Tbl_Terminal t " +
+                    "where t.Terminal_ReaderID=@Reader and not exists(select 1 from TA_Tbl_PunchTypes p where p.Terminal_Id=t.Terminal_Id and p.`Value`=@Value and p.IsDeleted=0)",
+                    "@Reader", Convert.ToString(row[0]), "@Type", "", "@Value", Convert.ToString(row[1]));
+        }
     }
 }

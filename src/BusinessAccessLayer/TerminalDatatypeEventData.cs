@@ -120,7 +120,7 @@ public partial class TerminalDatatypeEventData
         return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_Terminal where IsDeleted=0"));
     }
 
-    /// <summary>The readers (nReaderIdn, sName, DataType) in the punch table of the RDBMS data types that use this database (read through OLE DB): each reader number once, with the data type's id.</summary>
+    /// <summary>The readers (nReaderIdn, sName, DataType) in the punch table of the RDBMS data types that use this database (read through SqlClient): each reader number once, with the data type's id.</summary>
     public DataSet Select_DeviceFromBiostar(string connectionString)
     {
         DataSet ds = new DataSet();
@@ -130,7 +130,7 @@ public partial class TerminalDatatypeEventData
             "@Conn", Encryption.Encrypt(connectionString ?? "", "")).Rows)
         {
             DataTable found = new DataTable();
-            new OleDbDataAdapter("select distinct " + type["RDBMS_ReaderNo"] + " from " + type["TableName"], connectionString).Fill(found);
+            new System.Data.SqlClient.SqlDataAdapter("select distinct " + type["RDBMS_ReaderNo"] + " from " + type["TableName"], new System.Data.SqlClient.SqlConnection(connectionString)).Fill(found);
             foreach (DataRow reader in found.Rows) readers.Rows.Add(reader[0], reader[0], type["TerminalDatatype_ID"]);
         }
         return ds;
