@@ -292,4 +292,13 @@ public class G34DashboardTests : IDisposable
         Assert.Equal(2, ds.Tables[2].Rows.Count);
         Assert.Equal("Blocked", new Dashboard().GetDashboardData_Quavilor("BE", "", "", "G34tB", "1", "", 1, 1, 1, 1, 1, 0, day.Year).Tables[1].Rows[0]["Status"]);
     }
+
+    [Fact]
+    public void DeviationDataGivesADayAfterTodayNoStatus()
+    {
+        // N01: a week that ends after today: today the employee who has not punched is absent, tomorrow is neither present nor absent.
+        var ds = new Dashboard().GetDashboardData_Quavilor("WD", DateTime.Today.ToString("yyyy-MM-dd"), DateTime.Today.AddDays(1).ToString("yyyy-MM-dd"), "G34tME", "1", "Administrator", 1, 1, 1, 1, 1, 1, DateTime.Today.Year);
+        Assert.Equal(new[] { "A", "" }, ds.Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["Status"])).ToArray());
+        Assert.Equal(new[] { "1|0", "0|0" }, ds.Tables[2].Rows.Cast<DataRow>().Select(r => r["Absent"] + "|" + r["Present"]).ToArray());
+    }
 }

@@ -132,7 +132,7 @@ public partial class Dashboard
     }
 
     /// <summary>The second dashboard's data for the dates (yyyy-MM-dd) and an employee code (none: all): 0 each employee's day (code, name, date, first in,
-    /// last out, status P/L/A), 1 the employees active or blocked, 2 each day's counts, 3 each month's present days of the year, 4 the employees expected
+    /// last out, status P/L/A, none for a day to come), 1 the employees active or blocked, 2 each day's counts, 3 each month's present days of the year, 4 the employees expected
     /// today who have not punched. Every table comes back; an export (isExport 1) of "BE" drops table 0 (the employees' status comes first), of "MD" takes
     /// the days of the chosen year (to today), of "QD" the days from the first of the current four-month block to today.</summary>
     public DataSet GetDashboardData_Quavilor(string flag, string fromDate, string toDate, string employeeCode, string loginEmployeeId, string userGroupName,
@@ -147,7 +147,7 @@ public partial class Dashboard
             "union select 5 union select 6 union select 7 union select 8 union select 9) a, (select 0 i union select 1 union select 2 union select 3 union select 4 union select 5 " +
             "union select 6 union select 7 union select 8 union select 9) b, (select 0 i union select 1 union select 2 union select 3) c) k where adddate(@From, n)<=@To)";
         const string mark = "case when exists(select 1 from TA_Tbl_LeaveApplication a where a.Employee_Auto_Id=e.Employee_Auto_Id and a.Is_Deleted=0 and dd.d between a.From_Date and a.To_Date) " +
-            "then 'L' when r.inTime is not null then 'P' else 'A' end";
+            "then 'L' when r.inTime is not null then 'P' when dd.d<=curdate() then 'A' else '' end";
         const string punches = "left join (select SwipeCardNo, date(PunchTime) as d, min(PunchTime) as inTime, max(PunchTime) as outTime from TA_Tbl_RawData " +
             "where PunchTime>=@From and PunchTime<adddate(@To,1) group by SwipeCardNo, date(PunchTime)) r on r.SwipeCardNo=e.SwipeCardNo and r.d=dd.d ";
         const string employees = "from TA_Tbl_Employee e join " + days + " dd " + punches + "where e.Is_Active=1 and e.Is_Deleted=0 and (@Code='' or e.Employee_Code_Id=@Code)";
