@@ -240,7 +240,7 @@ public class G10YearHolidayTests
         using (var web = LoggedIn())
         {
             web.Get("Organization Settings/Organization_TemporaryWeekday.aspx");
-            var weekday = Fields(web, Box(web, unitName), "on", "txtWeekFromDate", Shown(Today), "txt_closingtime", "06:00 PM", "txt_Reason", reason);
+            var weekday = Fields(web, Box(web, unitName), "on", "txtWeekFromDate", Shown(Today), "txtWeekToDate", Shown(Today), "txt_closingtime", "06:00 PM", "txt_Reason", reason);
             web.PostBack(null, weekday, Target(web, "btn_Save"));
             Assert.Equal("A global holiday falls on this date.", Alerts(web));
             new HolidayEventData().DeleteHolidayDetails(holiday.ToString(), "PermanentDelete", 1);

@@ -459,7 +459,7 @@ public partial class Organization_Settings_Organization_TemporaryWeekday : Base.
         {
 
             strFromdate = txtWeekFromDate.Text;
-            strTodate = txtWeekFromDate.Text;
+            strTodate = txtWeekToDate.Text;
 
             gstrDateFormat = Session["MDateFormat"].ToString();
             strTodate = objcls_Common.DateConvertion(gstrDateFormat, strTodate);
@@ -565,7 +565,7 @@ public partial class Organization_Settings_Organization_TemporaryWeekday : Base.
                 string strFromDate = "";
                 strFromDate = objcls_Common.DateConvertion(gstrDateFormat, txtWeekFromDate.Text);
                 string strToDate = "";
-                strToDate = objcls_Common.DateConvertion(gstrDateFormat, txtWeekFromDate.Text);
+                strToDate = objcls_Common.DateConvertion(gstrDateFormat, txtWeekToDate.Text);
 
 
 
