@@ -62,10 +62,11 @@ public partial class Transactions_PopUp_CompensationEntry : Base.BasePage, IRequ
             // opener and closes itself; the return skips all string loading.
             String script = "<script language=\"javascript\">";
             script += "opener.focus();";
-            script += "opener.location.href = opener.location ";
+            script += "opener.location.href = opener.location;";
             script += "self.close();";
             script += "</script>";
             Response.Write(script);
+            Response.End();
             return;
         }
         else
@@ -179,7 +180,7 @@ public partial class Transactions_PopUp_CompensationEntry : Base.BasePage, IRequ
                         chk.Checked = true;
                         // Each matched id is removed from the session string, so it is matched
                         // again only if it appears more than once in the list.
-                        a = a.Replace(EmpID, "");
+                        a = String.Join(",", Array.ConvertAll<string, string>(a.Split(delimiter), delegate(string s) { return s == EmpID ? "" : s; }));
                         Session["EmployeeIds"] = a;
 
                     }
