@@ -283,7 +283,7 @@ public class Masters_TA_UI_Master_LevelChildModify : BasePage
 
         if (res2 == 1)
         {
-            if (objOrgLevels.CheckLevelNameUpdate(Convert.ToInt16(Session["parentLevelId"]), id, Convert.ToInt16(Session["levelid"]), txtLevelName.Text.Trim()) == 0)
+            if (objOrgLevels.CheckLevelNameUpdate(Convert.ToInt16(Session["parentLevelId"]), Convert.ToInt16(Session["orgLevelid"]), Convert.ToInt16(Session["levelid"]), txtLevelName.Text.Trim()) == 0)
             {
                 objOrgLevels.InsertChildLevel("U", Convert.ToInt16(Session["orgLevelid"]), Server.HtmlEncode(txtLevelName.Text.Trim()), Convert.ToInt16(Session["parentLevelId"]), Server.HtmlEncode(txtDescription.Text), Server.HtmlEncode(txtCity.Text), Server.HtmlEncode(txtState.Text), Server.HtmlEncode(txtCountry.Text), txtZip.Text, txtPhone1.Text, txtPhone2.Text, txtFax.Text, txtMobile.Text, txtEmail.Text, txtWeb.Text, Convert.ToInt16(Session["levelid"]), Image, Session["EmpAutoID"].ToString());
                 Session["Logo"] = null;
