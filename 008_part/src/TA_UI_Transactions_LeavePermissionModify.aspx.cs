@@ -938,7 +938,7 @@ public partial class Transactions_TA_UI_Transactions_LeavePermissionModify : Bas
                                 {
                                     if (!String.Equals(Convert.ToString(ds.Tables[0].Rows[0]["Permission_Id"]), string.Empty))
                                     {
-                                        int Permission_Id = Convert.ToInt16(ds.Tables[0].Rows[0]["Permission_Id"]);
+                                        int Permission_Id = Convert.ToInt32(ds.Tables[0].Rows[0]["Permission_Id"]);
                                         intPermissionId = Permission_Id;
                                         ds_PermissionApplication = objPermissionEventData.SelectLeavePermissionByPermissionId(Permission_Id);
                                         ViewState["PermissionAfterModify"] = ds_PermissionApplication.Tables[0];
@@ -992,10 +992,16 @@ public partial class Transactions_TA_UI_Transactions_LeavePermissionModify : Bas
                             }
 
                             ds_EmailIdOfReportingTo = objPermissionEventData.SelectMailIdOfReportingTo(iEmployeeID);
-                            intFirstLevelAuthorityId = int.Parse(Convert.ToString(ds_EmailIdOfReportingTo.Tables[0].Rows[0]["Employee_Id"]));
+                            if (ds_EmailIdOfReportingTo.Tables[0].Rows.Count > 0)
+                            {
+                                intFirstLevelAuthorityId = int.Parse(Convert.ToString(ds_EmailIdOfReportingTo.Tables[0].Rows[0]["Employee_Id"]));
+                            }
 
                             dsEmailIdOfSanctionAuthority = objPermissionEventData.SelectMailIdOfSanctionAuthority(iEmployeeID);
-                            intSecondLevelAuthorityId = int.Parse(Convert.ToString(dsEmailIdOfSanctionAuthority.Tables[0].Rows[0]["Employee_Id"]));
+                            if (dsEmailIdOfSanctionAuthority.Tables[0].Rows.Count > 0)
+                            {
+                                intSecondLevelAuthorityId = int.Parse(Convert.ToString(dsEmailIdOfSanctionAuthority.Tables[0].Rows[0]["Employee_Id"]));
+                            }
 
 
                             strEmailIdSanctioningAuthority = "";
@@ -2139,8 +2145,8 @@ protected  string PermissionStatusonShift(string PermissionDate,int shiftId, Dat
                         TableCell tdComments = new TableCell();
                         Label lblLRComments = new Label();
                         lblLRComments.ID = "lblLeaveConversationComments" + i;
-                        lblLRComments.Text = Convert.ToString(dr["Comments"]);
-                        dr1["Comments"] = Convert.ToString(dr["Comments"]);
+                        lblLRComments.Text = HttpUtility.HtmlEncode(Convert.ToString(dr["Comments"]));
+                        dr1["Comments"] = HttpUtility.HtmlEncode(Convert.ToString(dr["Comments"]));
                         tdComments.Controls.Add(lblLRComments);
                         tr.Cells.Add(tdComments);
 
