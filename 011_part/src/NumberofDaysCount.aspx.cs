@@ -109,7 +109,7 @@ public class Transactions_NumberofDaysCount : Base.BasePage
             if (DateTime.Parse(gstrDateOfJoining) <= DateTime.Parse(FromDate))
             {
                 DataSet dsapplicableafterdays = new DataSet();
-                if (LeaveTypeId != "Others" && ((gstrleavetypename != "ESI" || gstrleavetypename != "Comp Off" || gstrleavetypename != "Restricted Holiday") && gstrleavetypename != "Restricted Holiday"))
+                if (LeaveTypeId != "" && LeaveTypeId != "Others" && ((gstrleavetypename != "ESI" || gstrleavetypename != "Comp Off" || gstrleavetypename != "Restricted Holiday") && gstrleavetypename != "Restricted Holiday"))
                 {
                     dsapplicableafterdays = objLeaveApplicationEventData.GetApplicableAfterDays(Convert.ToInt32(EmployeeId), Convert.ToInt32(LeaveTypeId), FromDate);
                     if (dsapplicableafterdays.Tables.Count > 0)
@@ -351,7 +351,7 @@ public class Transactions_NumberofDaysCount : Base.BasePage
                         }
                     }
                     res = 0;
-                    res = CheckAdditionalWeekOff(DateTime.Parse(FromDate).AddDays(1), gstrSwipeCardNo);
+                    res = CheckAdditionalWeekOff(DateTime.Parse(ToDate).AddDays(1), gstrSwipeCardNo);
                     if (res == 1 && testvalue != 2)
                     {
                         if (Tosession == "Second half")
@@ -361,7 +361,7 @@ public class Transactions_NumberofDaysCount : Base.BasePage
                         }
                     }
                     DataTable objday = new DataTable();
-                    objday = objHolidayEventData.CheckDateForHoliday(DateTime.Parse(FromDate).AddDays(1).ToShortDateString(), EmployeeCodeId);
+                    objday = objHolidayEventData.CheckDateForHoliday(DateTime.Parse(ToDate).AddDays(1).ToShortDateString(), EmployeeCodeId);
                     if (objday.Rows.Count > 0 && testvalue != 2)
                     {
                         DaysCount++;
