@@ -335,7 +335,7 @@ public partial class Masters_TA_UI_Master_EntranceAdd : Base.BasePage
                     {
                         DropDownList ddl = new DropDownList();
                         ddl = (DropDownList)Table1.FindControl("ddl_InTerminal" + i);
-                        if (ddl.SelectedItem.Text != "-Select")
+                        if (ddl.SelectedValue != "-Select-")
                         {
                             if (strInTerminals == string.Empty)
                                 strInTerminals = ddl.SelectedValue;
@@ -349,7 +349,7 @@ public partial class Masters_TA_UI_Master_EntranceAdd : Base.BasePage
                     {
                         DropDownList ddl = new DropDownList();
                         ddl = (DropDownList)Table2.FindControl("ddl_OutTerminal" + i);
-                        if (ddl.SelectedItem.Text != "-Select")
+                        if (ddl.SelectedValue != "-Select-")
                         {
                             if (strOutTerminals == string.Empty)
                                 strOutTerminals = ddl.SelectedValue;
@@ -372,8 +372,10 @@ public partial class Masters_TA_UI_Master_EntranceAdd : Base.BasePage
 
                     ScriptManager.RegisterStartupScript((Page)this, GetType(), "Alert", script, false);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Session["parentLevelId"] = gintOrgLevel;
+                    Response.Write(Convert.ToString(ex.Message));
                 }
             }
         }
