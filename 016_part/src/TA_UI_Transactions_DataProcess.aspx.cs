@@ -29,8 +29,8 @@ public partial class Transactions_TA_UI_Transactions_DataProcess : Base.BasePage
     {
         try
         {
-            // A fresh connection is opened on each click. ProcessData runs every query on it and
-            // closes it only when the whole run completes without an exception.
+            // A fresh connection is opened on each click. ProcessData runs every query on it, and
+            // it is closed once the click is handled, whether or not the run completes.
             sqlConn = new SqlConnection(sqlConStr);
             if (sqlConn.State == ConnectionState.Closed)
             {
@@ -44,6 +44,10 @@ public partial class Transactions_TA_UI_Transactions_DataProcess : Base.BasePage
             // Any failure, including one rethrown from ProcessData, is written straight into the
             // response body.
             Response.Write(ex.ToString());
+        }
+        finally
+        {
+            sqlConn.Close();
         }
     }
 
@@ -247,10 +251,10 @@ public partial class Transactions_TA_UI_Transactions_DataProcess : Base.BasePage
                                         DataView dvHoliday = new DataView();
                                         if (DTholiday.Rows.Count>0)
                                         {
-                                            // A date counts as a holiday only when it equals a
-                                            // holiday's from date or to date exactly. Days
-                                            // strictly inside a longer range are not matched.
-                                            string HolidayCondition = "Holiday_FromDate='" + InDate + "' or Holiday_ToDate='" + InDate + "'";
+                                            // A date counts as a holiday when it equals a
+                                            // holiday's from date or to date, or falls between
+                                            // them.
+                                            string HolidayCondition = "(Holiday_FromDate<='" + InDate + "' and Holiday_ToDate>='" + InDate + "') or Holiday_FromDate='" + InDate + "' or Holiday_ToDate='" + InDate + "'";
                                             dvHoliday = new DataView(DTholiday, HolidayCondition, "", DataViewRowState.CurrentRows);
                                         }
                                         if (dvHoliday.Count > 0)
@@ -323,13 +327,13 @@ public partial class Transactions_TA_UI_Transactions_DataProcess : Base.BasePage
                                                 // so it is never ":" here.
                                                 if (HrsWork != ":")
                                                 {
-                                                    // HrsWork is parsed back as a time of day to get
+                                                    // The hour and minute parts are turned back into
                                                     // minutes. Only totals from 0 to 24 whole hours are
                                                     // attempted; any other total counts as 0 worked
                                                     // minutes.
                                                     if (Hours >= 0 && Hours <= 24)
                                                     {
-                                                        TimeSpan TotalHrsSpan = DateTime.Parse(HrsWork.ToString()).TimeOfDay;
+                                                        TimeSpan TotalHrsSpan = new TimeSpan(HourPart, MinPart, 0);
                                                         Shift_TotalWorkingHours = double.Parse(TotalHrsSpan.TotalMinutes.ToString());
                                                     }
                                                     else
