@@ -113,9 +113,9 @@ public class UserControls_TA_uc_OrganizationLevels : System.Web.UI.UserControl {
                             while (inc <= this.TotalLevelCount) {
                                 System.Web.UI.WebControls.DropDownList ddlEmailorg = ((System.Web.UI.WebControls.DropDownList)(this.pnlLevel.FindControl(System.Convert.ToString((j + inc)))));
                                 foreach (System.Web.UI.WebControls.ListItem item in ddlEmailorg.Items) {
-                                    // Skips an item whose value is "-Select-"; every other value
+                                    // Skips the localized placeholder item; every other value
                                     // is parsed as an int.
-                                    if ((item.Value != "-Select-")) {
+                                    if ((item.Value != this.rm.GetString("Select", this.ci))) {
                                         for (int k = 0; (k < this.dsEmailLevels.Rows.Count); k++) {
                                             if ((System.Convert.ToInt32(this.dsEmailLevels.Rows[k][0]) == System.Convert.ToInt32(item.Value))) {
                                                 ddlEmailorg.SelectedValue = System.Convert.ToString(this.dsEmailLevels.Rows[k][0]);
