@@ -128,7 +128,7 @@ public class Reports_TA_UI_LeavePermissionDailyReportGrid : System.Web.UI.Page
         DataSet dsDailyReportUnplanPermission = new DataSet();
         short parentlevelId;
 
-        string strMangerEmpID = string.Empty;
+        string strMangerEmpID = "0";
         if (Session["ReportsBasedOn"] != null)
         {
             
@@ -550,7 +550,7 @@ public class Reports_TA_UI_LeavePermissionDailyReportGrid : System.Web.UI.Page
     private string[] SplitCCTo(string CCTo)
     {
         string testCompoundString = CCTo;
-        string[] components = testCompoundString.Split(';');
+        string[] components = testCompoundString.Split(';').Select(s => s.Trim()).Where(s => s != "").ToArray();
         return components;
     }
     public string buildPage(string strPageTitle, System.Data.DataTable myDT)
