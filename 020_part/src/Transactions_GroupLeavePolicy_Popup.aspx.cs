@@ -47,6 +47,7 @@ public partial class Transactions_TA_UI_Transactions_GroupLeavePolicy_Popup : Ba
             strScript = strScript + "self.close();";
             strScript = strScript + "</script>";
             Response.Write(strScript);
+            return;
              
         }
         else
@@ -654,7 +655,7 @@ public partial class Transactions_TA_UI_Transactions_GroupLeavePolicy_Popup : Ba
             {
                 if (result != "")
                 {
-                    Session["EmployeeIds"] = Session["EmployeeIds"] + "," + result;
+                    Session["EmployeeIds"] = result;
                 }
             }
 
@@ -807,7 +808,7 @@ public partial class Transactions_TA_UI_Transactions_GroupLeavePolicy_Popup : Ba
         {
             Policy = Session["GPLeavePolicy"].ToString();
         }
-        ds = objEmployeeEventData.Select_EmployeeForGroupPolicy(Convert.ToInt32(Session["EmpAutoId"]), test, Convert.ToString(Session["UserGroupName"]), Session["GradeLevel"].ToString(), null, Policy, LevelID, Convert.ToString(txtEmpCodeID.Text), Convert.ToString((txtEmployeeName.Text)));   
+        ds = objEmployeeEventData.Select_EmployeeForGroupPolicy(Convert.ToInt32(Session["EmpAutoId"]), test, Convert.ToString(Session["UserGroupName"]), Session["GradeLevel"].ToString(), Convert.ToInt32(ddlDesignation.SelectedValue) > 0 ? Convert.ToString(ddlDesignation.SelectedValue) : null, Policy, LevelID, Convert.ToString(txtEmpCodeID.Text), Convert.ToString((txtEmployeeName.Text)));   
 
         string gridID = string.Empty;
         string result = string.Empty;
