@@ -58,9 +58,9 @@ public partial class Masters_TA_UI_Master_TerminalDatatypeView : Base.BasePage
 
         LoadStrings(ci);
 
-        // The session value is converted to Int16 and then stored in an int; a non-numeric value
+        // The session value is converted to Int32 and then stored in an int; a non-numeric value
         // makes Convert throw here.
-        gintUserId = Convert.ToInt16(Session["EmpAutoID"]);
+        gintUserId = Convert.ToInt32(Session["EmpAutoID"]);
         // UserRights may call Response.Redirect, which ends the response, so nothing after this
         // line runs for users without view rights.
         UserRights();
