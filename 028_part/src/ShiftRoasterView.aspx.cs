@@ -307,8 +307,8 @@ public partial class Masters_TA_UI_Master_ShiftRoasterView : Base.BasePage
                 String m_Deleted_Data = (Convert.ToString(ds_ShiftRoaster.Tables[0].Rows[0]["IsDeleted"]).Contains("1") ? rm.GetString("Grid_True", ci) : rm.GetString("Grid_False", ci));
 
                 lblDeletedData.Text = m_Deleted_Data;
-                btn_Delete.Visible = (Convert.ToString(ds_ShiftRoaster.Tables[0].Rows[0]["IsDeleted"]).Contains("0"));
-                btn_Restore.Visible = (Convert.ToString(ds_ShiftRoaster.Tables[0].Rows[0]["IsDeleted"]).Contains("1"));
+                btn_Delete.Visible = btn_Delete.Visible && (Convert.ToString(ds_ShiftRoaster.Tables[0].Rows[0]["IsDeleted"]).Contains("0"));
+                btn_Restore.Visible = btn_Restore.Visible && (Convert.ToString(ds_ShiftRoaster.Tables[0].Rows[0]["IsDeleted"]).Contains("1"));
             }
 
             for (int i = 0; i < NoDays; i++)
