@@ -88,7 +88,7 @@ public partial class Reports_TA_UI_Report_LessHoursWorked : Base.BasePage
                                 txtEmployeeId.Text = Convert.ToString(dsEmail.Tables[0].Rows[0]["EmployeeId"]);
                                 txtEmployeeName.Text = Convert.ToString(dsEmail.Tables[0].Rows[0]["EmployeeName"]);
                                 ddlDesignation.SelectedValue = Convert.ToString(dsEmail.Tables[0].Rows[0]["DesignationID"]);
-                                ddlGender.SelectedItem.Text = Convert.ToString(dsEmail.Tables[0].Rows[0]["Gender"]);
+                                ddlGender.SelectedValue = Convert.ToString(dsEmail.Tables[0].Rows[0]["Gender"]);
                                 ddlShift.SelectedValue = Convert.ToString(dsEmail.Tables[0].Rows[0]["shift"]);
                                 ddlEmpCatagory.SelectedValue = Convert.ToString(dsEmail.Tables[0].Rows[0]["EmployeeCategory"]);
                                 ddlEmpType.SelectedValue = Convert.ToString(dsEmail.Tables[0].Rows[0]["EmployeeType"]);
@@ -129,7 +129,7 @@ public partial class Reports_TA_UI_Report_LessHoursWorked : Base.BasePage
                             ddlDesignation.SelectedValue = Convert.ToString(keyValue[11]);
                             ddlGender.SelectedValue = Convert.ToString(keyValue[12]);
                             Session["EMailParentId"] = Convert.ToString(keyValue[10]);
-                            if (Convert.ToString(keyValue[13]) == "D")
+                            if (Convert.ToString(keyValue[14]) == "D")
                             {
                                 rbtSummary.Checked = false;
                                 rbtDetail.Checked = true;
@@ -302,7 +302,7 @@ public partial class Reports_TA_UI_Report_LessHoursWorked : Base.BasePage
         catch (Exception ex)
         {
             ok = false;
-            Response.Write(ex.ToString());
+            System.Diagnostics.Trace.TraceError(ex.ToString());
         }
         finally
         {
