@@ -91,7 +91,7 @@ public partial class Transactions_Transaction_ManualTimeEntryModify : Base.BaseP
         Hidden1.Value = Convert.ToString(Session["IDateFormat"]);
         Hidden2.Value = Session["ITimeFormat"].ToString();
 
-        gintManualTimeEntryId = Convert.ToInt16(Request.QueryString["MID"]);
+        gintManualTimeEntryId = Convert.ToInt32(Request.QueryString["MID"]);
 
         if (!Page.IsPostBack)
         {
@@ -356,17 +356,20 @@ public partial class Transactions_Transaction_ManualTimeEntryModify : Base.BaseP
             if (newDt.Rows[0]["Entrance_Id"] != System.DBNull.Value)
             {
                 ddlEntranceName.SelectedValue = newDt.Rows[0]["Entrance_Id"].ToString();
+                FillTerminals(newDt.Rows[0]["Entrance_Id"].ToString());
             }
 
             if (newDt.Rows[0]["ManualTimeEntry_InReaderID"] != System.DBNull.Value)
             {
                 ddlInTerminals.SelectedValue = newDt.Rows[0]["ManualTimeEntry_InReaderID"].ToString();
+                FillInPunchTypes(newDt.Rows[0]["ManualTimeEntry_InReaderID"].ToString());
                 hdn_InTerminal.Value = newDt.Rows[0]["ManualTimeEntry_InReaderID"].ToString();
             }
 
             if (newDt.Rows[0]["ManualTimeEntry_OutReaderID"] != System.DBNull.Value)
             {
                 ddlOutTerminals.SelectedValue = newDt.Rows[0]["ManualTimeEntry_OutReaderID"].ToString();
+                FillOutPunchTypes(newDt.Rows[0]["ManualTimeEntry_OutReaderID"].ToString());
                 hdn_OutTerminal.Value = newDt.Rows[0]["ManualTimeEntry_OutReaderID"].ToString();
             }
 
