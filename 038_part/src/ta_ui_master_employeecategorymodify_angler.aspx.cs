@@ -145,10 +145,10 @@ public partial class Masters_TA_UI_Master_EmployeeCategoryModify_Angler : Base.B
             // throws here before any range check runs.
             decimal MonSatWorkHrs = Convert.ToDecimal(monSatWorkHrs.Replace(':', '.'));
             decimal WeekDayWorkHrs = Convert.ToDecimal(weekDayWorkHrs.Replace(':', '.'));
-            // Saturday and weekly-statutory hours are converted without the ':' replacement and
-            // are never range-checked, unlike the two fields above.
-            decimal SatWorkHrs = Convert.ToDecimal(txt_SatWorkHrs.Text.Trim());
-            decimal ARMIS = Convert.ToDecimal(txt_ArmisHrs.Text.Trim());
+            // Saturday and weekly-statutory hours take the same ':' replacement but are never
+            // range-checked, unlike the two fields above.
+            decimal SatWorkHrs = Convert.ToDecimal(txt_SatWorkHrs.Text.Trim().Replace(':', '.'));
+            decimal ARMIS = Convert.ToDecimal(txt_ArmisHrs.Text.Trim().Replace(':', '.'));
 
             // The order of the checks matters: the weekly total must fall in the range (0, 168]
             // before the daily value is looked at. Only one alert is raised per save, and nothing
