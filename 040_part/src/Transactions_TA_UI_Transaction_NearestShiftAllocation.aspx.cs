@@ -692,9 +692,8 @@ public class Transactions_TA_UI_Transaction_NearestShiftAllocation : Base.BasePa
                         Label lblEmployeeAutoID = (Label)grdNearestShift.FindRowCellTemplateControl(i, (GridViewDataColumn)grdNearestShift.Columns["EmployeeAutoID"], "lblEmployeeAutoID");
                         if (lblEmployeeAutoID != null)
                         {
-                            // Employee auto ids are also parsed with Convert.ToInt16, so values
-                            // above 32767 throw.
-                            intEmployeeAutoId = Convert.ToInt16(lblEmployeeAutoID.Text);
+                            // Employee auto ids are parsed with Convert.ToInt32.
+                            intEmployeeAutoId = Convert.ToInt32(lblEmployeeAutoID.Text);
                         }
                         Label lblFormat = (Label)grdNearestShift.FindRowCellTemplateControl(i, (GridViewDataColumn)grdNearestShift.Columns["Format"], "lblFormat");
                         if (lblFormat != null)
