@@ -1357,7 +1357,7 @@ public partial class Masters_TA_UI_Master_EmployeeAdd : Base.BasePage
         if (Convert.ToInt32(Session["parentLevelId"]) != 0)
         {
             #region "Validation for gender"
-            string strGndr = rbtn_Male.Checked ? "Male" : " Female";
+            string strGndr = rbtn_Male.Checked ? "Male" : "Female";
 
             #endregion
 
@@ -1437,10 +1437,6 @@ public partial class Masters_TA_UI_Master_EmployeeAdd : Base.BasePage
             }
 
             string strEmployeeID = txt_EmpID.Text.Trim();
-            if (ddl_EntranceName.SelectedItem.Value != "-Select-")
-            {
-                objEmployee.Insert_EmployeeEntranceDetails(strEmployeeID, Convert.ToInt32(ddl_EntranceName.SelectedItem.Value));
-            }
             intLevelID = 0;
             if (Session["parentLevelId"] != null)
             {
@@ -1644,6 +1640,11 @@ public partial class Masters_TA_UI_Master_EmployeeAdd : Base.BasePage
                             isUserActive, strswipecardno, intEmpCatCode, intEmpTypCode, EmployeeID, strBasicSalEffdate, strDesigneffDate, intYearSettingsId,
                             strEffDateLevel, strEffEmpCatg, strEffDEmpTyp, intFlexibleTimings, isActiveDate, txtCustomField1.Text, txtCustomField2.Text, txtCustomField3.Text, txtCustomField4.Text, txtCustomField5.Text,
                             Convert.ToBoolean(Session["ApplnMode"]));
+
+                        if (ddl_EntranceName.SelectedItem.Value != "0")
+                        {
+                            objEmployee.Insert_EmployeeEntranceDetails(strEmployeeID, Convert.ToInt32(ddl_EntranceName.SelectedItem.Value));
+                        }
 
                         int intEmployeeMaxID = objEmployee.select_MaxEmpID();
 
