@@ -419,7 +419,9 @@ public partial class Transactions_TA_UI_Transactions_ShiftReAllocation : Base.Ba
         // Only rows flagged 1 by the row or header checkboxes are saved. The filtered copy leaves
         // the session table itself unchanged.
         gview.DefaultView.RowFilter = "SelectedRecords=1";
-        gview = gview.DefaultView.ToTable();
+        DataTable dtSelected = gview.DefaultView.ToTable();
+        gview.DefaultView.RowFilter = string.Empty;
+        gview = dtSelected;
 
         if (gview.Rows.Count == 0)
         {
