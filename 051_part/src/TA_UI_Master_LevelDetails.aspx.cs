@@ -128,7 +128,9 @@ public partial class Masters_TA_UI_Master_LevelDetails : Base.BasePage
         }
         catch (Exception ex)
         {
-            this.Response.Write(ex);
+            btn_Add.Visible = false;
+            btn_PermanentDelete.Visible = false;
+            grvLevel.Columns[0].Visible = false;
         }
 
 
@@ -379,7 +381,7 @@ public partial class Masters_TA_UI_Master_LevelDetails : Base.BasePage
                     {
                         hdnDeletedData.Value = e.GetValue("id").ToString();
                     }
-                    else if (hdnDeletedData.Value.Contains(e.GetValue("id").ToString()) != true)
+                    else if (("," + hdnDeletedData.Value + ",").Contains("," + e.GetValue("id").ToString() + ",") != true)
                     {
                         hdnDeletedData.Value = hdnDeletedData.Value + "," + e.GetValue("id").ToString();
                     }
