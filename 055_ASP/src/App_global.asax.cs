@@ -34,7 +34,7 @@ namespace ASP
             if (HttpContext.Current.Response.Status.Substring(0, 3).Equals("401")) 
             {
                 HttpContext.Current.Response.ClearContent();
-                HttpContext.Current.Response.Write("<script language='javascript'>self.location='PublicArea/Index1.aspx';</script>");
+                HttpContext.Current.Response.Write("<script language='javascript'>self.location='" + VirtualPathUtility.ToAbsolute("~/PublicArea/Index1.aspx") + "';</script>");
             }
         }
     }
