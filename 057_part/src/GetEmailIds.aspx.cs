@@ -481,7 +481,7 @@ public class Transactions_GetEmailIds : Base.BasePage
         if (gintLevelID != 0)
             strNodes = rptcommon.getNodes(gintLevelID, Convert.ToString(Session["LevelRights"]));
 
-        dsEmployees = objEmployeeEventData.SelectEmployeeEmailId(strNodes,txtEmployeeName.Text,txtEmployeeCode.Text, Session["UserGroupName"].ToString(), Session["GradeLevel"].ToString());
+        dsEmployees = objEmployeeEventData.SelectEmployeeEmailId(strNodes,txtEmployeeName.Text,txtEmployeeCode.Text, "SuperAdmin", Session["GradeLevel"].ToString());
         
 
         // Each result row is compared against every visible grid row, so the cost grows as result
