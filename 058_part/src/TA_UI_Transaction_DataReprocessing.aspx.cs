@@ -246,10 +246,12 @@ public partial class Transactions_TA_UI_Transaction_DataReprocessing : Base.Base
         catch (Exception ex)
         {
             Response.Write(ex.ToString());
+            gstrIsValid = "F";
+            return;
         }
 
-        // Runs even when reprocessing threw, so the staged selection is always cleared after an
-        // attempt and a refresh starts with an empty list.
+        // Runs only when reprocessing completed, so the staged selection is cleared after a
+        // successful attempt and a refresh starts with an empty list.
         objShiftAllocation.DeleteEmpShiftDetails(gintUserId);
         Session["EmpDetails"] = null;
        
@@ -326,6 +328,10 @@ public partial class Transactions_TA_UI_Transaction_DataReprocessing : Base.Base
                 // grid page shown. The four calls run in sequence, and an exception in one skips
                 // the ones after it in the same try block.
                 ShiftAllocation(dateScheduleFrom, dateScheduleTo);
+                if (gstrIsValid != "T")
+                {
+                    return;
+                }
                 // The success script reloads the page with location.replace, so the next load is a
                 // fresh visit that clears the staged selection again.
                 string str = "<script language='javascript' type='text/javascript'>";
