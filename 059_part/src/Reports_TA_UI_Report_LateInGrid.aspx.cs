@@ -325,7 +325,9 @@ public partial class Reports_TA_UI_Report_LateInGrid : Base.BasePage
                 grv_LateIn.EditIndex = -1;
                 BindGridViewData(EmpID, levelID, from, to, Empname, shiftID, employeeCategory, employeeType, userGroupName, gradeLevel, strSwipeCard, Convert.ToInt32(ParentLevelid),Convert.ToInt32(Designation), Gender, EmpAutoID, 1, "", No_Days, "");
                 
-                if (succ)
+                if (result <= 0)
+                    Message("Exemption request could not be saved");
+                else if (succ)
                     Message("Exemption request has been saved successfully");
                 else
                     Message("Exemption request has been saved successfully, but email not send");
