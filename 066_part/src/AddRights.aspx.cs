@@ -17,7 +17,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
 {
     userRightsEventData objUserRight = new userRightsEventData();
     cls_Common objCommon = new cls_Common();
-    private static bool shouldCreateControl = false;
+    private bool shouldCreateControl = false;
 
     private System.Resources.ResourceManager rm;
     private System.Globalization.CultureInfo ci;
@@ -43,9 +43,9 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
             {
                 ds = (DataSet)Session["Modules"];
             }
-            // The flag is set by generateControls on the first load and also round-trips through
-            // view state, so a postback only rebuilds tables that were built before.
-            if (shouldCreateControl)
+            // The module list is only kept in this session when the tables were built on the
+            // first load, so a postback only rebuilds tables that were built before.
+            if (Session["Modules"] != null)
             {
                 // recreate the dynamic controls
                 generateControls();
@@ -291,8 +291,8 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
 
     /// <summary>
     /// Ticks the child checkboxes from the group's saved rights. When the group has no saved rights
-    /// rows at all, nothing is touched and every box stays unticked. Boxes are only ever set to
-    /// ticked here, never cleared.
+    /// rows at all, nothing is touched and every box stays unticked. A child page without a saved
+    /// rights row has its boxes left unticked.
     /// </summary>
     protected void getRights(int val)
     {
@@ -431,27 +431,27 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                             CheckBox chbconfigAdd = (CheckBox)t.FindControl("chbconfigAdd" + j + child);
                             if (chbconfigAdd != null)
                             {
-                                chbconfigAdd.Checked = true;
+                                chbconfigAdd.Checked = false;
                             }
 
 
                             CheckBox chbconfigView = (CheckBox)t.FindControl("chbconfigView" + j + child);
                             if (chbconfigView != null)
                             {
-                                chbconfigView.Checked = true;
+                                chbconfigView.Checked = false;
                             }
 
                             CheckBox chbconfigModify = (CheckBox)t.FindControl("chbconfigModify" + j + child);
                             if (chbconfigModify != null)
                             {
-                                chbconfigModify.Checked = true;
+                                chbconfigModify.Checked = false;
                             }
 
 
                             CheckBox chbconfigDelete = (CheckBox)t.FindControl("chbconfigDelete" + j + child);
                             if (chbconfigDelete != null)
                             {
-                                chbconfigDelete.Checked = true;
+                                chbconfigDelete.Checked = false;
                             }
                         }
                         child++;
@@ -817,7 +817,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                 Panel1.Controls.Add(T);
             }
 
-            // Set after building so Page_Init knows to rebuild the tables on the next postback.
+            // Set after building and kept in view state with the page.
             shouldCreateControl = true;      
     }
 
