@@ -55,8 +55,8 @@ public class G01OrganizationLevelTests : IDisposable
         {
             web.Get("Masters/TA_UI_Master_OrganisationLevels.aspx");
             Assert.Contains("Organization Levels", web.Html);
-            Assert.Matches("TA_UI_Master_LevelDetails.aspx\\?tid=" + level + "&amp;sid=[^\"]*\"[^>]*>" + name, web.Html);
-            Assert.Matches("TA_UI_Master_LevelDetails.aspx\\?tid=1&amp;sid=[^\"]*\"[^>]*>Company", web.Html);
+            Assert.Matches("TA_UI_Master_LevelDetails.aspx\\?tid=" + level + "\"[^>]*>" + name, web.Html);
+            Assert.Matches("TA_UI_Master_LevelDetails.aspx\\?tid=1\"[^>]*>Company", web.Html);
         }
     }
 

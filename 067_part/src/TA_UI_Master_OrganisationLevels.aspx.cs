@@ -59,7 +59,7 @@ public partial class Masters_TA_UI_Master_OrganisationLevels : Base.BasePage
                     drpdwn.DataBind();
                     childNode.Text = Convert.ToString(dsLevels.Tables[0].Rows[i]["levelName"]);
                     childNode.Value = Convert.ToString(dsLevels.Tables[0].Rows[i]["levelid"]);
-                    childNode.NavigateUrl = "TA_UI_Master_LevelDetails.aspx?tid=" + Convert.ToString(dsLevels.Tables[0].Rows[i]["levelid"]) + "&sid=" +Session.SessionID;
+                    childNode.NavigateUrl = "TA_UI_Master_LevelDetails.aspx?tid=" + Convert.ToString(dsLevels.Tables[0].Rows[i]["levelid"]);
                     getChildNodes(childNode, Convert.ToInt16(dsLevels.Tables[0].Rows[i]["levelid"]));
                     tvLevel.Nodes.Add(childNode);
                 }
@@ -96,7 +96,7 @@ public partial class Masters_TA_UI_Master_OrganisationLevels : Base.BasePage
                     TreeNode childNode = new TreeNode();
                     childNode.Text = Convert.ToString(dsJob.Tables[0].Rows[j]["levelName"]);
                     childNode.Value = Convert.ToString(dsJob.Tables[0].Rows[j]["levelid"]);
-                    childNode.NavigateUrl = "TA_UI_Master_LevelDetails.aspx?tid=" + Convert.ToString(dsJob.Tables[0].Rows[j]["levelid"]) + "&sid=" + Session.SessionID;
+                    childNode.NavigateUrl = "TA_UI_Master_LevelDetails.aspx?tid=" + Convert.ToString(dsJob.Tables[0].Rows[j]["levelid"]);
                     parent.ChildNodes.Add(childNode);
                     getChildNodes(childNode, Convert.ToInt16(dsJob.Tables[0].Rows[j]["levelid"]));
 
