@@ -108,6 +108,12 @@ public partial class TA_UI_Database_Configuration : Base.BasePage
             throw ex;
         }
 
+        if (objCommon.CheckDatabaseExists(Cryptographys.Cryptography.GetDecryptedConnectionString()) == "1")
+        {
+            Response.Redirect("Index.aspx");
+            return;
+        }
+
         BuildDatabaseConnectionString();
         BuildDataProcessConnectionString();
 
