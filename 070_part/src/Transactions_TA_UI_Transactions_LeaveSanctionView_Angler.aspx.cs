@@ -241,7 +241,7 @@ public class Transactions_TA_UI_Transactions_View_Angler : Base.BasePage, System
             EndYear = dsYearSetting.Tables[0].Rows[0]["EndYear"].ToString();
 
             vmonthValue = MonthValue(EndMonth);
-            endDate = vmonthValue.ToString() + "/31/" + EndYear;
+            endDate = vmonthValue.ToString() + "/" + DateTime.DaysInMonth(Convert.ToInt32(EndYear), vmonthValue).ToString() + "/" + EndYear;
 
             if (LevelId == "0")
             {
