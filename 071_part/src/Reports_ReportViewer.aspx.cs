@@ -50,6 +50,10 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
         if (strReportName == "EmployeeInOut")
         {
             dt = Session["sessTable3"] as DataTable;
+            if (Session["Ses_dtHdr_EmployeeInOut"] != null)
+            {
+                dtHdr = (DataTable)Session["Ses_dtHdr_EmployeeInOut"];
+            }
             // The FromDate, ToDate and Display parameters are only supplied when strReportType is
             // not "Summary" and the session report type is non-empty.
             if (strReportType != "Summary")
