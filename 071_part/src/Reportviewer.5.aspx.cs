@@ -484,12 +484,13 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
             }
         }
         // The viewer and .rpt expect the detail table to be named "Table". The copy below replaces
-        // the object, and the name is then taken from dtShiftNotAllocated.
+        // the object, so the name is set again on the copy.
         dtShiftCommon.TableName = "Table";
         // If nothing came from either shift table, the report is just the not-allocated list.
         if (dtShiftCommon.Rows.Count == 0)
         {
             dtShiftCommon = dtShiftNotAllocated.Copy();
+            dtShiftCommon.TableName = "Table";
         }
         else
         {
