@@ -73,7 +73,7 @@ public partial class Masters_TA_UI_Master_ShiftRemote : Base.BasePage
         sb.Append("Number of Days");
         sb.Append("</td>");
         sb.Append("<td class='td'>");
-        sb.Append("<select id='sel_daily' class='dlist' onchange='AjaxDvia(" + rm.GetString("Alert_Errorretrievingdata", ci) + ");'>");
+        sb.Append("<select id='sel_daily' class='dlist' onchange='AjaxDvia(" + HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_Errorretrievingdata", ci), true) + ");'>");
         sb.Append("<option >-Select-</option>");
         sb.Append("<option value='1'>1</option>");
         sb.Append("<option value='2'>2</option>");
@@ -141,11 +141,11 @@ public partial class Masters_TA_UI_Master_ShiftRemote : Base.BasePage
 
             for (int j = 1; j <= 3; j++)
             {
-                string wname = "ddl_ForthNight" + j;
+                string wname = "ddl_ForthNight" + ((i - 1) * 3 + j);
 
-                // The label is the product of column and row, so row 2 shows Day 2, Day 4 and Day
+                // Days are numbered in order across each row, so row 2 shows Day 4, Day 5 and Day
                 // 6.
-                sb.Append("<td class='td'>Day " + j * i + " </td> ");
+                sb.Append("<td class='td'>Day " + ((i - 1) * 3 + j) + " </td> ");
                 sb.Append("<td> <select id='" + wname + "' name='" + wname + "' class='dlist'>");
 
                 for (int k = 0; k < ds_Shift.Tables[0].Rows.Count; k++)
@@ -179,11 +179,11 @@ public partial class Masters_TA_UI_Master_ShiftRemote : Base.BasePage
             for (int j = 1; j <= 3; j++)
             {
 
-                string wname = "ddl_Monthly" + j;
-                // As in the fortnightly grid, the label is column times row, so row 10 shows Day
-                // 10, Day 20 and Day 30.
-                sb.Append("<td class='td'>Day " + (j * i) + " </td> ");
-                sb.Append("<td> <select id='" + wname + "' class='dlist'>");
+                string wname = "ddl_Monthly" + ((i - 1) * 3 + j);
+                // As in the fortnightly grid, days are numbered in order across each row, so row 10
+                // shows Day 28, Day 29 and Day 30.
+                sb.Append("<td class='td'>Day " + ((i - 1) * 3 + j) + " </td> ");
+                sb.Append("<td> <select id='" + wname + "' name='" + wname + "' class='dlist'>");
 
                 for (int k = 0; k < ds_Shift.Tables[0].Rows.Count; k++)
                 {
