@@ -672,8 +672,9 @@ public class Masters_TA_UI_HolidayModify : Base.BasePage, IRequiresSessionState
                     ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('" + rm.GetString("Alert_Holiday_SelectHolidayType", ci) + "');", true);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');", true);
             }
         }
     }
@@ -704,7 +705,7 @@ public class Masters_TA_UI_HolidayModify : Base.BasePage, IRequiresSessionState
             if (ds_HolidayDetails.Tables[0].Rows.Count > 0)
             {
                 strHolidaytype = Convert.ToString(ds_HolidayDetails.Tables[0].Rows[0]["Holiday_Type"]);
-                ddl_Holidaytype.Text = (strHolidaytype == "G") ? ddl_Holidaytype.Items[1].Text : ddl_Holidaytype.Items[2].Text;
+                ddl_Holidaytype.Text = (strHolidaytype == "G") ? ddl_Holidaytype.Items[1].Value : ddl_Holidaytype.Items[2].Value;
 
                 DateTime FromDate = Convert.ToDateTime(ds_HolidayDetails.Tables[0].Rows[0]["Holiday_FromDate"]);
                 DateTime ToDate = Convert.ToDateTime(ds_HolidayDetails.Tables[0].Rows[0]["Holiday_ToDate"]);
