@@ -403,9 +403,9 @@ protected new ASP.global_asax ApplicationInstance
                 Response.Write(strScript);
             }
         }
-        catch (Exception ex)
+        catch (Exception)
         {
-            Response.Write(ex.ToString());
+            Message("Unable to open the report. Please try again.");
         }
     }
     #endregion
