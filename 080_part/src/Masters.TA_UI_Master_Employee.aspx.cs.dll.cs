@@ -444,7 +444,7 @@ public class Masters_TA_UI_Master_Employee : Base.BasePage {
                     return;
                 }
             }
-            objEmployee.delete_Employees(hdnSelectRow.Value, "PermanentDelete", EmployeeID, Convert.ToBoolean(Session["ApplnMode"]));
+            objEmployee.delete_Employees(hdnSelectRow.Value, "TemporaryDelete", EmployeeID, Convert.ToBoolean(Session["ApplnMode"]));
             base.MessageWithRedirect(rm.GetString("Alert_Employeedeletedsuccessfully", ci), "TA_UI_Master_Employee.aspx");
         } else {
             strScript = "";
