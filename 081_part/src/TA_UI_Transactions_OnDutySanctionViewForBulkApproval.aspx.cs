@@ -1087,10 +1087,10 @@ public partial class Transactions_TA_UI_Transactions_OnDutySanctionViewForBulkAp
                 }
             }
 
-            // The CC list keys on the page-level Status field, not the OndutyStatus argument, and
+            // The CC list keys on the OndutyStatus argument, and
             // it is evaluated after the To/CC logic above. CC groups are looked up by the record's
             // level and designation under the "OD" category; blank addresses are skipped.
-            if (Status == "Approved")
+            if (OndutyStatus == "Approved")
             {
                 DataSet dsCCList = new DataSet();
                 DataSet dsRecords = new DataSet();
@@ -1236,10 +1236,8 @@ public partial class Transactions_TA_UI_Transactions_OnDutySanctionViewForBulkAp
                         // earlier records updated.
                         dsRecordsCount = objManualEntryEventData.SelectODEntryById(Convert.ToInt64(gintManualTimeEntryId));
                         dtSanctionView = dsRecordsCount.Tables[0];
-                        // Convert.ToInt16 limits the employee id to -32768..32767. A larger id
-                        // throws OverflowException, which ends the whole loop; records processed
-                        // earlier in this request stay updated.
-                        int Employee_Id = Convert.ToInt16(dsRecordsCount.Tables[0].Rows[0]["Employee_Id"]);
+                        // The employee id is read at full Int32 range.
+                        int Employee_Id = Convert.ToInt32(dsRecordsCount.Tables[0].Rows[0]["Employee_Id"]);
                         int levelID = 0;
                         string Employee_Code_Id = string.Empty;
                         // UpdatedManualTimeEntryStatus reads this session entry and then clears
@@ -1253,9 +1251,9 @@ public partial class Transactions_TA_UI_Transactions_OnDutySanctionViewForBulkAp
                         // is skipped silently: no update, no mail and no alert. Only a positive
                         // value whose Reporting_to differs from the current user stops the loop
                         // with an alert.
-                        if (dsCheckReportingP.Tables[0].Rows[0][0] != DBNull.Value && Convert.ToInt16(dsCheckReportingP.Tables[0].Rows[0][0]) > 0)
+                        if (dsCheckReportingP.Tables[0].Rows[0][0] != DBNull.Value && Convert.ToInt32(dsCheckReportingP.Tables[0].Rows[0][0]) > 0)
                         {
-                            int Reporting_to = Convert.ToInt16(dsCheckReportingP.Tables[0].Rows[0]["Reporting_to"]);
+                            int Reporting_to = Convert.ToInt32(dsCheckReportingP.Tables[0].Rows[0]["Reporting_to"]);
                             // The user must be the direct reporting person for every selected
                             // record. The first mismatch alerts and returns. Records before it in
                             // the selection are already forwarded and mailed, and the success
@@ -1477,10 +1475,8 @@ public partial class Transactions_TA_UI_Transactions_OnDutySanctionViewForBulkAp
 
                         dsRecordsCount = objManualEntryEventData.SelectODEntryById(Convert.ToInt64(gintManualTimeEntryId));
                         dtSanctionView = dsRecordsCount.Tables[0];
-                        // Same Int16 limit as in the forward handler. The value is overwritten at
-                        // full Int32 range a few lines below, but an out-of-range id has already
-                        // thrown here.
-                        int Employee_Id = Convert.ToInt16(dsRecordsCount.Tables[0].Rows[0]["Employee_Id"]);
+                        // The employee id is read at full Int32 range, as in the forward handler.
+                        int Employee_Id = Convert.ToInt32(dsRecordsCount.Tables[0].Rows[0]["Employee_Id"]);
                         int levelID = 0;
                         // Must be set per record before UpdatedManualTimeEntryStatus, which reads
                         // it from session and then nulls it.
@@ -1499,9 +1495,9 @@ public partial class Transactions_TA_UI_Transactions_OnDutySanctionViewForBulkAp
                         dsCheckReportingP = objPermissionEventData.CheckODApprovalPerson(Employee_Id);
                         // A null or non-positive result skips this record silently, the same as in
                         // the forward handler.
-                        if (dsCheckReportingP.Tables[0].Rows[0][0] != DBNull.Value && Convert.ToInt16(dsCheckReportingP.Tables[0].Rows[0][0]) > 0)
+                        if (dsCheckReportingP.Tables[0].Rows[0][0] != DBNull.Value && Convert.ToInt32(dsCheckReportingP.Tables[0].Rows[0][0]) > 0)
                         {
-                            int Leave_Sanc_Authority = Convert.ToInt16(dsCheckReportingP.Tables[0].Rows[0]["Leave_Sanc_Authority"]);
+                            int Leave_Sanc_Authority = Convert.ToInt32(dsCheckReportingP.Tables[0].Rows[0]["Leave_Sanc_Authority"]);
                             // Only the employee's sanctioning authority may approve. On the first
                             // mismatch the handler returns. It shows "not approval authority" if
                             // nothing was saved yet, otherwise the "not saved" message, although
