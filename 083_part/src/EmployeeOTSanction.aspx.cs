@@ -79,6 +79,7 @@ public partial class Transactions_PopUp_EmployeeOTSanction : Base.BasePage
                 sText += "</script>";
 
                 Response.Write(sText);
+                return;
             }
             else
             {
