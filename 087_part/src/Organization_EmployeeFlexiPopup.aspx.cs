@@ -38,6 +38,8 @@ public partial class Organization_Settings_Organization_EmployeeFlexiPopup : Sys
             loadcss();
 
             gstrDateFormat = Session["MDateFormat"].ToString();
+            if (IsPostBack)
+                isFlexible = Convert.ToInt32(ViewState["isFlexible"]);
             if (!IsPostBack)
             {
                 Session["SearchBut"] = 0;
@@ -115,9 +117,10 @@ public partial class Organization_Settings_Organization_EmployeeFlexiPopup : Sys
                 if (Request.QueryString["EmpId"] != null && Convert.ToString(Request.QueryString["EmpId"]) != "")
                     empId = Convert.ToString(Request.QueryString["EmpId"]);
                 // This sets the field, not a local. Page fields start fresh on every request, so
-                // on postbacks isFlexible is back to 0 when the rebind methods pass it on.
+                // the value is kept in ViewState for the rebind methods on postbacks.
                 if (Request.QueryString["isFlexible"] != null && Convert.ToString(Request.QueryString["isFlexible"]) != "")
                     isFlexible = Convert.ToInt16(Request.QueryString["isFlexible"]);
+                ViewState["isFlexible"] = isFlexible;
                 if (Request.QueryString["EmpName"] != null && Convert.ToString(Request.QueryString["EmpName"]) != "")
                     empName = Convert.ToString(Request.QueryString["EmpName"]);
                 if (Request.QueryString["EmpCategory"] != null && Convert.ToString(Request.QueryString["EmpCategory"]) != "")
@@ -459,8 +462,6 @@ public partial class Organization_Settings_Organization_EmployeeFlexiPopup : Sys
             {
                 btnNonFlexi.Enabled = true;
                 btnFlexi.Enabled = true;
-                // A new result set is shown from its first page.
-                grd.PageIndex = 0;
             }
             else
             {
@@ -899,6 +900,8 @@ public partial class Organization_Settings_Organization_EmployeeFlexiPopup : Sys
     protected void btnSearch_Click(object sender, EventArgs e)
     {
         Session["SearchBut"] = 1;
+        // A new result set is shown from its first page.
+        grd.PageIndex = 0;
         SearchBindGrid();
     }
 }
