@@ -441,7 +441,10 @@ public class Transactions_TA_UI_Transactions_LeavePermissionAdd : Base.BasePage,
                 Message.From = new System.Net.Mail.MailAddress(System.Configuration.ConfigurationManager.AppSettings.Get("FromId"));
             }           
 
-            Message.CC.Add(new System.Net.Mail.MailAddress(ViewState["vsEmployeeEamilId"].ToString()));
+            if (Convert.ToString(ViewState["vsEmployeeEamilId"]) != string.Empty)
+            {
+                Message.CC.Add(new System.Net.Mail.MailAddress(ViewState["vsEmployeeEamilId"].ToString()));
+            }
 
             string strCCTo = txtApprovalCC.Text;
 
@@ -781,7 +784,7 @@ public class Transactions_TA_UI_Transactions_LeavePermissionAdd : Base.BasePage,
         {
             foreach (DataRow maxdr1 in ds_MaxNoOfHours.Tables[0].Rows)
             {
-                if (maxdr1["Permission_MaxHrs_Month"] != null)
+                if (maxdr1["Permission_MaxHrs_Month"] != System.DBNull.Value)
                 {
 
                     MaxPermitHours = Convert.ToString(maxdr1["Permission_MaxHrs_Month"]);
@@ -952,6 +955,7 @@ public class Transactions_TA_UI_Transactions_LeavePermissionAdd : Base.BasePage,
               
                 dNoOfRemainingHours = hdnRemainNoOfHours.Value;                
                 CheckRemainingHours(hdnEmployeeId.Value, DateTime.Parse(strApplicationDate));
+                dNoOfRemainingHours = hdnRemainNoOfHours.Value;
                 if (!checkPermissionHrsExist)
                 {
                     lbl_Error.Text = string.Empty;
@@ -1099,7 +1103,7 @@ public class Transactions_TA_UI_Transactions_LeavePermissionAdd : Base.BasePage,
                             String mailTo = string.Empty;
                             string mailCC = string.Empty;
                             string strPermissionStatus1 = string.Empty;
-                            dsPermission = objPermissionEventData.InsertPermissionHours(iEmployeeID, strApplicationDate, iPermissionType_Id, strFromDateTime, strToDateTime, strReason, Convert.ToString(Session["EmpAutoId"]), Convert.ToString(ViewState["YearSettings_Id"]), str, strApprovalCC, Convert.ToString(dNumberOfHoursApplied));
+                            dsPermission = objPermissionEventData.InsertPermissionHours(iEmployeeID, strApplicationDate, iPermissionType_Id, strFromDateTime, strToDateTime, strReason, Convert.ToString(Session["EmpAutoId"]), strYearSettingId, str, strApprovalCC, Convert.ToString(dNumberOfHoursApplied));
                             long lngLevelId = 0;
                             int sanctioningEmpId = 0;
                             int reportingEmpId = 0;
@@ -1322,6 +1326,10 @@ public class Transactions_TA_UI_Transactions_LeavePermissionAdd : Base.BasePage,
 
                         catch
                         {
+                            if (intPermissionId == 0)
+                            {
+                                throw;
+                            }
                             checkEmail = false;
                         }
                         string strMessage2 = string.Empty;
