@@ -31,7 +31,7 @@ public partial class System_Settings_ExportData_FieldName : System.Web.UI.Page
     {
 
         // Without an active language in the session, a script reloads the top window and hides the
-        // modal. The rest of the page still runs for this request.
+        // modal. The response ends there for this request.
         if (Session["Session_ActiveLanguage"] == null)
         {
             string script = "<script language=\"javascript\">";
@@ -39,6 +39,7 @@ public partial class System_Settings_ExportData_FieldName : System.Web.UI.Page
             script += "parent.$('#myModal').modal('hide');";
             script += "</script>";
             Response.Write(script);
+            Response.End();
 
         }
 
