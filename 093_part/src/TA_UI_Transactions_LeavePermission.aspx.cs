@@ -52,28 +52,28 @@ public partial class Transactions_TA_UI_Transactions_LeavePermission : Base.Base
 
         // Alert Message
         key = "";
-        // The localized alert texts are passed to client script functions in one startup script; a
-        // message containing a single quote would break the generated JavaScript.
+        // The localized alert texts are passed to client script functions in one startup script;
+        // each message is encoded as a JavaScript string literal.
         key = key + "<script language='javascript'>";
-        key = key + "MaxLengthh('" + rm.GetString("Alert_MaximumLengthis", ci) + "');";
-        key = key + "SetAlertMessages('" + rm.GetString("Alert_FillDetails", ci) + "','" + rm.GetString("Alert_FillFromToDate", ci)
+        key = key + "MaxLengthh('" + HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_MaximumLengthis", ci)) + "');";
+        key = key + "SetAlertMessages('" + HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_FillDetails", ci)) + "','" + HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_FillFromToDate", ci))
                                          + "');";
-        key = key + "SetAlertCheckDate('" + rm.GetString("Alert_Validmonthdatefourdigit", ci) + "','" +
-                                     rm.GetString("Alert_Validdatemonthfourdigit", ci) + "','" +
-                                     rm.GetString("Alert_Invalidyearentry", ci) + "','" +
-                                     rm.GetString("Alert_Invalidmonthentry", ci) + "','" +
-                                     rm.GetString("Alert_Invaliddateentry", ci) + "','" +
-                                     rm.GetString("Alert_IncorrectdateformatDDMONYYYY", ci) + "','" +
-                                     rm.GetString("Alert_Entertime", ci) + "','" +
-                                     rm.GetString("Alert_Invalidvalueforhours", ci) + "','" +
-                                     rm.GetString("Alert_Invalidvalueforminites", ci) + "','" +
-                                     rm.GetString("Alert_Invalidtimeformat1", ci) + "','" +
-                                     rm.GetString("Alert_PleaseentervalidDateandTime", ci) + "','" +
-                                     rm.GetString("Alert_ValiddatemonthMMDDYYHHMM", ci) + "','" +
-                                     rm.GetString("Alert_ValiddatemonthMMDDYYHHMMTT", ci) + "','" +
-                                     rm.GetString("Alert_PleaseentervalidDateandTime", ci) + "','" +
-                                     rm.GetString("Alert_Invalidvalueforhours", ci) + "','" +
-                                     rm.GetString("Alert_Invalidvalueforminites", ci) + "');";
+        key = key + "SetAlertCheckDate('" + HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_Validmonthdatefourdigit", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_Validdatemonthfourdigit", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_Invalidyearentry", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_Invalidmonthentry", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_Invaliddateentry", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_IncorrectdateformatDDMONYYYY", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_Entertime", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_Invalidvalueforhours", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_Invalidvalueforminites", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_Invalidtimeformat1", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_PleaseentervalidDateandTime", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_ValiddatemonthMMDDYYHHMM", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_ValiddatemonthMMDDYYHHMMTT", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_PleaseentervalidDateandTime", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_Invalidvalueforhours", ci)) + "','" +
+                                     HttpUtility.JavaScriptStringEncode(rm.GetString("Alert_Invalidvalueforminites", ci)) + "');";
         key = key + "</script>";
         Page.RegisterStartupScript("SetAlertMessages", key);
 
