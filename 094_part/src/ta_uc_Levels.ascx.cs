@@ -134,6 +134,6 @@ public class UserControls_TA_uc_Levels : System.Web.UI.UserControl
 
         // totLevels is the row count minus one, so three parent levels give totLevels = 2; with no
         // rows it is -1 and both arrays are empty.
-        Page.RegisterStartupScript("AjaxCalllMethod", "<script>var totLevels =" + (Convert.ToInt16(dsLevels.Tables[0].Rows.Count) - 1) + ";var levelArray=new Array(" + hid + "); var levelNameArray = new Array(" + orgLevels + "); chckLevel1_getOrg(0,0,'" + rm.GetString("Select", ci) + "');</script>");
+        Page.RegisterStartupScript("AjaxCalllMethod", "<script>var totLevels =" + (Convert.ToInt16(dsLevels.Tables[0].Rows.Count) - 1) + ";var levelArray=" + (dsLevels.Tables[0].Rows.Count == 1 ? "[" + hid + "]" : "new Array(" + hid + ")") + "; var levelNameArray = new Array(" + orgLevels + "); chckLevel1_getOrg(0,0,'" + rm.GetString("Select", ci) + "');</script>");
     }
 } 
