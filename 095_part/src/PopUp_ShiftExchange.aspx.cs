@@ -91,7 +91,7 @@ public class Transactions_PopUp_ShiftExchange : Base.BasePage
 
             strXclo = "<script language=\"javascript\">";
             strXclo += "opener.focus();";
-            strXclo += "opener.location.href = opener.location ";
+            strXclo += "opener.location.href = opener.location;";
             strXclo += "self.close();";
             strXclo += "</script>";
             Response.Write(strXclo);
