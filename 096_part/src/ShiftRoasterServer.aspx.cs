@@ -33,6 +33,10 @@ public partial class Masters_ShiftRoasterServer : Base.BasePage
     {
         DataSet dsnew = new DataSet();
         dsnew = (DataSet)Session["RoasterDetails"];
+        if (dsnew == null || dsnew.Tables.Count == 0)
+        {
+            return;
+        }
 
         // Column name is built from the number, e.g. ddlno 3 gives "Pattern3"; that column must
         // exist in the session table.
