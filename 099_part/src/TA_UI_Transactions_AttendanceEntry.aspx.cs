@@ -228,8 +228,9 @@ public partial class Transactions_TA_UI_Transactions_AttendanceEntry : Base.Base
 
     /// <summary>
     /// Saves an edited row only when present days, the OD, EL, CL, SL and LOP labels and other days
-    /// add up to exactly 31. For example 20 + 1 + 2 + 1 + 1 + 2 + 4 = 31 is saved, while a total of
-    /// 30 is rejected. Any conversion or lookup exception is swallowed, so the row simply stays as
+    /// add up to exactly the number of days in the selected month. For example in a 31-day month
+    /// 20 + 1 + 2 + 1 + 1 + 2 + 4 = 31 is saved, while a total of 30 is rejected. Any conversion or
+    /// lookup exception is swallowed, so the row simply stays as
     /// it was.
     /// </summary>
     protected void grv_AttendenceEntry_RowUpdating(object sender, GridViewUpdateEventArgs e)
@@ -237,9 +238,8 @@ public partial class Transactions_TA_UI_Transactions_AttendanceEntry : Base.Base
         DataSet ds = new DataSet();
         try
         {
-            // The target is fixed at 31 whatever month is selected, so a 30-day month must still
-            // be entered as 31 days in total.
-            Decimal TotalDays = 31;
+            // The target is the number of days in the selected month and year.
+            Decimal TotalDays = DateTime.DaysInMonth(Convert.ToInt32(ddlYear.SelectedValue), Convert.ToInt32(ddlMonth.SelectedValue));
             string uid = grv_AttendenceEntry.DataKeys[e.RowIndex].Value.ToString();
             TextBox txtPresentDays = (TextBox)grv_AttendenceEntry.Rows[e.RowIndex].FindControl("txtPresentDays");
             Label lbl_OD = (Label)grv_AttendenceEntry.Rows[e.RowIndex].FindControl("lblOD");
