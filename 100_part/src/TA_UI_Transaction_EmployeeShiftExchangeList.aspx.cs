@@ -74,10 +74,19 @@ public partial class Transactions_TA_UI_Transaction_ShiftExchangeList : Base.Bas
         strTChk += "</script>";
         Page.RegisterStartupScript("SetAlertMessages", strTChk);
 
-        // Runs on every request, postbacks included, so the grid is rebound to the full
-        // active-year list before any Search or Clear handler runs; those handlers then rebind
-        // over it.
-        ShiftExchangeEmployeeDetails();
+        // On a postback after a search the grid is rebound to the stored search result, otherwise
+        // to the full active-year list, before any Search or Clear handler runs; those handlers
+        // then rebind over it.
+        if (Page.IsPostBack && Session["ShiftExchangeSearch"] != null)
+        {
+            grvShiftExchange.DataSource = (DataSet)Session["ShiftExchangeSearch"];
+            grvShiftExchange.DataBind();
+        }
+        else
+        {
+            Session["ShiftExchangeSearch"] = null;
+            ShiftExchangeEmployeeDetails();
+        }
 
 
     }
@@ -252,7 +261,9 @@ public partial class Transactions_TA_UI_Transaction_ShiftExchangeList : Base.Bas
         {
             lbl_Error.Text = string.Empty;
             grvShiftExchange.PageIndex = 0;
-            grvShiftExchange.DataSource = obj.SelectShiftExchangeDetails(Convert.ToInt32(Session["EmpAutoID"]), "S", FromDate, ToDate, Convert.ToString(Session["UserGroupName"]), Session["GradeLevel"].ToString(), Session["LevelRights"].ToString(), Convert.ToInt32(Session["parentLevelId"]));
+            DataSet dsSearch = obj.SelectShiftExchangeDetails(Convert.ToInt32(Session["EmpAutoID"]), "S", FromDate, ToDate, Convert.ToString(Session["UserGroupName"]), Session["GradeLevel"].ToString(), Session["LevelRights"].ToString(), Convert.ToInt32(Session["parentLevelId"]));
+            Session["ShiftExchangeSearch"] = dsSearch;
+            grvShiftExchange.DataSource = dsSearch;
             grvShiftExchange.DataBind();
         }
     }
@@ -275,6 +286,7 @@ public partial class Transactions_TA_UI_Transaction_ShiftExchangeList : Base.Bas
     }
     protected void btn_Clear_Click(object sender, EventArgs e)
     {
+        Session["ShiftExchangeSearch"] = null;
         grid_RestoreDefault();
         lbl_Error.Text = string.Empty;
     }
