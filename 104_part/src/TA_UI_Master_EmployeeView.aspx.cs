@@ -329,7 +329,7 @@ public partial class Masters_TA_UI_Master_EmployeeView : Base.BasePage
                 try
                 {
                     DirectoryInfo di = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + "Masters");
-                    FileInfo[] fi = di.GetFiles("*.bmp");
+                    FileInfo[] fi = di.GetFiles("Employee_Photo_" + intEmpid + ".bmp");
                     foreach (FileInfo files in fi)
                     {
                         string path = AppDomain.CurrentDomain.BaseDirectory + "Masters\\";
