@@ -201,7 +201,7 @@ public class Masters_SMS_TemplateList : Base.BasePage, System.Web.SessionState.I
 
         // The status text is compared with the literal "Disabled", so it must match the value
         // bound to lblStatus exactly.
-        if (Convert.ToString(lblStatus.Text) == "Disabled")
+        if (lblStatus != null && Convert.ToString(lblStatus.Text) == "Disabled")
         {
             lblStatus.ForeColor = Color.Red;
 
