@@ -64,9 +64,8 @@ public partial class Transactions_PopUp_ShiftAllocation : System.Web.UI.Page
         }
         else
         {
-            // Convert.ToInt16 limits the login employee id to the Int16 range; a larger value
-            // throws OverflowException.
-            loginEmployeeId = Convert.ToInt16(Session["EmpAutoID"]);
+            // Convert.ToInt32 reads the login employee id across the full int range.
+            loginEmployeeId = Convert.ToInt32(Session["EmpAutoID"]);
             string culture = Convert.ToString(Session["Session_ActiveLanguage"]);
             rm = new ResourceManager(culture, Assembly.Load("App_GlobalResources"));
 
