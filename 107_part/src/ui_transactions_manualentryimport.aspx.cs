@@ -697,6 +697,7 @@ public partial class Transactions_TA_UI_Transactions_ManualEntryImport : Base.Ba
 
 
                 string strEmployeeId = string.Empty;
+                strIsINPunchPresent = "N";
                 // Validation for in date time
                 strEmployeeId = txt_EmployeeId.Text;
 
@@ -1077,6 +1078,17 @@ public partial class Transactions_TA_UI_Transactions_ManualEntryImport : Base.Ba
                 int intEmployeeId = Convert.ToInt32(dsEmployeeId.Tables[0].Rows[0]["Employee_Id"]);
 
 
+
+                if (manualEntryExists == 1 && approvalSettingsPageExists == 1)
+                {
+                    DataSet dsApprovalCheck = objShift.SelectApprovalSettings(base.GetCompanyId(intEmployeeId));
+                    if (dsApprovalCheck != null && dsApprovalCheck.Tables.Count > 0 && dsApprovalCheck.Tables[0].Rows.Count == 0)
+                    {
+                        strMsg = rm.GetString("Msg_ApprovalSettings", ci) + " for Si.No - " + RowNumber;
+                        ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('" + strMsg + "');", true);
+                        return 0;
+                    }
+                }
 
                 string strEmployeeDateOfJoining = string.Empty;
 
