@@ -201,6 +201,7 @@ public class Reports_TA_UI_Report_EmployeeSchedule : Base.BasePage, System.Web.S
                 DS55 = rptEmp.SelectEmpSchedule(sFromdate1, sTodate1, "", levelSelectfield, myname, Convert.ToInt16(Session["parentLevelId"]));
 
                 Int16 levelId = Convert.ToInt16(Session["parentLevelId"]);
+                Int16 selectedLevelId = levelId;
                 Session["parentLevelId"] = null;
                 if (levelId == 0)
                 {
@@ -217,7 +218,7 @@ public class Reports_TA_UI_Report_EmployeeSchedule : Base.BasePage, System.Web.S
                 }
                 DataSet rptDataSet = new DataSet();
                 DataTable dt1 = new DataTable();
-                if (Convert.ToInt16(Session["parentLevelId"]) != 0)
+                if (selectedLevelId != 0)
                 {
                     dt1 = rptEmp.getHeader(parentLevelId);
                     Session["reportHeader"] = dt1;
@@ -262,7 +263,7 @@ public class Reports_TA_UI_Report_EmployeeSchedule : Base.BasePage, System.Web.S
         }
         catch (System.Exception o)
         {
-            Response.Write(o);
+            System.Diagnostics.Trace.TraceError(o.ToString());
         }
     }
 
