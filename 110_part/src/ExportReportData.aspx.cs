@@ -382,7 +382,7 @@ public partial class ExportReportData : System.Web.UI.Page
 
                 rowIndex = rowIndex + 1;
                 // Any exception in the rows or the legend is written into the response as text.
-                // Execution then carries on to stream whatever the workbook holds so far.
+                // The request then ends there, without streaming the workbook.
                 try
                 {
                     k = 0;
@@ -860,6 +860,7 @@ public partial class ExportReportData : System.Web.UI.Page
                 catch (Exception ex)
                 {
                     Response.Write(ex);
+                    Response.End();
                 }
                 break;
             // Late Entry: employees are keyed by CardNo. Each group ends with a "Sub Total" row
@@ -2586,9 +2587,8 @@ public partial class ExportReportData : System.Web.UI.Page
 
             Response.Clear();
 
-            // GetBuffer returns the stream's underlying array, whose length can exceed the bytes
-            // written.
-            Response.BinaryWrite(memoryStream.GetBuffer());
+            // ToArray copies only the bytes written, not the stream's whole underlying array.
+            Response.BinaryWrite(memoryStream.ToArray());
             // Ends the request here so no page markup is appended to the file. In ASP.NET this
             // raises ThreadAbortException, so nothing after it runs.
             Response.End();
