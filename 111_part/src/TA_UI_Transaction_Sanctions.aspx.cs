@@ -689,6 +689,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
 
             }
 
+            string strStatusValue = Status;
             if (Status == "Approved")
                 Status = rm.GetString("btn_Approved", ci);
             else if (Status == "Forwarded")
@@ -726,9 +727,9 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
             msg.Body = msg.Body.Replace("<<Remarks>>", "Ok");
 
 
-            if (Status == "Forwarded" || Status == "Pending")
+            if (strStatusValue == "Forwarded" || strStatusValue == "Pending")
             {
-                msg.Body = msg.Body.Replace("<<LinkData>>", Convert.ToString(Session["HostServerURL"]) + "?Permission_Id=" + Convert.ToString(Permission_Id) + "&LevelId=" + Session["LevelId"] + "&Status=" + Status + "&ApprovalType=Permission");
+                msg.Body = msg.Body.Replace("<<LinkData>>", Convert.ToString(Session["HostServerURL"]) + "?Permission_Id=" + Convert.ToString(Permission_Id) + "&LevelId=" + Session["LevelId"] + "&Status=" + strStatusValue + "&ApprovalType=Permission");
             }
             else
             {
@@ -1926,7 +1927,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
                     strMessage += "</script>";
                     ScriptManager.RegisterStartupScript(this, GetType(), "Alert", strMessage, false);
                 }
-                else
+                else if (!checkEmail && !blnCheckSMS)
                 {
                     strMessage = string.Empty;
                     strMessage += "<script language='javascript'>";
@@ -2241,7 +2242,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
                 }
 
             }
-            if (NotSendedEmployeeCodeId != null)
+            if (NotSendedEmployeeCodeId != "")
             {
                 hdnSelectRow.Value = "";
                 strMessage = string.Empty;
