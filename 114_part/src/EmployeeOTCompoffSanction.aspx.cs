@@ -331,9 +331,9 @@ public partial class Transactions_PopUp_EmployeeOTCompOffSanction : Base.BasePag
         Label lblOTHoures = (Label)grv_EmployeeOverTimeDetails.Rows[e.NewEditIndex].FindControl("lblHoursOT");
         Label lblStatus = (Label)grv_EmployeeOverTimeDetails.Rows[e.NewEditIndex].FindControl("lblOTStatus");
 
-        // This compares the raw status text before RowDataBound localises it. Approved rows are
+        // This compares the status text as RowDataBound has localised it. Approved rows are
         // refused with an alert and the grid leaves edit mode.
-        if (lblStatus.Text != "Approved")
+        if (lblStatus.Text != "Approved" && lblStatus.Text != rm.GetString("btn_Approved", ci))
         {
             // When both actual and modified hours read "00:00", the textbox is disabled and
             // greyed, so a zero entry cannot be edited.
