@@ -273,7 +273,7 @@ public class Transactions_TA_UI_Transactions_PermissionBulkSanction_Angler : Bas
             EndMonth = Convert.ToString(dsYearSetting.Tables[0].Rows[0]["EndMonth"]);
             EndYear = Convert.ToString(dsYearSetting.Tables[0].Rows[0]["EndYear"]);
             vmonthValue = MonthValue(EndMonth);
-            endDate = vmonthValue.ToString() + "/31/" + EndYear;
+            endDate = vmonthValue.ToString() + "/" + DateTime.DaysInMonth(Convert.ToInt32(EndYear), vmonthValue).ToString() + "/" + EndYear;
             //**end
             if (Convert.ToString(Session["isDashBoard"]) != "Yes")
             {
@@ -532,7 +532,7 @@ public class Transactions_TA_UI_Transactions_PermissionBulkSanction_Angler : Bas
     {
         if (Convert.ToString(Session["UserGroupName"]) == "SuperAdmin" || Convert.ToString(Session["HasSpecialRights"]) == "True")
         {
-            dtPermissionSanctionView = objPermissionEventData.GetPermissionSanctionDetailsForSuperAdmin(LevelId, Status, Convert.ToDateTime(From_Date), Convert.ToDateTime(To_Date), strSwipeCardNo, strEmployeeName, strEmployeeCodeId, Convert.ToString(Session["UserGroupName"]), (int)Convert.ToInt16(Session["parentLevelId"]));
+            dtPermissionSanctionView = objPermissionEventData.GetPermissionSanctionDetailsForSuperAdmin(LevelId, Status, Convert.ToDateTime(From_Date, CultureInfo.InvariantCulture), Convert.ToDateTime(To_Date, CultureInfo.InvariantCulture), strSwipeCardNo, strEmployeeName, strEmployeeCodeId, Convert.ToString(Session["UserGroupName"]), (int)Convert.ToInt16(Session["parentLevelId"]));
             this.gdPermissionSanctionView.DataSource = dtPermissionSanctionView;
             ViewState["DataPermissionSanction"] = dtPermissionSanctionView;
             Session["TotalPermissionID"] = dtPermissionSanctionView.Rows.Count;
@@ -541,7 +541,7 @@ public class Transactions_TA_UI_Transactions_PermissionBulkSanction_Angler : Bas
         else
         {
           
-            dtPermissionSanctionView = objPermissionEventData.GetPermissionSanctionDetails((int)Convert.ToInt32(Session["EmpAutoId"]), LevelId, Status, Convert.ToDateTime(From_Date), Convert.ToDateTime(To_Date), strSwipeCardNo, strEmployeeName, strEmployeeCodeId, Convert.ToString(Session["UserGroupName"]), Convert.ToInt32(Session["parentLevelId"]));
+            dtPermissionSanctionView = objPermissionEventData.GetPermissionSanctionDetails((int)Convert.ToInt32(Session["EmpAutoId"]), LevelId, Status, Convert.ToDateTime(From_Date, CultureInfo.InvariantCulture), Convert.ToDateTime(To_Date, CultureInfo.InvariantCulture), strSwipeCardNo, strEmployeeName, strEmployeeCodeId, Convert.ToString(Session["UserGroupName"]), Convert.ToInt32(Session["parentLevelId"]));
             this.gdPermissionSanctionView.DataSource = dtPermissionSanctionView;
             ViewState["DataPermissionSanction"] = dtPermissionSanctionView;
             Session["TotalPermissionID"] = dtPermissionSanctionView.Rows.Count;
@@ -1400,6 +1400,7 @@ public class Transactions_TA_UI_Transactions_PermissionBulkSanction_Angler : Bas
 
                                 #region "Mail to Sanction Authority"
 
+                                checkEmail = true;
                                 ds = objPermissionEventData.SelectMailIdOfSanctionAuthority(Employee_Id);
                                 if (ds.Tables[0].Rows.Count > 0)
                                 {
@@ -1426,6 +1427,7 @@ public class Transactions_TA_UI_Transactions_PermissionBulkSanction_Angler : Bas
                                 }
                                 #endregion
                                 #region "Mail id of reporting to"
+                                strEmailIdReportingTo = null;
                                 dsEmailId = objPermissionEventData.SelectMailIdOfReportingTo(Employee_Id);
                                 if (dsEmailId.Tables[0].Rows.Count > 0)
                                 {
@@ -1699,6 +1701,7 @@ public class Transactions_TA_UI_Transactions_PermissionBulkSanction_Angler : Bas
 
                                     #region "Mail to Sanction Authority"
 
+                                    checkEmail = true;
                                     ds = objPermissionEventData.SelectMailIdOfSanctionAuthority(Employee_Id);
                                     if (ds.Tables[0].Rows.Count > 0)
                                     {
@@ -1725,6 +1728,7 @@ public class Transactions_TA_UI_Transactions_PermissionBulkSanction_Angler : Bas
                                     }
                                     #endregion
                                     #region "Mail id of reporting to"
+                                    strEmailIdReportingTo = null;
                                     dsEmailId = objPermissionEventData.SelectMailIdOfReportingTo(Employee_Id);
                                     if (dsEmailId.Tables[0].Rows.Count > 0)
                                     {
