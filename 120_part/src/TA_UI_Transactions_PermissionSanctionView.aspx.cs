@@ -108,7 +108,8 @@ public partial class Transactions_TA_UI_Transactions_PermissionSanctionView : Ba
         // SuperAdmin. It needs both LevelId and Status in the query string.
         if (Convert.ToString(Request.QueryString["isNotification"]) != null)
         {
-            Session["LevelId"] = rptcommon.getNodes(Convert.ToInt16(Request.QueryString["LevelId"]), Convert.ToString(this.Session["LevelRights"]));
+            LevelId = rptcommon.getNodes(Convert.ToInt16(Request.QueryString["LevelId"]), Convert.ToString(this.Session["LevelRights"]));
+            Session["LevelId"] = LevelId;
             Status = Request.QueryString["Status"].ToString();
             Session["PermissionSanctionStatus"] = Status;
         }
@@ -238,10 +239,11 @@ public partial class Transactions_TA_UI_Transactions_PermissionSanctionView : Ba
         EndMonth = dsYearSetting.Tables[0].Rows[0]["EndMonth"].ToString();
         EndYear = dsYearSetting.Tables[0].Rows[0]["EndYear"].ToString();
         vmonthValue = MonthValue(EndMonth);
-        // The end day is always 31, whatever the month, e.g. EndMonth "March" and EndYear "2024"
-        // give "3/31/2024". For a month with fewer days, such as "June", this gives a date string
-        // for a day that month does not have.
-        endDate = vmonthValue.ToString() + "/31/" + EndYear;
+        // The end day is the last day of the month, e.g. EndMonth "March" and EndYear "2024"
+        // give "3/31/2024", and "June" gives day 30. An unrecognised month or year keeps day 31.
+        int endYearValue;
+        int endDay = (vmonthValue >= 1 && vmonthValue <= 12 && int.TryParse(EndYear, out endYearValue) && endYearValue >= 1 && endYearValue <= 9999) ? DateTime.DaysInMonth(endYearValue, vmonthValue) : 31;
+        endDate = vmonthValue.ToString() + "/" + endDay.ToString() + "/" + EndYear;
 
         // A level of "0" means no level filter, except when the page was opened from the
         // dashboard, where "0" is passed on as it stands.
