@@ -1402,6 +1402,9 @@ public partial class Transactions_TA_UI_Transactions_OnDutyAdd : Base.BasePage, 
     public bool Validation(string EmployeeId, string Type, int EmployeeAutoId)
     {
         daysCount = 0;
+        string strDOJValidationBefore = gstrDOJValidation;
+        string strShiftValidationBefore = gstrShiftValidation;
+        string strEmployeeIdsBefore = gstrEmployeeIds;
         DataSet dsEntrance = new DataSet();
         int intInReader = 0;
         int intOutReader = 0;
@@ -2263,15 +2266,15 @@ public partial class Transactions_TA_UI_Transactions_OnDutyAdd : Base.BasePage, 
         }
         string strErrorMsg = string.Empty;
 
-        if (gstrDOJValidation != string.Empty)
+        if (gstrDOJValidation != strDOJValidationBefore)
         {
             strErrorMsg = rm.GetString("Msg_MannualODDateOFJoining");
         }
-        else if (gstrShiftValidation != string.Empty)
+        else if (gstrShiftValidation != strShiftValidationBefore)
         {
             strErrorMsg = rm.GetString("Manual_ShiftNotAllocated");
         }
-        else if (gstrEmployeeIds != string.Empty)
+        else if (gstrEmployeeIds != strEmployeeIdsBefore)
         {
             strErrorMsg = rm.GetString("Manual_AlreadyExists") + " " + gstrEmployeeIds;
         }
@@ -2687,7 +2690,7 @@ public partial class Transactions_TA_UI_Transactions_OnDutyAdd : Base.BasePage, 
 
             if (rbSingleDayYes.Checked == true) // Single Day.
             {
-                if (txt_ShiftDate.Text == "" && txt_ShiftIn.Text == "" && txt_ShiftOut.Text == "" && txt_Reason.Text == "")
+                if (txt_ShiftDate.Text == "")
                 {
                     System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "Alert", "alert('Enter ShiftDate, InTime, OutTime and Reason')", true);
                     String csname = "a";
@@ -3372,7 +3375,14 @@ public partial class Transactions_TA_UI_Transactions_OnDutyAdd : Base.BasePage, 
                 strFrom = Convert.ToString(System.Configuration.ConfigurationManager.AppSettings.Get("FromId"));
             }
 
-            myMail.To.Add(new System.Net.Mail.MailAddress(ToMailId));
+            if (ToMailId != string.Empty)
+            {
+                myMail.To.Add(new System.Net.Mail.MailAddress(ToMailId));
+            }
+            else if (SanctionMailId != string.Empty)
+            {
+                myMail.To.Add(new System.Net.Mail.MailAddress(SanctionMailId));
+            }
             if (ToMailId != SanctionMailId)
             {
                 strEmailStatusText = rm.GetString("btn_Pending", ci);
