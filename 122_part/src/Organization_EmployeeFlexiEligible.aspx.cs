@@ -227,6 +227,10 @@ public partial class Organization_Settings_Organization_EmployeeFlexiEligible : 
     protected void btn_View_Click(object sender, EventArgs e)
     {
 
+        if (!Page.IsValid)
+        {
+            return;
+        }
         bool blnCompany = true;
         int isFlexible = 0;
         // A missing or zero parentLevelId both mean no company has been chosen, and the page only
