@@ -444,6 +444,7 @@ public class Organization_Settings_Organization_News : Base.BasePage, System.Web
         }
         catch
         {
+            e.IsValid = false;
         }
     }
     /// <summary>
