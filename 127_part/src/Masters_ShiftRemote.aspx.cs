@@ -275,6 +275,10 @@ public partial class Masters_ShiftRemote : Base.BasePage
     {
         int TotalMinBrkTime = 0;
         string EndTimeBrkIn=string.Empty, EndTimeBrkOut=string.Empty;
+        if (FHStart == null || FHEnd == null)
+        {
+            return;
+        }
         DateTime sFH = Convert.ToDateTime(FHStart);
         // FindEndTimeDate moves an AM end that follows a PM start onto the next day, so an
         // overnight half or break compares as later than its start.
@@ -370,6 +374,10 @@ public partial class Masters_ShiftRemote : Base.BasePage
     {
         int TotalMinBrkTime = 0;
         string EndTimeBrkIn = string.Empty, EndTimeBrkOut = string.Empty;
+        if (SHStart == null || SHEnd == null)
+        {
+            return;
+        }
         DateTime sFH = Convert.ToDateTime(SHStart);
         EndTimeBrkIn = FindEndTimeDate(SHStart, SHEnd);
         // Despite its name, FHst here holds the second half's end, adjusted for midnight.
