@@ -256,7 +256,7 @@ public class Transactions_TA_UI_Transaction_ShiftExchange: Base.BasePage
                 }
                 else
                 {
-                    if (Convert.ToInt32(drshift["ShiftId"]) != 0)
+                    if (Convert.ToInt32(drshift["ShiftId"]) != 0 && Convert.ToDateTime(drshift["ShiftDate"]).ToShortDateString() == Convert.ToDateTime(drNext["ShiftDate"]).ToShortDateString())
                     {
                         drNext["ShiftId"] = drshift["ShiftId"];
                     }
