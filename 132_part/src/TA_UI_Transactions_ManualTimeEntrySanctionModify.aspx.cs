@@ -215,8 +215,8 @@ public partial class Transactions_TA_UI_Transactions_ManualTimeEntrySanctionModi
 
             int iRowAffected = 0;
 
-            //Perform only in case of Approved from Hr application Side
-            if (gstrStatus == "Approved" && strStatus != "Approved")
+            //Skip only when an already approved entry is approved again
+            if (!(gstrStatus == "Approved" && strStatus == "Approved"))
             {
                 iRowAffected = objManualEntryEventData.UpdateManualTimeEntrySanction(gintManualTimeEntry_Id, strStatus, txtRemarks.Text, Convert.ToInt32(Session["EmpAutoId"]));
                 if (iRowAffected > 0)
