@@ -176,6 +176,7 @@ public class Master_TA_UI_MasterTransportationRouteView : Base.BasePage, System.
        catch (Exception ex)
         {
             Response.Write(ex.Message.ToString());
+            return;
         }
         MessageWithRedirect(rm.GetString("Alert_Routedeletedsuccessfully", ci), "TA_UI_MasterTransportationRouteList.aspx");
     }
@@ -311,6 +312,7 @@ public class Master_TA_UI_MasterTransportationRouteView : Base.BasePage, System.
         catch (Exception ex)
         {
             Response.Write(ex.Message.ToString());
+            return;
         }
 
         MessageWithRedirect(rm.GetString("Alert_Routedeletedsuccessfully", ci), "TA_UI_MasterTransportationRouteList.aspx");
