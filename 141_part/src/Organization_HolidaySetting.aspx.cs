@@ -294,8 +294,9 @@ public partial class Organization_Settings_Organization_HolidaySetting : Base.Ba
                 Page.ClientScript.RegisterStartupScript(this.GetType(), "alertBox", ConSuccessAlert, true);
                 
             }
-            catch
+            catch (Exception ex)
             {
+                lblError.Text = ex.Message;
             }
         }
     }
