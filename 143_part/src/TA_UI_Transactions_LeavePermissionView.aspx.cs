@@ -666,7 +666,10 @@ public partial class Transactions_TA_UI_Transactions_LeavePermissionView : Syste
                 mailMessage.From = new MailAddress(System.Configuration.ConfigurationManager.AppSettings.Get("FromId"));
             }
 
-            mailMessage.CC.Add(new MailAddress(this.ViewState["vsEmployeeEamilId"].ToString()));
+            if (this.ViewState["vsEmployeeEamilId"].ToString() != string.Empty)
+            {
+                mailMessage.CC.Add(new MailAddress(this.ViewState["vsEmployeeEamilId"].ToString()));
+            }
 
             DataSet ds_MailsAdd = new DataSet();
             bool blnCheck = false;
