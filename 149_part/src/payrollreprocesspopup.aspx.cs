@@ -54,6 +54,7 @@ public partial class Transactions_PayrollReprocessPopup : Base.BasePage
             strScript += "self.close();";
             strScript += "</script>";
             Response.Write(strScript);
+            Response.End();
         }
         else
         {
@@ -1432,6 +1433,10 @@ public partial class Transactions_PayrollReprocessPopup : Base.BasePage
         if (!((CheckBox)sender).Checked)
         {
             headerCheckbox.Checked = false;
+            string strUncheckedId = ((Label)((GridViewRow)((CheckBox)sender).NamingContainer).FindControl("lbl_EmpId")).Text;
+            List<string> lstIds = new List<string>(Session["EmployeeIds"].ToString().Split(','));
+            lstIds.RemoveAll(delegate(string s) { return s == strUncheckedId; });
+            Session["EmployeeIds"] = string.Join(",", lstIds.ToArray());
         }
         else
         {
@@ -1555,7 +1560,14 @@ public partial class Transactions_PayrollReprocessPopup : Base.BasePage
                                 {
                                     strEmpId = strEmpId + "," + NewValue;
                                 }
-                                Session["EmployeeIds"] = strEmpId;
+                                if (Session["EmployeeIds"].ToString() == "")
+                                {
+                                    Session["EmployeeIds"] = NewValue;
+                                }
+                                else if (Array.IndexOf(Session["EmployeeIds"].ToString().Split(','), NewValue) == -1)
+                                {
+                                    Session["EmployeeIds"] = Session["EmployeeIds"] + "," + NewValue;
+                                }
                             }
                         }
                     }
@@ -1588,9 +1600,9 @@ public partial class Transactions_PayrollReprocessPopup : Base.BasePage
                             }
                             else
                             {
-                                if (employeeId != "")
+                                if (Array.IndexOf(Session["EmployeeIds"].ToString().Split(','), NewValue) == -1)
                                 {
-                                    Session["EmployeeIds"] = Session["EmployeeIds"] + "," + strEmpId;
+                                    Session["EmployeeIds"] = Session["EmployeeIds"] + "," + NewValue;
                                 }
                             }
                         }
