@@ -357,7 +357,10 @@ public partial class Masters_TA_UI_Master_ShiftRoasterModify : Base.BasePage
                 ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('" + rm.GetString("Alert_Shiftrosteralreadyexists", ci) + "');", true);
             }
         }
-        catch { }
+        catch (Exception ex)
+        {
+            ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');", true);
+        }
     }
 
 
