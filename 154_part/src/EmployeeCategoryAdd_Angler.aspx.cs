@@ -127,11 +127,16 @@ public class Masters_TA_UI_Master_EmployeeCategoryAdd_Angler : Base.BasePage
         string minWorkHrsPerDay = Convert.ToString(txt_WeekdayWorkHrs.Text.Trim());
         string[] words;
         // A colon is swapped for a dot, not converted to minutes, so "7:30" becomes 7.30, not 7.5.
-        // Parsing follows the current thread culture, and empty or non-numeric text throws here.
-        decimal minWorkHrsPerWeek = Convert.ToDecimal(minWorkHrs.Replace(':', '.'));
-        decimal minimumWorkHrsPerDay = Convert.ToDecimal(minWorkHrsPerDay.Replace(':', '.'));
-        decimal minArmisWorkHrsPerWeek = Convert.ToDecimal(txt_ArmisHrs.Text.Trim());
-        decimal minSaturdayWorkHrsPerDay = Convert.ToDecimal(txt_SatWorkHrs.Text.Trim());
+        // Parsing follows the current thread culture, and empty or non-numeric text shows an alert.
+        decimal minWorkHrsPerWeek, minimumWorkHrsPerDay, minArmisWorkHrsPerWeek, minSaturdayWorkHrsPerDay;
+        if (!decimal.TryParse(minWorkHrs.Replace(':', '.'), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out minWorkHrsPerWeek)
+            || !decimal.TryParse(minWorkHrsPerDay.Replace(':', '.'), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out minimumWorkHrsPerDay)
+            || !decimal.TryParse(txt_ArmisHrs.Text.Trim(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out minArmisWorkHrsPerWeek)
+            || !decimal.TryParse(txt_SatWorkHrs.Text.Trim(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out minSaturdayWorkHrsPerDay))
+        {
+            ScriptManager.RegisterStartupScript(this, this.GetType(), "Alert", "alert('Please enter valid numeric Work Hrs');", true);
+            return;
+        }
         string strSetAlert;
         // Weekly hours must be greater than 0 and at most 168, the number of hours in a week.
         if (minWorkHrsPerWeek <= 0)
