@@ -89,10 +89,15 @@ public partial class Organization_Settings_LoginList : Base.BasePage
                 // The filter is built by string concatenation, so single quotes are doubled to
                 // keep the user id a literal inside the RowFilter expression.
                 dtLoginList.DefaultView.RowFilter = "UserId ='" + userid.Replace("'", "''") + "'";
-                // Rows[0] assumes the selected id is present in the list rebuilt by Page_Load on
-                // this postback; an id that has since left the cache leaves the view empty and
-                // this line throws.
-                concurrentUserId = dtLoginList.DefaultView.ToTable().Rows[0]["ConcurrentUserId"].ToString();
+                // Rows[0] is read only when the selected id is present in the list rebuilt by
+                // Page_Load on this postback; an id that has since left the cache leaves the view
+                // empty and is skipped.
+                DataTable dtSelected = dtLoginList.DefaultView.ToTable();
+                if (dtSelected.Rows.Count == 0)
+                {
+                    continue;
+                }
+                concurrentUserId = dtSelected.Rows[0]["ConcurrentUserId"].ToString();
 
                 string cache = Convert.ToString(Cache[concurrentUserId.ToUpper()]);
                 if (cache != null && cache != string.Empty)
