@@ -169,7 +169,7 @@ public partial class TA_UI_Transactions_GroupLeavePolicy : Base.BasePage
     {
 
 
-        String strScript = " objHiddenField = document.getElementById('" + PolicyExistsEmployees.ClientID + "'); objSubmit = document.getElementById('" + btn_Save.ClientID + "'); if(confirm('" + rm.GetString("GroupLeavePolicyExists", ci) + " " + AllocatedEmployees + ",Do You want to replace?') == true){ objHiddenField.value = 'true'; objSubmit.click();}else { objHiddenField.value = 'cancel'; objSubmit.click();}";
+        String strScript = " objHiddenField = document.getElementById('" + PolicyExistsEmployees.ClientID + "'); objSubmit = document.getElementById('" + btn_Save.ClientID + "'); if(confirm('" + rm.GetString("GroupLeavePolicyExists", ci) + " " + HttpUtility.JavaScriptStringEncode(AllocatedEmployees) + ",Do You want to replace?') == true){ objHiddenField.value = 'true'; objSubmit.click();}else { objHiddenField.value = 'cancel'; objSubmit.click();}";
 
         ScriptManager.RegisterStartupScript(this, this.GetType(), "confirm1", strScript, true);
 
@@ -668,9 +668,9 @@ public partial class TA_UI_Transactions_GroupLeavePolicy : Base.BasePage
 
 
         }
-        catch (Exception ex)
+        catch (Exception)
         {
-            Message(ex.ToString());
+            throw;
         }
     }
 
@@ -895,9 +895,9 @@ public partial class TA_UI_Transactions_GroupLeavePolicy : Base.BasePage
             // remaining employees are still processed.
             obj.DeleteEmpNameGroupPolicy(Autoid);
         }
-        catch (Exception ex)
+        catch (Exception)
         {
-            Response.Write(ex.ToString());
+            throw;
         }
     }
 
