@@ -253,7 +253,7 @@ public partial class Transactions_TA_UI_Transactions_PermissionSanctionModify_An
                     }
                     else
                     {
-                        Flag_FirstSecond_Level = 3;
+                        Flag_FirstSecond_Level = ((this.Session["UserGroupName"].ToString() != "SuperAdmin") && (this.Session["HasSpecialRights"].ToString() == "False")) ? 0 : 3;
                     }
                 }
                 else
@@ -530,6 +530,11 @@ public partial class Transactions_TA_UI_Transactions_PermissionSanctionModify_An
                     if (dtSanctionView.Rows[0]["name"] != DBNull.Value)
                     {
                         strlevelName = dtSanctionView.Rows[0]["name"].ToString();
+                    }
+                    if ((this.Session["UserGroupName"].ToString() != "SuperAdmin") && (this.Session["HasSpecialRights"].ToString() == "False") && !IsApprovalAuthority(Employee_Id, Convert.ToInt32(Session["EmpAutoId"])))
+                    {
+                        Message("You do not have rights to access this Permission Request!");
+                        return;
                     }
 
 
@@ -1166,6 +1171,15 @@ public partial class Transactions_TA_UI_Transactions_PermissionSanctionModify_An
         s.Append("</body>");
         s.Append("</html>");
         return s.ToString();
+    }
+    private bool IsApprovalAuthority(int EmployeeId, int LoggedInId)
+    {
+        DataTable dtAuthority = objLeaveApplicationEventData.GetApprovalAuthorityIds(EmployeeId);
+        if (dtAuthority.Rows.Count == 0)
+        {
+            return false;
+        }
+        return dtAuthority.Rows[0]["Reporting_To"].ToString() == LoggedInId.ToString() || dtAuthority.Rows[0]["Leave_Sanc_Authority"].ToString() == LoggedInId.ToString();
     }
     private string[] SplitCCTo(string CCTo)
     {
