@@ -480,6 +480,17 @@ public class Transactions_TA_UI_Transactions_LeaveSanctionModify : Base.BasePage
 
         LeaveApplication_Id = Convert.ToInt32(Request.QueryString["LeaveApplication_Id"]);
 
+        if (Convert.ToString(Session["UserGroupName"]) != "SuperAdmin" && Convert.ToString(Session["HasSpecialRights"]) != "True")
+        {
+            ds_ReportingToSanctionAuthorityList = objLeaveApplicationEventData.SelectReportingToSanctionAuthority(LeaveApplication_Id);
+            if (ds_ReportingToSanctionAuthorityList.Tables[0].Rows.Count == 0
+                || (Convert.ToString(Session["EmpAutoId"]) != Convert.ToString(ds_ReportingToSanctionAuthorityList.Tables[0].Rows[0]["Reporting_To"])
+                && Convert.ToString(Session["EmpAutoId"]) != Convert.ToString(ds_ReportingToSanctionAuthorityList.Tables[0].Rows[0]["Leave_Sanc_Authority"])))
+            {
+                return;
+            }
+        }
+
         dtSanctionView = objLeaveApplicationEventData.GetLeaveApplicationByLeaveApplicationId(LeaveApplication_Id);
 
         EmployeeName = dtSanctionView.Rows[0]["Employee_FirstName"].ToString();
@@ -960,7 +971,7 @@ public class Transactions_TA_UI_Transactions_LeaveSanctionModify : Base.BasePage
         else if (lblLeaveType.Text.Contains("Leave"))
             lblLeaveType.Text = lblLeaveType.Text.Replace("Leave", rm.GetString("LeaveApplication_Leave", ci));
 
-        lblReason.Text = dtSanctionView.Rows[0]["Reason"].ToString();
+        lblReason.Text = HttpUtility.HtmlEncode(dtSanctionView.Rows[0]["Reason"].ToString());
         lblSessionFrom.Text = dtSanctionView.Rows[0]["Leave_SessionFrom"].ToString();
         lblSessionTo.Text = dtSanctionView.Rows[0]["Leave_SessionTo"].ToString();
 
@@ -1038,7 +1049,7 @@ public class Transactions_TA_UI_Transactions_LeaveSanctionModify : Base.BasePage
                     }
                     else if (Convert.ToString(Session["EmpAutoId"]) == Convert.ToString(ds_ReportingToSanctionAuthorityList.Tables[0].Rows[0]["Leave_Sanc_Authority"]))
                     {
-                        string dtfrom = DateTime.Now.ToString(gstrDateFormat);
+                        string dtfrom = DateTime.Today.ToString("yyyy-MM-dd");
                         if (Convert.ToDateTime(objclscommon.DateConvertion(gstrDateFormat, dtSanctionView.Rows[0]["Leave_FromDate"].ToString())) >= Convert.ToDateTime(dtfrom) && Convert.ToDateTime(objclscommon.DateConvertion(gstrDateFormat, dtSanctionView.Rows[0]["Leave_ToDate"].ToString())) >= Convert.ToDateTime(dtfrom))
                         {
                             rbApproved.Enabled = true;
@@ -1153,6 +1164,13 @@ public class Transactions_TA_UI_Transactions_LeaveSanctionModify : Base.BasePage
                                     message.To.Add(new MailAddress(EmployeeEamilId));//employee
                                 }
                             }
+                            if (Session["loginEmailId"].ToString() != strEmailIdSanctionAuthority && Session["loginEmailId"].ToString() != strEmailIdReportingTo)
+                            {
+                                if (EmployeeEamilId != string.Empty)
+                                {
+                                    message.To.Add(new MailAddress(EmployeeEamilId));//employee
+                                }
+                            }
                         }
                     }
                     else
@@ -1188,6 +1206,7 @@ public class Transactions_TA_UI_Transactions_LeaveSanctionModify : Base.BasePage
                 }
             }
 
+            string strStatusCode = Status;
             if (Status == "Approved")
             {
                 Status = rm.GetString("btn_Approved", ci);
@@ -1232,9 +1251,9 @@ public class Transactions_TA_UI_Transactions_LeaveSanctionModify : Base.BasePage
             message.Body = message.Body.Replace("<<reason>>", lblReason.Text); 
             message.Body = message.Body.Replace("<<lblRemarks>>", rm.GetString("email_Remarks", ci));
             message.Body = message.Body.Replace("<<Remarks>>", Remarks);
-            if (Status == "Forwarded" || Status == "Pending")
+            if (strStatusCode == "Forwarded" || strStatusCode == "Pending")
             {
-                message.Body = message.Body.Replace("<<LinkData>>", Convert.ToString(Session["HostServerURL"]) + "?LeaveApplication_Id=" + Convert.ToString(LeaveApplication_Id) + "&LevelId=" + LevelID + "&Status=" + Status + "&ApprovalType=Leave");
+                message.Body = message.Body.Replace("<<LinkData>>", Convert.ToString(Session["HostServerURL"]) + "?LeaveApplication_Id=" + Convert.ToString(LeaveApplication_Id) + "&LevelId=" + LevelID + "&Status=" + strStatusCode + "&ApprovalType=Leave");
             }
                else
             {
@@ -1373,7 +1392,7 @@ public class Transactions_TA_UI_Transactions_LeaveSanctionModify : Base.BasePage
                             Label lblComments = new Label();
                             tdComments.BorderWidth = 1;
                             tdComments.BorderColor = System.Drawing.Color.White;
-                            lblComments.Text = dr["Comments"].ToString();
+                            lblComments.Text = HttpUtility.HtmlEncode(dr["Comments"].ToString());
                             drReplyResend["Comments"] = dr["Comments"].ToString();
                             tdComments.Controls.Add(lblComments);
                             tr.Cells.Add(tdComments);
