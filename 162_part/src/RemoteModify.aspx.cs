@@ -123,7 +123,7 @@ public partial class Masters_LeavePolicy_RemoteModify : Base.BasePage
                     
                     strText = strText + "<div id='tbl_LeavePolicy" + strLeavePolicyId + "'>";
                     // Policy Name
-                    strText = strText + "<div class='row form-group'><div class='col-md-2'>" + strPoilcyName + "</div>";
+                    strText = strText + "<div class='row form-group'><div class='col-md-2'>" + HttpUtility.HtmlEncode(strPoilcyName) + "</div>";
                     //From Date
                     strText += "<div class='col-md-3'>";
                     strText += "<input type='text' value ='" + strFromdate + "' ID='txt_From" + i + "' Class='form-control' " +
@@ -188,23 +188,23 @@ public partial class Masters_LeavePolicy_RemoteModify : Base.BasePage
                 foreach (DataRow row1 in dtLeaveEmpDetails.Rows)
                 {
 
-                    string strPoilcyName = row1["PolicyName"].ToString();
+                    string strPoilcyName = HttpUtility.HtmlEncode(row1["PolicyName"].ToString());
                     if (i == 0)
                     {
                         strText = strText + "<tr><th class='empheader pull-left-button' colspan=" + j + " style='padding:5px 10px 0px 10px'><label>" + rm.GetString("LeavePermissionPolicy_PolicyName", ci) + "</label> : <b>" + strPoilcyName + "</b></th></tr><tr>";
                     }
 
-                    if (i != 0 && i != Convert.ToInt16(row1["Emp_LeavePolicyId"]))
+                    if (i != 0 && i != Convert.ToInt32(row1["Emp_LeavePolicyId"]))
                     {
                         strText = strText + "</tr></table><br/><table id='tbl_LeavePolicydetails" + i + "' class='table das-table1 TableWidth1'><tr><th class='empheader pull-left-button' colspan=" + j + " style='padding:5px 10px 0px 10px'><label>" + rm.GetString("LeavePermissionPolicy_PolicyName", ci) + "</label> : <b>" + strPoilcyName + "</b></th></tr><tr>";
                     }
-                    if (i != 0 && i == Convert.ToInt16(row1["Emp_LeavePolicyId"]))
+                    if (i != 0 && i == Convert.ToInt32(row1["Emp_LeavePolicyId"]))
                     {
 
                     }
                     else
                     {
-                        i = Convert.ToInt16(row1["Emp_LeavePolicyId"]);
+                        i = Convert.ToInt32(row1["Emp_LeavePolicyId"]);
                     }
                     string strLeaveType = row1["LeaveType"].ToString();
                     string strNoOfDays = row1["No_Of_Days"].ToString();
@@ -282,7 +282,7 @@ public partial class Masters_LeavePolicy_RemoteModify : Base.BasePage
         strText = strText + "<td class='ModuleHeadtd' width='30%'>" + rm.GetString("email_ToDate", ci) + "</td></tr>";
         foreach (DataRow row in dtLeaveEmp.Rows)
         {
-            string strPoilcyName = row["PolicyName"].ToString();
+            string strPoilcyName = HttpUtility.HtmlEncode(row["PolicyName"].ToString());
             string strFromdate = Convert.ToDateTime(row["FromDate"].ToString()).ToString(this.Session["MDateFormat"].ToString());
             string strToDate = Convert.ToDateTime(row["ToDate"].ToString()).ToString(this.Session["MDateFormat"].ToString());
 
@@ -312,23 +312,23 @@ public partial class Masters_LeavePolicy_RemoteModify : Base.BasePage
         foreach (DataRow row1 in dtLeaveEmpDetails.Rows)
         {
 
-            string strPoilcyName = row1["PolicyName"].ToString();
+            string strPoilcyName = HttpUtility.HtmlEncode(row1["PolicyName"].ToString());
             if (i == 0)
             {
                 strText = strText + "<tr><th class='empheader pull-left-button' colspan=" + j + " style='padding:5px 10px 0px 10px'><label>" + rm.GetString("Caption_Policy", ci) + "</label> : <b>" + strPoilcyName + "</b></th></tr><tr>";
             }
 
-            if (i != 0 && i != Convert.ToInt16(row1["Emp_LeavePolicyId"]))
+            if (i != 0 && i != Convert.ToInt32(row1["Emp_LeavePolicyId"]))
             {
                 strText = strText + "</tr></table><br/><table id='tbl_LeavePolicydetails" + i + "' class='table das-table1 TableWidth1'><tr><th class='empheader pull-left-button' colspan=" + j + " style='padding:5px 10px 0px 10px'><label>" + rm.GetString("Caption_Policy", ci) + "</label> : <b>" + strPoilcyName + "</b></th></tr><tr>";
             }
-            if (i != 0 && i == Convert.ToInt16(row1["Emp_LeavePolicyId"]))
+            if (i != 0 && i == Convert.ToInt32(row1["Emp_LeavePolicyId"]))
             {
 
             }
             else
             {
-                i = Convert.ToInt16(row1["Emp_LeavePolicyId"]);
+                i = Convert.ToInt32(row1["Emp_LeavePolicyId"]);
             }
             string strLeaveType = row1["LeaveType"].ToString();
             string strNoOfDays = row1["No_Of_Days"].ToString();
