@@ -313,6 +313,7 @@ public class UserControls_TA_uc_ReportFilter : System.Web.UI.UserControl
         }
         catch
         {
+            e.IsValid = false;
         }
     }
 
@@ -339,6 +340,7 @@ public class UserControls_TA_uc_ReportFilter : System.Web.UI.UserControl
         }
         catch
         {
+            e.IsValid = false;
         }
     }
 
@@ -369,6 +371,7 @@ public class UserControls_TA_uc_ReportFilter : System.Web.UI.UserControl
         }
         catch
         {
+            e.IsValid = false;
         }
     }
     #endregion
