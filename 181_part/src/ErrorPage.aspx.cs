@@ -94,10 +94,9 @@ public class Error_Page_ErrorPage : System.Web.UI.Page
                     {
                         strTrackingPlatform = Convert.ToString(Request.Browser.Browser) + " " + Convert.ToString(Request.Browser.Version); 
                     }
-                    // Only the inner exception's message is shown, so an exception stored without
-                    // an inner exception fails here and the catch below sends the user to the
-                    // index page.
-                    strErrorMsg = err.InnerException.Message;
+                    // The inner exception's message is shown when present; otherwise the
+                    // exception's own message is used.
+                    strErrorMsg = err.InnerException != null ? err.InnerException.Message : err.Message;
                     strErrorText = err.ToString();
                     dtErr = _ObjCommon.GetErrorVersionDetails(strPageName,strTrackingPlatform,strErrorMsg,strErrorText);
                     // With no matching row, the fallback branch below fills the labels from the
