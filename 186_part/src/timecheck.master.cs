@@ -43,7 +43,7 @@ public partial class TimeCheck : System.Web.UI.MasterPage
             // the request goes back to the login page.
             if (Convert.ToString(Context.Cache[Session["EmployeeId"].ToString().ToUpper()]) == null || Convert.ToString(Context.Cache[Session["EmployeeId"].ToString().ToUpper()]) == string.Empty)
             {
-                Response.Redirect("index.aspx");
+                Response.Redirect("~/Index.aspx");
             }
             else
             {
@@ -80,7 +80,7 @@ public partial class TimeCheck : System.Web.UI.MasterPage
         // is handled on its own.
         if (Session["user"] == null || Session["user"].ToString() == "")
         {
-            Response.Redirect("Index.aspx");
+            Response.Redirect("~/Index.aspx");
         }
         else
         {
@@ -211,8 +211,12 @@ public partial class TimeCheck : System.Web.UI.MasterPage
     /// Writes the logo bytes to one shared file in the application root. Every request overwrites
     /// the same file, so the last writer wins.
     /// </summary>
+    private static readonly object logoFileLock = new object();
+
     public void GetImage(byte[] Logo)
     {
+        lock (logoFileLock)
+        {
         string path = AppDomain.CurrentDomain.BaseDirectory + "Customer_Logo.jpg";
         // The old file is deleted first so Save writes a new file instead of failing on the
         // existing one.
@@ -224,9 +228,11 @@ public partial class TimeCheck : System.Web.UI.MasterPage
         // read.
         img = System.Drawing.Image.FromStream(ms);
         img.Save(path);
+        img.Dispose();
 
         ms.Dispose();
         ms.Close();
+        }
     }
 
     private void loadcss()
