@@ -113,7 +113,7 @@ public partial class Masters_TA_UI_Master_EntranceModify : Base.BasePage
                         DropDownList ddl = new DropDownList();
                         ddl = (DropDownList)Table1.FindControl("ddl_InTerminal" + i);
 
-                        if (ddl.SelectedItem.Text != "-Select")
+                        if (ddl.SelectedValue != "-Select-")
                         {
                             if (strINTerminals == string.Empty)
                             {
@@ -131,7 +131,7 @@ public partial class Masters_TA_UI_Master_EntranceModify : Base.BasePage
                         DropDownList ddl = new DropDownList();
                         ddl = (DropDownList)Table2.FindControl("ddl_OutTerminal" + i);
 
-                        if (ddl.SelectedItem.Text != "-Select")
+                        if (ddl.SelectedValue != "-Select-")
                         {
                             if (strOUTTerminals == string.Empty)
                             {
@@ -155,6 +155,7 @@ public partial class Masters_TA_UI_Master_EntranceModify : Base.BasePage
         catch (Exception ex)
         {
             Response.Write(ex.ToString());
+            return;
         }
         strNextPage = "TA_UI_Master_Entrance.aspx";
 
