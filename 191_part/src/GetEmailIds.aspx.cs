@@ -161,9 +161,9 @@ public partial class Reports_GetEmailIds : System.Web.UI.Page
                         }
                         else
                         {
-                            // Duplicates are detected by substring match, so an address contained
-                            // inside one already in the list is also skipped.
-                            if (!allEmailIds.Contains(strEmailId))
+                            // Duplicates are detected by exact match against the ';'-separated
+                            // entries already in the list.
+                            if (Array.IndexOf(allEmailIds.Split(';'), strEmailId) < 0)
                             {
                                 allEmailIds = allEmailIds + ";" + strEmailId;
                             }
@@ -197,7 +197,7 @@ public partial class Reports_GetEmailIds : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        if (!allEmailIds.Contains(strEmailId))
+                                        if (Array.IndexOf(allEmailIds.Split(';'), strEmailId) < 0)
                                         {
                                             allEmailIds = allEmailIds + ";" + strEmailId;
                                         }
@@ -228,7 +228,7 @@ public partial class Reports_GetEmailIds : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        if (!allEmailIds.Contains(strEmailId))
+                                        if (Array.IndexOf(allEmailIds.Split(';'), strEmailId) < 0)
                                         {
                                             allEmailIds = allEmailIds + ";" + strEmailId;
                                         }
