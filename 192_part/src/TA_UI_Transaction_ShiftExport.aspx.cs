@@ -221,7 +221,7 @@ public partial class Transactions_TA_UI_Transaction_ShiftExport : Base.BasePage,
                     else if (i == dsTempShiftAllocation.Tables[0].Columns.Count - 4)
                         dtReportData.Columns.Add("Company_Name");
                     else if (i == dsTempShiftAllocation.Tables[0].Columns.Count - 3)
-                        dtReportData.Columns.Add("MonthNo");
+                        dtReportData.Columns.Add("MonthNo", typeof(int));
                     else
                         dtReportData.Columns.Add((i - 3).ToString());
                 }
@@ -353,8 +353,7 @@ public partial class Transactions_TA_UI_Transaction_ShiftExport : Base.BasePage,
         DataTable tblmanual = new DataTable();
 
         // Only temporary data exists, so the temporary table is used as it stands and the merge
-        // and column build below are skipped. In that case nothing is bound or exported in this
-        // branch.
+        // and column build below are skipped. The table is then bound and exported below.
         if ((ds.Tables["Table"] == null || ds.Tables["Table"].Rows.Count == 0) && !(tblShiftAllocation == null || tblShiftAllocation.Rows.Count == 0))
         {
             tblmanual = tblShiftAllocation;
@@ -401,7 +400,7 @@ public partial class Transactions_TA_UI_Transaction_ShiftExport : Base.BasePage,
                 else if (i == ds.Tables[0].Columns.Count - 4)
                     tblmanual.Columns.Add("Company_Name");
                 else if (i == ds.Tables[0].Columns.Count - 3)
-                    tblmanual.Columns.Add("MonthNo");
+                    tblmanual.Columns.Add("MonthNo", typeof(int));
                 else
                     tblmanual.Columns.Add((i - 3).ToString());
             }
@@ -473,10 +472,13 @@ public partial class Transactions_TA_UI_Transaction_ShiftExport : Base.BasePage,
                     }
                     #endregion
                 }
+        }
 
+        if (tblmanual.Columns.Count > 0)
+        {
             bool EmpExists = false;
 
-            if (tblShiftAllocation != null)
+            if (tblShiftAllocation != null && tblmanual != tblShiftAllocation)
             {
                 foreach (DataRow rowshiftallocation in tblShiftAllocation.Rows)
                 {
