@@ -167,7 +167,7 @@ public class Transactions_TA_UI_Transaction_Enchasement : Base.BasePage, System.
     {
         try
         {
-            EmpId =Convert.ToString(employeeId);
+            EmpId = hdnEmployeeId.Value;
             if (ddl_Leavetype.SelectedValue != "-Select-")
             {
                 ds_RemainigNoLeaves = obj.GetRemainingNumberOfLeave(EmpId, Convert.ToInt16(ddl_Leavetype.SelectedValue));
@@ -195,6 +195,9 @@ public class Transactions_TA_UI_Transaction_Enchasement : Base.BasePage, System.
             double Daysapplied = Convert.ToDouble(txt_Numberofdays.Text);
 
             EmpId = hdnEmployeeId.Value;
+            ds_EmployeeGroupName = obj.GetEmployeeGroupName(Convert.ToInt32(Session["EmpAutoId"]));
+            if (!(ds_EmployeeGroupName.Tables[0].Rows.Count > 0 && (ds_EmployeeGroupName.Tables[0].Rows[0]["GroupName"].ToString() == "SuperAdmin" || Convert.ToString(Session["HasSpecialRights"]) == "True")))
+                EmpId = Convert.ToString(Session["EmpAutoId"]);
             if (hdnLeaveTypeId.Value == "")
             {
                 ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('" + rm.GetString("Alert_LeaveType", ci) + "');", true);
@@ -227,7 +230,7 @@ public class Transactions_TA_UI_Transaction_Enchasement : Base.BasePage, System.
             catch (Exception ex)
             {
                 Response.Write(ex.ToString());
-
+                return;
             }
             lbl_EmpCode.Text = "";
             lbl_EmpName.Text = "";
