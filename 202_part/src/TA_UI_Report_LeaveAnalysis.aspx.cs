@@ -347,7 +347,8 @@ public partial class Reports_TA_UI_Report_LeaveAnalysis : Base.BasePage
         }
         catch (Exception Ex)
         {
-            Response.Write(Ex);
+            System.Diagnostics.Trace.TraceError(Ex.ToString());
+            Response.Write(HttpUtility.HtmlEncode("An error occurred while generating the report."));
         }
 
     }
