@@ -945,6 +945,7 @@ public class Transactions_TA_UI_Transactions_PermissionSanctionModify : Base.Bas
             }
 
 
+            string strStatusCode = Status;
             if (Status == "Approved")
             {
                 Status = rm.GetString("btn_Approved", ci);
@@ -999,9 +1000,9 @@ public class Transactions_TA_UI_Transactions_PermissionSanctionModify : Base.Bas
             mailMsg.Body = mailMsg.Body.Replace("<<lblRemarks>>", rm.GetString("email_Remarks", ci));
             mailMsg.Body = mailMsg.Body.Replace("<<Remarks>>", Remarks);
 
-            if ((Status == "Forwarded" || Status == "Pending"))
+            if ((strStatusCode == "Forwarded" || strStatusCode == "Pending"))
             {
-                mailMsg.Body = mailMsg.Body.Replace("<<LinkData>>", Session["HostServerURL"] + "?Permission_Id=" + Convert.ToString(Permission_Id) + "&LevelId=" + Session["LevelId"] + "&Status=" + Status + "&ApprovalType=Permission");
+                mailMsg.Body = mailMsg.Body.Replace("<<LinkData>>", Session["HostServerURL"] + "?Permission_Id=" + Convert.ToString(Permission_Id) + "&LevelId=" + Session["LevelId"] + "&Status=" + strStatusCode + "&ApprovalType=Permission");
             }
             else
             {
@@ -1182,7 +1183,7 @@ public class Transactions_TA_UI_Transactions_PermissionSanctionModify : Base.Bas
                     TableCell tableCell3 = new TableCell();
                     Label lblLeaveConversationComments = new Label();
                     lblLeaveConversationComments.ID = "lblLeaveConversationComments" + count;
-                    lblLeaveConversationComments.Text = row["Comments"].ToString();
+                    lblLeaveConversationComments.Text = HttpUtility.HtmlEncode(row["Comments"].ToString());
                     dr["Comments"] = row["Comments"].ToString();
                     tableCell3.Controls.Add(lblLeaveConversationComments);
                     tableRow.Cells.Add(tableCell3);
@@ -1319,8 +1320,12 @@ public class Transactions_TA_UI_Transactions_PermissionSanctionModify : Base.Bas
         #endregion for Back Ref
         Permission_Id = Convert.ToInt32(Request.QueryString["Permission_Id"]);
         dtSanctionView = objPermissionEventData.GetPermissionByPermissionId(Permission_Id);
+        ds_ReportingToSanctionAuthorityList = objLeaveApplicationEventData.SelectReportingToSanctionAuthorityForPermission(Permission_Id);
+        bool blnIsApprover = ds_ReportingToSanctionAuthorityList.Tables[0].Rows.Count > 0
+            && (Convert.ToString(Session["EmpAutoId"]) == Convert.ToString(ds_ReportingToSanctionAuthorityList.Tables[0].Rows[0]["Reporting_To"])
+                || Convert.ToString(Session["EmpAutoId"]) == Convert.ToString(ds_ReportingToSanctionAuthorityList.Tables[0].Rows[0]["Leave_Sanc_Authority"]));
 
-        if (Convert.ToString(Session["UserGroupName"]) != "SuperAdmin" || Convert.ToString(Session["HasSpecialRights"]) != "True")
+        if (Convert.ToString(Session["UserGroupName"]) == "SuperAdmin" || Convert.ToString(Session["HasSpecialRights"]) == "True" || blnIsApprover)
         {
             if (dtSanctionView.Rows.Count > 0)
             {
