@@ -309,7 +309,7 @@ public partial class Master_TA_UI_MasterTransportationRouteList : BasePage
             }
             catch (Exception ex)
 
-            { Response.Write(ex.Message.ToString()); }
+            { Response.Write(ex.Message.ToString()); return; }
             MessageWithRedirect(rm.GetString("Alert_Routedeletedsuccessfully", ci), "TA_UI_MasterTransportationRouteList.aspx");
         }
     }
