@@ -57,9 +57,9 @@ public class UserControls_TA_uc_LevelsModify : System.Web.UI.UserControl
         Int32 dLevel = 0;
         DataSet dsOrgLev = new DataSet();
         DataSet dsOrgParentLev = new DataSet();
-        // Convert.ToInt16 overflows above 32767 and returns 0 when the session value is null, so a
+        // Convert.ToInt32 returns 0 when the session value is null, so a
         // missing level loads the chain for id 0.
-        int orgDesId = Convert.ToInt16(Session["orgLevelid"]);
+        int orgDesId = Convert.ToInt32(Session["orgLevelid"]);
         Int32 OrgDesignationId = 0;
         Int32 ReportingTo = 0;
         Int32 AthorityTo = 0;
@@ -118,7 +118,7 @@ public class UserControls_TA_uc_LevelsModify : System.Web.UI.UserControl
         {
             // A trailing 0 always ends orgArray. Names and the localized label are
             // JavaScript-encoded because they are placed inside quoted script literals.
-            this.Page.RegisterStartupScript("AjaxCall","<script>var orgArray=new Array( "+ colOrgInt+",0);var OrgDesignationId="+OrgDesignationId
+            this.Page.RegisterStartupScript("AjaxCall","<script>var orgArray=new Array( "+ (colOrgInt == "" ? "0" : colOrgInt)+",0);var OrgDesignationId="+OrgDesignationId
 				+";  var ReportingTo="+ ReportingTo+"; var AthorityTo="+AthorityTo+";var totLevels ="+totLevels+";"+
                            "var levelArray=new Array("+aColInt+"); var levelNameArray = new Array(" + arrayLevelStr + "); chckLevel1_getOrg(0,0,'" + HttpUtility.JavaScriptStringEncode(rm.GetString("Select", ci)) + "');</script>");
         }
