@@ -709,12 +709,12 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
                             blnCheckPrivateNotes = true;
                         }
                        
-                        if (dr["ToMailIds"].ToString().Contains(this.Session["loginEmailId"].ToString()))
+                        if (ContainsMailId(dr["ToMailIds"].ToString(), this.Session["loginEmailId"].ToString()))
                         {
                             blnCheckPrivateNotes = true;
                         }
 
-                        if (dr["CcMailIds"].ToString().Contains(this.Session["loginEmailId"].ToString()))
+                        if (ContainsMailId(dr["CcMailIds"].ToString(), this.Session["loginEmailId"].ToString()))
                         {
                             blnCheckPrivateNotes = true;
                         }
@@ -1205,6 +1205,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
                     strScript += "location.replace('TransactionLandingPage.aspx')";
                     strScript += "</script>";
                     Page.RegisterStartupScript("AlertPerA5dd365434access", strScript);
+                    Response.Redirect("TransactionLandingPage.aspx");
                 }
             }
         }
@@ -1884,6 +1885,22 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
         return words;
     }
 
+    private bool ContainsMailId(string strMailIds, string strMailId)
+    {
+        if (strMailId == null || strMailId.Trim() == string.Empty)
+        {
+            return false;
+        }
+        foreach (string strId in SplitCCTo(strMailIds))
+        {
+            if (string.Equals(strId.Trim(), strMailId.Trim(), StringComparison.OrdinalIgnoreCase))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
     /// <summary>
     /// This function is nothing but Security only
     /// </summary>
@@ -2042,6 +2059,13 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
         dtLeaveavailedinMonth = objLeaveApplicationEventData.LoadEmployeeLeaveAvailedinMonth(LeaveApplication_Id);
         EmployeeName = dtSanctionView.Rows[0]["Employee_FirstName"].ToString();
         Employee_Id = Convert.ToInt32(dtSanctionView.Rows[0]["Employee_Id"]);
+        if (this.Session["UserGroupName"].ToString() != "SuperAdmin" && this.Session["HasSpecialRights"].ToString() == "False")
+        {
+            if ((Convert.ToInt32(this.ViewState["vsCommentsBy"]) == 0 && blnCheckPrivateNotes == false) || Convert.ToInt32(this.ViewState["vSEmployeeId"]) != Employee_Id)
+            {
+                Response.Redirect("TransactionLandingPage.aspx");
+            }
+        }
         EmployeeEamilId = dtSanctionView.Rows[0]["EmailId"].ToString();
         strLeaveApplicationDate = dtSanctionView.Rows[0]["Leave_ApplicationDate"].ToString();
         strNoOfDays = dtSanctionView.Rows[0]["NumberOfDays"].ToString();
@@ -2050,7 +2074,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
         string PastDate = DateTime.Now.ToString(Session["MDateFormat"].ToString());
         Leave_FromDate = DateTime.Parse(dtSanctionView.Rows[0]["LeaveFrom"].ToString()).ToString(Session["MDateFormat"].ToString());
         Leave_ToDate = DateTime.Parse(dtSanctionView.Rows[0]["LeaveTo"].ToString()).ToString(Session["MDateFormat"].ToString());
-        if ((Convert.ToDateTime(Leave_FromDate) < Convert.ToDateTime(PastDate) || Convert.ToDateTime(Leave_ToDate) < Convert.ToDateTime(PastDate)) && Session["UserGroupName"].ToString() != "SuperAdmin" && Session["AllowLeaveApprovalPastEntry"].ToString() != "True" && strIntimationType == "P")
+        if ((DateTime.Parse(dtSanctionView.Rows[0]["LeaveFrom"].ToString()).Date < DateTime.Now.Date || DateTime.Parse(dtSanctionView.Rows[0]["LeaveTo"].ToString()).Date < DateTime.Now.Date) && Session["UserGroupName"].ToString() != "SuperAdmin" && Session["AllowLeaveApprovalPastEntry"].ToString() != "True" && strIntimationType == "P")
         {
             base.Message("Leave Approvals should not be done for past days");
             return;
@@ -2217,7 +2241,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
                 base.Message("Select To Mail Id");
                 return;
             }
-            if (txtApprovalCC.Text.Contains(EmployeeEamilId) || txtApprovalTO.Text.Contains(EmployeeEamilId))
+            if (ContainsMailId(txtApprovalCC.Text, EmployeeEamilId) || ContainsMailId(txtApprovalTO.Text, EmployeeEamilId))
             {
                 base.Message("Private notes cannot be sent to the applicant");
                 return;
