@@ -200,7 +200,7 @@ public partial class Transactions_TA_UI_Transactions_ManualCompensationEntry_Add
         }
         catch (Exception f)
         {
-            Response.Write(f.ToString());
+            e.IsValid = false;
         }
     }
     private void LoadStrings(CultureInfo ci)
