@@ -149,9 +149,9 @@ public partial class Organization_Settings_Organization_AddlWeekoff_Add : Base.B
 
                     tvAdditionalWeeklyOff.Nodes.Add(tnode);
 
-                    // dsLevel is a new empty DataSet when Session["OrgLevels"] is missing, so
-                    // Tables[0] must exist in the session copy for this lookup to work.
-                    DataRow[] drLevel = dsLevel.Tables[0].Select("id='" + Convert.ToString(levelDS.Tables[0].Rows[i]["Id"]) + "'");
+                    // dsLevel is a new empty DataSet when Session["OrgLevels"] is missing; the
+                    // lookup then finds no rows.
+                    DataRow[] drLevel = dsLevel.Tables.Count > 0 ? dsLevel.Tables[0].Select("id='" + Convert.ToString(levelDS.Tables[0].Rows[i]["Id"]) + "'") : new DataRow[0];
                     if (drLevel.Length > 0)
                     {
                         if (Convert.ToString(drLevel[0].ItemArray[0]) != string.Empty)
@@ -251,7 +251,7 @@ public partial class Organization_Settings_Organization_AddlWeekoff_Add : Base.B
 
                     parent.ChildNodes.Add(tnode);
 
-                    DataRow[] drLevel = dsLevel.Tables[0].Select("id='" + Convert.ToString(levelDS.Tables[0].Rows[i]["Id"]) + "'");
+                    DataRow[] drLevel = dsLevel.Tables.Count > 0 ? dsLevel.Tables[0].Select("id='" + Convert.ToString(levelDS.Tables[0].Rows[i]["Id"]) + "'") : new DataRow[0];
                     if (drLevel.Length > 0)
                     {
                         if (Convert.ToString(drLevel[0].ItemArray[0]) != string.Empty)
@@ -492,8 +492,10 @@ public partial class Organization_Settings_Organization_AddlWeekoff_Add : Base.B
         {
             InsertNodes();
         }
-        catch
-        { }
+        catch (Exception ex)
+        {
+            Response.Write(ex);
+        }
     }
     protected void btn_Cancel_Click(object sender, EventArgs e)
     {
