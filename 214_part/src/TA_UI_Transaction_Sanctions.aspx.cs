@@ -630,6 +630,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : BasePage
                 }
             }
 
+            string strLinkStatus = Status;
             if (Status == "Approved")
                 Status = rm.GetString("btn_Approved", ci);
             else if (Status == "Forwarded")
@@ -661,8 +662,8 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : BasePage
             m.Body = m.Body.Replace("<<Reason>>", Remarks);
             m.Body = m.Body.Replace("<<lblRemarks>>", rm.GetString("email_Remarks", ci));
             m.Body = m.Body.Replace("<<Remarks>>", "Ok");
-            if (Status == "Forwarded" || Status == "Pending")
-                m.Body = m.Body.Replace("<<LinkData>>", Convert.ToString(Session["HostServerURL"]) + "?Permission_Id=" + Convert.ToString(Permission_Id) + "&LevelId=" + Session["LevelId"] + "&Status=" + Status + "&ApprovalType=Permission");
+            if (strLinkStatus == "Forwarded" || strLinkStatus == "Pending")
+                m.Body = m.Body.Replace("<<LinkData>>", Convert.ToString(Session["HostServerURL"]) + "?Permission_Id=" + Convert.ToString(Permission_Id) + "&LevelId=" + Session["LevelId"] + "&Status=" + strLinkStatus + "&ApprovalType=Permission");
             else
             {
                 string m_data = "<a href=<<LinkData>>><font face=\"Arial\" size=\"2\">Click here for approval</font>";
@@ -1751,7 +1752,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : BasePage
                                     }
                                     DataSet dsMessageFormat = new DataSet();
                                     string[] words = Convert.ToString(ViewState["LeaveType"]).Split(new char[] { '/' });
-                                    dsMessageFormat = objsms.GetReceiversDetails(WorkflowName, EmpSwipeCardNo, EmployeeName, Leave_FromDate + " To " + Leave_FromDate, words[0], Convert.ToString(strNoOfDays));
+                                    dsMessageFormat = objsms.GetReceiversDetails(WorkflowName, EmpSwipeCardNo, EmployeeName, Leave_FromDate + " To " + Leave_ToDate, words[0], Convert.ToString(strNoOfDays));
                                     if (dsMessageFormat.Tables.Count > 0)
                                     {
                                         if (dsMessageFormat.Tables[1].Rows.Count > 0)
@@ -2193,7 +2194,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : BasePage
                 ViewState["Permission_Id"] = gintManualTimeEntryId;
                 dsODApprovalDetails = objManualEntryEventData.SelectODEntryById(gintManualTimeEntryId);
                 dtSanctionView = dsODApprovalDetails.Tables[0];
-                int EmpID = Convert.ToInt16(dsODApprovalDetails.Tables[0].Rows[0]["Employee_Id"]);
+                int EmpID = Convert.ToInt32(dsODApprovalDetails.Tables[0].Rows[0]["Employee_Id"]);
                 strONDutyStatus = gstrStatus = Convert.ToString(dsODApprovalDetails.Tables[0].Rows[0]["Onduty_Status"]);
                 strODRemarks = Convert.ToString(dsODApprovalDetails.Tables[0].Rows[0]["Onduty_Reason"]);
                 int intLevelID = 0;
@@ -2886,7 +2887,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : BasePage
                     {
                         if (dsDetails.Tables[0].Rows.Count > 0)
                         {
-                            int EmpID = Convert.ToInt16(dsDetails.Tables[0].Rows[0]["Employee_Id"]);
+                            int EmpID = Convert.ToInt32(dsDetails.Tables[0].Rows[0]["Employee_Id"]);
                             Status = Convert.ToString(dsDetails.Tables[0].Rows[0]["Status"]);
                             strReason = Convert.ToString(dsDetails.Tables[0].Rows[0]["Reason"]);
                             string strOnduty_Remarks = string.Empty;
@@ -3088,7 +3089,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : BasePage
                     {
                         if (dsDetails.Tables[0].Rows.Count > 0)
                         {
-                            int EmpID = Convert.ToInt16(dsDetails.Tables[0].Rows[0]["Employee_Id"]);
+                            int EmpID = Convert.ToInt32(dsDetails.Tables[0].Rows[0]["Employee_Id"]);
                             Status = Convert.ToString(dsDetails.Tables[0].Rows[0]["Status"]);
                             strReason = Convert.ToString(dsDetails.Tables[0].Rows[0]["Reason"]);
                             string strOnduty_Remarks = string.Empty;
