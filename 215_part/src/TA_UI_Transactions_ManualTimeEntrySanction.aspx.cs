@@ -84,9 +84,8 @@ public partial class Transactions_TA_UI_Transactions_ManualTimeEntrySanction : B
         string str = "";
         str += "<script language='javascript'>";
         // Hands the localized alert texts to client script. The texts are placed inside
-        // single-quoted JavaScript strings, so an apostrophe in a translation ends the string
-        // early.
-        str += ("SetAlertMessages('" + rm.GetString("Alert_SelectStatus", ci) + "','" + rm.GetString("Alert_EnterDate", ci) + "','" + rm.GetString("Alert_EnterToDate", ci) + "','" + rm.GetString("Msg_GrearterThanFrmDate", ci) + "');");
+        // single-quoted JavaScript strings, so apostrophes and backslashes are escaped first.
+        str += ("SetAlertMessages('" + JsEscape(rm.GetString("Alert_SelectStatus", ci)) + "','" + JsEscape(rm.GetString("Alert_EnterDate", ci)) + "','" + JsEscape(rm.GetString("Alert_EnterToDate", ci)) + "','" + JsEscape(rm.GetString("Msg_GrearterThanFrmDate", ci)) + "');");
         str += ("MaxLengthh('" + rm.GetString("Alert_MaximumLengthis", ci) + "');");
 
         str += ("SetAlertCheckDate('" + rm.GetString("Alert_Validmonthdatefourdigit", ci) + "','" + rm.GetString("Alert_Validdatemonthfourdigit", ci) + "',"
@@ -413,7 +412,7 @@ public partial class Transactions_TA_UI_Transactions_ManualTimeEntrySanction : B
         if (Convert.ToString(Session["UserGroupName"]) == "SuperAdmin" || Convert.ToString(Session["HasSpecialRights"]) == "True")
         {
             // The SuperAdmin path passes the dates as strings, while the other path converts them
-            // to DateTime using the server culture.
+            // to DateTime using the invariant culture.
             dtLeaveSanction = objManualEntryEventData.GetManualEntrySanctionDetailsForSuperAdmin(Convert.ToInt32(Session["EmpAutoId"]), LevelID, Status, EmployeeID, EmployeeName
                 , Convert.ToInt32(EmployeeCategory), Convert.ToInt32(EmployeeType), From_Date, To_Date, strSwipeCard, Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(Session["parentLevelId"]));
             iOutput = dtLeaveSanction.Rows.Count;
@@ -421,8 +420,8 @@ public partial class Transactions_TA_UI_Transactions_ManualTimeEntrySanction : B
         else
         {
             // The month/day/year strings built in btn_View_Click are parsed with
-            // Convert.ToDateTime, which follows the current thread culture.
-            dtLeaveSanction = objManualEntryEventData.GetManualEntrySanctionDetails(Convert.ToInt32(Session["EmpAutoId"]), LevelID, Status, EmployeeID, EmployeeName, Convert.ToInt32(EmployeeCategory), Convert.ToInt32(EmployeeType), Convert.ToDateTime(From_Date), Convert.ToDateTime(To_Date), strSwipeCard, Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(Session["parentLevelId"]));
+            // Convert.ToDateTime using the invariant culture, which reads month/day/year.
+            dtLeaveSanction = objManualEntryEventData.GetManualEntrySanctionDetails(Convert.ToInt32(Session["EmpAutoId"]), LevelID, Status, EmployeeID, EmployeeName, Convert.ToInt32(EmployeeCategory), Convert.ToInt32(EmployeeType), Convert.ToDateTime(From_Date, CultureInfo.InvariantCulture), Convert.ToDateTime(To_Date, CultureInfo.InvariantCulture), strSwipeCard, Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(Session["parentLevelId"]));
             iOutput = dtLeaveSanction.Rows.Count;
         }
         return iOutput;
@@ -525,6 +524,11 @@ public partial class Transactions_TA_UI_Transactions_ManualTimeEntrySanction : B
         {
             Response.Redirect("TransactionLandingPage.aspx");
         }
+    }
+
+    private static string JsEscape(string s)
+    {
+        return s == null ? s : s.Replace("\\", "\\\\").Replace("'", "\\'");
     }
 
     protected void btn_Back_Click(object sender, EventArgs e)
