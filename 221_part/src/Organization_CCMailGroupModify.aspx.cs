@@ -36,6 +36,7 @@ public partial class Organization_Settings_Organization_CCMailGroupModify : Base
         CultureInfo ci = Thread.CurrentThread.CurrentCulture;
         site.SiteMapProvider = Convert.ToString(Session["SiteMapProvider"]);
         LoadStrings(ci);
+        UserRights();
 
         gstrUserGroupName = Session["UserGroupName"].ToString();
         intCCGroupId = Convert.ToInt32(Request.QueryString["CCGroupId"].ToString());
@@ -105,7 +106,8 @@ public partial class Organization_Settings_Organization_CCMailGroupModify : Base
             {
                 foreach (DataRow dr in dsCCGroupById.Tables[1].Rows)
                 {
-                    cblPlanned.Items.FindByValue(dr["CC_Planned"].ToString()).Selected = true;
+                    ListItem item = cblPlanned.Items.FindByValue(dr["CC_Planned"].ToString());
+                    if (item != null) item.Selected = true;
                 }
             }
         }
@@ -115,7 +117,8 @@ public partial class Organization_Settings_Organization_CCMailGroupModify : Base
             {
                 foreach (DataRow dr in dsCCGroupById.Tables[2].Rows)
                 {
-                    cblUnPlanned.Items.FindByValue(dr["CC_UnPlanned"].ToString()).Selected = true;
+                    ListItem item = cblUnPlanned.Items.FindByValue(dr["CC_UnPlanned"].ToString());
+                    if (item != null) item.Selected = true;
                 }
             }
         }
@@ -125,7 +128,8 @@ public partial class Organization_Settings_Organization_CCMailGroupModify : Base
             {
                 foreach (DataRow dr in dsCCGroupById.Tables[3].Rows)
                 {
-                    cblOthers.Items.FindByValue(dr["CC_Others"].ToString()).Selected = true;
+                    ListItem item = cblOthers.Items.FindByValue(dr["CC_Others"].ToString());
+                    if (item != null) item.Selected = true;
                 }
             }
         }
@@ -135,7 +139,8 @@ public partial class Organization_Settings_Organization_CCMailGroupModify : Base
             {
                 foreach (DataRow dr in dsCCGroupById.Tables[4].Rows)
                 {
-                    cblODApproval.Items.FindByValue(dr["CC_ODApproval"].ToString()).Selected = true;
+                    ListItem item = cblODApproval.Items.FindByValue(dr["CC_ODApproval"].ToString());
+                    if (item != null) item.Selected = true;
                 }
             }
         }
