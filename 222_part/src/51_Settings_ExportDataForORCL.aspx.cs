@@ -195,11 +195,11 @@ public partial class System_Settings_ExportDataForORCL : Base.BasePage
             for (int i = 0; i <= objarr.Length - 1; i++)
             {
                 //add separator
-                if (objarr[i].ToString().IndexOf(",") > 0)
+                if (objarr[i].ToString().IndexOf(",") >= 0)
                 {
-                    sb2.Append(" ");
-                    sb2.Append(objarr[i].ToString());
-                    sb2.Append(" ");
+                    sb2.Append("\"");
+                    sb2.Append(objarr[i].ToString().Replace("\"", "\"\""));
+                    sb2.Append("\"");
                     sb2.Append(",");
                 }
                 else
