@@ -614,6 +614,8 @@ public partial class Transactions_TA_UI_Transaction_ShiftAllocationAdd : BasePag
         catch (Exception ex)
         {
             Response.Write(ex.ToString());
+            gstrIsValid = "F";
+            return;
         }
 
         try
@@ -679,6 +681,8 @@ public partial class Transactions_TA_UI_Transaction_ShiftAllocationAdd : BasePag
         catch (Exception ex)
         {
             Response.Write(ex.ToString());
+            gstrIsValid = "F";
+            return;
         }
         objShiftAllocation.DeleteEmpShiftDetails(gintUserId);
         Session["EmpDetails"] = null;
@@ -1002,6 +1006,12 @@ public partial class Transactions_TA_UI_Transaction_ShiftAllocationAdd : BasePag
     protected void btn_Save_Click(object sender, EventArgs e)
     {
         lblError.Text = string.Empty;
+        CustomValidator1.Validate();
+        CustomValidator3.Validate();
+        if (!CustomValidator1.IsValid || !CustomValidator3.IsValid)
+        {
+            return;
+        }
 
         TimeSpan span;
         span = new TimeSpan();
