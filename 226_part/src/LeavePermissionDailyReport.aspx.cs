@@ -187,10 +187,14 @@ public class Reports_TA_UI_LeavePermissionDailyReport : Base.BasePage
         // strFromdate already being set by the time they run.
         strFromdate = txtFromDate.Text;
         strFromdate = objCommon.DateConvertion(gstrDateFormat, strFromdate);
-        // Both lists are bound again on each request, which replaces their items. After a rebind,
-        // selection depends on the submitted value still matching an item.
-        fillReportingddl();
-        fillSanctioningddl();
+        // Both lists are bound on the first load only. Their items and the posted selection are
+        // kept in view state across postbacks. An individual user's lists are out of the page
+        // (no view state), so they are bound on every request.
+        if (!IsPostBack || intIndividualUser >= 1)
+        {
+            fillReportingddl();
+            fillSanctioningddl();
+        }
     }
 
     /// <summary>
@@ -218,7 +222,9 @@ public class Reports_TA_UI_LeavePermissionDailyReport : Base.BasePage
                 e.IsValid = false;
         }
         catch
-        { }
+        {
+            e.IsValid = false;
+        }
     }
     #region "Events handling "
 
