@@ -98,9 +98,9 @@ public class Transactions_TA_UI_Transaction_EncashmentModify : Base.BasePage
 
             if (!IsPostBack)
             {
-                lbl_EmpCode.Text = strEmployeeCodeId;
-                lbl_EmpName.Text = strEmployeeName;
-                lblLeaveTypeData.Text = strLeaveTypeName;
+                lbl_EmpCode.Text = HttpUtility.HtmlEncode(strEmployeeCodeId);
+                lbl_EmpName.Text = HttpUtility.HtmlEncode(strEmployeeName);
+                lblLeaveTypeData.Text = HttpUtility.HtmlEncode(strLeaveTypeName);
                 lblRemainingNoOfDaysData.Text = Convert.ToString(dRemainingLeaves);
                 hdnRemainingNoOfDays.Value = Convert.ToString(dRemainingLeaves);
                 txt_Numberofdays.Text = Convert.ToString(dNumberOfDays);
@@ -130,7 +130,7 @@ public class Transactions_TA_UI_Transaction_EncashmentModify : Base.BasePage
     {
         try
         {
-            var hdnRemainingNoOfDaysValue = Convert.ToDouble(hdnRemainingNoOfDays.Value);
+            var hdnRemainingNoOfDaysValue = dRemainingLeaves;
             var txtNumberofdaysValue = Convert.ToDouble(txt_Numberofdays.Text);
             if (txtNumberofdaysValue > hdnRemainingNoOfDaysValue)
             {
