@@ -122,7 +122,7 @@ public partial class Reports_TA_UI_Report_DetailAttendance : Base.BasePage
                     ddlEmpCatagory.SelectedValue = Convert.ToString(strFinalarr[8]);
                     ddlEmpType.SelectedValue = Convert.ToString(strFinalarr[9]);
                     ddlDesignation.SelectedValue = Convert.ToString(strFinalarr[11]);
-                    ddlGender.SelectedValue = Convert.ToString(strFinalarr[12]);
+                    ddlGender.SelectedValue = Convert.ToString(strFinalarr[13]);
                     Session["EMailParentId"] = Convert.ToString(strFinalarr[10]);
                 }
             }
