@@ -137,7 +137,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : BasePage
                     ddlEmpCatagory.SelectedValue = Convert.ToString(arr1[5]);
                     ddlEmpType.SelectedValue = Convert.ToString(arr1[6]);
                     ddlDesignation.SelectedValue = Convert.ToString(arr1[11]);
-                    ddlGender.SelectedValue = Convert.ToString(arr1[12]);
+                    ddlGender.SelectedValue = Convert.ToString(Session["ReportTypeID"]) == "0" ? Convert.ToString(arr1[13]) : Convert.ToString(arr1[12]);
                     Session["EMailParentId"] = Convert.ToInt16(arr1[10]);
                     rbReportType.SelectedValue = Convert.ToString(Session["ReportTypeID"]);
                     rbReportType_SelectedIndexChanged(sender, e);
