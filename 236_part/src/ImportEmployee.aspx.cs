@@ -991,7 +991,7 @@ public partial class System_Settings_ImportEmployee : Base.BasePage
                     dsImport.Tables[0].DefaultView.RowFilter = "Card_Number = '" + dr["Card_Number"].ToString().Replace("'", "''") + "'";
                     if (dsImport.Tables[0].DefaultView.Count > 1)
                     {
-                        strErrorMsg = "<script language='javascript' type='text/javascript'>alert('Card Number " + dr["Card_Number"] + " is duplicated');</script>";
+                        strErrorMsg = "<script language='javascript' type='text/javascript'>alert('Card Number " + HttpUtility.JavaScriptStringEncode(Convert.ToString(dr["Card_Number"])) + " is duplicated');</script>";
                         Page.RegisterStartupScript("AlertErrorMsg", strErrorMsg);
                         oStreamReader.Dispose();
                         aFile.Dispose();
@@ -1001,7 +1001,7 @@ public partial class System_Settings_ImportEmployee : Base.BasePage
                     dsImport.Tables[0].DefaultView.RowFilter = "Employee_ID = '" + dr["Employee_ID"].ToString().Replace("'", "''") + "'";
                     if (dsImport.Tables[0].DefaultView.Count > 1)
                     {
-                        strErrorMsg = "<script language='javascript' type='text/javascript'>alert('Employee ID " + dr["Employee_ID"] + " is duplicated');</script>";
+                        strErrorMsg = "<script language='javascript' type='text/javascript'>alert('Employee ID " + HttpUtility.JavaScriptStringEncode(Convert.ToString(dr["Employee_ID"])) + " is duplicated');</script>";
                         Page.RegisterStartupScript("AlertErrorMsg", strErrorMsg);
                         return 0;
                     }
@@ -1016,7 +1016,7 @@ public partial class System_Settings_ImportEmployee : Base.BasePage
                     dsComplete.Tables[0].DefaultView.RowFilter = "SwipeCardNo = '" + dr["Card_Number"].ToString().Replace("'", "''") + "'";
                     if (dsComplete.Tables[0].DefaultView.Count > 0)
                     {
-                        strErrorMsg = "<script language='javascript' type='text/javascript'>alert('Card Number " + dr["Card_Number"] + " is duplicated');</script>";
+                        strErrorMsg = "<script language='javascript' type='text/javascript'>alert('Card Number " + HttpUtility.JavaScriptStringEncode(Convert.ToString(dr["Card_Number"])) + " is duplicated');</script>";
                         Page.RegisterStartupScript("AlertErrorMsg", strErrorMsg);
                         oStreamReader.Dispose();
                         aFile.Dispose();
@@ -1026,7 +1026,7 @@ public partial class System_Settings_ImportEmployee : Base.BasePage
                     dsComplete.Tables[0].DefaultView.RowFilter = "Employee_Code_Id = '" + dr["Employee_ID"].ToString().Replace("'", "''") + "'";
                     if (dsComplete.Tables[0].DefaultView.Count > 0)
                     {
-                        strErrorMsg = "<script language='javascript' type='text/javascript'>alert('Employee code Id " + dr["Employee_ID"] + " is duplicated');</script>";
+                        strErrorMsg = "<script language='javascript' type='text/javascript'>alert('Employee code Id " + HttpUtility.JavaScriptStringEncode(Convert.ToString(dr["Employee_ID"])) + " is duplicated');</script>";
                         Page.RegisterStartupScript("AlertErrorMsg", strErrorMsg);
                         oStreamReader.Dispose();
                         aFile.Dispose();
@@ -1231,7 +1231,7 @@ public partial class System_Settings_ImportEmployee : Base.BasePage
                     dsImport.Tables[0].DefaultView.RowFilter = "Card_Number = '" + dr["Card_Number"].ToString().Replace("'", "''") + "'";
                     if (dsImport.Tables[0].DefaultView.Count > 1)
                     {
-                        strErrorMsg = "<script language='javascript' type='text/javascript'>alert('Card Number " + dr["Card_Number"] + " is duplicated');</script>";
+                        strErrorMsg = "<script language='javascript' type='text/javascript'>alert('Card Number " + HttpUtility.JavaScriptStringEncode(Convert.ToString(dr["Card_Number"])) + " is duplicated');</script>";
                         Page.RegisterStartupScript("AlertErrorMsg", strErrorMsg);
                         return 0;
                     }
@@ -1239,7 +1239,7 @@ public partial class System_Settings_ImportEmployee : Base.BasePage
                     dsImport.Tables[0].DefaultView.RowFilter = "Employee_ID = '" + dr["Employee_ID"].ToString().Replace("'", "''") + "'";
                     if (dsImport.Tables[0].DefaultView.Count > 1)
                     {
-                        strErrorMsg = "<script language='javascript' type='text/javascript'>alert('Employee ID " + dr["Employee_ID"] + " is duplicated');</script>";
+                        strErrorMsg = "<script language='javascript' type='text/javascript'>alert('Employee ID " + HttpUtility.JavaScriptStringEncode(Convert.ToString(dr["Employee_ID"])) + " is duplicated');</script>";
                         Page.RegisterStartupScript("AlertErrorMsg", strErrorMsg);
 
                         return 0;
