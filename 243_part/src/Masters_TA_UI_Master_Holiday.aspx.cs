@@ -202,7 +202,7 @@ public partial class Masters_TA_UI_Master_Holiday : Base.BasePage
                             DateTime strFromDate = DateTime.Parse(FromDate);
                             DateTime strToDate = DateTime.Parse(ToDate);
                             TimeSpan diff = strToDate.Subtract(strFromDate);
-                            int daysCount = diff.Days;
+                            int daysCount = diff.Days + 1;
                             restoreYearCount += daysCount;
 
                             if (restoreYearCount > intGlobalMaxCount1)
