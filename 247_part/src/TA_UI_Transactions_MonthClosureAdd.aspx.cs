@@ -287,9 +287,10 @@ public partial class Transactions_TA_UI_Transactions_MonthClosureAdd : Base.Base
         }
         catch (Exception ex)
         {
-            // Any failure in the check or insert is written straight into the response, and no
+            // Any failure in the check or insert is logged and a general error is shown, and no
             // success redirect happens.
-            Response.Write(ex.ToString());
+            System.Diagnostics.Trace.TraceError(ex.ToString());
+            lbl_Error.Text = "The month closure could not be saved. Please try again later.";
         }
      }
 
