@@ -62,7 +62,10 @@ public partial class Masters_ShiftRosterRemote : Base.BasePage
                 shfname = row[0];
                 // On the wrap-round pass the message names the previous and first rosters, not the
                 // current one.
-                rosname = row[i - 1];
+                if (i > 0)
+                {
+                    rosname = row[i - 1];
+                }
             }
             else
             {
