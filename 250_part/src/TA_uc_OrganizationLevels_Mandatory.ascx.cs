@@ -29,8 +29,8 @@ public class UserControls_TA_uc_OrganizationLevels_Mandatory : System.Web.UI.Use
         DataSet dsParentLevels = new DataSet();
         if (Session["UserGroupName"] != null)
         {
-            // Without a UserGroupName in the session, dsLevels stays empty, and the Tables[0]
-            // filter in CreateDropDownList has no table to work on.
+            // Without a UserGroupName in the session, dsLevels stays empty, and CreateDropDownList
+            // leaves level 1 with only the placeholder.
             dsLevels = class1.getOrgLevelUpdated(0, Convert.ToString(Session["LevelRights"]), 0, Convert.ToString(Session["UserGroupName"]));
         }
 
@@ -92,13 +92,16 @@ public class UserControls_TA_uc_OrganizationLevels_Mandatory : System.Web.UI.Use
         // carries the Man-dat class. Deeper levels are filled by the selection handler.
         if (Count == 1)
         {
-            DataTable dt = new DataTable();
-            dsLevels.Tables[0].DefaultView.RowFilter = "ParentId = 0";
-            dt = dsLevels.Tables[0].DefaultView.ToTable();
-            ddl.DataSource = dt;
-            ddl.DataValueField = "id";
-            ddl.DataTextField = "name";
-            ddl.DataBind();
+            if (dsLevels.Tables.Count > 0)
+            {
+                DataTable dt = new DataTable();
+                dsLevels.Tables[0].DefaultView.RowFilter = "ParentId = 0";
+                dt = dsLevels.Tables[0].DefaultView.ToTable();
+                ddl.DataSource = dt;
+                ddl.DataValueField = "id";
+                ddl.DataTextField = "name";
+                ddl.DataBind();
+            }
             ddl.CssClass = "form-control select2 Man-dat";
         }
         else
