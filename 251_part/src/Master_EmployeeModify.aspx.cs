@@ -391,7 +391,11 @@ public class Masters_TA_UI_Master_EmployeeModify : Base.BasePage, System.Web.Ses
 
             if ((Request.QueryString["curPage"] != null) && (Convert.ToString(Request.QueryString["curPage"]) != ""))
             {
-                curPage = Convert.ToString(Request.QueryString["curPage"]);
+                string curPageValue = Convert.ToString(Request.QueryString["curPage"]);
+                if (System.Text.RegularExpressions.Regex.IsMatch(curPageValue, "^[A-Za-z0-9_]+$"))
+                {
+                    curPage = curPageValue;
+                }
             }
 
             Page.RegisterStartupScript("divshow", "<script>div_show" + curPage + "();</script>");
@@ -944,11 +948,6 @@ public class Masters_TA_UI_Master_EmployeeModify : Base.BasePage, System.Web.Ses
                     }
                     else
                     {
-                        if (ddl_EntranceName.SelectedItem.Value != "-Select-")
-                        {
-                            objEmployee.Insert_EmployeeEntranceDetails(strEmpCode, Convert.ToInt32(ddl_EntranceName.SelectedItem.Value));
-                        }
-
                         if (blnNoError == true)
                         {
                             int intcheckdup = 0;
@@ -971,6 +970,11 @@ public class Masters_TA_UI_Master_EmployeeModify : Base.BasePage, System.Web.Ses
                                     intOutDoorJob, OTEligible, coffeligible, ESIEligible, PFEligible, ExReports, intCheckActive, strSwipeCardNo,
                                     intCategoryCount, intTypeCount, EmployeeID, BasicSalEffectiveDate, DesigEffectiveDate, intYearSettingsId, LevelEfeDate, EmpCatEffDate, EmpTypEffDate,
                                     intIsFlexible, strInActiveDate, txtCustomField1.Text, txtCustomField2.Text, txtCustomField3.Text, txtCustomField4.Text, txtCustomField5.Text, Convert.ToBoolean(Session["ApplnMode"]));
+
+                                    if (ddl_EntranceName.SelectedItem.Value != "-Select-")
+                                    {
+                                        objEmployee.Insert_EmployeeEntranceDetails(strEmpCode, Convert.ToInt32(ddl_EntranceName.SelectedItem.Value));
+                                    }
 
                                     if (hid_Children.Value != "")
                                     {
