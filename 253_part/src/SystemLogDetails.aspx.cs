@@ -424,8 +424,8 @@ public partial class Reports_TA_UI_Report_SystemLogDetails : Base.BasePage
 
                 // Passes 0 for the detail report and 1 for the summary report, so the summary
                 // radio button is never read directly. Convert.ToInt32 on the category, type and
-                // designation values throws if the selected value is not numeric; the empty catch
-                // below then swallows it.
+                // designation values throws if the selected value is not numeric; the catch below
+                // then traces it and shows a message.
                 data = rptEmp.SelectSystemLogsDetail(dtFrom, dtTo, sEmployeeId, sEmployeeName, sLevelId, Convert.ToInt32(ddlEmpCatagory.SelectedValue), Convert.ToInt32(ddlEmpType.SelectedValue), Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), Convert.ToInt16(Session["parentLevelId"]), Convert.ToInt32(ddlDesignation.SelectedValue), ddlGender.SelectedValue, Convert.ToInt64(_empAutoId), rbtnDetails.Checked == true ? 0 : 1);
                 // An empty result shows a message and stops before any session data or popup
                 // script is written.
@@ -450,8 +450,10 @@ public partial class Reports_TA_UI_Report_SystemLogDetails : Base.BasePage
                 Response.Write(sb);
             }
         }
-        catch
+        catch (Exception ex)
         {
+            System.Diagnostics.Trace.TraceError(ex.ToString());
+            Message("Unable to generate the report. Please check the filters and try again.");
         }
     }
     protected void btn_Export_Click(object sender, EventArgs e)
