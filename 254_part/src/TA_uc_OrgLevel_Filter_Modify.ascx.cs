@@ -62,14 +62,14 @@ public class UserControls_TA_uc_OrgLevel_Filter_Modify : System.Web.UI.UserContr
             if (sLevels == "")
             {
                 sLevels = rLevel[0].ToString();
-                tempLevelnames = "'" + rLevel[1].ToString().Replace("'", "\\'") + "'";
+                tempLevelnames = "'" + EscapeJsString(rLevel[1].ToString()) + "'";
                 sLevelNames = rLevel[1].ToString();
                 iSelLevel = Convert.ToInt16(sLevels);
             }
             else
             {
                 sLevels = sLevels + "," + rLevel[0].ToString();
-                tempLevelnames = tempLevelnames + ",'" + rLevel[1].ToString().Replace("'", "\\'") + "'";
+                tempLevelnames = tempLevelnames + ",'" + EscapeJsString(rLevel[1].ToString()) + "'";
 
             }
         }
@@ -116,6 +116,12 @@ public class UserControls_TA_uc_OrgLevel_Filter_Modify : System.Web.UI.UserContr
         // appended to orgArray, so the array is never empty even when no parent organisations came
         // back. Level names are quoted and apostrophe-escaped above so they survive as JS string
         // literals.
-        this.Page.RegisterStartupScript("AjaxCall", "<script>var orgArray=new Array( " + sOrgLevels + ",0); var OrgDesignationId=" + OrgDesignationId + "; var ReportingTo=" + ReportingTo + "; var AthorityTo=" + AuthorityTo + "; var totLevels =" + Convert.ToInt16(iTotLevels) + ";var levelArray=new Array(" + sLevels + "); var levelNameArray = new Array(" + tempLevelnames + "); chckLevel1_getOrg(0,0,'" + rm.GetString("Select", ci) + "');</script>");
+        this.Page.RegisterStartupScript("AjaxCall", "<script>var orgArray=new Array( " + (sOrgLevels == "" ? "" : sOrgLevels + ",") + "0); var OrgDesignationId=" + OrgDesignationId + "; var ReportingTo=" + ReportingTo + "; var AthorityTo=" + AuthorityTo + "; var totLevels =" + Convert.ToInt16(iTotLevels) + ";var levelArray=new Array(" + sLevels + "); var levelNameArray = new Array(" + tempLevelnames + "); chckLevel1_getOrg(0,0,'" + rm.GetString("Select", ci) + "');</script>");
+    }
+
+    private static string EscapeJsString(string s)
+    {
+        return s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n")
+            .Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029").Replace("</", "<\\/");
     }
 }
