@@ -39,6 +39,7 @@ public partial class Organization_Settings_Organization_CCMailGroupAdd : Base.Ba
         site.SiteMapProvider = Convert.ToString(Session["SiteMapProvider"]);
         LoadStrings(ci);
         gstrUserGroupName = Session["UserGroupName"].ToString();
+        UserRights();
         if (!IsPostBack)
         {
             dsCCGroupDetails = objCCGroup.GetCCGroupDetails(gstrUserGroupName, Session["LevelRights"].ToString());
