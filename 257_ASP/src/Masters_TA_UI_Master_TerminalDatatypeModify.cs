@@ -1470,7 +1470,8 @@ namespace ASP {
             ddlDateTime.Items.Add("-Select-");
             ddlType.Items.Add("-Select-");
             ddlTransactionIdentifier.Items.Add("-Select-");
-            int fieldCount = Convert.ToInt16(txtNumberOfFields.Text);
+            short fieldCount;
+            short.TryParse(txtNumberOfFields.Text, out fieldCount);
             for (int field = 1; field <= fieldCount; field++) {
                 string fieldName = "Field" + field;
                 ddlReaderNo.Items.Add(fieldName);
