@@ -290,7 +290,8 @@ public partial class Masters_TA_UI_Master_ShiftPatternView : Base.BasePage
                 for (int p = 1; p <= 10; p++)
                 {
                     string patt = "Pattern" + p;
-                    if (PatternId == Convert.ToInt16(Convert.ToString(ds_Roaster.Tables[0].Rows[i][patt]).Trim()))
+                    string pattVal = Convert.ToString(ds_Roaster.Tables[0].Rows[i][patt]).Trim();
+                    if (pattVal != "" && PatternId == Convert.ToInt16(pattVal))
                     {
                         retval = false;
                         Message(rm.GetString("Masters_ShiftPattern_Cannot_Modified", ci));
@@ -301,6 +302,7 @@ public partial class Masters_TA_UI_Master_ShiftPatternView : Base.BasePage
         }
         catch (Exception)
         {
+            retval = false;
         }
 
         return retval;
@@ -516,6 +518,7 @@ public partial class Masters_TA_UI_Master_ShiftPatternView : Base.BasePage
         }
         catch
         {
+            Message(rm.GetString("Masters_ShiftPattern_Cannot_Delete", ci));
         }
     }
 
