@@ -345,7 +345,7 @@ public partial class Reports_TA_UI_Report_PayRoll : Base.BasePage
         catch (Exception ex)
         {
 
-            Response.Write(ex);
+            System.Diagnostics.Trace.TraceError(ex.ToString());
         }
 
     }
