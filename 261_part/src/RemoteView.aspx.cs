@@ -73,13 +73,13 @@ public partial class Masters_LeavePolicy_RemoteView : Base.BasePage
                 str = str + "<tr><th class='empheader pull-left-button' colspan=" + columncount + " style='padding:5px 10px 0px 10px'><label>" + rm.GetString("Caption_Policy", ci) + "</label> : <b>" + PolicyName + "</b></th></tr><tr>";
             }
 
-            if (EmpPolicyID != 0 && EmpPolicyID != Convert.ToInt16(dr["Emp_LeavePolicyId"]))
+            if (EmpPolicyID != 0 && EmpPolicyID != Convert.ToInt32(dr["Emp_LeavePolicyId"]))
             {
                 str = str + "</tr></table><br/><table id='tbl_LeavePolicydetails" + EmpPolicyID + "' class='table das-table1 TableWidth1'><tr><th class='empheader pull-left-button' colspan=" + columncount + " style='padding:5px 10px 0px 10px'><label>" + rm.GetString("Caption_Policy", ci) + "</label> : <b>" + PolicyName + "</b></th></tr><tr>";
             }
-            if (EmpPolicyID == 0 || EmpPolicyID != Convert.ToInt16(dr["Emp_LeavePolicyId"]))
+            if (EmpPolicyID == 0 || EmpPolicyID != Convert.ToInt32(dr["Emp_LeavePolicyId"]))
             {
-                EmpPolicyID = Convert.ToInt16(dr["Emp_LeavePolicyId"]);
+                EmpPolicyID = Convert.ToInt32(dr["Emp_LeavePolicyId"]);
             }
             string leavetype = HttpUtility.HtmlEncode(dr["LeaveType"].ToString());
             string nofdays = HttpUtility.HtmlEncode(dr["No_Of_Days"].ToString());
