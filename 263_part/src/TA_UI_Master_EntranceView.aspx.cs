@@ -157,9 +157,9 @@ public partial class Masters_TA_UI_Master_EntranceView :Base.BasePage
         ds_Entrance = objEntrance.SelectEntranceDetailsByIDview(intEntranceID,gstrUserGroupName);
         if (ds_Entrance.Tables[0].Rows.Count > 0)
         {
-            lbl_OrgLevel.Text = Convert.ToString(ds_Entrance.Tables[0].Rows[0]["Name"]);
-            lbl_EntranceName.Text = Convert.ToString(ds_Entrance.Tables[0].Rows[0]["Entrance_Name"]);
-            lbl_EntranceDescription.Text = Convert.ToString(ds_Entrance.Tables[0].Rows[0]["Entrance_Description"]);
+            lbl_OrgLevel.Text = HttpUtility.HtmlEncode(Convert.ToString(ds_Entrance.Tables[0].Rows[0]["Name"]));
+            lbl_EntranceName.Text = HttpUtility.HtmlEncode(Convert.ToString(ds_Entrance.Tables[0].Rows[0]["Entrance_Name"]));
+            lbl_EntranceDescription.Text = HttpUtility.HtmlEncode(Convert.ToString(ds_Entrance.Tables[0].Rows[0]["Entrance_Description"]));
             lbl_NoOfINTerminals.Text = Convert.ToString(ds_Entrance.Tables[0].Rows[0]["NoOfInTerminals"]);
             GenerateHtmlTableForInTerminals(Convert.ToInt16(lbl_NoOfINTerminals.Text));
             FillInTerminalValues(Convert.ToInt16(lbl_NoOfINTerminals.Text));
