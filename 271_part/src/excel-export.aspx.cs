@@ -29,7 +29,7 @@ public partial class Reports_Excel_Export : System.Web.UI.Page
             ds = (DataSet)Session["ExportToExcel"];
         }
 
-        if (ds != null)
+        if (ds != null && ds.Tables.Count > 0)
         {
             ExportToExcel(ds, isSubTotalRequired_global, globalsheetName, requestReport);
         }
