@@ -45,7 +45,7 @@ public class UserControls_TA_uc_Header : System.Web.UI.UserControl
         dsNews = getnew.getNewsBanner("LeftNewsEvent");
         litLeftNews.Text = "";
         String TempMsg = "<marquee direction='up' onmouseover='this.stop();' onmouseout='this.start();' scrollamount='1' height='72'>";
-        // With no rows the box still gets the opening marquee tag and no content.
+        // With no rows the box still gets an empty marquee.
         for (int i = 0; i <= dsNews.Tables[0].Rows.Count - 1; i++)
         {
             if (dsNews.Tables[0].Rows[i]["NewsEventTitle"] != DBNull.Value && dsNews.Tables[0].Rows[i]["NewsEventDescription"] != DBNull.Value)
@@ -53,7 +53,7 @@ public class UserControls_TA_uc_Header : System.Web.UI.UserControl
                 TempMsg = TempMsg + "<b>" + HttpUtility.HtmlEncode(Convert.ToString(dsNews.Tables[0].Rows[i]["NewsEventTitle"])) + "</b>" + "<br>" + "<br>" + HttpUtility.HtmlEncode(Convert.ToString(dsNews.Tables[0].Rows[i]["NewsEventDescription"])) + "<br>" + "<br>";
             }
         }
-        litLeftNews.Text = TempMsg;
+        litLeftNews.Text = TempMsg + "</marquee>";
 
 
         dsNews = getnew.getNewsBanner("RightNewsEvent");
@@ -66,7 +66,7 @@ public class UserControls_TA_uc_Header : System.Web.UI.UserControl
                 TempMsg = TempMsg + "<b>" + HttpUtility.HtmlEncode(Convert.ToString(dsNews.Tables[0].Rows[i]["NewsEventTitle"])) + "</b>" + "<br>" + "<br>" + HttpUtility.HtmlEncode(Convert.ToString(dsNews.Tables[0].Rows[i]["NewsEventDescription"])) + "<br>" + "<br>";
             }
         }
-        litRightNews.Text = TempMsg;
+        litRightNews.Text = TempMsg + "</marquee>";
 
 
 
@@ -80,8 +80,8 @@ public class UserControls_TA_uc_Header : System.Web.UI.UserControl
     {
         try
         {
-            // A missing DelarLogo key makes this throw, which the catch below turns into response
-            // text and skips the customer logo.
+            // A missing DelarLogo key makes this throw, which the catch below records in the trace
+            // log and skips the customer logo.
             if (ConfigurationManager.AppSettings["DelarLogo"].ToString() != "")
             {
                 strDelarLogo = ConfigurationManager.AppSettings["DelarLogo"].ToString();
@@ -126,23 +126,29 @@ public class UserControls_TA_uc_Header : System.Web.UI.UserControl
         }
         catch (Exception ex)
         {
-            Response.Write(ex.ToString());
+            Trace.Warn("uc_Header", ex.Message, ex);
         }
     }
+    private static readonly object LogoFileLock = new object();
     public void GetImage(Byte[] Logo)
     {
         // Every request writes the same file under the application root, so concurrent requests
         // share and replace one logo file.
         String pth = AppDomain.CurrentDomain.BaseDirectory + "Customer_Logo.jpg";
-        if (File.Exists(pth))
-        {
-            File.Delete(pth);
-        }
+        String tmp = pth + "." + Guid.NewGuid().ToString("N") + ".tmp";
         MemoryStream ms = new MemoryStream(Logo);
         // Image.FromStream throws if the bytes are not a readable image; GetImagePath catches that
-        // and writes the exception text into the response.
+        // and records it in the trace log.
         Image returnImage = Image.FromStream(ms);
         // Save with no format argument keeps the image's own format, whatever the .jpg name says.
-        returnImage.Save(pth);
+        returnImage.Save(tmp);
+        lock (LogoFileLock)
+        {
+            if (File.Exists(pth))
+            {
+                File.Delete(pth);
+            }
+            File.Move(tmp, pth);
+        }
     }
 }
