@@ -1345,8 +1345,8 @@ public partial class Transactions_ShiftAllocationView_Popup : Base.BasePage
 
 
 
-            // Each dropdown selects the item whose text equals its label's text, so the list text
-            // and the label text have to agree. A label with no text hides its dropdown, which
+            // Each dropdown selects the item whose text equals its label's text, with the localized
+            // Off text mapped back to "Off". A label with no text hides its dropdown, which
             // keeps days outside the range out of editing.
             for (int i = 1; i <= NoOfDays; i++)
             {
@@ -1358,7 +1358,8 @@ public partial class Transactions_ShiftAllocationView_Popup : Base.BasePage
                     ddl.DataBind();
                     if ((e.Row.FindControl("lblDay" + i + "Shift") as Label).Text != string.Empty)
                     {
-                        ddl.Items.FindByText((e.Row.FindControl("lblDay" + i + "Shift") as Label).Text).Selected = true;
+                        string strDayText = (e.Row.FindControl("lblDay" + i + "Shift") as Label).Text;
+                        ddl.Items.FindByText(strDayText == rm.GetString("lbl_Off", ci) ? "Off" : strDayText).Selected = true;
                     }
                     else
                     {
@@ -1411,7 +1412,7 @@ public partial class Transactions_ShiftAllocationView_Popup : Base.BasePage
     protected void grv_Shift_RowUpdating(object sender, GridViewUpdateEventArgs e)
     {
         int year = Convert.ToInt32(((Label)grv_Shift.Rows[e.RowIndex].FindControl("lblYear")).Text);
-        String month = Convert.ToString(((Label)grv_Shift.Rows[e.RowIndex].FindControl("lblMonth")).Text);
+        String month = GetEnglishMonthName(Convert.ToString(((Label)grv_Shift.Rows[e.RowIndex].FindControl("lblMonth")).Text));
         String Empautoid = Convert.ToString(((Label)grv_Shift.Rows[e.RowIndex].FindControl("lbl_EmpId")).Text);
 
 
@@ -1519,9 +1520,8 @@ public partial class Transactions_ShiftAllocationView_Popup : Base.BasePage
                                 else
                                 {
                                     // The first day accepted opens the UPDATE statement and every
-                                    // later day is added as ",DayNShift = id". The pieces added in
-                                    // the branches below always start with a comma, so they expect
-                                    // the statement to have been opened already.
+                                    // later day is added as ",DayNShift = id". The branches below
+                                    // also open the statement when no day has been accepted yet.
                                     if (strone == string.Empty)
                                     {                                        
                                         strone = "UPDATE TA_Tbl_PermanentShiftAllocation SET Day" + (i + 1) + "Shift = " + Timings[i];
@@ -1536,13 +1536,13 @@ public partial class Transactions_ShiftAllocationView_Popup : Base.BasePage
                     }
                     else if (Timings[i] != string.Empty)
                     {
-                        strone = strone + ",Day" + (i + 1) + "Shift = " + Timings[i];
+                        strone = (strone == string.Empty ? "UPDATE TA_Tbl_PermanentShiftAllocation SET Day" : strone + ",Day") + (i + 1) + "Shift = " + Timings[i];
                     }
                 }
                 else if ((i + 1) == total)
                 {
                     if (Timings[i] != string.Empty)
-                        strone = strone + ",Day" + (i + 1) + "Shift = " + Timings[i];
+                        strone = (strone == string.Empty ? "UPDATE TA_Tbl_PermanentShiftAllocation SET Day" : strone + ",Day") + (i + 1) + "Shift = " + Timings[i];
                 }
             }
 
@@ -1899,7 +1899,8 @@ public partial class Transactions_ShiftAllocationView_Popup : Base.BasePage
                     ddl.DataBind();
                     if ((e.Row.FindControl("lblDay" + i + "Shift") as Label).Text != string.Empty)
                     {
-                        ddl.Items.FindByText((e.Row.FindControl("lblDay" + i + "Shift") as Label).Text).Selected = true;
+                        string strDayText = (e.Row.FindControl("lblDay" + i + "Shift") as Label).Text;
+                        ddl.Items.FindByText(strDayText == rm.GetString("lbl_Off", ci) ? "Off" : strDayText).Selected = true;
                     }
                     else
                     {
@@ -1948,7 +1949,7 @@ public partial class Transactions_ShiftAllocationView_Popup : Base.BasePage
     protected void grdTemp_RowUpdating(object sender, GridViewUpdateEventArgs e)
     {
         int year = Convert.ToInt32(((Label)grdTemp.Rows[e.RowIndex].FindControl("lblYear")).Text);
-        String month = Convert.ToString(((Label)grdTemp.Rows[e.RowIndex].FindControl("lblMonth")).Text);
+        String month = GetEnglishMonthName(Convert.ToString(((Label)grdTemp.Rows[e.RowIndex].FindControl("lblMonth")).Text));
         String Empautoid = Convert.ToString(((Label)grdTemp.Rows[e.RowIndex].FindControl("lbl_EmpId")).Text);
 
 
@@ -2062,13 +2063,13 @@ public partial class Transactions_ShiftAllocationView_Popup : Base.BasePage
                 }
                 else if (Timings[i] != string.Empty)
                 {
-                    strone = strone + ",Day" + (i + 1) + "Shift = " + Timings[i];
+                    strone = (strone == string.Empty ? "UPDATE TA_Tbl_TemporaryShiftAllocation SET Day" : strone + ",Day") + (i + 1) + "Shift = " + Timings[i];
                 }
             }
             else if ((i + 1) == total)
             {
                 if (Timings[i] != string.Empty)
-                    strone = strone + ",Day" + (i + 1) + "Shift = " + Timings[i];
+                    strone = (strone == string.Empty ? "UPDATE TA_Tbl_TemporaryShiftAllocation SET Day" : strone + ",Day") + (i + 1) + "Shift = " + Timings[i];
             }
 
         }
@@ -2184,6 +2185,20 @@ public partial class Transactions_ShiftAllocationView_Popup : Base.BasePage
             }
         }
         return total;
+    }
+
+    private string GetEnglishMonthName(string month)
+    {
+        DateTimeFormatInfo info = new CultureInfo("en-US", true).DateTimeFormat;
+        for (int m = 1; m <= 12; m++)
+        {
+            string name = info.GetMonthName(m);
+            if (month == name || month == rm.GetString(name, ci))
+            {
+                return name;
+            }
+        }
+        return month;
     }
 
     /// <summary>
