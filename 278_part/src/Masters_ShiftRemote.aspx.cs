@@ -294,6 +294,10 @@ public partial class Masters_ShiftRemote : Base.BasePage
         int Totalbreak = 0;
         string strEndTime = string.Empty;
         string strBEndTime = string.Empty;
+        if (string.IsNullOrEmpty(FHStart) || string.IsNullOrEmpty(FHEnd))
+        {
+            return;
+        }
         DateTime ShiftStartTime = Convert.ToDateTime(FHStart);
         // for chegking first half Shift time range for break whether break time near the shift end time check 
         // when shift is night , so that find next day time for shift
@@ -407,6 +411,10 @@ public partial class Masters_ShiftRemote : Base.BasePage
         int Totalbreak2 = 0;
         string Endtime2 = string.Empty;
         string BreakEEndtime2 = string.Empty;
+        if (string.IsNullOrEmpty(SHStart) || string.IsNullOrEmpty(SHEnd))
+        {
+            return;
+        }
         DateTime ShiftStartTime = Convert.ToDateTime(SHStart);
 
         Endtime2 = FindEndTimeDate(SHStart, SHEnd);
