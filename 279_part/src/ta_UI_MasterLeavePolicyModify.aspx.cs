@@ -711,15 +711,15 @@ public partial class Master_TA_UI_MasterLeavePolicyModify : Base.BasePage
     protected void btn_View_Click(object sender, EventArgs e)
     {
         DataSet ds_LeaveType = new DataSet();
-        ds_LeaveType = objLeave.SelectLeavePolicyDetails("", Convert.ToString(lblSelectedCategory.Text), Convert.ToString(lblSelectedType.Text), Convert.ToString(lblSelectedGender.Text), Convert.ToString(lblSelectedReligion.Text));
+        ds_LeaveType = objLeave.SelectLeavePolicyDetails("", Convert.ToString(Session["ddlEmployeeCategory"]), Convert.ToString(Session["ddlEmployeeType"]), Convert.ToString(lblSelectedGender.Text), Convert.ToString(Session["ddlReligion"]));
         Session["LeaveType"] = ds_LeaveType;
 
-        // The category, type and religion labels must hold numeric ids here, because
-        // Convert.ToInt16 throws on any other text.
-        Session["ddlEmployeeCategory"] = Convert.ToInt16(lblSelectedCategory.Text);
-        Session["ddlEmployeeType"] = Convert.ToInt16(lblSelectedType.Text);
+        // The category, type and religion labels hold descriptions, so their ids are taken
+        // from the Session values stored when the policy was loaded.
+        Session["ddlEmployeeCategory"] = Convert.ToString(Session["ddlEmployeeCategory"]);
+        Session["ddlEmployeeType"] = Convert.ToString(Session["ddlEmployeeType"]);
         Session["ddlGender"] = Convert.ToString(lblSelectedGender.Text);
-        Session["ddlReligion"] = Convert.ToInt16(lblSelectedReligion.Text);
+        Session["ddlReligion"] = Convert.ToString(Session["ddlReligion"]);
         tbl_LeavePolicy.Rows.Clear();
         tbl_LeavePolicy.Rows.Clear();
         tbl_LeavePolicy.CssClass = "table table-bordered";
@@ -743,12 +743,15 @@ public partial class Master_TA_UI_MasterLeavePolicyModify : Base.BasePage
         ColumnTitle2.Text = rm.GetString("LeavePolicy_AppDays", ci);
         RowTitle.Cells.Add(ColumnTitle2);
 
-        TableHeaderCell ColumnTitle21 = new TableHeaderCell();
-        ColumnTitle21.VerticalAlign = VerticalAlign.Top;
-        ColumnTitle21.Width = Unit.Percentage(1);
-        ColumnTitle21.CssClass = "lvepo-tblhdr lve-tblwid1";
-        ColumnTitle21.Text = rm.GetString("LeavePolicy_MaxDaysPerMon", ci);
-        RowTitle.Cells.Add(ColumnTitle21);
+        if (payrollConfig != 0)
+        {
+            TableHeaderCell ColumnTitle21 = new TableHeaderCell();
+            ColumnTitle21.VerticalAlign = VerticalAlign.Top;
+            ColumnTitle21.Width = Unit.Percentage(1);
+            ColumnTitle21.CssClass = "lvepo-tblhdr lve-tblwid1";
+            ColumnTitle21.Text = rm.GetString("LeavePolicy_MaxDaysPerMon", ci);
+            RowTitle.Cells.Add(ColumnTitle21);
+        }
 
         TableHeaderCell ColumnTitle3 = new TableHeaderCell();
         ColumnTitle3.Width = Unit.Percentage(1);
