@@ -254,7 +254,7 @@ public partial class Transactions_TA_UI_Transactions_OnDutySanctionModify : Base
             {
                 if (dtManualtimeEntry.Rows[0]["Onduty_Reason"].ToString() != string.Empty)
                 {
-                    lbl_Reason.Text = Convert.ToString(dtManualtimeEntry.Rows[0]["Onduty_Reason"]);
+                    lbl_Reason.Text = HttpUtility.HtmlEncode(Convert.ToString(dtManualtimeEntry.Rows[0]["Onduty_Reason"]));
                     lbl_Reason.ToolTip = Convert.ToString(dtManualtimeEntry.Rows[0]["Onduty_Reason"]);
                 }
             }
@@ -984,6 +984,20 @@ public partial class Transactions_TA_UI_Transactions_OnDutySanctionModify : Base
         return arrTemp;
     }
 
+    private bool IsStatusAllowed(string status)
+    {
+        switch (status)
+        {
+            case "Approved": return rbApproved.Enabled;
+            case "Forwarded": return rbForwarded.Enabled;
+            case "Pending": return rbPending.Enabled;
+            case "Rejected": return rbRejected.Enabled;
+            case "Reply": return rbReply.Enabled;
+            case "Resend": return rbResend.Enabled;
+            default: return false;
+        }
+    }
+
     #endregion
 
     private void ControlCreation()
@@ -1086,7 +1100,7 @@ public partial class Transactions_TA_UI_Transactions_OnDutySanctionModify : Base
                     TableCell trCell3 = new TableCell();
                     Label lblLeaveConversationComments = new Label();
                     lblLeaveConversationComments.ID = "lblLeaveConversationComments" + i;
-                    lblLeaveConversationComments.Text = dr1["Comments"].ToString();
+                    lblLeaveConversationComments.Text = HttpUtility.HtmlEncode(dr1["Comments"].ToString());
 
                     dr["Comments"] = dr1["Comments"].ToString();
 
@@ -1226,7 +1240,7 @@ public partial class Transactions_TA_UI_Transactions_OnDutySanctionModify : Base
         {
             Status = hfstatus.Value;
 
-            if (Status == string.Empty)
+            if (Status == string.Empty || !IsStatusAllowed(Status))
             {
                 base.Message(rm.GetString("Alert_SelectAnyOtherOption", ci));
             }
