@@ -212,9 +212,9 @@ public class System_Settings_System_AuditTrail : Base.BasePage
                         {
                             string strLabelName = this.grvAuditTrail.Rows[i].Cells[3].Text;
 
-                            // The field filter matches on FieldName only, not on TableID. The
+                            // The field filter matches on TableID and FieldName. The
                             // first matching view row supplies the three bits.
-                            ds.Tables["Columns"].DefaultView.RowFilter = "FieldName = '" + strLabelName + "'";
+                            ds.Tables["Columns"].DefaultView.RowFilter = "TableID = " + Convert.ToString(ds.Tables["Tables"].DefaultView[0]["TableID"], CultureInfo.InvariantCulture) + " AND FieldName = '" + strLabelName + "'";
                             if (ds.Tables["Columns"].DefaultView.Count > 0)
                             {
                                 string strInsert = string.Empty;
@@ -466,17 +466,17 @@ public class System_Settings_System_AuditTrail : Base.BasePage
                     // field row in the same group is examined.
                     TableRowIndex = row.RowIndex;
                     CheckBox chkListDetailTable = (CheckBox)grvAuditTrail.Rows[TableRowIndex].FindControl("chkListTable");
-                    chkListDetailTable.Checked = true;
+                    chkListDetailTable.Checked = false;
                 }
                 if (grvAuditTrail.Rows[row.RowIndex].Cells[1].Text == "&nbsp;")
                 {
                     CheckBox chkListDetailInsertField = (CheckBox)grvAuditTrail.Rows[row.RowIndex].FindControl("chkListInsertField");
                     CheckBox chkListDetailUpdateField = (CheckBox)grvAuditTrail.Rows[row.RowIndex].FindControl("chkListUpdateField");
                     CheckBox chkListDetailDeleteField = (CheckBox)grvAuditTrail.Rows[row.RowIndex].FindControl("chkListDeleteField");
-                    if (chkListDetailInsertField.Checked != true && chkListDetailUpdateField.Checked != true && chkListDetailDeleteField.Checked != true)
+                    if (chkListDetailInsertField.Checked == true || chkListDetailUpdateField.Checked == true || chkListDetailDeleteField.Checked == true)
                     {
                         CheckBox chkListDetailTable = (CheckBox)grvAuditTrail.Rows[TableRowIndex].FindControl("chkListTable");
-                        chkListDetailTable.Checked = false;
+                        chkListDetailTable.Checked = true;
                     }
                 }
             }
