@@ -280,6 +280,9 @@ public partial class Organization_Settings_Organization_NewsEdit : Base.BasePage
 
     protected void btn_save_Click(object sender, EventArgs e)
     {
+        if (!cus_ComDate.IsValid)
+            return;
+
         int activeChecked = 0;
         int leftChecked = 0;
         int rightChecked = 0;
@@ -296,11 +299,13 @@ public partial class Organization_Settings_Organization_NewsEdit : Base.BasePage
 
         if (fp_Banner.FileName != "")
         {
-            strLocation = Convert.ToString(ViewState["strLocation"]);
-            if (File.Exists(strLocation))
+            string upExt = Path.GetExtension(fp_Banner.FileName).ToLowerInvariant();
+            if (upExt != ".jpg" && upExt != ".jpeg" && upExt != ".gif" && upExt != ".png" && upExt != ".bmp")
             {
-                File.Delete(strLocation);
+                lblError.Text = rm.GetString("Alert_SelectanImageFile", ci);
+                return;
             }
+            strLocation = Convert.ToString(ViewState["strLocation"]);
             fileName = fp_Banner.FileName;
             int index = fp_Banner.FileName.LastIndexOf(".");
             string ext = fileName.Substring(0, index);
@@ -323,6 +328,10 @@ public partial class Organization_Settings_Organization_NewsEdit : Base.BasePage
             news.insertNews(strFromDate, strTodate, Server.HtmlEncode(txtTitle.Text), Server.HtmlEncode(txtDescription.Text), activeChecked, fileName, leftChecked, rightChecked, 0, 0, Convert.ToString(Session["EmpAutoID"]), "U", (int)Convert.ToInt16(Session["nId"]));
             if (fp_Banner.FileName != "")
             {
+                if (File.Exists(strLocation))
+                {
+                    File.Delete(strLocation);
+                }
                 string destPath = AppDomain.CurrentDomain.BaseDirectory + "Banners\\" + fileName;
                 fp_Banner.PostedFile.SaveAs(destPath);
             }
