@@ -115,8 +115,8 @@ public partial class Masters_TA_UI_Master_groupView : Base.BasePage
     }
     protected void btn_add_Click(object sender, EventArgs e)
     {
-        // The session ID is passed along in the query string to the add page.
-        Response.Redirect("TA_UI_Master_groupAdd.aspx?sid=" + Session.SessionID);
+        // The add page reads the session from the session cookie.
+        Response.Redirect("TA_UI_Master_groupAdd.aspx");
     }
     protected void grdViewUserGroup_RowDataBound(object sender, GridViewRowEventArgs e)
     {
