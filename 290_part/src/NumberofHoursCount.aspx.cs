@@ -454,6 +454,7 @@ public partial class Transactions_NumberofHoursCount : Base.BasePage
         TimeSpan Difference7 = new TimeSpan();
         TimeSpan Difference8 = new TimeSpan();
         TimeSpan Difference9 = new TimeSpan();
+        bool blnBreak1 = false, blnBreak2 = false, blnBreak3 = false;
 
         DateTime From = DateTime.Parse(FromTime);
         DateTime To = DateTime.Parse(EndTime);
@@ -619,7 +620,7 @@ public partial class Transactions_NumberofHoursCount : Base.BasePage
                                                 }
                                             }
 
-                                            if (strStartTime.Substring(6, 2) == "PM" && strEndTime.Substring(6, 2) == "AM")
+                                            if (strStartTime.Length >= 8 && strEndTime.Length >= 8 && strStartTime.Substring(6, 2) == "PM" && strEndTime.Substring(6, 2) == "AM")
                                             {
                                                 if (strBreakStrt1 != string.Empty)
                                                 {
@@ -655,11 +656,11 @@ public partial class Transactions_NumberofHoursCount : Base.BasePage
                                             if (strBreakStrt1 != string.Empty && strBreakEnd1 != string.Empty)
                                             {
                                                 if (DateTime.Parse(FromTime) < breakstrtTime1 && DateTime.Parse(EndTime) > breakstrtTime2)
-                                                    blnCheckBreak = true;
+                                                    blnCheckBreak = blnBreak1 = true;
                                                 if (DateTime.Parse(FromTime) < breakstrtTime1 && DateTime.Parse(EndTime) == breakstrtTime2)
-                                                    blnCheckBreak = true;
+                                                    blnCheckBreak = blnBreak1 = true;
                                                 if (DateTime.Parse(FromTime) == breakstrtTime1 && DateTime.Parse(EndTime) > breakstrtTime2)
-                                                    blnCheckBreak = true;
+                                                    blnCheckBreak = blnBreak1 = true;
                                                 if (blnCheckBreak == false)
                                                 {
                                                     if (DateTime.Parse(FromTime) > breakstrtTime1 && DateTime.Parse(FromTime) < breakstrtTime2)
@@ -673,11 +674,11 @@ public partial class Transactions_NumberofHoursCount : Base.BasePage
                                             if (strBreakStrt2 != string.Empty && strBreakEnd2 != string.Empty)
                                             {
                                                 if (DateTime.Parse(FromTime) < breakendTime1 && DateTime.Parse(EndTime) > breakendTime2)
-                                                    blnCheckBreak = true;
+                                                    blnCheckBreak = blnBreak2 = true;
                                                 if (DateTime.Parse(FromTime) < breakendTime1 && DateTime.Parse(EndTime) == breakendTime2)
-                                                    blnCheckBreak = true;
+                                                    blnCheckBreak = blnBreak2 = true;
                                                 if (DateTime.Parse(FromTime) == breakendTime1 && DateTime.Parse(EndTime) > breakendTime2)
-                                                    blnCheckBreak = true;
+                                                    blnCheckBreak = blnBreak2 = true;
                                                 if (blnCheckBreak == false)
                                                 {
                                                     if (DateTime.Parse(FromTime) > breakendTime1 && DateTime.Parse(FromTime) < breakendTime2)
@@ -692,11 +693,11 @@ public partial class Transactions_NumberofHoursCount : Base.BasePage
                                             if (strBreakStrt3 != string.Empty && strBreakEnd3 != string.Empty)
                                             {
                                                 if (DateTime.Parse(FromTime) < breakstrtTime3 && DateTime.Parse(EndTime) > breakendTime3)
-                                                    blnCheckBreak = true;
+                                                    blnCheckBreak = blnBreak3 = true;
                                                 if (DateTime.Parse(FromTime) < breakstrtTime3 && DateTime.Parse(EndTime) == breakendTime3)
-                                                    blnCheckBreak = true;
+                                                    blnCheckBreak = blnBreak3 = true;
                                                 if (DateTime.Parse(FromTime) == breakstrtTime3 && DateTime.Parse(EndTime) > breakendTime3)
-                                                    blnCheckBreak = true;
+                                                    blnCheckBreak = blnBreak3 = true;
                                                 if (blnCheckBreak == false)
                                                 {
                                                     if (DateTime.Parse(FromTime) > breakstrtTime3 && DateTime.Parse(FromTime) < breakendTime3)
@@ -852,7 +853,7 @@ public partial class Transactions_NumberofHoursCount : Base.BasePage
             if (blnCheckBreak == true)
             {
                 TimeSpan actTimeSpan = new TimeSpan();
-                actTimeSpan = Difference.Subtract(Difference3 + Difference6 + Difference9);
+                actTimeSpan = Difference.Subtract((blnBreak1 ? Difference3 : TimeSpan.Zero) + (blnBreak2 ? Difference6 : TimeSpan.Zero) + (blnBreak3 ? Difference9 : TimeSpan.Zero));
                 string strActTimeSpan = actTimeSpan.ToString();
                 int intActIndex = strActTimeSpan.LastIndexOf(':');
                 string strActTimeSpan1 = strActTimeSpan.Remove(intActIndex);
