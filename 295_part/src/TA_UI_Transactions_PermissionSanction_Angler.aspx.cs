@@ -309,9 +309,9 @@ public partial class Transactions_TA_UI_Transactions_PermissionSanction_Angler :
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
-                        // A null in the module column makes Convert.ToBoolean return false, which
+                        // A null in the module column is treated as false, which
                         // counts as approval not required.
-                        if (Convert.ToBoolean(ds.Tables[0].Rows[0][strModule]) == false)
+                        if (ds.Tables[0].Rows[0][strModule] == DBNull.Value || Convert.ToBoolean(ds.Tables[0].Rows[0][strModule]) == false)
                         {
                             strStatus = "ApprovalNotRequired";
                         }
