@@ -182,7 +182,7 @@ public partial class Organization_Settings_Organization_Levels : Base.BasePage
                     grvLevel.Columns[4].Visible = false;
                 }
                 //View Rights
-                if (ds_Checkuser.Tables[0].Rows[0]["viewPrv"] != DBNull.Value || Convert.ToInt32(ds_Checkuser.Tables[0].Rows[0]["viewPrv"]) == 0)
+                if (ds_Checkuser.Tables[0].Rows[0]["viewPrv"] != DBNull.Value && Convert.ToInt32(ds_Checkuser.Tables[0].Rows[0]["viewPrv"]) == 1)
                 {
                     grvLevel.Columns[5].Visible = true;
                 }
