@@ -23,6 +23,7 @@ public partial class Transactions_TA_UI_Transactions_ManualCompensationEntry_Vie
         rm = new System.Resources.ResourceManager(strActiveLanguage, System.Reflection.Assembly.Load("App_GlobalResources"));
         ci = System.Threading.Thread.CurrentThread.CurrentCulture;
         loadcss();
+        UserRights();
         System.Data.DataSet dsTransactionUser;
  
         if (Request.QueryString["CoffId"] != null) {
@@ -45,7 +46,7 @@ public partial class Transactions_TA_UI_Transactions_ManualCompensationEntry_Vie
                 lblWorkedHrs.Text = dsCompensation.Tables[0].Rows[0]["WorkedHours"].ToString();
                 lblStatus.Text = dsCompensation.Tables[0].Rows[0]["Comp_Status"].ToString();
                 lbl_CompOffID.Text = dsCompensation.Tables[0].Rows[0]["Compensation_Id"].ToString();
-                lblReason.Text = dsCompensation.Tables[0].Rows[0]["Reason"].ToString();
+                lblReason.Text = Server.HtmlEncode(dsCompensation.Tables[0].Rows[0]["Reason"].ToString());
             }
             gstrDateFormat = System.Convert.ToString(this.Session["MDateFormat"]);
         }
