@@ -90,11 +90,11 @@ public class Masters_TA_UI_Master_LevelChildAdd : Base.BasePage
         Session["parentLevelId"] = null;
         // The level lists of the other pages (getOrg) read the units from the session: the new unit joins them.
         Session["OrgLevels"] = new cls_master_levels().getOrgLevelUpdated(0, Convert.ToString(Session["LevelRights"]), 0, Convert.ToString(Session["UserGroupName"]));
-        MessageWithReplace(rm.GetString("Alert_Levelsavedsuccessful"), "TA_UI_Master_LevelDetails.aspx?tid=" + levelId + "&sid=" + Session.SessionID);
+        MessageWithReplace(rm.GetString("Alert_Levelsavedsuccessful"), "TA_UI_Master_LevelDetails.aspx?tid=" + levelId);
     }
 
     protected void btn_cancel_Click(object sender, EventArgs e)
     {
-        Response.Redirect("TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + "&sid=" + Session.SessionID);
+        Response.Redirect("TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"]);
     }
 }

@@ -53,7 +53,7 @@ public class H03UnitGradeTests : IDisposable
             Assert.Contains("TA_UI_Master_LevelChildAdd.aspx?tid=1", web.Url.ToString());
             Assert.Contains("Company - Add", web.Html);
             Assert.Equal("Level saved successfully", Save(web, "txtLevelName", company));
-            Assert.Contains("location.replace('TA_UI_Master_LevelDetails.aspx?tid=1&sid=", web.Html);
+            Assert.Contains("location.replace('TA_UI_Master_LevelDetails.aspx?tid=1')", web.Html);
             web.Get("Masters/TA_UI_Master_LevelDetails.aspx?tid=1");
             Assert.Contains(company, web.Html);
 

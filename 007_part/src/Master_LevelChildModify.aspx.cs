@@ -299,7 +299,7 @@ public class Masters_TA_UI_Master_LevelChildModify : BasePage
                 }
                 Session["OrgLevels"] = dsLevels;
 
-                string script = "alert('" + rm.GetString("Alert_Levelsavedsuccessful", ci) + "');location.replace('TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + "&chID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request.QueryString["chID"].ToString())) + "&sid=" + Session.SessionID + "');";
+                string script = "alert('" + rm.GetString("Alert_Levelsavedsuccessful", ci) + "');location.replace('TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + "&chID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request.QueryString["chID"].ToString())) + "');";
                 this.Page.ClientScript.RegisterStartupScript(this.GetType(), "alertBox", script, true);
 
 
@@ -319,7 +319,7 @@ public class Masters_TA_UI_Master_LevelChildModify : BasePage
 
     protected void btn_cancel_Click(object sender, EventArgs e)
     {
-        Response.Redirect("TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + "&chID=" + Request.QueryString["chID"].ToString() + "&sid=" + Session.SessionID + "");
+        Response.Redirect("TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + "&chID=" + Request.QueryString["chID"].ToString() + "");
     }
 
     private void LoadStrings(CultureInfo ci)

@@ -43,7 +43,7 @@ public partial class Transactions_TA_UI_Transactions_GroupLeavePolicy_Popup : Ba
         {
             strScript = "<script language=\"javascript\">";
             strScript = strScript + "opener.focus();";
-            strScript = strScript + "opener.location.href = opener.location + '?fl=1&sid=" + Session.SessionID + "';";
+            strScript = strScript + "opener.location.href = opener.location + '?fl=1';";
             strScript = strScript + "self.close();";
             strScript = strScript + "</script>";
             Response.Write(strScript);
@@ -416,7 +416,7 @@ public partial class Transactions_TA_UI_Transactions_GroupLeavePolicy_Popup : Ba
         string strScript = "<script language=\"javascript\">";
         // The query string is appended to the existing address, so repeated allocations keep
         // adding fl and sid pairs.
-        strScript = strScript + "window.top.location.href = window.top.location.href + '?fl=1&sid=" + Session.SessionID + "';";
+        strScript = strScript + "window.top.location.href = window.top.location.href + '?fl=1';";
         strScript = strScript + "parent.$('#myModal').modal('hide');";
         strScript = strScript + "</script>";
         this.Session["GroupLeavePolicyAvailable"] = "Allowed";

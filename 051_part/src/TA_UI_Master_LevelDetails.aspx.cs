@@ -304,7 +304,7 @@ public partial class Masters_TA_UI_Master_LevelDetails : Base.BasePage
 
             strScript += "<script language='javascript'>";
             strScript = strScript + "alert('" + rm.GetString("Alert_Leveldeletedsuccessfully", ci) + "');";
-            strScript = strScript + "location.replace('TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + "&sid=" + Session.SessionID + "');";
+            strScript = strScript + "location.replace('TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + "');";
             strScript += "</script>";
 
             ScriptManager.RegisterStartupScript(this, this.GetType(), "Alert", strScript, false);
@@ -409,7 +409,7 @@ public partial class Masters_TA_UI_Master_LevelDetails : Base.BasePage
         int lvId = Convert.ToInt32(EditLinkButton.CommandArgument);
 
 
-        Response.Redirect("TA_UI_Master_LevelChildModify.aspx?tid=" + oLvID + " &chID= " + lvId + " &sid=" + Session.SessionID);
+        Response.Redirect("TA_UI_Master_LevelChildModify.aspx?tid=" + oLvID + " &chID= " + lvId);
     }
 
     protected void deleteLinkButton_Click(object sender, EventArgs e)
@@ -444,7 +444,7 @@ public partial class Masters_TA_UI_Master_LevelDetails : Base.BasePage
                     selectLevel.DelLevel(levelid1, "D","PermanentDelete");
                     string strMessage1 = rm.GetString("Alert_Leveldeletedsuccessfully", ci);
 
-                    base.MessageWithRedirect(strMessage1, "TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + " &chID= " + Session["levelid"] + " &sid=" + Session.SessionID);
+                    base.MessageWithRedirect(strMessage1, "TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + " &chID= " + Session["levelid"]);
                 }
             }
         }

@@ -111,7 +111,7 @@ public partial class Masters_TA_UI_Master_LevelChild : Base.BasePage, System.Web
     {
         // The add page receives the current orgChildId plus the session ID; if the session value
         // is missing, tid is sent empty.
-        Response.Redirect("TA_UI_Master_LevelChildAdd.aspx?tid=" + Session["orgChildId"] + "&sid=" + Session.SessionID) ;
+        Response.Redirect("TA_UI_Master_LevelChildAdd.aspx?tid=" + Session["orgChildId"]) ;
     }
 
     private void LoadStrings(CultureInfo ci)

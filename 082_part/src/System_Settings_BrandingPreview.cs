@@ -48,7 +48,7 @@ public class System_Settings_BrandingPreview : System.Web.UI.Page, IRequiresSess
             script += "opener.focus();";
             // Appends fl=1 and the session id to the opener's URL and reloads it, then closes this
             // pop-up.
-            script += "opener.location.href = opener.location + '?fl=1&sid=" + Session.SessionID + "';";
+            script += "opener.location.href = opener.location + '?fl=1';";
             script += "self.close();";
             script += "</script>";
             Response.Write(script);

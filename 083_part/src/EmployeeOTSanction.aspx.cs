@@ -74,7 +74,7 @@ public partial class Transactions_PopUp_EmployeeOTSanction : Base.BasePage
             if (Session["Session_ActiveLanguage"] == null)
             {
                 string sText = "<script language=\"javascript\">";
-                sText = sText + "window.top.location.href = window.top.location.href + '?fl=1&sid=" + Session.SessionID + "';";
+                sText = sText + "window.top.location.href = window.top.location.href + '?fl=1';";
                 sText += "parent.$('#myModal').modal('hide');";
                 sText += "</script>";
 
@@ -775,7 +775,7 @@ public partial class Transactions_PopUp_EmployeeOTSanction : Base.BasePage
             string strScript1;
             strScript1 = "<script language=\"javascript\">";
             strScript1 = strScript1 + "alert('" + rm.GetString("Alert_SavedSuccessfully", ci) + "');";
-            strScript1 = strScript1 + "window.top.location.href = window.top.location.href + '?fl=1&sid=" + Session.SessionID + "';";
+            strScript1 = strScript1 + "window.top.location.href = window.top.location.href + '?fl=1';";
             strScript1 += "parent.$('#myModal').modal('hide');";
             strScript1 += "</script>";
             Page.RegisterStartupScript("alert", strScript1);
@@ -811,7 +811,7 @@ public partial class Transactions_PopUp_EmployeeOTSanction : Base.BasePage
             UpdatedEmployeeOTStatus("Pending");
             strScript = "<script language=\"javascript\">";
             strScript = strScript + "alert('" + rm.GetString("Alert_SavedSuccessfully", ci) + "');";
-            strScript = strScript + "window.top.location.href = window.top.location.href + '?fl=1&sid=" + Session.SessionID + "';";
+            strScript = strScript + "window.top.location.href = window.top.location.href + '?fl=1';";
             strScript += "parent.$('#myModal').modal('hide');";
             strScript += "</script>";
             Page.RegisterStartupScript("alert", strScript);
@@ -858,7 +858,7 @@ public partial class Transactions_PopUp_EmployeeOTSanction : Base.BasePage
             string strScript1;
             strScript1 = "<script language=\"javascript\">";
             strScript1 = strScript1 + "alert('" + rm.GetString("Alert_SavedSuccessfully", ci) + "');";
-            strScript1 = strScript1 + "window.top.location.href = window.top.location.href + '?fl=1&sid=" + Session.SessionID + "';";
+            strScript1 = strScript1 + "window.top.location.href = window.top.location.href + '?fl=1';";
             strScript1 += "parent.$('#myModal').modal('hide');";
             strScript1 += "</script>";
             Page.RegisterStartupScript("alert", strScript1);
@@ -906,7 +906,7 @@ public partial class Transactions_PopUp_EmployeeOTSanction : Base.BasePage
             string strScript1;
             strScript1 = "<script language=\"javascript\">";
             strScript1 = strScript1 + "alert('" + rm.GetString("Alert_SavedSuccessfully", ci) + "');";
-            strScript1 = strScript1 + "window.top.location.href = window.top.location.href + '?fl=1&sid=" + Session.SessionID + "';";
+            strScript1 = strScript1 + "window.top.location.href = window.top.location.href + '?fl=1';";
             strScript1 += "parent.$('#myModal').modal('hide');";
             strScript1 += "</script>";
             Page.RegisterStartupScript("alert", strScript1);

@@ -35,7 +35,7 @@ public partial class System_Settings_ExportData_FieldName : System.Web.UI.Page
         if (Session["Session_ActiveLanguage"] == null)
         {
             string script = "<script language=\"javascript\">";
-            script += "top.location.href = top.location + '?fl=1&sid=" + Session.SessionID + "';";
+            script += "top.location.href = top.location + '?fl=1';";
             script += "parent.$('#myModal').modal('hide');";
             script += "</script>";
             Response.Write(script);
@@ -386,7 +386,7 @@ public partial class System_Settings_ExportData_FieldName : System.Web.UI.Page
             Script += "<script language='javascript'>";
             // After saving, the top window reloads with the fl and sid parameters and the modal
             // closes, as in Page_Load.
-            Script += "alert('" + rm.GetString("Alert_SavedSuccessfully",ci) + "');top.location.href = top.location + '?fl=1&sid=" + Session.SessionID + "';parent.$('#myModal').modal('hide');";
+            Script += "alert('" + rm.GetString("Alert_SavedSuccessfully",ci) + "');top.location.href = top.location + '?fl=1';parent.$('#myModal').modal('hide');";
             Script += "</script>";
             this.Page.RegisterStartupScript("Alert", Script);
         }

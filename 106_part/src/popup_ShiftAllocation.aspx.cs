@@ -55,7 +55,7 @@ public partial class Transactions_PopUp_ShiftAllocation : System.Web.UI.Page
             string StrScript = "<script language=\"javascript\">";
             StrScript += "opener.focus();";
 
-            StrScript = StrScript + "opener.location.href = opener.location + '?fl=1&sid=" + Session.SessionID + "';";
+            StrScript = StrScript + "opener.location.href = opener.location + '?fl=1';";
             StrScript += "self.close();";
 
             StrScript += "</script>";
@@ -359,7 +359,7 @@ public partial class Transactions_PopUp_ShiftAllocation : System.Web.UI.Page
         dsEmpDet = obj.SelectEmployeeDetails(loginEmployeeId);
         Session["EmpDetails"] = dsEmpDet;
         string StrScript = "<script language=\"javascript\">";
-        StrScript = StrScript + "window.top.location.href = window.top.location.href + '?fl=1&sid=" + Session.SessionID + "';";
+        StrScript = StrScript + "window.top.location.href = window.top.location.href + '?fl=1';";
         StrScript += "parent.$('#myModal').modal('hide');";
         StrScript += "</script>";
         Response.Write(StrScript);

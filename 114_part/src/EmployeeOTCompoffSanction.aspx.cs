@@ -62,7 +62,7 @@ public partial class Transactions_PopUp_EmployeeOTCompOffSanction : Base.BasePag
         {
             string strScript = "<script language=\"javascript\">";
             strScript += "opener.focus();";
-            strScript = strScript + "opener.location.href = opener.location + '?fl=1&sid=" + Session.SessionID + "';";
+            strScript = strScript + "opener.location.href = opener.location + '?fl=1';";
             strScript += "self.close();";
             strScript += "</script>";
             Response.Write(strScript);
@@ -672,7 +672,7 @@ public partial class Transactions_PopUp_EmployeeOTCompOffSanction : Base.BasePag
             strScript = strScript + "alert('" + rm.GetString("Alert_SavedSuccessfully", ci) + "');";
             // Reloads the top window with fl=1 and the session id appended, then closes the modal,
             // so the parent list shows the new statuses.
-            strScript = strScript + "window.top.location.href = window.top.location.href + '?fl=1&sid=" + Session.SessionID + "';";
+            strScript = strScript + "window.top.location.href = window.top.location.href + '?fl=1';";
             strScript += "parent.$('#myModal').modal('hide');";
             strScript += "</script>";
             this.Page.RegisterStartupScript("alert", strScript);
@@ -758,7 +758,7 @@ public partial class Transactions_PopUp_EmployeeOTCompOffSanction : Base.BasePag
 
             strScript = "<script language=\"javascript\">";
             strScript = strScript + "alert('" + rm.GetString("Alert_SavedSuccessfully", ci) + "');";
-            strScript = strScript + "window.top.location.href = window.top.location.href + '?fl=1&sid=" + Session.SessionID + "';";
+            strScript = strScript + "window.top.location.href = window.top.location.href + '?fl=1';";
             strScript += "parent.$('#myModal').modal('hide');";
             strScript += "</script>";
             this.Page.RegisterStartupScript("alert", strScript);

@@ -320,7 +320,7 @@ public partial class Transactions_PopUp_ManualGroupEntry : BasePage
 
             string strJavaScript = "<script language=\"javascript\">";
             strJavaScript += "opener.focus();"; 
-            strJavaScript += "opener.location.href = opener.location + '?fl=1&sid=" + Session.SessionID + "';";
+            strJavaScript += "opener.location.href = opener.location + '?fl=1';";
             strJavaScript += "self.close();";
             strJavaScript += "</script>";
             Response.Write(strJavaScript);

@@ -50,7 +50,7 @@ public partial class Transactions_PayrollReprocessPopup : Base.BasePage
         {
             String strScript = "<script language=\"javascript\">";
             strScript += "opener.focus();";
-            strScript = strScript + "opener.location.href = opener.location + '?fl=1&sid=" + this.Session.SessionID + "';";
+            strScript = strScript + "opener.location.href = opener.location + '?fl=1';";
             strScript += "self.close();";
             strScript += "</script>";
             Response.Write(strScript);

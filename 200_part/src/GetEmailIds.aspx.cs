@@ -50,7 +50,7 @@ public partial class Masters_GetEmailIds : Base.BasePage, System.Web.SessionStat
             {
                 string closeScript = "<script language=\"javascript\">";
                 closeScript += "opener.focus();";
-                closeScript += "opener.location.href = opener.location + '?fl=1&sid=" + Session.SessionID + "';";
+                closeScript += "opener.location.href = opener.location + '?fl=1';";
                 closeScript += "self.close();";
                 closeScript += "</script>";
                 Response.Write(closeScript);

@@ -129,6 +129,6 @@ public partial class Masters_TA_UI_Master_LevelModify : BasePage, System.Web.Ses
     {
         int id = Convert.ToInt16(this.Session["orgLevelid"]);
         this.Session["orgLevelid"] = null;
-        Response.Redirect("TA_UI_Master_LevelDetails.aspx?tid=" + id + "&sid=" + this.Session.SessionID);
+        Response.Redirect("TA_UI_Master_LevelDetails.aspx?tid=" + id);
     }
 }

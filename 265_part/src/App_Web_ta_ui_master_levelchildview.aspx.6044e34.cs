@@ -347,11 +347,11 @@ public partial class Masters_TA_UI_Master_LevelChildView : Base.BasePage
     protected void btn_cancel_Click(object sender, EventArgs e)
     {
      
-        Response.Redirect("TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + " &chID= " + Session["levelid"] + " &sid=" + Session.SessionID);
+        Response.Redirect("TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + " &chID= " + Session["levelid"]);
     }
     protected void btn_modify_Click(object sender, EventArgs e)
     {
-        Response.Redirect("TA_UI_Master_LevelChildModify.aspx?tid=" + Session["orgLevelid"] + " &chID= " + Session["levelid"] + " &sid=" + Session.SessionID);
+        Response.Redirect("TA_UI_Master_LevelChildModify.aspx?tid=" + Session["orgLevelid"] + " &chID= " + Session["levelid"]);
 
     }
     protected void btn_delete_Click(object sender, EventArgs e)
@@ -377,7 +377,7 @@ public partial class Masters_TA_UI_Master_LevelChildView : Base.BasePage
                 {
                     objlvl.DelLevel(levelid, "D", "TemporaryDelete");
                     string msg = rm.GetString("Alert_Leveldeletedsuccessfully", ci);
-                    MessageWithRedirect(msg, "TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + " &chID= " + Session["levelid"] + " &sid=" + Session.SessionID);
+                    MessageWithRedirect(msg, "TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + " &chID= " + Session["levelid"]);
                        
                 }
             }
@@ -437,7 +437,7 @@ public partial class Masters_TA_UI_Master_LevelChildView : Base.BasePage
 
                     objlvl.DelLevel(levelid, "D", "Restore");
                     string msg = rm.GetString("Alert_Levelrestoredsuccessfully", ci);
-                    MessageWithRedirect(msg, "TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + " &chID= " + Session["levelid"] + " &sid=" + Session.SessionID);
+                    MessageWithRedirect(msg, "TA_UI_Master_LevelDetails.aspx?tid=" + Session["orgLevelid"] + " &chID= " + Session["levelid"]);
 
                 }
             }

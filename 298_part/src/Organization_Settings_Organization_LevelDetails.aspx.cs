@@ -150,7 +150,7 @@ public partial class Organization_Settings_Organization_LevelDetails : Base.Base
     #region "********************Button functions*******************"
     protected void butAdd_Click(object sender, EventArgs e)
     {
-        Response.Redirect("Organization_levelAdd.aspx?sid=" + Session.SessionID);
+        Response.Redirect("Organization_levelAdd.aspx");
     }
 
     protected void btn_Cancel_Click(object sender, EventArgs e)

@@ -72,7 +72,7 @@ public partial class Organization_Settings_Organization_Levels : Base.BasePage
         objLevels.DelLev(Convert.ToString(intLockid), "D");
 
         string strScript;
-        strScript = "alert('"+rm.GetString("Alert_Level_Settings_Deleted_Successfully",ci)+"');location.replace('Organization_levels.aspx?sid=" + Session.SessionID + "');";
+        strScript = "alert('"+rm.GetString("Alert_Level_Settings_Deleted_Successfully",ci)+"');location.replace('Organization_levels.aspx');";
         Page.ClientScript.RegisterStartupScript(GetType(), "alertBox", strScript, true);
     }
     #endregion
@@ -86,7 +86,7 @@ public partial class Organization_Settings_Organization_Levels : Base.BasePage
     protected void butAdd_Click(object sender, EventArgs e)
     {
         //Response Direct Page
-        Response.Redirect("Organization_levelAdd.aspx?sid=" + Session.SessionID);
+        Response.Redirect("Organization_levelAdd.aspx");
     }
     #endregion
 
@@ -106,7 +106,7 @@ public partial class Organization_Settings_Organization_Levels : Base.BasePage
         }
         //Alert Message Alert_Level_Settings_Deleted_Successfully
         string strScript;
-        strScript = "alert('" + rm.GetString("Alert_Level_Settings_Deleted_Successfully", ci) + "');location.replace('Organization_levels.aspx?sid=" + Session.SessionID + "');";
+        strScript = "alert('" + rm.GetString("Alert_Level_Settings_Deleted_Successfully", ci) + "');location.replace('Organization_levels.aspx');";
         Page.ClientScript.RegisterStartupScript(GetType(), "alertBox", strScript, true);
     }
     #endregion

@@ -119,7 +119,7 @@ public class Organization_Settings_Organization_levelAdd : Base.BasePage, IRequi
                     // location.replace swaps the history entry, so Back does not return to this
                     // form.
                     sScript = "alert('" + objResourceManager.GetString("Alert_Level_Settings_Saved_Successfully", objCultureInfo) + "');"
-                        + "location.replace('Organization_levels.aspx?sid=" + Session.SessionID + "');";
+                        + "location.replace('Organization_levels.aspx');";
 
 
                     Page.ClientScript.RegisterStartupScript(GetType(), "alertBox", sScript, true);
