@@ -1297,7 +1297,7 @@ public class Masters_TA_UI_Master_EmployeeModify : Base.BasePage, System.Web.Ses
                     try
                     {
                         DirectoryInfo O_DInfo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + "Masters");
-                        FileInfo[] o_FileInfo = O_DInfo.GetFiles("*.bmp");
+                        FileInfo[] o_FileInfo = O_DInfo.GetFiles("Employee_Photo_" + @intEmpid + ".bmp");
                         foreach (FileInfo o_file in o_FileInfo)
                         {
                             System.IO.File.Delete(AppDomain.CurrentDomain.BaseDirectory + "Masters\\" + Convert.ToString(o_file));

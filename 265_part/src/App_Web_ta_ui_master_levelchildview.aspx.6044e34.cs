@@ -328,7 +328,7 @@ public partial class Masters_TA_UI_Master_LevelChildView : Base.BasePage
 
         string path = Server.MapPath("logo" + Convert.ToInt16(Session["levelid"]) + ".bmp");
 
-        System.IO.FileInfo[] files = di.GetFiles("*.bmp");
+        System.IO.FileInfo[] files = di.GetFiles(System.IO.Path.GetFileName(path));
         foreach (System.IO.FileInfo log in files)
         {
             string loc = AppDomain.CurrentDomain.BaseDirectory + "Masters\\";

@@ -173,8 +173,8 @@ public partial class Masters_UserProfile : Base.BasePage
                     {
                         DirectoryInfo thefolder = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + "Masters");
 
-                        //Gets all image files from that folder by extension
-                        FileInfo[] filesToDelete = thefolder.GetFiles("*.bmp");
+                        //Gets this employee's photo file from that folder
+                        FileInfo[] filesToDelete = thefolder.GetFiles("Employee_Photo_" + Empid + ".bmp");
                         
                         foreach (FileInfo fileToDelete in filesToDelete)
                         {
