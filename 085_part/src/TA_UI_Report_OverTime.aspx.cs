@@ -134,7 +134,7 @@ public partial class Reports_TA_UI_Report_OverTime : Base.BasePage
                                 txtEmployeeId.Text = Convert.ToString(dsScheduler.Tables[0].Rows[0]["empId"]);
                                 txtEmployeeName.Text = Convert.ToString(dsScheduler.Tables[0].Rows[0]["EmployeeName"]);
                                 ddlDesignation.SelectedValue = Convert.ToString(dsScheduler.Tables[0].Rows[0]["DesignationID"]);
-                                ddlGender.SelectedItem.Text = Convert.ToString(dsScheduler.Tables[0].Rows[0]["Gender"]);
+                                ddlGender.SelectedValue = Convert.ToString(dsScheduler.Tables[0].Rows[0]["Gender"]);
 
 
                                 if (Convert.ToString(dsScheduler.Tables[1].Rows[0][0]) == "OTCompOff")

@@ -135,7 +135,7 @@ public partial class Reports_TA_UI_Report_LateInstance : Base.BasePage
                                     txtEmployeeId.Text = Convert.ToString(dtEmail.Tables[0].Rows[0]["EmployeeID"]);
                                     txtEmployeeName.Text = Convert.ToString(dtEmail.Tables[0].Rows[0]["EmployeeName"]);
                                     ddlDesignation.SelectedValue = Convert.ToString(dtEmail.Tables[0].Rows[0]["DesignationID"]);
-                                    ddlGender.SelectedItem.Text = Convert.ToString(dtEmail.Tables[0].Rows[0]["Gender"]);
+                                    ddlGender.SelectedValue = Convert.ToString(dtEmail.Tables[0].Rows[0]["Gender"]);
                                     ddlShift.SelectedValue = Convert.ToString(dtEmail.Tables[0].Rows[0]["shift"]);
                                     ddlEmpCatagory.SelectedValue = Convert.ToString(dtEmail.Tables[0].Rows[0]["EmployeeCategory"]);
                                     ddlEmpType.SelectedValue = Convert.ToString(dtEmail.Tables[0].Rows[0]["EmployeeType"]);
@@ -151,7 +151,7 @@ public partial class Reports_TA_UI_Report_LateInstance : Base.BasePage
                                     txtEmployeeId.Text = Convert.ToString(dtEmail.Tables[0].Rows[0]["empId"]);
                                     txtEmployeeName.Text = Convert.ToString(dtEmail.Tables[0].Rows[0]["EmployeeName"]);
                                     ddlDesignation.SelectedValue = Convert.ToString(dtEmail.Tables[0].Rows[0]["DesignationID"]);
-                                    ddlGender.SelectedItem.Text = Convert.ToString(dtEmail.Tables[0].Rows[0]["Gender"]);
+                                    ddlGender.SelectedValue = Convert.ToString(dtEmail.Tables[0].Rows[0]["Gender"]);
                                     ddlShift.SelectedValue = Convert.ToString(dtEmail.Tables[0].Rows[0]["shift"]);
                                     ddlEmpCatagory.SelectedValue = Convert.ToString(dtEmail.Tables[0].Rows[0]["EmployeeCategory"]);
                                     ddlEmpType.SelectedValue = Convert.ToString(dtEmail.Tables[0].Rows[0]["EmployeeType"]);
