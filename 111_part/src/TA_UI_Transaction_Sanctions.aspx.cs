@@ -2291,7 +2291,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
                 string Remarks = string.Empty;
                 ViewState["Permission_Id"] = gintManualTimeEntryId;
 
-                int Employee_Id=Convert.ToInt16(Ds.Tables[0].Rows[0]["Employee_Id"]);
+                int Employee_Id=Convert.ToInt32(Ds.Tables[0].Rows[0]["Employee_Id"]);
                 Status = newStatus=Convert.ToString(Ds.Tables[0].Rows[0]["Onduty_Status"]);
                 Remarks = Convert.ToString(Ds.Tables[0].Rows[0]["Onduty_Reason"]);
 
@@ -2959,7 +2959,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
                     {
                         if (ds.Tables[0].Rows.Count > 0)
                         {
-                            int Employee_Id = Convert.ToInt16(ds.Tables[0].Rows[0]["Employee_Id"]);
+                            int Employee_Id = Convert.ToInt32(ds.Tables[0].Rows[0]["Employee_Id"]);
                             Status = NewStatus= Convert.ToString(ds.Tables[0].Rows[0]["Status"]);
                             
 
@@ -3141,7 +3141,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
                     {
                         if (ds.Tables[0].Rows.Count > 0)
                         {
-                            int Employee_Id = Convert.ToInt16(ds.Tables[0].Rows[0]["Employee_Id"]);
+                            int Employee_Id = Convert.ToInt32(ds.Tables[0].Rows[0]["Employee_Id"]);
                             Status = NewStatus = Convert.ToString(ds.Tables[0].Rows[0]["Status"]);
 
 

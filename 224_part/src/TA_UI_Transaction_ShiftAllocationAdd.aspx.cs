@@ -59,7 +59,7 @@ public partial class Transactions_TA_UI_Transaction_ShiftAllocationAdd : BasePag
         ci = Thread.CurrentThread.CurrentCulture;
         site.SiteMapProvider = Convert.ToString(Session["SiteMapProvider"]);
         LoadStrings(ci);
-        gintUserId = Convert.ToInt16(Session["EmpAutoID"]);
+        gintUserId = Convert.ToInt32(Session["EmpAutoID"]);
         Hidden1.Value = Convert.ToString(Session["IDateFormat"]);
         dsYear = objClassCommon.GetYearsetting();
         grvImportDetails.Styles.CssFilePath = Convert.ToString(Session["GridCSS"]);

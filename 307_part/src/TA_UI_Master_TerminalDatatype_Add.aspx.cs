@@ -41,7 +41,7 @@ public partial class Masters_TA_UI_Master_TerminalDatatypeAdd : Base.BasePage, I
         site.SiteMapProvider = Convert.ToString(Session["SiteMapProvider"]);
 
         LoadStrings(ci);
-        gintUserId = Convert.ToInt16(Session["EmpAutoID"]);
+        gintUserId = Convert.ToInt32(Session["EmpAutoID"]);
 
         string strMessages = "";
         strMessages += "<script language='javascript'>";
