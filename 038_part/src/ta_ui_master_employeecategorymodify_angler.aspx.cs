@@ -142,13 +142,18 @@ public partial class Masters_TA_UI_Master_EmployeeCategoryModify_Angler : Base.B
 
             // A value such as "8:30" becomes 8.30 rather than 8.5, so the minutes are stored as
             // hundredths of an hour. Text that does not parse as a decimal in the current culture
-            // throws here before any range check runs.
-            decimal MonSatWorkHrs = Convert.ToDecimal(monSatWorkHrs.Replace(':', '.'));
-            decimal WeekDayWorkHrs = Convert.ToDecimal(weekDayWorkHrs.Replace(':', '.'));
-            // Saturday and weekly-statutory hours take the same ':' replacement but are never
-            // range-checked, unlike the two fields above.
-            decimal SatWorkHrs = Convert.ToDecimal(txt_SatWorkHrs.Text.Trim().Replace(':', '.'));
-            decimal ARMIS = Convert.ToDecimal(txt_ArmisHrs.Text.Trim().Replace(':', '.'));
+            // shows an alert before any range check runs.
+            decimal MonSatWorkHrs, WeekDayWorkHrs, SatWorkHrs, ARMIS;
+            if (!decimal.TryParse(monSatWorkHrs.Replace(':', '.'), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out MonSatWorkHrs)
+                || !decimal.TryParse(weekDayWorkHrs.Replace(':', '.'), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out WeekDayWorkHrs)
+                // Saturday and weekly-statutory hours take the same ':' replacement but are never
+                // range-checked, unlike the two fields above.
+                || !decimal.TryParse(txt_SatWorkHrs.Text.Trim().Replace(':', '.'), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out SatWorkHrs)
+                || !decimal.TryParse(txt_ArmisHrs.Text.Trim().Replace(':', '.'), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out ARMIS))
+            {
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "Alert", "alert('Please enter valid numeric Work Hrs');", true);
+                return;
+            }
 
             // The order of the checks matters: the weekly total must fall in the range (0, 168]
             // before the daily value is looked at. Only one alert is raised per save, and nothing

@@ -545,7 +545,9 @@ public partial class Masters_TA_UI_Master_TerminalDatatypeAdd : Base.BasePage, I
         ddlDateTime.Items.Add("-Select-");
         ddlType.Items.Add("-Select-");
         ddlTransactionIdentifier.Items.Add("-Select-");
-        for (int count = 1; count <= System.Convert.ToInt16(txtNumberOfFields.Text); count++)
+        short fieldCount;
+        short.TryParse(txtNumberOfFields.Text, out fieldCount);
+        for (int count = 1; count <= fieldCount; count++)
         {
             ddlReaderNo.Items.Add("Field" + count);
             ddlCardNo.Items.Add("Field" + count);
