@@ -77,10 +77,10 @@ public partial class UserControls_TA_uc_OrgLevelFilter_Updated_WithoutMandatory 
             {
 
                 levelArray = dr[0].ToString();
-                // Names go inside single-quoted script strings, so embedded quotes are escaped.
-                // Unescaped, a name like O'Neil would end the string early and break the whole
-                // startup script.
-                levelNameArray = "'" + dr[1].ToString().Replace("'", @"\'") + "'";
+                // Names go inside single-quoted script strings, so they are JavaScript-string
+                // encoded. Unencoded, a name like O'Neil would end the string early and break the
+                // whole startup script.
+                levelNameArray = "'" + System.Web.HttpUtility.JavaScriptStringEncode(dr[1].ToString()) + "'";
                 levelName = dr[1].ToString();
                 // Convert.ToInt16 throws OverflowException when the first level id is outside the
                 // short range.
@@ -89,7 +89,7 @@ public partial class UserControls_TA_uc_OrgLevelFilter_Updated_WithoutMandatory 
             else
             {
                 levelArray = levelArray + "," + dr[0].ToString();
-                levelNameArray = levelNameArray + ",'" + dr[1].ToString().Replace("'", @"\'") + "'";
+                levelNameArray = levelNameArray + ",'" + System.Web.HttpUtility.JavaScriptStringEncode(dr[1].ToString()) + "'";
             }
         }
 

@@ -209,11 +209,11 @@ public class Organization_Settings_Organization_ExportData : Base.BasePage
             object[] values = row.ItemArray;
             for (int i = 0; i <= values.Length - 1; i++)
             {
-                if (values[i].ToString().IndexOf(",") > 0)
+                if (values[i].ToString().IndexOf(",") >= 0)
                 {
-                    sbLine.Append(" ");
-                    sbLine.Append(values[i].ToString());
-                    sbLine.Append(" ");
+                    sbLine.Append("\"");
+                    sbLine.Append(values[i].ToString().Replace("\"", "\"\""));
+                    sbLine.Append("\"");
                     sbLine.Append(",");
                 }
                 else
