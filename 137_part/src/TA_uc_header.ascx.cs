@@ -74,7 +74,7 @@ public class TA_uc_HeaderMain : System.Web.UI.UserControl
                 cssStr = cssStr + "<b>" + dsdata.Tables[0].Rows[nCnt]["NewsEventTitle"] + "</b><br><br>" + dsdata.Tables[0].Rows[nCnt]["NewsEventDescription"] + "<br><br>";
             }
         }
-        litLeftNews.Text = cssStr;
+        litLeftNews.Text = cssStr + "</marquee>";
 
         dsdata = cls_Common_Obj.getNewsBanner("RightNewsEvent");
         litRightNews.Text = "";
@@ -86,7 +86,7 @@ public class TA_uc_HeaderMain : System.Web.UI.UserControl
                 cssStr = cssStr + "<b>" + dsdata.Tables[0].Rows[nCnt]["NewsEventTitle"] + "</b><br><br>" + dsdata.Tables[0].Rows[nCnt]["NewsEventDescription"] + "<br><br>";
             }
         }
-        litRightNews.Text = cssStr;
+        litRightNews.Text = cssStr + "</marquee>";
 
         dsdata.Clear();
         dsdata.Dispose();
@@ -144,7 +144,7 @@ public class TA_uc_HeaderMain : System.Web.UI.UserControl
         }
         catch (Exception ex)
         {
-            Response.Write(ex.ToString());
+            Trace.Warn("uc_Header", ex.Message, ex);
         }
     }
 

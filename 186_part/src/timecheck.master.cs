@@ -150,14 +150,14 @@ public partial class TimeCheck : System.Web.UI.MasterPage
 
     /// <summary>
     /// Shows the optional dealer logo from app settings and the customer logo from the branding
-    /// data. Any exception is written into the response rather than thrown.
+    /// data. Any exception is recorded in the trace log rather than thrown.
     /// </summary>
     protected void GetImagePath()
     {
         try
         {
-            // A missing "DelarLogo" key makes ToString throw. The catch below then reports it in
-            // the page.
+            // A missing "DelarLogo" key makes ToString throw. The catch below then records it in
+            // the trace log.
             if (ConfigurationManager.AppSettings["DelarLogo"].ToString() != "")
             {
                 strDelarLogo = "~/" + ConfigurationManager.AppSettings["DelarLogo"].ToString();
@@ -203,7 +203,7 @@ public partial class TimeCheck : System.Web.UI.MasterPage
         }
         catch (Exception exp)
         {
-            Response.Write(exp.ToString());
+            Trace.Warn("TimeCheck", exp.Message, exp);
         }
     }
 
