@@ -695,10 +695,10 @@ public class Transactions_GetEmailIds : Base.BasePage
                         }
                         else
                         {
-                            // An address is skipped when the text already contains it as a
-                            // substring, so an address repeated across the current page and the
-                            // held list is added only once.
-                            if (Recipients.Contains(EmailId) == false)
+                            // An address is skipped when it exactly matches a ';'-separated entry
+                            // already in the text, so an address repeated across the current page
+                            // and the held list is added only once.
+                            if (Array.IndexOf(Recipients.Split(';'), EmailId) < 0)
                             {
                                 Recipients = Recipients + ";" + EmailId;   
                             }
@@ -731,7 +731,7 @@ public class Transactions_GetEmailIds : Base.BasePage
                                     }
                                     else
                                     {
-                                        if (Recipients.Contains(EmailId) == false)
+                                        if (Array.IndexOf(Recipients.Split(';'), EmailId) < 0)
                                         {
                                             Recipients = Recipients + ";" + EmailId;
                                         }
@@ -762,7 +762,7 @@ public class Transactions_GetEmailIds : Base.BasePage
                                 }
                                 else
                                 {
-                                    if (Recipients.Contains(EmailId) == false)
+                                    if (Array.IndexOf(Recipients.Split(';'), EmailId) < 0)
                                     {
                                         Recipients = Recipients + ";" + EmailId;
                                     }
