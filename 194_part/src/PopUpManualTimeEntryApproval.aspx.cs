@@ -356,7 +356,7 @@ public partial class Transactions_PopUpManualTimeEntryApproval : Base.BasePage
         }
         else
         {
-            dtManualEntrySanctionView = objManualEntryEventData.GetManualEntrySanctionDetails(Convert.ToInt32(Session["EmpAutoId"]), LevelId, Status, EmployeeID,EmployeeName, EmployeeCategory, EmployeeType, Convert.ToDateTime(From_Date), Convert.ToDateTime(To_Date), strSwipeCard, Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(Session["parentLevelId"]));
+            dtManualEntrySanctionView = objManualEntryEventData.GetManualEntrySanctionDetails(Convert.ToInt32(Session["EmpAutoId"]), LevelId, Status, EmployeeID,EmployeeName, EmployeeCategory, EmployeeType, Convert.ToDateTime(From_Date, CultureInfo.InvariantCulture), Convert.ToDateTime(To_Date, CultureInfo.InvariantCulture), strSwipeCard, Convert.ToString(Session["UserGroupName"]), Convert.ToInt16(Session["parentLevelId"]));
             Session["TotalEmployees"] = dtManualEntrySanctionView.Rows.Count;
             Session["DataManualEntrySanction"] = dtManualEntrySanctionView;
         }
