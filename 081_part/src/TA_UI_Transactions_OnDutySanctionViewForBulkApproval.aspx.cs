@@ -404,9 +404,11 @@ public partial class Transactions_TA_UI_Transactions_OnDutySanctionViewForBulkAp
                 EndMonth = dsYearSetting.Tables[0].Rows[0]["EndMonth"].ToString();
                 EndYear = dsYearSetting.Tables[0].Rows[0]["EndYear"].ToString();
                 vmonthValue = MonthValue(EndMonth);
-                // The end day is always 31, whatever the month. For example, "June" gives "6/31/"
-                // followed by the year; this string is passed on as written.
-                endDate = vmonthValue + "/31/" + EndYear;
+                // The end day is the last day of the month. For example, "June" gives "6/30/"
+                // followed by the year; an unrecognised month or year keeps day 31.
+                int endYearValue;
+                int endDay = (vmonthValue >= 1 && vmonthValue <= 12 && int.TryParse(EndYear, out endYearValue) && endYearValue >= 1 && endYearValue <= 9999) ? DateTime.DaysInMonth(endYearValue, vmonthValue) : 31;
+                endDate = vmonthValue + "/" + endDay.ToString() + "/" + EndYear;
 
                 if (LevelId == "0")
                 {

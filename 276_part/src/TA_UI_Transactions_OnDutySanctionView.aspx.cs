@@ -336,7 +336,9 @@ public partial class Transactions_TA_UI_Transactions_OnDutySanctionView : Base.B
             EndMonth = dsYearSetting.Tables[0].Rows[0]["EndMonth"].ToString();
             EndYear = dsYearSetting.Tables[0].Rows[0]["EndYear"].ToString();
             vmonthValue = MonthValue(EndMonth);
-            endDate = vmonthValue.ToString() + "/31/" + EndYear;
+            int endYearValue;
+            int endDay = (vmonthValue >= 1 && vmonthValue <= 12 && int.TryParse(EndYear, out endYearValue) && endYearValue >= 1 && endYearValue <= 9999) ? DateTime.DaysInMonth(endYearValue, vmonthValue) : 31;
+            endDate = vmonthValue.ToString() + "/" + endDay.ToString() + "/" + EndYear;
 
             if (LevelId == "0")
             {

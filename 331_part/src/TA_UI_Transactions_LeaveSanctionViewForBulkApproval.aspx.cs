@@ -297,7 +297,9 @@ public class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApproval : 
             EndMonth = Convert.ToString(dsYearSetting.Tables[0].Rows[0]["EndMonth"]);
             EndYear = Convert.ToString(dsYearSetting.Tables[0].Rows[0]["EndYear"]);
             vmonthValue = MonthValue(EndMonth);
-            endDate = Convert.ToString(vmonthValue) + "/31/" + EndYear;
+            int endYearValue;
+            int endDay = (vmonthValue >= 1 && vmonthValue <= 12 && int.TryParse(EndYear, out endYearValue) && endYearValue >= 1 && endYearValue <= 9999) ? DateTime.DaysInMonth(endYearValue, vmonthValue) : 31;
+            endDate = Convert.ToString(vmonthValue) + "/" + endDay.ToString() + "/" + EndYear;
             if (LevelId == "0")
             {
                 LevelId = null;
@@ -439,7 +441,7 @@ public class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApproval : 
         else
         {
             dtLeaveTransactionView = objLeaveApplicationEventData.GetLeaveSanctionDetails(Convert.ToInt32(Session["EmpAutoId"]), LevelId,
-                                     Convert.ToString(Session["LeaveSanctionStatus"]), Convert.ToDateTime(From_Date), Convert.ToDateTime(To_Date),
+                                     Convert.ToString(Session["LeaveSanctionStatus"]), Convert.ToDateTime(From_Date, CultureInfo.InvariantCulture), Convert.ToDateTime(To_Date, CultureInfo.InvariantCulture),
                                      strSwipeCardNo, strEmployeeName, strEmployeeCodeId, Convert.ToString(Session["UserGroupName"]),
                                      (Int16)(Convert.ToInt16(LevelId)), 0, 0);
             gdLeaveSanctionView.DataSource = dtLeaveTransactionView;

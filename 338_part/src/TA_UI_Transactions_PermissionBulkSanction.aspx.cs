@@ -234,7 +234,9 @@ public partial class Transactions_TA_UI_Transactions_PermissionBulkSanction : Ba
             EndMonth = Convert.ToString(dsYearSetting.Tables[0].Rows[0]["EndMonth"]);
             EndYear = Convert.ToString(dsYearSetting.Tables[0].Rows[0]["EndYear"]);
             vmonthValue = MonthValue(EndMonth);
-            endDate = vmonthValue + "/31/" + EndYear;
+            int endYearValue;
+            int endDay = (vmonthValue >= 1 && vmonthValue <= 12 && int.TryParse(EndYear, out endYearValue) && endYearValue >= 1 && endYearValue <= 9999) ? DateTime.DaysInMonth(endYearValue, vmonthValue) : 31;
+            endDate = vmonthValue + "/" + endDay.ToString() + "/" + EndYear;
 
             if (Convert.ToString(Session["isDashBoard"]) != "Yes")
             {
