@@ -208,7 +208,7 @@ public partial class Organization_Settings_Organization_NewsEdit : Base.BasePage
                     Page.ClientScript.RegisterStartupScript(GetType(), "alertBox", "alert('" + alertMsg + "');", true);
                 }
             }
-            catch(Exception ex){}
+            catch(Exception ex){ e.IsValid = false; }
         }
 
     }
