@@ -600,7 +600,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
                         lblLeaveConversationNotes = new Label();
                         newTableCell.BorderWidth = 1;
                         newTableCell.BorderColor = System.Drawing.Color.White;
-                        lblLeaveConversationNotes.Text = dr["Comments"].ToString();
+                        lblLeaveConversationNotes.Text = HttpUtility.HtmlEncode(dr["Comments"].ToString());
                         drTr["Comments"] = dr["Comments"].ToString();
                         newTableCell.Controls.Add(lblLeaveConversationNotes);
                         newTableRow.Cells.Add(newTableCell);
@@ -741,7 +741,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
                         newTableCell.BorderColor = System.Drawing.Color.White;
                         newTableCell.ColumnSpan = 1;
                         lblLeaveConversationNotes.ID = "lblLeaveConversationNotes" + iRow;
-                        lblLeaveConversationNotes.Text = dr["Notes"].ToString();
+                        lblLeaveConversationNotes.Text = HttpUtility.HtmlEncode(dr["Notes"].ToString());
                         drTr["Notes"] = dr["Notes"].ToString();
                         newTableCell.Controls.Add(lblLeaveConversationNotes);
                         newTableRow.Cells.Add(newTableCell);
@@ -1049,7 +1049,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
             hdnEmployeeId.Value = this.ViewState["Employee_code_Id"].ToString();
             lbl_EmployeeName.Text = dtSanctionView.Rows[0]["Employee_FirstName"].ToString();
             lblLevel.Text = dtSanctionView.Rows[0]["levelname"].ToString();
-            lblReason.Text = dtSanctionView.Rows[0]["Reason"].ToString();
+            lblReason.Text = HttpUtility.HtmlEncode(dtSanctionView.Rows[0]["Reason"].ToString());
             lblLeaveApplicationDateData.Text = DateTime.Parse(dtSanctionView.Rows[0]["Leave_ApplicationDate"].ToString()).ToString(Session["MDateFormat"].ToString());
             this.ViewState["StatusOnLoad"] = dtSanctionView.Rows[0]["Status"].ToString();
             string IntimationType = dtSanctionView.Rows[0]["IntimationType"].ToString();

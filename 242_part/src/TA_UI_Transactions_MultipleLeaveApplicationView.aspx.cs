@@ -175,7 +175,7 @@ public partial class Transactions_TA_UI_Transactions_MultipleLeaveApplicationVie
                         TableCell tdComments = new TableCell();
                         Label lblComments = new Label();
                         lblComments.ID = "lblLeaveConversationComments" + intCount;
-                        lblComments.Text = dr["Comments"].ToString();
+                        lblComments.Text = HttpUtility.HtmlEncode(dr["Comments"].ToString());
                         tdComments.Controls.Add(lblComments);
                         tr_Template.Cells.Add(tdComments);
 
@@ -355,7 +355,7 @@ public partial class Transactions_TA_UI_Transactions_MultipleLeaveApplicationVie
             ViewState["LeaveTypeId"] = ds_Temp.Tables[0].Rows[0]["LeaveType_Id"].ToString();
             ViewState["LeaveFromDate"] = ds_Temp.Tables[0].Rows[0]["LeaveFrom"].ToString();
             ViewState["LeaveToDate"] = ds_Temp.Tables[0].Rows[0]["LeaveTo"].ToString();
-            lblReason.Text = ds_Temp.Tables[0].Rows[0]["Reason"].ToString();
+            lblReason.Text = HttpUtility.HtmlEncode(ds_Temp.Tables[0].Rows[0]["Reason"].ToString());
             ViewState["IsBorrow"] = ds_Temp.Tables[0].Rows[0]["IsBorrow"].ToString();
 
             LblLevelData.Text = ds_Temp.Tables[0].Rows[0]["LevelName"].ToString();
