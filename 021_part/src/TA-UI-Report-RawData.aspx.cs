@@ -943,9 +943,8 @@ public partial class Reports_TA_UI_Report_RawData : Base.BasePage, System.Web.Se
             // Clear drops output already buffered without removing the headers set above, so only
             // the file bytes go out.
             Response.Clear();
-            // GetBuffer returns the stream's whole internal array, which can be longer than the
-            // written data, so the file may end with padding bytes.
-            Response.BinaryWrite(exportData.GetBuffer());
+            // ToArray copies only the bytes written, not the stream's whole internal array.
+            Response.BinaryWrite(exportData.ToArray());
             // The file is flushed and the page's output suppressed, then CompleteRequest skips the rest of
             // the pipeline, so page markup is not appended to the file, without the abort that Response.End raises.
             Response.Flush();

@@ -1389,7 +1389,7 @@ public partial class Reports_TA_UI_Report_MonthlyAttendance : Base.BasePage
                         // Clear discards any page output already buffered, so only the workbook
                         // bytes are sent.
                         Response.Clear();
-                        Response.BinaryWrite(stream.GetBuffer());
+                        Response.BinaryWrite(stream.ToArray());
                         Response.Flush();
                         Response.SuppressContent = true;
                         HttpContext.Current.ApplicationInstance.CompleteRequest();

@@ -983,7 +983,7 @@ public partial class Reports_TA_UI_Report_OverTime : Base.BasePage
             Response.Clear();
 
             // We need to send all the data in the memory stream to the client by writing directly to the output
-            Response.BinaryWrite(memoryStream.GetBuffer());
+            Response.BinaryWrite(memoryStream.ToArray());
             Response.Flush();
             Response.SuppressContent = true;
             HttpContext.Current.ApplicationInstance.CompleteRequest();

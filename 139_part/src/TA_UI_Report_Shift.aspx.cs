@@ -1301,10 +1301,9 @@ public partial class Reports_TA_UI_Report_Shift : Base.BasePage
             Response.AddHeader("Content-Disposition", string.Format("attachment;filename={0}", filename));
 
             // The response is cleared after the headers are set, so the headers must survive Clear
-            // for the download to get its file name. GetBuffer can return unused bytes past the
-            // written length.
+            // for the download to get its file name.
             Response.Clear();
-            Response.BinaryWrite(ms.GetBuffer());
+            Response.BinaryWrite(ms.ToArray());
             // Response.End stops the page here, so nothing else is rendered after the file is
             // sent.
             Response.End();

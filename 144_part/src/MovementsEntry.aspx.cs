@@ -1574,7 +1574,7 @@ public partial class Reports_TA_UI_Report_MovementsEntry : Base.BasePage
             Response.ContentType = "application/vnd.ms-excel";
             Response.AddHeader("Content-Disposition", string.Format("attachment;filename={0}", saveAsFileName));
             Response.Clear();
-            Response.BinaryWrite(exportdata.GetBuffer());
+            Response.BinaryWrite(exportdata.ToArray());
 
             // The workbook bytes are flushed and the page's output suppressed before CompleteRequest ends
             // the request, so the page markup is not sent after the file.

@@ -1165,7 +1165,7 @@ public partial class Reports_TA_UI_Report_EmployeeInOut : BasePage
             Response.ContentType = "application/vnd.ms-excel";
             Response.AddHeader("Content-Disposition", string.Format("attachment;filename={0}", Docfilename));
             Response.Clear();
-            Response.BinaryWrite(ms.GetBuffer());
+            Response.BinaryWrite(ms.ToArray());
             Response.End();
         }
         finally

@@ -869,7 +869,7 @@ public class Reports_TA_UI_Report_Summary : Base.BasePage
             // Clear removes the page markup already buffered but keeps the headers set above. The
             // response then holds only the workbook bytes.
             Response.Clear();
-            Response.BinaryWrite(memoryStream.GetBuffer());
+            Response.BinaryWrite(memoryStream.ToArray());
             // Sent now; the page's markup is suppressed and the request completed, without the thread
             // abort that the catch in btn_Export_Click would take.
             Response.Flush();

@@ -294,9 +294,8 @@ public partial class Masters_SMS_LogDetails : Base.BasePage
                 // Clear discards buffered page output but keeps the headers set above, so only the
                 // workbook bytes are sent.
                 Response.Clear();
-                // GetBuffer returns the stream's whole internal array, which can be longer than
-                // the bytes actually written.
-                Response.BinaryWrite(exportData.GetBuffer());
+                // ToArray copies only the bytes written, not the stream's whole internal array.
+                Response.BinaryWrite(exportData.ToArray());
                 // Sent now; the page's markup is suppressed and the request completed, without a thread abort.
                 Response.Flush();
                 Response.SuppressContent = true;

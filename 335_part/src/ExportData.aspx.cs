@@ -143,7 +143,7 @@ public partial class Masters_ExportData : System.Web.UI.Page
             Response.AddHeader("Content-Disposition", string.Format("attachment;filename={0}", saveAsFileName));
             Response.Clear();
 
-            Response.BinaryWrite(exportData.GetBuffer());
+            Response.BinaryWrite(exportData.ToArray());
             // Ends the request here so the page markup is not appended after the workbook bytes.
             Response.End();
         }
