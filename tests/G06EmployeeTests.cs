@@ -13,7 +13,8 @@ public class G06EmployeeTests
 
     public G06EmployeeTests()
     {
-        Db.Scalar("delete from TA_Tbl_EmployeeFamily where Employee_Auto_Id in (select Employee_Auto_Id from TA_Tbl_Employee where Employee_Code_Id like 'G06t%'); " +
+        Db.Scalar("delete from TA_Tbl_EmployeeEntrance where Employee_Code_Id like 'G06t%'; delete from TA_Tbl_Terminal where Terminal_Name like 'G06t%'; " +
+            "delete from TA_Tbl_EmployeeFamily where Employee_Auto_Id in (select Employee_Auto_Id from TA_Tbl_Employee where Employee_Code_Id like 'G06t%'); " +
             "delete from TA_Tbl_Employee where Employee_Code_Id like 'G06t%'; delete from TA_Tbl_Title where TitleName like 'G06t%'; " +
             "delete from TA_Tbl_OrgLevel where Level_Name like 'G06t%'; delete from TA_Tbl_EmployeeType where TypeName like 'G06t%'; " +
             "delete from TA_Tbl_EmployeeCategory where CategoryName like 'G06t%'; delete from TA_Tbl_LeavePolicy where PolicyName like 'G06t%'");
@@ -75,15 +76,15 @@ public class G06EmployeeTests
         typeof(SiteClient).GetProperty("Url").SetValue(web, url);
     }
 
-    /// <summary>Types an employee into the add page: the company in the level list, the designation (as its list's script keeps it), name, code, date of joining, category, type, card.</summary>
-    static void Add(SiteClient web, Setup s, string code, string name)
+    /// <summary>Types an employee into the add page: the company in the level list, the designation (as its list's script keeps it), name, code, date of joining, category, type, card, entrance.</summary>
+    static void Add(SiteClient web, Setup s, string code, string name, string entrance = "0")
     {
         web.Get("Masters/TA_UI_Master_EmployeeAdd.aspx");
         string level = Field(web, "ucOrganizationLevel$1");
         web.PostBack(fields: new Dictionary<string, string> { { level, s.Company.ToString() } }, eventTarget: level);
         Background(web, "Masters/AuthorityRemote.aspx?ID=" + s.Title + "&emp=1");
         var fields = Fields(web, "txt_EmpFirstName", name, "txt_EmpID", code, "txt_doj", "01-Jan-2026", "ddlEmpCatagory", s.Category.ToString(), "ddlEmpType", s.Type.ToString(),
-            "txt_SwipeCardNo", "C" + code);
+            "txt_SwipeCardNo", "C" + code, "ddl_EntranceName", entrance);
         var photo = new Dictionary<string, (string, byte[])> { { Field(web, "fup_Photo"), ("", new byte[0]) } };
         web.PostBack(fields: fields, submitButton: Field(web, "ButSave"), files: photo);
     }
@@ -112,13 +113,18 @@ public class G06EmployeeTests
     {
         var s = new Setup();
         string code = NewCode();
+        // A terminal the add page lists as an entrance (its reader id is a number): the refused add must not give it to the employee.
+        string reader = new Random().Next(100000000, 999999999).ToString();
+        int terminal = Insert("insert into TA_Tbl_Terminal(Terminal_ReaderID, Terminal_Name) values(@R, @N)", ("@R", reader), ("@N", NewCode()));
         using (var web = LoggedIn())
         {
             Add(web, s, code, code + " First");
-            Add(web, s, code, code + " Second");
+            Add(web, s, code, code + " Second", reader);
             Assert.Contains("ShowOffical('The employee ID already exists')", web.Html);
         }
         Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_Employee where Employee_Code_Id=@C", ("@C", code))));
+        Assert.Equal(0L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_EmployeeEntrance where Employee_Code_Id=@C", ("@C", code))));
+        Db.Scalar("delete from TA_Tbl_Terminal where Terminal_Id=@T", ("@T", terminal));
     }
 
     [Fact]
@@ -176,6 +182,19 @@ public class G06EmployeeTests
             Assert.Contains("alert('The employee is in use and cannot be deleted')", web.Html);
         }
         Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_Employee where Employee_Auto_Id=1 and Is_Deleted=0")));
+    }
+
+    [Fact]
+    public void TheListsDeleteMarksTheEmployeeDeletedAndKeepsIt()
+    {
+        int id = Employee(NewCode());
+        using (var web = LoggedIn())
+        {
+            web.Get("Masters/TA_UI_Master_Employee.aspx");
+            web.PostBack(fields: Fields(web, "hdnSelectRow", id.ToString()), eventTarget: Target(web, "btn_Delete"));
+            Assert.Contains("alert('The employee was deleted successfully')", web.Html);
+        }
+        Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_Employee where Employee_Auto_Id=@I and Is_Deleted=1", ("@I", id))));
     }
 
     [Fact]

@@ -240,7 +240,7 @@ public class G10YearHolidayTests
         using (var web = LoggedIn())
         {
             web.Get("Organization Settings/Organization_TemporaryWeekday.aspx");
-            var weekday = Fields(web, Box(web, unitName), "on", "txtWeekFromDate", Shown(Today), "txtWeekToDate", Shown(Today), "txt_closingtime", "06:00 PM", "txt_Reason", reason);
+            var weekday = Fields(web, Box(web, unitName), "on", "txtWeekFromDate", Shown(Today), "txtWeekToDate", Shown(Today.AddDays(1)), "txt_closingtime", "06:00 PM", "txt_Reason", reason);
             web.PostBack(null, weekday, Target(web, "btn_Save"));
             Assert.Equal("A global holiday falls on this date.", Alerts(web));
             new HolidayEventData().DeleteHolidayDetails(holiday.ToString(), "PermanentDelete", 1);
@@ -248,6 +248,7 @@ public class G10YearHolidayTests
             web.PostBack(null, weekday, Target(web, "btn_Save"));
             Assert.Equal("Temporary weekday saved successfully.", Alerts(web));
             object id = Db.Scalar("select TempWeekday_Id from TA_Tbl_Temporary_WeeklyOff where Reason=@R", ("@R", reason));
+            Assert.Equal(Today.AddDays(1), Convert.ToDateTime(Db.Scalar("select Temporary_ToDate from TA_Tbl_Temporary_WeeklyOff where Reason=@R", ("@R", reason))));
             web.Get("Organization Settings/Organization_Tempweekdaylist.aspx");
             Assert.Contains("Organization_TemporaryWeekday.aspx?TempWeekDayId=" + id + "'>" + Shown(Today), web.Html);
             web.Get("Organization Settings/Organization_TemporaryWeekday.aspx");

@@ -30,7 +30,8 @@ public class G23PermissionSanctionTests : IDisposable
         Db.Scalar("delete c from TA_Tbl_PermissionConversation c join TA_Tbl_LeavePermission p on p.Permission_Id=c.Permission_Id join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id where e.Employee_Name='G23t'; " +
             "delete p from TA_Tbl_LeavePermission p join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id where e.Employee_Name='G23t'; " +
             "delete s from TA_Tbl_ApprovalSettings s join TA_Tbl_OrgLevel l on l.Level_Id=s.CompanyId where l.Level_Name like 'G23t%'; delete from TA_Tbl_OrgLevel where Level_Name like 'G23t%'; " +
-            "delete from TA_Tbl_Employee where Employee_Name='G23t'; delete from TA_Tbl_Login where Login_Name='g23t'");
+            "delete from TA_Tbl_Employee where Employee_Name='G23t'; delete from TA_Tbl_Login where Login_Name in ('g23t', 'g23u'); " +
+            "delete r from TA_Tbl_UserRights r join TA_Tbl_UserGroup g on g.UserGroup_Id=r.UserGroup_Id where g.GroupName='G23t ordinary'; delete from TA_Tbl_UserGroup where GroupName='G23t ordinary'");
 
     static int Insert(string sql, params (string, object)[] values) => Convert.ToInt32(Db.Scalar(sql + "; select last_insert_id()", values));
 
@@ -152,6 +153,24 @@ public class G23PermissionSanctionTests : IDisposable
             Assert.Contains("alert('Permission Application saved", web.Html);
         }
         Assert.Equal("Rejected", Status(id));
+    }
+
+    [Fact]
+    public void TheOtherFlowsSanctionPageLetsNoUnrelatedOrdinaryUserRejectIt()
+    {
+        int id = Apply();
+        int other = Insert("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Level_Id) values(@C, 'G23t', @L)", ("@C", "G23u" + Guid.NewGuid().ToString("N").Substring(0, 6)), ("@L", company));
+        Db.Scalar("insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g23u', @P, @E, 1)", ("@P", Index.PasswordHash("admin")), ("@E", other));
+        Db.OrdinaryGroup("G23t ordinary", "g23u");
+        using (var web = new SiteClient())
+        {
+            web.Login("g23u", "admin");
+            web.Get("Transactions/TA_UI_Transactions_PermissionSanctionModify_Angler.aspx?Permission_Id=" + id + "&LevelId=" + company + "&Status=Pending");
+            Assert.Contains("G23t dentist", web.Html);
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "Status")] = "rbRejected", [Field(web, "txtRemarks")] = "G23t not mine" }, eventTarget: "ctl00$BodyContentPH$btn_Save");
+            Assert.Contains("You do not have rights to access this Permission Request!", web.Html);
+        }
+        Assert.Equal("Pending", Status(id));
     }
 
     // The rules of the business methods.

@@ -91,6 +91,9 @@ public class G24PermissionBulkReportTests : IDisposable
         int id = Apply();
         using (var web = LoggedIn())
         {
+            // With no dates the page lists the active year's permissions.
+            web.Get("Transactions/TA_UI_Transactions_PermissionBulkSanction_Angler.aspx?LevelId=" + company + "&Status=Pending");
+            Assert.Contains("G24t dentist", web.Html);
             web.Get("Transactions/TA_UI_Transactions_PermissionBulkSanction_Angler.aspx" + Query("Pending"));
             Assert.Contains("G24t Applicant", web.Html);
             Assert.Contains("G24t dentist", web.Html);

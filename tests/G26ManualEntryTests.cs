@@ -31,7 +31,8 @@ public class G26ManualEntryTests : IDisposable
         "delete from TA_Tbl_PunchTypes where Terminal_Id in (select Terminal_Id from TA_Tbl_Terminal where Terminal_ReaderID='G26T'); " +
         "delete from TA_Tbl_EntranceTerminal where Entrance_Id in (select Entrance_Id from TA_Tbl_Entrance where Entrance_Name='G26t Entrance'); " +
         "delete from TA_Tbl_ApprovalSettings where CompanyId in (select Level_Id from TA_Tbl_OrgLevel where Level_Name='G26t Co'); delete from TA_Tbl_OrgLevel where Level_Name='G26t Co'; " +
-        "delete from TA_Tbl_Entrance where Entrance_Name='G26t Entrance'; delete from TA_Tbl_Terminal where Terminal_ReaderID='G26T'; delete from TA_Tbl_Login where Login_Name='g26admin'");
+        "delete from TA_Tbl_Entrance where Entrance_Name='G26t Entrance'; delete from TA_Tbl_Terminal where Terminal_ReaderID='G26T'; delete from TA_Tbl_Login where Login_Name='g26admin'; " +
+        "delete r from TA_Tbl_UserRights r join TA_Tbl_UserGroup g on g.UserGroup_Id=r.UserGroup_Id where g.GroupName='G26t group'; delete from TA_Tbl_UserGroup where GroupName='G26t group'");
 
     static readonly DateTime Day = DateTime.Today.AddDays(DateTime.Today.DayOfYear > 1 ? -1 : 0);
 
@@ -108,6 +109,12 @@ public class G26ManualEntryTests : IDisposable
             web.Get("Transactions/Transaction_ManualTimeEntryView.aspx?MID=" + id);
             Assert.Contains("Rejected", web.Html);
 
+            int pending = Entry("Pending");
+            web.Get("Transactions/TA_UI_Transactions_ManualTimeEntrySanctionModify.aspx?ManualTimeEntry_Id=" + pending);
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "rblStatus")] = "Approved", [Field(web, "txtRemarks")] = "G26t yes" }, Target(web, "btn_Save"));
+            Assert.Contains("sanction has been saved", Alerts(web));
+            Assert.Equal("Approved", Db.Scalar("select ManualTimeEntry_Status from TA_Tbl_ManualTimeEntry where ManualTimeEntry_Id=@I", ("@I", pending)));
+
             int processed = Entry("Approved");
             Db.Scalar("insert into TA_Tbl_ProcessedData(Employee_Code_Id, `Date`) values(@C, @D)", ("@C", code), ("@D", Day.ToString("dd/MM/yyyy")));
             web.Get("Transactions/TA_UI_Transactions_ManualTimeEntrySanctionModify.aspx?ManualTimeEntry_Id=" + processed);
@@ -135,6 +142,15 @@ public class G26ManualEntryTests : IDisposable
             web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtRemarks")] = "G26t fine" }, Target(web, "btnApproved"));
             Assert.Contains("Saved", Alerts(web), StringComparison.OrdinalIgnoreCase);
             Assert.Equal("Approved", Db.Scalar("select ManualTimeEntry_Status from TA_Tbl_ManualTimeEntry where ManualTimeEntry_Id=@I", ("@I", id)));
+        }
+        // The ordinary path with no dates: the list takes the whole active year (its month-first bounds).
+        Db.OrdinaryGroup("G26t group", "g26admin");
+        using (var web = LoggedIn())
+        {
+            web.Fetch("Masters/TA_UI_Master_getOrg.aspx?level=" + company + "&ses=0&ctr=1");
+            web.Get("Transactions/TA_UI_Transactions_ManualTimeEntrySanction.aspx");
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtEmployeeId")] = code, [Field(web, "ddlStatus")] = "Approved", [Field(web, "txtFromDate")] = "", [Field(web, "txtToDate")] = "" }, Target(web, "btn_View"));
+            Assert.True(web.Url.AbsolutePath.EndsWith("PopUpManualTimeEntryApproval.aspx"), Alerts(web) + web.Url);
         }
     }
 

@@ -263,6 +263,13 @@ public class G27CompensationTests : IDisposable
             web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtPresentDays")] = "25", [Field(web, "txtDifferentdays")] = "6" }, Update(web));
             Assert.Contains("updated successfully", Alerts(web));
             Assert.Equal(25m, Convert.ToDecimal(Db.Scalar("select PresentDays from TA_Tbl_AttendanceEntry where Employee_Auto_Id=@E and `Month`=3", ("@E", employee))));
+            // April has 30 days: its days make 30.
+            filter[Field(web, "ddlMonth")] = "4";
+            web.PostBack(null, filter, Target(web, "btn_View"));
+            web.PostBack(null, null, grid, null, "Edit$0");
+            web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtPresentDays")] = "24", [Field(web, "txtDifferentdays")] = "6" }, Update(web));
+            Assert.Contains("updated successfully", Alerts(web));
+            Assert.Equal(24m, Convert.ToDecimal(Db.Scalar("select PresentDays from TA_Tbl_AttendanceEntry where Employee_Auto_Id=@E and `Month`=4", ("@E", employee))));
         }
     }
 

@@ -123,6 +123,10 @@ public class G28ShiftAllocationTests : IDisposable
             web.PostBack("Transactions/ShiftAllocationView_Popup.aspx?Shift=Permanent", new Dictionary<string, string> { ["txtEmployeeId"] = code, ["txtFromDate"] = D(B), ["txtToDate"] = D(B.AddDays(4)) }, null, "btn_View");
             Assert.Contains(code + " G28t Emp " + B.Year + " " + B.ToString("MMMM", System.Globalization.CultureInfo.InvariantCulture), Text(web));
             Assert.Equal(5, Regex.Matches(Text(web), Short(shift)).Count);
+            web.PostBack(null, new Dictionary<string, string> { ["txtFromDate"] = D(B), ["txtToDate"] = D(B) }, null, "btn_View");
+            web.PostBack(null, null, "grv_Shift", eventArgument: "Edit$0");
+            web.PostBack(null, Fields(web, "ddlDay" + B.Day + "Shift", night.ToString()), "grv_Shift", eventArgument: "Update$0");
+            Assert.Equal(new[] { night, shift }, Days(B, 2));
         }
     }
 

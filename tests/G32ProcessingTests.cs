@@ -59,6 +59,9 @@ public class G32ProcessingTests : IDisposable
         Db.Scalar("insert into TA_Tbl_Holiday(Holiday_Type, Holiday_FromDate, Holiday_ToDate, Holiday_Description, YearSettings_Id) values('G', '2026-03-09', '2026-03-09', 'G32 holiday', 0)");
         Punch(card, "2026-03-09 10:00:00");
         Punch(card, "2026-03-09 14:15:00");
+        Db.Scalar("insert into TA_Tbl_Holiday(Holiday_Type, Holiday_FromDate, Holiday_ToDate, Holiday_Description, YearSettings_Id) values('G', '2026-03-17', '2026-03-19', 'G32 holiday', 0)");
+        Punch(card, "2026-03-18 09:00:00");
+        Punch(card, "2026-03-18 13:45:00");
         using (var web = LoggedIn())
         {
             web.Get("Transactions/TA_UI_Transactions_DataProcess.aspx");
@@ -75,6 +78,7 @@ public class G32ProcessingTests : IDisposable
         Assert.Equal("A", Processed(absent, "10/03/2026", "LeaveType"));
         Assert.Equal("4:15", Processed(card, "09/03/2026", "HolOT"));
         Assert.Equal("0", Processed(card, "09/03/2026", "LateIn"));
+        Assert.Equal("4:45", Processed(card, "18/03/2026", "HolOT"));
     }
 
     [Fact]

@@ -132,6 +132,24 @@ public class G35UserGroupTests : IDisposable
     }
 
     [Fact]
+    public void APageWithoutARightsRowIsShownUntickedAndSavingGrantsItNothing()
+    {
+        int group = Group(NewName("partial"), 54);
+        using (var web = Manager())
+        {
+            Open(web, "Masters", "TA_UI_Master_UserGroups_AddRights.aspx?gid=" + group);
+            Assert.Matches("name=\"" + Regex.Escape(Box(web, "View", 54)) + "\" checked", web.Html);
+            string view226 = Box(web, "View", 226);
+            Assert.NotEqual("", view226);
+            Assert.DoesNotMatch("name=\"" + Regex.Escape(view226) + "\" checked", web.Html);
+            web.PostBack(eventTarget: Target(web, "btn_save"));
+            Assert.Contains("alert('The module rights will take effect the next time the users log in.');location.replace('TA_UI_Master_groupView.aspx');", web.Html);
+        }
+        Assert.Equal(0L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_UserRights where UserGroup_Id=@G and Page_Id=226 and viewPrv=1", ("@G", group))));
+        Assert.Equal("1111", Rights(group, 54));
+    }
+
+    [Fact]
     public void TheGroupListSearchesAndTheGroupPageRenamesAGroupAndSetsItsFlags()
     {
         string oldName = NewName("old"), newName = NewName("renamed");
