@@ -89,6 +89,8 @@ public partial class Masters_TA_UI_Master_OverTimeType : Base.BasePage
     }
     protected void btn_Delete_Click(object sender, EventArgs e)
     {
+        if (!btn_Delete.Visible)
+            return;
         if (hdnSelectRow.Value != string.Empty && hdnSelectRow.Value != null)
         {
              string[] str = objLeave.commaStringToArray(hdnSelectRow.Value);
@@ -190,12 +192,14 @@ public partial class Masters_TA_UI_Master_OverTimeType : Base.BasePage
                 if (ds_Checkuser.Tables[0].Rows[0]["deletePrv"] != DBNull.Value && Convert.ToInt32(ds_Checkuser.Tables[0].Rows[0]["deletePrv"]) == 1)
                 {
                     btn_PermanentDelete.Visible = true;
+                    btn_Delete.Visible = true;
                     gv.Columns[0].Visible = true;
                     gv.Columns[6].Visible = true;
                 }
                 else
                 {
                     btn_PermanentDelete.Visible = false;
+                    btn_Delete.Visible = false;
                     gv.Columns[0].Visible = false;
                     gv.Columns[6].Visible = false;
                 }
