@@ -76,9 +76,9 @@ public partial class Organization_Settings_OTRoundoffModify_Remote : Base.BasePa
                     divresult += "<div width='100%'>";
                     foreach (DataRow dr in dt.Rows)
                     {
-                        string From = dr["StartTime"].ToString();
-                        string To = dr["EndTime"].ToString();
-                        string RoundedAs = dr["RoundedAs"].ToString();
+                        string From = System.Web.HttpUtility.HtmlEncode(dr["StartTime"].ToString());
+                        string To = System.Web.HttpUtility.HtmlEncode(dr["EndTime"].ToString());
+                        string RoundedAs = System.Web.HttpUtility.HtmlEncode(dr["RoundedAs"].ToString());
                         divresult += "<div class='row pull-left-button' id='tbl_LeavePolicy" + rowcount + "'>";
                         divresult += "<div class='col-md-3'>";
                         divresult += "<input type='text' value ='" + From + "' ID='txt_From" + rowcount + "' style=\"margin-bottom:15px\" Class='form-control' onpaste='return false' ondrop='return false' oncut='return false' EnableViewState='true' runat='server' MaxLength='5' onblur=\"javascript:return RoundoffValidation(this," + rowcount + ",'" + rm.GetString("Alert_EnterStartTimeTheRangeis", ci) + "','" + rm.GetString("Alert_EntervalidStartTime", ci) + "','" + rm.GetString("Alert_GivenStartTimeshouldbegreaterthanoneminuteofpreviousEndTimePleaseverify", ci) + "','" + rm.GetString("Alert_GivenStartTimeshouldbelesserthancurrentEndTimePleaseverify", ci) + "','" + rm.GetString("Alert_EnterEndTimewhichshouldbegreaterthanStartTime", ci) + "','" + rm.GetString("Alert_EntervalidEndTimehhmm", ci) + "','" + rm.GetString("Alert_EnterEndTimewhichshouldbegreaterthanStartTimeandmaximumof", ci) + "','" + rm.GetString("Alert_EndTimeshouldbegreaterthanStartTime", ci) + "','" + rm.GetString("Alert_GivenEndTimeshouldbelesserthanoneminuteofnextStartTimePleaseverify", ci) + "','" + rm.GetString("Alert_GivenEndTimeshouldbegreaterthancurrentStartTimePleaseverify", ci) + "','" + rm.GetString("Alert_EnterRoundedAsTheRangeis", ci) + "','" + rm.GetString("Alert_EntervalidRoundedAs", ci) + "','" + rm.GetString("Alert_EnterRoundedAsTheRangeis", ci) + "');\"/>";
@@ -279,6 +279,10 @@ public partial class Organization_Settings_OTRoundoffModify_Remote : Base.BasePa
                 {
                     ConcatenateString = ConcatenateString + "$" + Convert.ToString(ds.Tables[0].Rows[0]["MaxWorkPlaceInHours"]);
                 }
+                else
+                {
+                    ConcatenateString += "$0";
+                }
                 if (ds.Tables[0].Rows[0]["Carry_Forward_COff_Year"] != DBNull.Value)
                 {
                     ConcatenateString = ConcatenateString + "$" + Convert.ToString(ds.Tables[0].Rows[0]["Carry_Forward_COff_Year"]);
@@ -298,6 +302,8 @@ public partial class Organization_Settings_OTRoundoffModify_Remote : Base.BasePa
                 }
                 if (ds.Tables[0].Rows[0]["FirstAndLast"] != DBNull.Value)
                     ConcatenateString = ConcatenateString + "$" + Convert.ToString(ds.Tables[0].Rows[0]["FirstAndLast"]);
+                else
+                    ConcatenateString += "$0";
                 if (ds.Tables[0].Rows[0]["No_Instances"] != DBNull.Value)
                     ConcatenateString = ConcatenateString + "$" + Convert.ToString(ds.Tables[0].Rows[0]["No_Instances"]);
                 else
