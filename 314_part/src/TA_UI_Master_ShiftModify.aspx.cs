@@ -680,11 +680,17 @@ public partial class Masters_TA_UI_Master_ShiftModify : Base.BasePage
                     }
                 }
                 // Checks the breaks run in order: break two starts no earlier than break one ends,
-                // and break three no earlier than break two ends. The same day moves are applied
-                // so that overnight breaks compare correctly.
+                // and break three no earlier than break two ends. The break times are read again
+                // and the same day moves are applied so that overnight breaks compare correctly.
                 if (strshiftIn.Substring(6) == "PM" && strShiftout.Substring(6) == "AM")
                 {
-                    if (strbrkIn1.Substring(6) == "AM" && strbrkOut1.Substring(7) == "AM" && strbrkIn2.Substring(6) == "AM" && strbrkOut2.Substring(6) == "AM" && strbrkIn3.Substring(6) == "AM" && strbrkOut3.Substring(6) == "AM")
+                    dt_ShitBin1 = Convert.ToDateTime(txt_BreakStratTime1.Text);
+                    dt_ShiftBout1 = Convert.ToDateTime(txt_BreakEndTime1.Text);
+                    dt_ShiftBin2 = Convert.ToDateTime(txt_BreakStartTime2.Text);
+                    dt_ShiftBout2 = Convert.ToDateTime(txt_BreakEndTime2.Text);
+                    dt_ShiftBin3 = Convert.ToDateTime(txt_BreakStartTime3.Text);
+                    dt_ShiftBout3 = Convert.ToDateTime(txt_BreakEndTime3.Text);
+                    if (strbrkIn1.Substring(6) == "AM" && strbrkOut1.Substring(6) == "AM" && strbrkIn2.Substring(6) == "AM" && strbrkOut2.Substring(6) == "AM" && strbrkIn3.Substring(6) == "AM" && strbrkOut3.Substring(6) == "AM")
                     {
                         if (dt_ShiftBin2 < dt_ShiftBout1)
                         {
@@ -697,7 +703,7 @@ public partial class Masters_TA_UI_Master_ShiftModify : Base.BasePage
                             return 0;
                         }
                     }
-                    else if (strbrkIn1.Substring(6) == "PM" && strbrkOut1.Substring(7) == "AM" && strbrkIn2.Substring(6) == "AM" && strbrkOut2.Substring(6) == "AM" && strbrkIn3.Substring(6) == "AM" && strbrkOut3.Substring(6) == "AM")
+                    else if (strbrkIn1.Substring(6) == "PM" && strbrkOut1.Substring(6) == "AM" && strbrkIn2.Substring(6) == "AM" && strbrkOut2.Substring(6) == "AM" && strbrkIn3.Substring(6) == "AM" && strbrkOut3.Substring(6) == "AM")
                     {
                         dt_ShiftBout1 = dt_ShiftBout1.AddDays(1);
                         dt_ShiftBin2 = dt_ShiftBin2.AddDays(1);
@@ -715,7 +721,7 @@ public partial class Masters_TA_UI_Master_ShiftModify : Base.BasePage
                             return 0;
                         }
                     }
-                    else if (strbrkIn1.Substring(6) == "PM" && strbrkOut1.Substring(7) == "PM" && strbrkIn2.Substring(6) == "PM" && strbrkOut2.Substring(6) == "AM" && strbrkIn3.Substring(6) == "AM" && strbrkOut3.Substring(6) == "AM")
+                    else if (strbrkIn1.Substring(6) == "PM" && strbrkOut1.Substring(6) == "PM" && strbrkIn2.Substring(6) == "PM" && strbrkOut2.Substring(6) == "AM" && strbrkIn3.Substring(6) == "AM" && strbrkOut3.Substring(6) == "AM")
                     {
                         dt_ShiftBout2 = dt_ShiftBout2.AddDays(1);
                         dt_ShiftBin3 = dt_ShiftBin3.AddDays(1);
@@ -731,7 +737,7 @@ public partial class Masters_TA_UI_Master_ShiftModify : Base.BasePage
                             return 0;
                         }
                     }
-                    else if (strbrkIn1.Substring(6) == "AM" && strbrkOut1.Substring(7) == "AM" && strbrkIn2.Substring(6) == "AM" && strbrkOut2.Substring(6) == "AM" && strbrkIn3.Substring(6) == "PM" && strbrkOut3.Substring(6) == "AM")
+                    else if (strbrkIn1.Substring(6) == "AM" && strbrkOut1.Substring(6) == "AM" && strbrkIn2.Substring(6) == "AM" && strbrkOut2.Substring(6) == "AM" && strbrkIn3.Substring(6) == "PM" && strbrkOut3.Substring(6) == "AM")
                     {
                         dt_ShiftBout3 = dt_ShiftBout3.AddDays(1);
                         if (dt_ShiftBin2 < dt_ShiftBout1)
