@@ -503,8 +503,8 @@ public partial class Reports_TA_UI_Report_EmployeeHistory : Base.BasePage
         }
         catch (Exception ex)
         {
-            // The exception text is written into the page output.
-            Response.Write(ex);
+            // The exception is recorded in the page trace, not in the page output.
+            Trace.Warn("EmployeeHistory", "The report could not be opened.", ex);
         }
     }
 
@@ -590,21 +590,21 @@ public partial class Reports_TA_UI_Report_EmployeeHistory : Base.BasePage
             txtEmployeeId.Text = Convert.ToString(astrResult[2]);
             // Reverses the encoding from the save step: doubled quotes go back to one, and '%'
             // goes back to a space.
-            txtEmployeeName.Text = Convert.ToString(astrResult[4]).Trim().Replace("''", "'");
+            txtEmployeeName.Text = Convert.ToString(astrResult[3]).Trim().Replace("''", "'");
             txtEmployeeName.Text = txtEmployeeName.Text.Replace("%", " ");
             // Setting SelectedValue throws if the saved id is not among the bound items, for
             // example when a category has since been removed.
-            ddlEmpCatagory.SelectedValue = Convert.ToString(astrResult[6]);
-            ddlEmpType.SelectedValue = Convert.ToString(astrResult[7]);
-            txtSwipeCard.Text = Convert.ToString(astrResult[10]);
+            ddlEmpCatagory.SelectedValue = Convert.ToString(astrResult[5]);
+            ddlEmpType.SelectedValue = Convert.ToString(astrResult[6]);
+            txtSwipeCard.Text = Convert.ToString(astrResult[9]);
             // The organisation level picker is hidden in edit mode, because the level is carried
             // by the saved company id.
             ucOrganizationLevel.Visible = false;
             // The saved company id comes from a client-filled hidden field and is kept under a
             // separate session key, so the report's own parentLevelId is left alone.
             Session["parentLevelId_modify"] = hdnCompanyId1.Value;
-            ddlDesignation.SelectedValue = Convert.ToString(astrResult[12]);
-            ddlGender.SelectedValue = Convert.ToString(astrResult[13]);
+            ddlDesignation.SelectedValue = Convert.ToString(astrResult[11]);
+            ddlGender.SelectedValue = Convert.ToString(astrResult[12]);
 
             String FilterScript;
             FilterScript = "";
