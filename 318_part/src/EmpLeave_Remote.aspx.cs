@@ -105,8 +105,8 @@ public partial class Masters_EmpLeave_Remote : Base.BasePage
         strDOJDate = objCommon.DateConvertion(gstrDateFormat, strDOJDate);
 
         // Requires DOJDate in the query string; DateTime.Parse throws if, after conversion, it is
-        // not a valid date.
-        DateTime DOJDate = DateTime.Parse(strDOJDate);
+        // neither empty nor a valid date.
+        DateTime DOJDate = strDOJDate != "" ? DateTime.Parse(strDOJDate) : DateTime.MinValue;
         
         for (int i = 0; i < gArrayRecord_PolicyDetails.Length; i++)
         {
