@@ -193,6 +193,10 @@ public class Transactions_TA_UI_Transactions_YearClosureAdd : Base.BasePage
         }
 
         //chk current and successive year selected m/c
+        if (ddl_SuccessiveYear.SelectedIndex <= 0)
+        {
+            lbl_Error.Text = rm.GetString("Alert_SelectSuccessiveYear", ci); return;
+        }
         if (Convert.ToInt32(ddl_SuccessiveYear.SelectedValue) == intYear)
         {
             base.Message(rm.GetString("Msg_CurrentYearSuccessiveYearshouldnotbesame", ci));
@@ -556,7 +560,8 @@ public class Transactions_TA_UI_Transactions_YearClosureAdd : Base.BasePage
                                                             {
                                                                 if (fltLeaveCount > Convert.ToSingle(drEmpPolicy["MaxDays_Acc"]))
                                                                 {
-                                                                    fltAvailLeave = Convert.ToSingle(drEmpPolicy["MaxDays_Acc"]);
+                                                                    if (Convert.ToBoolean(drEmpPolicy["Carry_ToNextYear"]))
+                                                                        fltAvailLeave = Convert.ToSingle(drEmpPolicy["MaxDays_Acc"]);
                                                                     fltLeaveCount = carryfwdLeaveCount;
                                                                     carryfwdLeaveCount = fltLeaveCount;
                                                                 }
@@ -586,13 +591,14 @@ public class Transactions_TA_UI_Transactions_YearClosureAdd : Base.BasePage
                                         char delimiter = '.';
                                         // The three values are rounded to half days using their
                                         // text form. The digits after the point are read as a
-                                        // whole number by DecimalChecker. For example, 2.3 becomes
+                                        // whole number by DecimalChecker; digits that start with 0
+                                        // are dropped. For example, 2.3 becomes
                                         // 2, 2.5 becomes 2.5, 2.25 becomes 2.5, and 2.7 becomes 3.
                                         // A value with no decimal part stays as it is.
                                         string[] substrings = Convert.ToString(fltLeaveCount).Split(delimiter);
                                         if (substrings.Length > 1)
                                         {
-                                            decimalval = DecimalChecker(Convert.ToInt32(substrings[1]));
+                                            decimalval = substrings[1].StartsWith("0") ? -1 : DecimalChecker(Convert.ToInt32(substrings[1]));
                                             if(decimalval < 0)
                                             {
                                                 fltLeaveCount = Convert.ToSingle(substrings[0]);
@@ -632,7 +638,7 @@ public class Transactions_TA_UI_Transactions_YearClosureAdd : Base.BasePage
                                         string[] substrings1 = Convert.ToString(fltAvailLeave).Split(delimiter);
                                         if (substrings1.Length > 1)
                                         {
-                                            decimalval = DecimalChecker(Convert.ToInt32(substrings1[1]));
+                                            decimalval = substrings1[1].StartsWith("0") ? -1 : DecimalChecker(Convert.ToInt32(substrings1[1]));
                                             if (decimalval < 0)
                                             {
                                                 fltAvailLeave = Convert.ToSingle(substrings1[0]);
@@ -640,7 +646,7 @@ public class Transactions_TA_UI_Transactions_YearClosureAdd : Base.BasePage
                                             else if (decimalval == 0)
                                             {
                                                 int intno = Convert.ToInt32(substrings1[0]);
-                                                if (intno < 0)
+                                                if (fltAvailLeave < 0)
                                                 {
                                                     fltAvailLeave = intno - 0.5F;
                                                 }
@@ -653,7 +659,7 @@ public class Transactions_TA_UI_Transactions_YearClosureAdd : Base.BasePage
                                             {
 
                                                 int intno = Convert.ToInt32(substrings1[0]);
-                                                if (intno < 0)
+                                                if (fltAvailLeave < 0)
                                                 {
                                                     fltAvailLeave = intno - 1;
                                                 }
@@ -667,7 +673,7 @@ public class Transactions_TA_UI_Transactions_YearClosureAdd : Base.BasePage
                                         string[] substrings2 = Convert.ToString(carryfwdLeaveCount).Split(delimiter);
                                         if (substrings2.Length > 1)
                                         {
-                                            decimalval = DecimalChecker(Convert.ToInt32(substrings2[1]));
+                                            decimalval = substrings2[1].StartsWith("0") ? -1 : DecimalChecker(Convert.ToInt32(substrings2[1]));
                                             if (decimalval < 0)
                                             {
                                                 carryfwdLeaveCount = Convert.ToSingle(substrings2[0]);
@@ -801,8 +807,8 @@ public class Transactions_TA_UI_Transactions_YearClosureAdd : Base.BasePage
             ddl_SuccessiveYear.DataValueField = "YearSettings_Id";
             ddl_SuccessiveYear.DataSource = dsYear.Tables[0];
             ddl_SuccessiveYear.DataBind();
-            // The "Select" item has no numeric value. Saving while it is selected makes the
-            // Convert.ToInt32 call on this list throw.
+            // The "Select" item has no numeric value. Saving while it is selected is stopped in
+            // btn_Save_Click.
             ddl_SuccessiveYear.Items.Insert(0, rm.GetString("Select", ci));
             foreach (ListItem lst1 in ddl_SuccessiveYear.Items)
             {
