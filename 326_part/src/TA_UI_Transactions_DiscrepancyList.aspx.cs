@@ -775,7 +775,7 @@ public class Transactions_TA_UI_Transactions_DiscrepancyList : Base.BasePage, Sy
                                 }
                                 else
                                 {
-                                    strInTime = txtInDate.Text;
+                                    strInTime = txtInTime.Text;
                                 }
                             }
                             
@@ -962,7 +962,7 @@ public class Transactions_TA_UI_Transactions_DiscrepancyList : Base.BasePage, Sy
                                 }
                                 else
                                 {
-                                    strInTime = txtInDate.Text;
+                                    strInTime = txtInTime.Text;
                                 }
                             }
                             
@@ -2053,6 +2053,7 @@ public class Transactions_TA_UI_Transactions_DiscrepancyList : Base.BasePage, Sy
         if (intCheckListCount != 0)
         {
             int intStatusChecked = 0;
+            string strStatusEmployeeCode = string.Empty;
             if (dsDiscrepancyList.Tables[0].Rows.Count > 0)
             {
                 ArrayList categoryIDList = (ArrayList)Session[CHECKED_ITEMS];
@@ -2062,16 +2063,17 @@ public class Transactions_TA_UI_Transactions_DiscrepancyList : Base.BasePage, Sy
                     {
                         if (categoryIDList.Contains(Convert.ToInt32(dr["CLK_ID"].ToString())))
                         {
-                            // The approval status is worked out once, from the first checked row's
-                            // employee, and then reused for every row saved in this click.
-                            if (intStatusChecked == 0)
+                            // The approval status is worked out for each row's employee, and is
+                            // reused while consecutive rows belong to the same employee.
+                            if (intStatusChecked == 0 || strStatusEmployeeCode != dr["Employee_Code_Id"].ToString())
                             {
                                 string strEmployeeAutoId = dr["EmployeeAutoId"].ToString();
                                 string strEmployeeCode = dr["Employee_Code_Id"].ToString();
                                 strApprovalStatus = GetManualEntryStatus(Convert.ToInt32(strEmployeeAutoId), strEmployeeCode);
                                 intStatusChecked = 1;
+                                strStatusEmployeeCode = strEmployeeCode;
                                 // "NotDefined" means the employee's company has no approval
-                                // settings row. The save stops before anything is inserted.
+                                // settings row. The save stops before this row is inserted.
                                 if (strApprovalStatus == "NotDefined")
                                 {
                                     ScriptManager.RegisterStartupScript(this, this.GetType(), "Alert", "alert('" + rm.GetString("Msg_ApprovalSettings", ci) + "');", true);
@@ -3000,7 +3002,7 @@ public class Transactions_TA_UI_Transactions_DiscrepancyList : Base.BasePage, Sy
                                 }
                                 else
                                 {
-                                    strInTime = txtInDate.Text;
+                                    strInTime = txtInTime.Text;
                                 }
                             }
                         }
@@ -3175,7 +3177,7 @@ public class Transactions_TA_UI_Transactions_DiscrepancyList : Base.BasePage, Sy
                                 }
                                 else
                                 {
-                                    strInTime = txtInDate.Text;
+                                    strInTime = txtInTime.Text;
                                 }
                             }
                         }
