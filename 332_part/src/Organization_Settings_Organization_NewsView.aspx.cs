@@ -171,8 +171,8 @@ public class Organization_Settings_Organization_NewsView : BasePage, System.Web.
             {
                 btn_Delete.Visible = true;
                 GridView1.Columns[0].Visible = true;
-                btn_PermanentDelete.Visible = false;
-                btn_Restore.Visible = false;
+                btn_PermanentDelete.Visible = true;
+                btn_Restore.Visible = true;
             }
             else
             {
