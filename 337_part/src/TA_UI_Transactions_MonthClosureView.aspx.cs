@@ -246,9 +246,10 @@ public partial class Transactions_TA_UI_Transactions_MonthClosureView : Base.Bas
             lblMessage.Text = string.Empty;
 
             string script = "<script language='javascript' type='text/javascript'>";
-            script += "alert('" + Ex.Message + "');";
+            script += "alert('" + Ex.Message.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", " ").Replace("\n", " ") + "');";
             script += "</script>";
             RegisterStartupScript("setScript", script);
+            throw;
         }
 
     }
@@ -593,8 +594,12 @@ public partial class Transactions_TA_UI_Transactions_MonthClosureView : Base.Bas
                         return;
                     }
                 }
-                catch
+                catch (Exception Ex)
                 {
+                    string errScript = "<script language='javascript' type='text/javascript'>";
+                    errScript += "alert('" + Ex.Message.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", " ").Replace("\n", " ") + "');";
+                    errScript += "</script>";
+                    RegisterStartupScript("setScript", errScript);
                 }
             }
             else if (dt_PayrollProcessGrid.Rows.Count > 0)
