@@ -27,9 +27,9 @@ namespace TimeCheckMobileWcfService.Contracts
                     }
                     else
                     {
-                        // Clock-out passes DateTime.Now rather than the punch date, and puts the
+                        // Clock-out passes the punch date, and puts the
                         // date and time in the out-fields.
-                        objManual.InsertManualEntry(EmployeeId, DateTime.Now, "", "", "", punchDate, punchTime, "Shift Out", 0, 0, "Shift Out", 0, "Approved", DateTime.Now.ToString(), UserId, YearSettings_Id, 0, 2);
+                        objManual.InsertManualEntry(EmployeeId, Convert.ToDateTime(punchDate), "", "", "", punchDate, punchTime, "Shift Out", 0, 0, "Shift Out", 0, "Approved", DateTime.Now.ToString(), UserId, YearSettings_Id, 0, 2);
                     }
                     // Runs only after the manual entry succeeds, so a failed insert leaves no
                     // mobile log row.
