@@ -355,7 +355,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
         {
             DataSet ds = new DataSet();
             // isExport is 1 here, and the first table of the result is what gets exported.
-            ds = getDashboardDatas("DD", System.Convert.ToString(txtFromdate1.Text), System.Convert.ToString(txtFromdate1.Text), System.Convert.ToString(txtEmployeeID_Daily.Text), System.Convert.ToString(Session["EmpAutoID"]), System.Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
+            ds = getDashboardDatas("DD", System.Convert.ToString(txtFromdate1.Text), System.Convert.ToString(txtFromdate2.Text), System.Convert.ToString(txtEmployeeID_Daily.Text), System.Convert.ToString(Session["EmpAutoID"]), System.Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
 
             if (ds.Tables.Count > 0)
             {
@@ -414,7 +414,7 @@ public partial class Dashboard_Quavilor : Base.BasePage
         try
         {
             DataSet ds = new DataSet();
-            ds = getDashboardDatas("BE", System.Convert.ToString(txtFromdate2.Text), System.Convert.ToString(txtFromdate1.Text), System.Convert.ToString(txtEmployeeID_Blocked.Text), System.Convert.ToString(Session["EmpAutoID"]), System.Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
+            ds = getDashboardDatas("BE", System.Convert.ToString(txtFromdate2.Text), System.Convert.ToString(txtFromdate2.Text), System.Convert.ToString(txtEmployeeID_Blocked.Text), System.Convert.ToString(Session["EmpAutoID"]), System.Convert.ToString(Session["UserGroupName"]), chkboxDaily.Checked ? 1 : 0, chkboxPresent.Checked ? 1 : 0, chkboxWeekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
 
             if (ds.Tables.Count > 0)
             {
@@ -523,9 +523,9 @@ public partial class Dashboard_Quavilor : Base.BasePage
         try
         {
             DataSet ds = new DataSet();
-            // The monthly checkboxes fill the flag positions in the order daily, present, absent,
-            // weekly, and the last position still comes from the shared absent checkbox.
-            ds = getDashboardDatas("MD", System.Convert.ToString(txtFromdate1.Text), System.Convert.ToString(txtFromdate1.Text), System.Convert.ToString(txtEmployeeID_Monthly.Text), System.Convert.ToString(Session["EmpAutoID"]), System.Convert.ToString(Session["UserGroupName"]), chkboxMonth_Daily.Checked ? 1 : 0, chkboxMonth_Present.Checked ? 1 : 0, chkboxMonth_Absent.Checked ? 1 : 0, chkboxMonth_Weekly.Checked ? 1 : 0, chkboxAbsent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
+            // The monthly checkboxes fill the daily, present, weekly and absent flags, and the
+            // quarterly flag still comes from the shared checkbox.
+            ds = getDashboardDatas("MD", System.Convert.ToString(txtFromdate1.Text), System.Convert.ToString(txtFromdate1.Text), System.Convert.ToString(txtEmployeeID_Monthly.Text), System.Convert.ToString(Session["EmpAutoID"]), System.Convert.ToString(Session["UserGroupName"]), chkboxMonth_Daily.Checked ? 1 : 0, chkboxMonth_Present.Checked ? 1 : 0, chkboxMonth_Weekly.Checked ? 1 : 0, chkboxQuarterly.Checked ? 1 : 0, chkboxMonth_Absent.Checked ? 1 : 0, 1, Convert.ToInt32(ddlStartYear.SelectedItem.Value));
 
             if (ds.Tables.Count > 0)
             {
