@@ -30,9 +30,8 @@ public partial class Transactions_TA_UI_Transactions_LeavePermissionModify : Bas
         try
         {
             // Builds the link base from the page the request came from. Request.UrlReferrer is
-            // null when the browser sends no referrer, so strUrl is empty, LastIndexOf returns -1
-            // and Substring throws; the catch then shows the mail error.
-            string strUrl = Convert.ToString(Request.UrlReferrer);//This will give the excat url where btnapply is clicked
+            // null when the browser sends no referrer, so the current request URL is used instead.
+            string strUrl = Convert.ToString(Request.UrlReferrer ?? Request.Url);//This will give the excat url where btnapply is clicked
             int iIndexVal = strUrl.LastIndexOf('/');
             strUrl = strUrl.Substring(0, iIndexVal - 1);
             iIndexVal = strUrl.LastIndexOf('/');
@@ -87,7 +86,7 @@ public partial class Transactions_TA_UI_Transactions_LeavePermissionModify : Bas
                     strGetToEmpIds = strCCEmpIds;
                     // CC.Add(string) accepts a comma-separated list, unlike the ';' split used for
                     // To.
-                    objMailMsg.CC.Add(strEmpIds);
+                    objMailMsg.CC.Add(strEmpIds.Replace(';', ','));
                 }
             }
 
@@ -162,11 +161,11 @@ public partial class Transactions_TA_UI_Transactions_LeavePermissionModify : Bas
                 }
                 if (strApproveStatus == LeaveApplicationCommon.STATUS_APPROVED)
                 {
-                    // strCCEmpIds is added as a single address, so it must hold exactly one
-                    // address when notification is on.
+                    // strCCEmpIds may hold several ';' separated addresses when notification
+                    // is on.
                     if (isMailSend)
                     {
-                        objMailMsg.CC.Add(new MailAddress(strCCEmpIds));
+                        objMailMsg.CC.Add(strCCEmpIds.Replace(';', ','));
                     }
                 }
             }
