@@ -57,12 +57,9 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
 
 
                 // The template's ScriptSubject text becomes the body, and each Replace works on
-                // the result of the one before. "@Label1" is replaced before "@Label14" through
-                // "@Label19", so in a template that still holds "@Label14" its "@Label1" prefix
-                // becomes the employee-code caption followed by "4". The same happens for
-                // "@Label15" to "@Label17" and "@Label19".
-                mail.Body = Subject.Replace("@Label1", resourceManager.GetString("lbl_EmpCode", eRxotm5Rhys));
-                mail.Body = mail.Body.Replace("@Label19", resourceManager.GetString("lbl_LeaveType", eRxotm5Rhys));
+                // the result of the one before. "@Label1" is replaced after "@Label14" through
+                // "@Label19", so their "@Label1" prefix is not taken by the employee-code caption.
+                mail.Body = Subject.Replace("@Label19", resourceManager.GetString("lbl_LeaveType", eRxotm5Rhys));
                 mail.Body = mail.Body.Replace("@ESTDesc", HttpUtility.HtmlEncode(ReqBy));
                 mail.Body = mail.Body.Replace("@Label5", resourceManager.GetString("lbl_EmpName", eRxotm5Rhys));
                 mail.Body = mail.Body.Replace("@EmpName", HttpUtility.HtmlEncode(EmpName));
@@ -84,6 +81,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
                 // "@Label9".
                 mail.Body = mail.Body.Replace("@Label16", resourceManager.GetString("lbl_Session", eRxotm5Rhys));
                 mail.Body = mail.Body.Replace("@Label17", resourceManager.GetString("lbl_Days", eRxotm5Rhys));
+                mail.Body = mail.Body.Replace("@Label1", resourceManager.GetString("lbl_EmpCode", eRxotm5Rhys));
 
                 mail.Body = mail.Body.Replace("@Label73", resourceManager.GetString("lbl_Location", eRxotm5Rhys));
                 // The LvCode argument fills the location placeholder.
@@ -143,8 +141,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
 
                 // The placeholder order matters here just as it does in the approval mail, because
                 // "@Label1" is a prefix of "@Label14" through "@Label19".
-                mail.Body = Subject.Replace("@Label1", resourceManager.GetString("lbl_EmpCode", eRxotm5Rhys));
-                mail.Body = mail.Body.Replace("@Label19", resourceManager.GetString("lbl_LeaveType", eRxotm5Rhys));
+                mail.Body = Subject.Replace("@Label19", resourceManager.GetString("lbl_LeaveType", eRxotm5Rhys));
                 mail.Body = mail.Body.Replace("@ESTDesc", HttpUtility.HtmlEncode(str_ReqBy));
                 mail.Body = mail.Body.Replace("@Label5", resourceManager.GetString("lbl_EmpName", eRxotm5Rhys));
                 mail.Body = mail.Body.Replace("@EmpName", HttpUtility.HtmlEncode(EmpName));
@@ -161,6 +158,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
                 mail.Body = mail.Body.Replace("@Label15", resourceManager.GetString("lbl_Status", eRxotm5Rhys));
                 mail.Body = mail.Body.Replace("@Label16", resourceManager.GetString("lbl_Session", eRxotm5Rhys));
                 mail.Body = mail.Body.Replace("@Label17", resourceManager.GetString("lbl_Days", eRxotm5Rhys));
+                mail.Body = mail.Body.Replace("@Label1", resourceManager.GetString("lbl_EmpCode", eRxotm5Rhys));
 
                 mail.Body = mail.Body.Replace("@Label73", resourceManager.GetString("lbl_Location", eRxotm5Rhys));
                 mail.Body = mail.Body.Replace("@LocationName", HttpUtility.HtmlEncode(LvCode));
