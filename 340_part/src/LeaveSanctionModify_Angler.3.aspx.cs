@@ -17,15 +17,18 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
     {
         try
         {
-            string url = Request.UrlReferrer.ToString();
-            int i1 = url.LastIndexOf('/');
-            url = url.Substring(0, i1 - 1);
-            i1 = url.LastIndexOf('/');
-            url = url.Substring(0, i1 + 1);
-            string[] umm3 = url.Split('/');
-            string kl = string.Empty;
-            kl = System.Configuration.ConfigurationManager.AppSettings["clientname"].ToString();
-            url = url.Replace(umm3[2].ToString(), kl);
+            if (Request.UrlReferrer != null)
+            {
+                string url = Request.UrlReferrer.ToString();
+                int i1 = url.LastIndexOf('/');
+                url = url.Substring(0, i1 - 1);
+                i1 = url.LastIndexOf('/');
+                url = url.Substring(0, i1 + 1);
+                string[] umm3 = url.Split('/');
+                string kl = string.Empty;
+                kl = System.Configuration.ConfigurationManager.AppSettings["clientname"].ToString();
+                url = url.Replace(umm3[2].ToString(), kl);
+            }
 
             MailMessage mailMessage = new MailMessage();
             SmtpClient host = new SmtpClient();
