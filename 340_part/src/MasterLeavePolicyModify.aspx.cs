@@ -397,10 +397,9 @@ public partial class Master_TA_UI_MasterLeavePolicyModify : Base.BasePage
                     TableCell c11 = new TableCell();
                     c11.HorizontalAlign = HorizontalAlign.Center;
                     CheckBox chk1 = new CheckBox();
-                    // "chk1" + j can collide with "chk" + j: row 1 here gives "chk11", which is
-                    // also the first-column checkbox of row 11. Any grid with eleven or more rows
-                    // gets duplicate IDs.
-                    chk1.ID = "chk1" + j;
+                    // The underscore after "chk1" keeps this ID from matching "chk" + j of
+                    // another row, so every row count gets unique IDs.
+                    chk1.ID = "chk1_" + j;
                     chk1.Text = "Yes";
                     chk1.CssClass = "gridRow";
                     c11.Controls.Add(chk1);
@@ -410,7 +409,7 @@ public partial class Master_TA_UI_MasterLeavePolicyModify : Base.BasePage
                     TableCell c12 = new TableCell();
                     c12.HorizontalAlign = HorizontalAlign.Center;
                     CheckBox chk2 = new CheckBox();
-                    chk2.ID = "chk2" + j;
+                    chk2.ID = "chk2_" + j;
                     chk2.Text = "Yes";
                     chk2.CssClass = "gridRow";
                     c12.Controls.Add(chk2);
