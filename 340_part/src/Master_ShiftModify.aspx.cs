@@ -237,10 +237,9 @@ public partial class Masters_TA_UI_Master_ShiftModify : Base.BasePage
 
                 }
 
-                // Convert.ToString never returns null here, so this test always passes. A DBNull
-                // or empty value then reaches Convert.ToBoolean and throws, and the catch below
-                // stops the remaining fields from loading.
-                if (Convert.ToString(Ds.Tables[0].Rows[0]["IS_FUNCTION_KEY"]) != null)
+                // A DBNull or empty value skips this block, because Convert.ToBoolean would throw
+                // on it and the catch below would stop the remaining fields from loading.
+                if (Convert.ToString(Ds.Tables[0].Rows[0]["IS_FUNCTION_KEY"]) != "")
                 {
                     if (Convert.ToBoolean(Ds.Tables[0].Rows[0]["IS_FUNCTION_KEY"]))
                     {
@@ -260,8 +259,8 @@ public partial class Masters_TA_UI_Master_ShiftModify : Base.BasePage
                     }
 
                 }
-                // This guard always passes, just like the IS_FUNCTION_KEY test above it.
-                if (Convert.ToString(Ds.Tables[0].Rows[0]["IS_NO_24HRS_SHIFT"]) != null)
+                // This guard works the same way as the IS_FUNCTION_KEY test above it.
+                if (Convert.ToString(Ds.Tables[0].Rows[0]["IS_NO_24HRS_SHIFT"]) != "")
                 {
                     if (Convert.ToBoolean(Ds.Tables[0].Rows[0]["IS_NO_24HRS_SHIFT"]))
                     {
