@@ -155,7 +155,7 @@ public partial class Masters_TA_UI_Master_EmployeeModify : BasePage
                         foreach (FileInfo fileInfo in FI)
                         {
                             string d = AppDomain.CurrentDomain.BaseDirectory + "TimecheckWeb/";
-                            File.Delete(d + Convert.ToString(fileInfo));
+                            if (File.Exists(d + fileInfo.Name)) File.Delete(d + fileInfo.Name);
                             
                         }
                         Random RN = new Random();
