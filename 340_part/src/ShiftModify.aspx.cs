@@ -73,10 +73,10 @@ public partial class Masters_TA_UI_Master_ShiftModify : Base.BasePage
 
 
         //first half and second half time adjust
-        if (shiftInTime.Substring(6) == "am" && shiftOutTime.Substring(6) == "pm")
+        if (st1.Hour < 12 && st2.Hour >= 12)
         {
             //Shift In time- AM and first half start time- AM
-            if (FFst.Substring(6) == "am")
+            if (f1.Hour < 12)
             {
 
                 // The date part comes from the server's current date, so these values are only
@@ -85,7 +85,7 @@ public partial class Masters_TA_UI_Master_ShiftModify : Base.BasePage
 
             }
             //Shift In time- AM and first half End time- AM
-            if (FFet.Substring(6) == "am")
+            if (f2.Hour < 12)
             {
 
                 finalFhet = Convert.ToDateTime(DateTime.Now.ToShortDateString() + " " + txt_FirstHalfEndTime.Text);
@@ -101,7 +101,7 @@ public partial class Masters_TA_UI_Master_ShiftModify : Base.BasePage
             }
 
             //Shift In time- AM and second half Start time - AM
-            if (SFst.Substring(6) == "am")
+            if (s1.Hour < 12)
             {
                 //today's date and second half start time - AM
                 finalSHst = Convert.ToDateTime(DateTime.Now.ToShortDateString() + " " + txt_SecondHalfStartTime.Text);
@@ -114,7 +114,7 @@ public partial class Masters_TA_UI_Master_ShiftModify : Base.BasePage
             }
 
             //Shift In time- AM and second half End time - PM
-            if (SFet.Substring(6) == "pm")
+            if (s2.Hour >= 12)
             {
                 //next day's date and second half End time - PM
                 finalShet = Convert.ToDateTime(DateTime.Now.AddDays(1).ToShortDateString() + " " + txt_SecondHalfEndTime.Text);
