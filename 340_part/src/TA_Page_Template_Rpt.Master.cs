@@ -139,8 +139,8 @@ public partial class Reports_TA_Page_Template_Rpt : System.Web.UI.MasterPage
             Session["EMP_ENABLE_IMG"] = Convert.ToInt32(dsyr.Tables[0].Rows[0]["EMP_ENABLE_IMG"]);
             PayrollYear = Convert.ToString(dsyr.Tables[0].Rows[0]["PAYROLL_YEAR"]);
             PayrollMonth = Convert.ToString(dsyr.Tables[0].Rows[0]["PAYROLL_MONTH"]);
-            DatePattern = dsyr.Tables[0].Rows[0]["DATE_SEPARATOR"].ToString();
-            DateSeperator = dsyr.Tables[0].Rows[0]["DATE_PATTERN"].ToString();
+            DatePattern = dsyr.Tables[0].Rows[0]["DATE_PATTERN"].ToString();
+            DateSeperator = dsyr.Tables[0].Rows[0]["DATE_SEPARATOR"].ToString();
             Session["TIME_PATTERN"] = Convert.ToString(dsyr.Tables[0].Rows[0]["TIME_PATTERN"]);
             Session["BIMETRIC_EDIT_LIMIT"] = Convert.ToString(dsyr.Tables[0].Rows[0]["BIMETRIC_EDIT_LIMIT"]);
             // Packs the header settings into one string,
