@@ -508,7 +508,7 @@ public partial class Master_TA_UI_MasterLeavePolicyModify : BasePage
                     TextBox txtPolicyStartDays = new TextBox();
                     txtPolicyStartDays.ID = "txtPolicyStartDays" + i;
                     txtPolicyStartDays.Attributes.Add("onkeypress", "return CheckForDecimal()");
-                    txtPolicyStartDays.MaxLength = 1;
+                    txtPolicyStartDays.MaxLength = 2;
                     txtPolicyStartDays.CssClass = "leave-input";
                     tc191.Controls.Add(txtPolicyStartDays);
                     Label lbb = new Label();
