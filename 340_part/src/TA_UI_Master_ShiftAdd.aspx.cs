@@ -174,17 +174,21 @@ public partial class Masters_TA_UI_Master_ShiftAdd : Base.BasePage
                     return FailValidation(87330);
 
                 // Order between breaks is always checked for a day shift. For an overnight shift
-                // it is checked only in the four suffix patterns below, each moving the
-                // after-midnight values a day first. Any other mix skips the order checks.
+                // it is checked only in the four suffix patterns below: the break times are read
+                // again and the after-midnight values moved a day. Any other mix skips the order
+                // checks.
                 bool checkOrder = !IsOvernightShift();
                 if (!checkOrder)
                 {
+                    ReadBreak1();
+                    ReadBreak2();
+                    ReadBreak3();
                     string afterMidnight = LookupText(AfterMidnightSuffixId);
-                    if (IsAfterMidnight(breakStart1Text) && breakEnd1Text.Substring(7) == afterMidnight && AllAfterMidnight(breakStart2Text, breakEnd2Text, breakStart3Text, breakEnd3Text))
+                    if (IsAfterMidnight(breakStart1Text) && breakEnd1Text.Substring(6) == afterMidnight && AllAfterMidnight(breakStart2Text, breakEnd2Text, breakStart3Text, breakEnd3Text))
                     {
                         checkOrder = true;
                     }
-                    else if (IsBeforeMidnight(breakStart1Text) && breakEnd1Text.Substring(7) == afterMidnight && AllAfterMidnight(breakStart2Text, breakEnd2Text, breakStart3Text, breakEnd3Text))
+                    else if (IsBeforeMidnight(breakStart1Text) && breakEnd1Text.Substring(6) == afterMidnight && AllAfterMidnight(breakStart2Text, breakEnd2Text, breakStart3Text, breakEnd3Text))
                     {
                         breakEnd1 = breakEnd1.AddDays(1d);
                         breakStart2 = breakStart2.AddDays(1d);
@@ -193,14 +197,14 @@ public partial class Masters_TA_UI_Master_ShiftAdd : Base.BasePage
                         breakEnd3 = breakEnd3.AddDays(1d);
                         checkOrder = true;
                     }
-                    else if (IsBeforeMidnight(breakStart1Text) && breakEnd1Text.Substring(7) == LookupText(BeforeMidnightSuffixId) && IsBeforeMidnight(breakStart2Text) && AllAfterMidnight(breakEnd2Text, breakStart3Text, breakEnd3Text))
+                    else if (IsBeforeMidnight(breakStart1Text) && breakEnd1Text.Substring(6) == LookupText(BeforeMidnightSuffixId) && IsBeforeMidnight(breakStart2Text) && AllAfterMidnight(breakEnd2Text, breakStart3Text, breakEnd3Text))
                     {
                         breakEnd2 = breakEnd2.AddDays(1d);
                         breakStart3 = breakStart3.AddDays(1d);
                         breakEnd3 = breakEnd3.AddDays(1d);
                         checkOrder = true;
                     }
-                    else if (IsAfterMidnight(breakStart1Text) && breakEnd1Text.Substring(7) == afterMidnight && AllAfterMidnight(breakStart2Text, breakEnd2Text) && IsBeforeMidnight(breakStart3Text) && IsAfterMidnight(breakEnd3Text))
+                    else if (IsAfterMidnight(breakStart1Text) && breakEnd1Text.Substring(6) == afterMidnight && AllAfterMidnight(breakStart2Text, breakEnd2Text) && IsBeforeMidnight(breakStart3Text) && IsAfterMidnight(breakEnd3Text))
                     {
                         breakEnd3 = breakEnd3.AddDays(1d);
                         checkOrder = true;
