@@ -614,7 +614,7 @@ public partial class Reports_TA_UI_Report_PayrollGridReport : Base.BasePage
             Response.ContentType = "application/vnd.ms-excel";
             Response.AddHeader("Content-Disposition", string.Format("attachment;filename={0}", saveAsFileName));
             Response.Clear();
-            Response.BinaryWrite(exportData.GetBuffer());
+            Response.BinaryWrite(exportData.ToArray());
             System.Web.HttpContext.Current.ApplicationInstance.CompleteRequest();
         }
 
@@ -685,7 +685,7 @@ public partial class Reports_TA_UI_Report_PayrollGridReport : Base.BasePage
             if (ViewState["gridData"] != null)
             {
                 DataSet ds = (DataSet)ViewState["gridData"];
-                DateTime currentDateTime = DateTime.Parse(txtFromDate.Text);
+                DateTime currentDateTime = DateTime.Parse(objCommon.DateConvertion(Convert.ToString(Session["MDateFormat"]), txtFromDate.Text));
                 Hashtable param = new Hashtable();
                 DataSet result = new DataSet();
                 if (ds.Tables[0].Rows.Count > 0)
@@ -748,7 +748,7 @@ public partial class Reports_TA_UI_Report_PayrollGridReport : Base.BasePage
                             result.Clear();
 
                             result = objPayrollData.InsertPayslipReportData(param);
-                            ViewState["gridData"] = result;
+                            ViewState["gridData"] = ds;
                             param.Clear();
                             msg = "U";
                         #endregion
@@ -804,7 +804,7 @@ public partial class Reports_TA_UI_Report_PayrollGridReport : Base.BasePage
 
 
                             result = objPayrollData.InsertPayslipReportData(param);
-                            ViewState["gridData"] = result;
+                            ViewState["gridData"] = ds;
                             param.Clear();
                             msg = "I";
                             #endregion
@@ -838,6 +838,10 @@ public partial class Reports_TA_UI_Report_PayrollGridReport : Base.BasePage
     {
         clearControls();
         GetAndSetFieldValues();
+        if (day > 31)
+        {
+            return;
+        }
         dsEmp = GetDataset();
 
         this.ViewState["gridData"] = dsEmp;
@@ -946,7 +950,7 @@ public partial class Reports_TA_UI_Report_PayrollGridReport : Base.BasePage
     protected void gvData_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
         gvData.PageIndex = e.NewPageIndex;
-        gvData.DataBind();
+        BindData();
     }
     protected void gvData_RowCommand(object sender, GridViewCommandEventArgs e)
     {
@@ -961,6 +965,7 @@ public partial class Reports_TA_UI_Report_PayrollGridReport : Base.BasePage
         long OALog = 0, LoanLog = 0;
         string Columnname = OA.ID;
         GridViewRow row = (GridViewRow)OA.Parent.Parent;
+        int dataIndex = gvData.PageIndex * gvData.PageSize + row.RowIndex;
         long TotalAddition1 = Convert.ToInt64((row.FindControl("lbl_TotalAddition") as System.Web.UI.WebControls.Label).Text);
         long OA1 = Convert.ToInt64((row.FindControl("txtOtherAllowance") as System.Web.UI.WebControls.TextBox).Text == "" ? "0" : (row.FindControl("txtOtherAllowance") as System.Web.UI.WebControls.TextBox).Text);
         if (!IsPostBack)
@@ -971,8 +976,8 @@ public partial class Reports_TA_UI_Report_PayrollGridReport : Base.BasePage
         else
         {
             DataSet ds = (DataSet)ViewState["gridData"];
-            OALog = Convert.ToInt64(ds.Tables[0].Rows[row.RowIndex]["OA"]);
-            LoanLog = Convert.ToInt64(ds.Tables[0].Rows[row.RowIndex]["LoanDueAmount"]);
+            OALog = Convert.ToInt64(ds.Tables[0].Rows[dataIndex]["OA"]);
+            LoanLog = Convert.ToInt64(ds.Tables[0].Rows[dataIndex]["LoanDueAmount"]);
         }
         if (OA1 < OALog)
         {
@@ -987,7 +992,7 @@ public partial class Reports_TA_UI_Report_PayrollGridReport : Base.BasePage
         }
         else
         {
-            TotalAdditions = TotalAddition1 + OA1;
+            TotalAdditions = TotalAddition1 - OALog + OA1;
         }
         long TotalDeduction1 = Convert.ToInt64((row.FindControl("lbl_Totaldeduction") as System.Web.UI.WebControls.Label).Text);
         long LoanDue1 = Convert.ToInt64((row.FindControl("txtLoanDueAmount") as System.Web.UI.WebControls.TextBox).Text == "" ? "0" : (row.FindControl("txtLoanDueAmount") as System.Web.UI.WebControls.TextBox).Text);
@@ -1004,7 +1009,7 @@ public partial class Reports_TA_UI_Report_PayrollGridReport : Base.BasePage
         }
         else
         {
-            TotalDeduction = TotalDeduction1 + LoanDue1;
+            TotalDeduction = TotalDeduction1 - LoanLog + LoanDue1;
         }
         long NetSalary = TotalAdditions - TotalDeduction;
         row.Cells[19].Text = Convert.ToString(TotalAdditions);
@@ -1012,11 +1017,11 @@ public partial class Reports_TA_UI_Report_PayrollGridReport : Base.BasePage
         row.Cells[27].Text = Convert.ToString(NetSalary);
 
         DataSet dtls = (DataSet)ViewState["gridData"];
-        dtls.Tables[0].Rows[row.RowIndex]["OA"] = OA1;
-        dtls.Tables[0].Rows[row.RowIndex]["LoanDueAmount"] = LoanDue1;
-        dtls.Tables[0].Rows[row.RowIndex]["TotalAdditions"] = TotalAdditions;
-        dtls.Tables[0].Rows[row.RowIndex]["TotalDeduction"] = TotalDeduction;
-        dtls.Tables[0].Rows[row.RowIndex]["NetSalary"] = NetSalary;
+        dtls.Tables[0].Rows[dataIndex]["OA"] = OA1;
+        dtls.Tables[0].Rows[dataIndex]["LoanDueAmount"] = LoanDue1;
+        dtls.Tables[0].Rows[dataIndex]["TotalAdditions"] = TotalAdditions;
+        dtls.Tables[0].Rows[dataIndex]["TotalDeduction"] = TotalDeduction;
+        dtls.Tables[0].Rows[dataIndex]["NetSalary"] = NetSalary;
 
         ViewState["gridData"] = dtls;
         BindData();
