@@ -182,6 +182,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
                 divLeaveSanctionBulk.Style.Add("display", "none");
                 divPermissionSanction.Style.Add("display", "none");
                 divPermissionSanctionBulk.Style.Add("display", "block");
+                divOndutySanction.Style.Add("display", "none");
                 divOndutySanctionBulk.Style.Add("display", "none");
                 break;
             case "4":
