@@ -115,7 +115,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
         {
             string strScript = string.Empty;
             strScript += "<script language ='javascript' type='text/javascript' ";
-            strScript += " defer='defer'>alert('No Reply Id''s available!')" + "\n";
+            strScript += " defer='defer'>alert('No Reply Id\\'s available!');" + "\n";
             strScript += "window.location.href ='usermaster.aspx';</script>";
             Page.RegisterStartupScript("Script", strScript);
 
