@@ -363,7 +363,7 @@ public partial class Transactions_TA_UI_Transactions_MultipleLeaveApplicationMod
             // encoded name and both ids follow each replacement.
             mail.Body = body.Replace(closingTag, HttpUtility.HtmlEncode(Convert.ToString(Session["EmpName"])) + ResourceStrings.StringLookup.q0U4TIatL9g(363636) + firstId + ResourceStrings.StringLookup.q0U4TIatL9g(224052) + secondId + ResourceStrings.StringLookup.q0U4TIatL9g(393098));
 
-            alternateView = AlternateView.CreateAlternateViewFromString(mail.Body, imageType);
+            alternateView = AlternateView.CreateAlternateViewFromString(mail.Body, htmlType);
             mail.AlternateViews.Add(alternateView);
             UeaonRgEP47.SendMail(mail);
         }
