@@ -227,8 +227,8 @@ public partial class Transactions_TA_UI_Transactions_LeaveApplicationAdd : Base.
 
             Label lblFromDate = new Label();
             lblFromDate.Attributes.Add("style", "color:Blue");
-            // Only the From Date and Total Days values come from ViewState. The To Date, info and
-            // remarks values in this cell are fixed strings.
+            // The From Date, To Date, Total Days and remarks values come from ViewState. The info
+            // value in this cell is a fixed string.
             lblFromDate.Text = HttpUtility.HtmlEncode(Convert.ToString(ViewState[ResourceStrings.StringLookup.q0U4TIatL9g(358996)]));
 
             Label lblToDt = new Label();
@@ -236,7 +236,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveApplicationAdd : Base.
 
             Label lblToDate = new Label();
             lblToDate.Attributes.Add("style", "color:Blue");
-            lblToDate.Text = "ABO";
+            lblToDate.Text = HttpUtility.HtmlEncode(Convert.ToString(ViewState[ResourceStrings.StringLookup.q0U4TIatL9g(359028)]));
 
             Label lblTtlDt = new Label();
             lblTtlDt.Text = "     Total Days : ";
@@ -258,7 +258,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveApplicationAdd : Base.
 
             Label lblLRemarks = new Label();
             lblLRemarks.Attributes.Add("style", "color:Blue");
-            lblLRemarks.Text = "na";
+            lblLRemarks.Text = HttpUtility.HtmlEncode(Convert.ToString(ViewState[ResourceStrings.StringLookup.q0U4TIatL9g(359104)]));
 
 
             // The labels are added in this order so that each caption comes just before its value.
