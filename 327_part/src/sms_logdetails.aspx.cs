@@ -363,12 +363,12 @@ public partial class Masters_SMS_LogDetails : Base.BasePage
                 //add separator
 
 
-                if (array[i].ToString().IndexOf(',') > 0)
+                if (array[i].ToString().IndexOf(',') >= 0)
                 {
-                    strA.Append(" ");
-                    strA.Append(array[i].ToString());
-                    strA.Append(" ");
-                    strA.Append(" # ");
+                    strA.Append("\"");
+                    strA.Append(array[i].ToString().Replace("\"", "\"\""));
+                    strA.Append("\"");
+                    strA.Append(",");
 
                 }
                 else
@@ -378,13 +378,13 @@ public partial class Masters_SMS_LogDetails : Base.BasePage
                     else
                     {
                         strA.Append(array[i].ToString());
-                        strA.Append(" # ");
+                        strA.Append(",");
                     }
 
                 }
             }
 
-            // The last character of the row text, a trailing space, is dropped before the line
+            // The last character of the row text, a trailing separator, is dropped before the line
             // break is added.
             sbLine.Append(strA.ToString().Substring(0, strA.Length - 1) + Environment.NewLine);
             // The row buffer is emptied so the next row starts fresh, because one builder is
@@ -500,9 +500,8 @@ public partial class Masters_SMS_LogDetails : Base.BasePage
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     StringBuilder sb = Export(ds);
-                    // ASCII encoding turns any character outside ASCII into '?', so non-English
-                    // template names or messages lose their text in this file.
-                    byte[] data = Encoding.ASCII.GetBytes(sb.ToString());
+                    // UTF-8 keeps non-English template names and messages intact.
+                    byte[] data = Encoding.UTF8.GetBytes(sb.ToString());
                     string attachment = "attachment; filename=SMSLogDetails.csv";
                     Response.Clear();
                     Response.AddHeader("Content-Type", "application/Excel");
