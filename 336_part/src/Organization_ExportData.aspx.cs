@@ -688,7 +688,7 @@ public class Organization_Settings_Organization_ExportData : Base.BasePage
     private void ExportToCsv()
     {
         StringBuilder sbCsv = Export(dsPayrollProcess);
-        byte[] csvBytes = Encoding.ASCII.GetBytes(sbCsv.ToString());
+        byte[] csvBytes = Encoding.UTF8.GetBytes(sbCsv.ToString());
         string strAttachment = "attachment; filename=" + GetFileName(".csv");
         Response.Clear();
         Response.AddHeader("Content-Type", "application/Excel");
