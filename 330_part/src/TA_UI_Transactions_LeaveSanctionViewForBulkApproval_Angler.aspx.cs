@@ -360,7 +360,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApp
                         {
                             btnApprove.Visible = false;
                             dsReport = objPermissionEventData.CheckReportingPerson(vsSanctionAuthorityId);
-                            if (dsReport.Tables[0].Rows[0][0] != System.DBNull.Value && (Convert.ToInt16(dsReport.Tables[0].Rows[0][0]) > 0) && Request.QueryString["Status"].ToString() != "Forwarded")
+                            if (dsReport.Tables[0].Rows[0][0] != System.DBNull.Value && (Convert.ToInt16(dsReport.Tables[0].Rows[0][0]) > 0) && Status != "Forwarded")
                             {
                                 btnForward.Visible = true;
                                 dvRemarks.Visible = true;
@@ -383,7 +383,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApp
                     btnApprove.Visible = false;
                     gdLeaveSanctionView.Columns[0].Visible = false;
                 }
-                if (Request.QueryString["Status"].ToString() == "All" || Request.QueryString["Status"].ToString() == "Approved" || Request.QueryString["Status"].ToString() == "Rejected" || Request.QueryString["Status"].ToString() == "Resend" || Request.QueryString["Status"].ToString() == "Reply")
+                if (Status == "All" || Status == "Approved" || Status == "Rejected" || Status == "Resend" || Status == "Reply")
                 {
 
                     dvRemarks.Visible = false;
@@ -393,7 +393,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApp
                     gdLeaveSanctionView.Columns[0].Visible = false;
 
                 }
-                if (Request.QueryString["Status"].ToString() != "Pending" && Request.QueryString["Status"].ToString() != "Forwarded")
+                if (Status != "Pending" && Status != "Forwarded")
                 {
                     dvRemarks.Visible = false;
                     divMandatory.Visible = false;
@@ -608,7 +608,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApp
         try
         {
             //Generate Link for Mail
-            string strPath = Request.UrlReferrer.ToString();
+            string strPath = (Request.UrlReferrer ?? Request.Url).ToString();
             int n = strPath.LastIndexOf('/');
             strPath = strPath.Substring(0, n - 1);
             n = strPath.LastIndexOf('/');
@@ -1365,7 +1365,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApp
                                     {
                                         boolLeaveFlag = false;
                                         base.Message(rm.GetString("Msg_Alreadycurrentyearleaveapplicationsareavailabletoapprovereject", ci));
-                                        return;
+                                        continue;
                                     }
 
                                     ds = objLeaveApplicationEventData.GetRemainingNumberOfLeaves(Employee_Id, LeaveTypeId);
@@ -1381,7 +1381,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApp
                                     {
                                         boolLeaveFlag = false;
                                         base.Message(rm.GetString("Msg_Currentyearquotaavailableforthisleavetype", ci));
-                                        return;
+                                        continue;
                                     }
 
                                    
@@ -1398,6 +1398,8 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApp
 
                     objLeaveApplicationEventData.UpdateProcessedDataFlag(Employee_Id, Leave_FromDate, Leave_ToDate, 0);
 
+                    strEmailIdSanctionAuthority = string.Empty;
+                    strEmailIdReportingTo = string.Empty;
                     ds_EmailIdOfSanctionAuthority = objPermissionEventData.SelectMailIdOfSanctionAuthority(Employee_Id);
                     if (ds_EmailIdOfSanctionAuthority.Tables[0].Rows.Count > 0)
                     {
@@ -1459,7 +1461,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApp
                     throw ex;
                 }
             }
-            if ((NotSendedEmployeeCodeId) != null)
+            if ((NotSendedEmployeeCodeId) != "")
             {
                 string strScript = string.Empty;
                 strScript += "<script language='javascript'>";
@@ -1467,15 +1469,6 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApp
                 strScript += "</script>";
                 Page.RegisterStartupScript("AlertPAdd3674", strScript);
             }
-            else
-            {
-                string strScript = string.Empty;
-                strScript += "<script language='javascript'>";
-                strScript += "alert('" + rm.GetString("PleaseSelectAnyOneLeaveApplication", ci) + "');";
-                    strScript += "</script>";
-                Page.RegisterStartupScript("AlertPAdd3674", strScript);
-
-           }
             if (txt.Length == gdLeaveSanctionView.VisibleRowCount)
             {
                 Session["LeaveChecked"] = null;
