@@ -769,7 +769,7 @@ public class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApproval : 
                                     {
                                         blnStatusFlag = false;
                                         Message(rm.GetString("Msg_Alreadycurrentyearleaveapplicationsareavailabletoapprovereject", ci));
-                                        return;
+                                        continue;
                                     }
 
                                     ds = objLeaveApplicationEventData.GetRemainingNumberOfLeaves(Employee_Id, LeaveTypeId);
@@ -787,7 +787,7 @@ public class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApproval : 
                                     {
                                         blnStatusFlag = false;
                                         Message(rm.GetString("Msg_Currentyearquotaavailableforthisleavetype", ci));
-                                        return;
+                                        continue;
                                     }
 
 
@@ -804,6 +804,8 @@ public class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApproval : 
                     }
                     objLeaveApplicationEventData.UpdateProcessedDataFlag(Employee_Id, Leave_FromDate, Leave_ToDate, 0);
 
+                    strEmailIdSanctionAuthority = string.Empty;
+                    strEmailIdReportingTo = string.Empty;
                     ds_EmailIdOfSanctionAuthority = objPermissionEventData.SelectMailIdOfSanctionAuthority(Employee_Id);
 
                     if (ds_EmailIdOfSanctionAuthority.Tables[0].Rows.Count > 0)
@@ -1004,20 +1006,11 @@ public class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApproval : 
 
             }
 
-            if (NotSendedEmployeeCodeId != null)
+            if (NotSendedEmployeeCodeId != "")
             {
                 string strScript = string.Empty;
                 strScript += "<script language='javascript'>";
                 strScript += "alert('" + rm.GetString("Alert_LeaveSanctionApplicationSavedEmailnotsent_Bulk", ci)+ NotSendedEmployeeCodeId + "');";
-                strScript += "</script>";
-
-                Page.RegisterStartupScript("AlertPAdd3674", strScript);
-            }
-            else
-            {
-                string strScript = string.Empty;
-                strScript += "<script language='javascript'>";
-                strScript += "alert('" + rm.GetString("PleaseSelectAnyOneLeaveApplication", ci) + "');";                    
                 strScript += "</script>";
 
                 Page.RegisterStartupScript("AlertPAdd3674", strScript);
