@@ -552,6 +552,7 @@ public partial class Transactions_TA_UI_Transactions_PermissionBulkSanction : Ba
                 }
             }
 
+            string strStatusValue = Status;
             if (Status == "Approved")
             {
                 Status = rm.GetString("btn_Approved", ci);
@@ -591,10 +592,10 @@ public partial class Transactions_TA_UI_Transactions_PermissionBulkSanction : Ba
             objMailMessage.Body = objMailMessage.Body.Replace("<<lblRemarks>>", rm.GetString("email_Remarks", ci));
             objMailMessage.Body = objMailMessage.Body.Replace("<<Remarks>>", "Ok");
 
-            if (((Status == "Forwarded") || (Status == "Pending")))
+            if (((strStatusValue == "Forwarded") || (strStatusValue == "Pending")))
             {
                 objMailMessage.Body = objMailMessage.Body.Replace("<<LinkData>>",
-                 System.Convert.ToString(Session["HostServerURL"]) + "?Permission_Id=" + System.Convert.ToString(Permission_Id) + "&LevelId=" + Session["LevelId"] + "&Status=" + Status + "&ApprovalType=Permission");
+                 System.Convert.ToString(Session["HostServerURL"]) + "?Permission_Id=" + System.Convert.ToString(Permission_Id) + "&LevelId=" + Session["LevelId"] + "&Status=" + strStatusValue + "&ApprovalType=Permission");
             }
             else
             {
@@ -793,6 +794,7 @@ public partial class Transactions_TA_UI_Transactions_PermissionBulkSanction : Ba
                         string PmnDate = objClassCommon.DateConvertion(gstrDateFormat, lblPermissionDate);
                         objLeaveApplicationEventData.UpdateProcessedDataFlag(Employee_Id, PmnDate, PmnDate, 0);
 
+                        strEmailIdSanctionAuthority = string.Empty;
                         ds_EmailIdOfSanctionAuthority = objPermissionEventData.SelectMailIdOfSanctionAuthority(Employee_Id);
                         if (ds_EmailIdOfSanctionAuthority.Tables[0].Rows.Count > 0)
                         {
@@ -836,13 +838,13 @@ public partial class Transactions_TA_UI_Transactions_PermissionBulkSanction : Ba
                             string templatename = string.Empty;
                             bool isemp = false;
 
-                            if (Status == "Pending")
+                            if (NewStatus == "Pending")
                                 templatename = "Permission Application - Apply";
-                            else if (Status == "Forwarded")
+                            else if (NewStatus == "Forwarded")
                                 templatename = "Permission Application - Forward";
-                            else if (Status == "Approved")
+                            else if (NewStatus == "Approved")
                                 templatename = "Permission Application - Approved";
-                            else if (Status == "Rejected")
+                            else if (NewStatus == "Rejected")
                                 templatename = "Permission Application - Rejected";
 
 
