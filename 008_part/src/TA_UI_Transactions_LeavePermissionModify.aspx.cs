@@ -1539,7 +1539,7 @@ protected  string PermissionStatusonShift(string PermissionDate,int shiftId, Dat
     {
         try
         {
-            string referrerUrl = Convert.ToString(Request.UrlReferrer);
+            string referrerUrl = Convert.ToString(Request.UrlReferrer ?? Request.Url);
             int slashIndex = referrerUrl.LastIndexOf('/');
             referrerUrl = referrerUrl.Substring(0, slashIndex - 1);
             slashIndex = referrerUrl.LastIndexOf('/');

@@ -362,7 +362,7 @@ public class Transactions_TA_UI_Transactions_LeavePermissionAdd : Base.BasePage,
     {
         try
         {
-            string strApprovalPageLink = Request.UrlReferrer.ToString();
+            string strApprovalPageLink = (Request.UrlReferrer ?? Request.Url).ToString();
             int lastIndex = strApprovalPageLink.LastIndexOf('/');
             strApprovalPageLink = strApprovalPageLink.Substring(0, (lastIndex - 1));
             lastIndex = strApprovalPageLink.LastIndexOf('/');

@@ -1403,7 +1403,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
         try
         {
 
-            string strReferrer = Request.UrlReferrer.ToString();
+            string strReferrer = (Request.UrlReferrer ?? Request.Url).ToString();
             int iPosition = strReferrer.LastIndexOf('/');
             strReferrer = strReferrer.Substring(0, iPosition - 1);
             iPosition = strReferrer.LastIndexOf('/');
@@ -1714,7 +1714,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
             string strApprovalTO = txtApprovalTO.Text;
             string strApprovalCC = txtApprovalCC.Text;
 
-            string strReferrer = Request.UrlReferrer.ToString();
+            string strReferrer = (Request.UrlReferrer ?? Request.Url).ToString();
             int iPosition = strReferrer.LastIndexOf('/');
             strReferrer = strReferrer.Substring(0, iPosition - 1);
             iPosition = strReferrer.LastIndexOf('/');

@@ -29,7 +29,7 @@ public partial class Transactions_TA_UI_Transactions_MultipleLeaveApplicationMod
 
         try
         {
-            string referrerUrl = Request.UrlReferrer.ToString();
+            string referrerUrl = (Request.UrlReferrer ?? Request.Url).ToString();
             int slashIndex = referrerUrl.LastIndexOf('/');
             referrerUrl = referrerUrl.Substring(0, slashIndex - 1);
             slashIndex = referrerUrl.LastIndexOf('/');
