@@ -1374,6 +1374,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
                 divLeaveSanctionBulk.Style.Add("display", "none");
                 divPermissionSanction.Style.Add("display", "none");
                 divPermissionSanctionBulk.Style.Add("display", "block");
+                divOndutySanction.Style.Add("display", "none");
                 divOndutySanctionBulk.Style.Add("display", "none");
 
                 break;
@@ -1694,7 +1695,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
                                     {
                                         blnCheckCurrentYearLeave = false;
                                         Message(rm.GetString("Msg_Alreadycurrentyearleaveapplicationsareavailabletoapprovereject", ci));
-                                        return;
+                                        continue;
                                     }
                                     else
                                     {
@@ -1711,7 +1712,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
                                         {
                                             blnCheckCurrentYearLeave = false;
                                             Message(rm.GetString("Msg_Currentyearquotaavailableforthisleavetype", ci));
-                                            return;
+                                            continue;
                                         }
                                         else
                                         {
@@ -1732,6 +1733,8 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
                     objLeaveApplicationEventData.UpdateProcessedDataFlag(Employee_Id, Leave_FromDate, Leave_ToDate, 0);
                     #endregion
                     #region SendMail
+                    strEmailIdSanctionAuthority = string.Empty;
+                    strEmailIdReportingTo = string.Empty;
                     ds_EmailIdOfSanctionAuthority = objPermissionEventData.SelectMailIdOfSanctionAuthority(Employee_Id);
                     if (ds_EmailIdOfSanctionAuthority.Tables[0].Rows.Count > 0)
                         if (ds_EmailIdOfSanctionAuthority.Tables[0].Rows[0]["EmailId"] != System.DBNull.Value)
@@ -2067,6 +2070,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : Base.BasePage
                         objLeaveApplicationEventData.UpdateProcessedDataFlag(Employee_Id, cselectedFromDate, cselectedFromDate, 0);
 
                         #region MailId
+                        strEmailIdSanctionAuthority = string.Empty;
                         ds_EmailIdOfSanctionAuthority = objPermissionEventData.SelectMailIdOfSanctionAuthority(Employee_Id);
                         if (ds_EmailIdOfSanctionAuthority.Tables[0].Rows.Count > 0)
                         {

@@ -1265,6 +1265,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : BasePage
                 divLeaveSanctionBulk.Style.Add("display", "none");
                 divPermissionSanction.Style.Add("display", "none");
                 divPermissionSanctionBulk.Style.Add("display", "block");
+                divOndutySanction.Style.Add("display", "none");
                 divOndutySanctionBulk.Style.Add("display", "none");
                 break;
             case "OndutySanction":
@@ -1626,7 +1627,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : BasePage
                                     {
                                         update = false;
                                         Message(rm.GetString("Msg_Alreadycurrentyearleaveapplicationsareavailabletoapprovereject", ci));
-                                        return;
+                                        continue;
                                     }
                                     else
                                     {
@@ -1641,7 +1642,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : BasePage
                                         {
                                             update = false;
                                             Message(rm.GetString("Msg_Currentyearquotaavailableforthisleavetype", ci));
-                                            return;
+                                            continue;
                                         }
                                     }
                                     objLeaveApplicationEventData.UpdateYearClosureByLeaveSanction(NumberOfDays, LeaveTypeId, Employee_Id, "AB", Convert.ToInt32(Session["EmpAutoId"]), YearSettingId);
@@ -1660,6 +1661,8 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : BasePage
                     objLeaveApplicationEventData.UpdateProcessedDataFlag(Employee_Id, Leave_FromDate, Leave_ToDate, 0);
 
                     //Mail ID of Sanction Authority
+                    strEmailIdSanctionAuthority = string.Empty;
+                    strEmailIdReportingTo = string.Empty;
                     ds_EmailIdOfSanctionAuthority = objPermissionEventData.SelectMailIdOfSanctionAuthority(Employee_Id);
                     if (ds_EmailIdOfSanctionAuthority.Tables[0].Rows.Count > 0 && ds_EmailIdOfSanctionAuthority.Tables[0].Rows[0]["EmailId"] != System.DBNull.Value && Convert.ToString(ds_EmailIdOfSanctionAuthority.Tables[0].Rows[0]["EmailId"]) != string.Empty)
                     {
@@ -1992,6 +1995,7 @@ public partial class Transactions_TA_UI_Transaction_Sanctions : BasePage
                         objLeaveApplicationEventData.UpdateProcessedDataFlag(Employee_Id, Temp, Temp, 0);
 
                         //Mail ID Of Approval Authority
+                        strEmailIdSanctionAuthority = string.Empty;
                         ds_EmailIdOfSanctionAuthority = objPermissionEventData.SelectMailIdOfSanctionAuthority(Employee_Id);
                         if (ds_EmailIdOfSanctionAuthority.Tables[0].Rows.Count > 0 && ds_EmailIdOfSanctionAuthority.Tables[0].Rows[0]["EmailId"] != System.DBNull.Value && ds_EmailIdOfSanctionAuthority.Tables[0].Rows[0]["EmailId"].ToString() != string.Empty)
                         {
