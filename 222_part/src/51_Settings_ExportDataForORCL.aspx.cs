@@ -1045,7 +1045,7 @@ public partial class System_Settings_ExportDataForORCL : Base.BasePage
                         StringBuilder SBColumns = Export(dsPayrollProcess);
                         if (rbFTPNo.Checked == true)
                         {
-                            byte[] toByte = System.Text.Encoding.ASCII.GetBytes(SBColumns.ToString());
+                            byte[] toByte = System.Text.Encoding.UTF8.GetBytes(SBColumns.ToString());
 
                             string attachment = "attachment; filename=" + ddlCompany.SelectedItem.Text + "_Payroll_" + strMonthName + "_" + intYear + strDate + ".csv";
                             Response.Clear();
@@ -1342,7 +1342,7 @@ public partial class System_Settings_ExportDataForORCL : Base.BasePage
                         StringBuilder SBColumns = Export(dsPayrollProcess);
                         if (rbFTPNo.Checked == true)
                         {
-                            byte[] toByte = System.Text.Encoding.ASCII.GetBytes(SBColumns.ToString());
+                            byte[] toByte = System.Text.Encoding.UTF8.GetBytes(SBColumns.ToString());
 
                             string attachment = "attachment; filename=" + ddlCompany.SelectedItem.Text + "_OT_" + strMonthName + "_" + intYear + strDate + ".csv";
                             Response.Clear();
@@ -1526,7 +1526,7 @@ public partial class System_Settings_ExportDataForORCL : Base.BasePage
                         StringBuilder SBColumns = Export(dsPayrollProcess);
                         if (rbFTPNo.Checked == true)
                         {
-                            byte[] toByte = System.Text.Encoding.ASCII.GetBytes(SBColumns.ToString());
+                            byte[] toByte = System.Text.Encoding.UTF8.GetBytes(SBColumns.ToString());
 
                             string attachment = "attachment; filename=" + ddlCompany.SelectedItem.Text + "_Attendance_" + strMonthName + "_" + intYear + strDate + ".csv";
                             Response.Clear();
@@ -1825,7 +1825,7 @@ public partial class System_Settings_ExportDataForORCL : Base.BasePage
                         StringBuilder SBColumns = Export(dsPayrollProcess);
                         if (rbFTPNo.Checked == true)
                         {
-                            byte[] toByte = System.Text.Encoding.ASCII.GetBytes(SBColumns.ToString());
+                            byte[] toByte = System.Text.Encoding.UTF8.GetBytes(SBColumns.ToString());
 
                             string attachment = "attachment; filename=" + ddlCompany.SelectedItem.Text + "_Leave_" + strMonthName + "_" + intYear + strDate + ".csv";
                             Response.Clear();
