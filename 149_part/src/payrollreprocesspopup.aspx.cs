@@ -1188,7 +1188,7 @@ public partial class Transactions_PayrollReprocessPopup : Base.BasePage
         {
             lblStatus.Text = string.Empty;
             string strValidationScript = "<script language='javascript' type='text/javascript'>";
-            strValidationScript = strValidationScript + "alert('Error : " + Ex.Message + " has occured for Employee " + gstrEmployeeId + " and Date " + gstrDate + "');";
+            strValidationScript = strValidationScript + "alert('Error : " + HttpUtility.JavaScriptStringEncode(Ex.Message) + " has occured for Employee " + gstrEmployeeId + " and Date " + gstrDate + "');";
             strValidationScript = strValidationScript + "</script>";
             this.RegisterStartupScript("setScript", strValidationScript);
         }
