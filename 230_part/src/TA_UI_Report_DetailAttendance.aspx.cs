@@ -430,7 +430,7 @@ public partial class Reports_TA_UI_Report_DetailAttendance : Base.BasePage
         }
         catch (Exception ex)
         {
-            Response.Write(ex);
+            Trace.Warn("DetailAttendance", "The report could not be opened.", ex);
         }
     }
 
