@@ -17,7 +17,8 @@ public class G05LookupTests
         Db.Scalar("delete p from TA_Tbl_PunchTypes p join TA_Tbl_Terminal t on t.Terminal_Id=p.Terminal_Id where t.Terminal_ReaderID like 'G05t%'; " +
             "delete r from TA_Tbl_RawData r join TA_Tbl_Terminal t on t.Terminal_Id=r.Terminal_Id where t.Terminal_ReaderID like 'G05t%'; " +
             "delete from TA_Tbl_Terminal where Terminal_ReaderID like 'G05t%'; delete from TA_Tbl_AttandanceCode where AttandanceCode like 'G05t%'; " +
-            "delete from TA_Tbl_OverTimeType where OtType like 'G05t%'; delete from TA_Tbl_OrgLevel where Level_Name like 'G05t%'");
+            "delete from TA_Tbl_OverTimeType where OtType like 'G05t%'; delete from TA_Tbl_OrgLevel where Level_Name like 'G05t%'; " +
+            "delete r from TA_Tbl_UserRights r join TA_Tbl_UserGroup g on g.UserGroup_Id=r.UserGroup_Id where g.GroupName like 'G05t%'; delete from TA_Tbl_UserGroup where GroupName like 'G05t%'");
     }
 
     static string NewName() => Tag + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -197,6 +198,21 @@ public class G05LookupTests
             web.Get("Masters/TA_UI_Master_OverTimeType.aspx");
             Assert.DoesNotContain(gone, web.Html);
             Assert.Contains("Holiday", Row(web, kept));
+        }
+    }
+
+    [Fact]
+    public void TheOvertimeTypeListOffersNoDeleteToAGroupWithoutTheDeleteRight()
+    {
+        Db.Scalar("insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g05tv', 'ISMvKXpXpadDiUoOSoAfww==', 1, 1) on duplicate key update UserGroup_Id=1");
+        Db.OrdinaryGroup("G05t group", "g05tv");
+        Db.Scalar("update TA_Tbl_UserRights r join TA_Tbl_Login l on l.UserGroup_Id=r.UserGroup_Id set r.deletePrv=0 where l.Login_Name='g05tv' and r.Page_Id=100");
+        using (var web = new SiteClient())
+        {
+            web.Login("g05tv", "admin");
+            web.Get("Masters/TA_UI_Master_OverTimeType.aspx");
+            Assert.NotEqual("", Target(web, "btn_add"));
+            Assert.Equal("", Target(web, "btn_Delete"));
         }
     }
 

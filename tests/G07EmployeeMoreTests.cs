@@ -328,6 +328,21 @@ public class G07EmployeeMoreTests : IDisposable
         }
     }
 
+    [Fact]
+    public void TheHistoryReportLoadsTheFiltersItHandedBackIntoTheSameBoxes()
+    {
+        using (var web = LoggedIn())
+        {
+            web.Get("Reports/TA_UI_Report_EmployeeHistory.aspx?Source=Email");
+            web.PostBack(fields: Fields(web, "txtEmployeeId", "G07tE9", "txtEmployeeName", "Ann Lee", "txtSwipeCard", "C77", "ddlGender", "Female"), eventTarget: "ctl00$BodyContentPH$btnSave");
+            string saved = Regex.Match(web.Html, "hdnFilters'\\)\\.value='([^']*)'").Groups[1].Value;
+            web.Get("Reports/TA_UI_Report_EmployeeHistory.aspx?Source=Email&ScheduleId=1");
+            web.PostBack(fields: Fields(web, "hdnReportFilters", saved), eventTarget: "ctl00$BodyContentPH$IDTest1");
+            var values = SiteClient.FormValues(web.Html);
+            Assert.Equal("G07tE9|Ann Lee|C77|Female", string.Join("|", new[] { "txtEmployeeId", "txtEmployeeName", "txtSwipeCard", "ddlGender" }.Select(id => values[Field(web, id)])));
+        }
+    }
+
     // The business rules.
 
     [Fact]

@@ -151,6 +151,24 @@ public class G08ShiftTests : IDisposable
     }
 
     [Fact]
+    public void AnOvernightShiftWithThreeBreaksIsSavedAndOverlappingBreaksRefused()
+    {
+        int id = Shift(Company(), NewName(), Short(), "22:00", "06:00", "02:00", "02:30", "02:00", "02:30");
+        using (var web = LoggedIn())
+        {
+            string page = "Masters/TA_UI_Master_ShiftModify.aspx?SID=" + id;
+            web.Get(page);
+            web.PostBack(null, Fields(web, "txt_BreakStratTime1", "23:00", "txt_BreakEndTime1", "00:10", "txt_BreakStartTime2", "00:15", "txt_BreakEndTime2", "00:45",
+                "txt_BreakStartTime3", "02:00", "txt_BreakEndTime3", "02:30"), Target(web, "btn_Save"));
+            Assert.Equal("Shift saved successfully.", Alerts(web));
+            web.Get(page);
+            web.PostBack(null, Fields(web, "txt_BreakStratTime1", "23:00", "txt_BreakEndTime1", "00:10", "txt_BreakStartTime2", "00:05", "txt_BreakEndTime2", "00:45",
+                "txt_BreakStartTime3", "02:00", "txt_BreakEndTime3", "02:30"), Target(web, "btn_Save"));
+            Assert.Equal("Break start time 2 should be later than break end time 1.", Alerts(web));
+        }
+    }
+
+    [Fact]
     public void TheViewShowsAShiftAndDeletesIt()
     {
         string name = NewName();

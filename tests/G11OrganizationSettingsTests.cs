@@ -228,6 +228,22 @@ public class G11OrganizationSettingsTests : IDisposable
     }
 
     [Fact]
+    public void TheSuperAdminRestoresADeletedNewsFromTheList()
+    {
+        string title = NewName("news");
+        int id = News(title);
+        new NewsEventData().temporaryDeleteNews(id.ToString(), "1");
+        using (var web = LoggedIn("g11u"))
+        {
+            web.Get(Folder + "Organization_NewsView.aspx");
+            Assert.Contains(title, web.Html);
+            Assert.NotEqual("", Target(web, "btn_PermanentDelete"));
+            Click(web, "btn_Restore", "hdnSelectRow", id.ToString());
+        }
+        Assert.Equal(0, Convert.ToInt32(Db.Scalar("select Is_Deleted from TA_Tbl_NewsEvents where NewsEvent_Id=@Id", ("@Id", id))));
+    }
+
+    [Fact]
     public void ALoginLoggedOutFromTheListLeavesItAndItsSessionEnds()
     {
         using (var other = LoggedIn("g11u"))

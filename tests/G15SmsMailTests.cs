@@ -205,7 +205,7 @@ public class G15SmsMailTests : IDisposable
             Assert.DoesNotContain("G15t sent to Sam", web.Html);
             web.PostBack(eventTarget: Target(web, "lnkbtnCSV"));
             Assert.StartsWith(" TemplateName , Message , TriggeredTimings , Receivers , Status , Reason", web.Html);
-            Assert.Contains(template + " # G15t never sent # ", web.Html);
+            Assert.Contains(template + ",G15t never sent,", web.Html);
         }
     }
 

@@ -153,6 +153,16 @@ public class G16LeaveTypeTests
         }
     }
 
+    [Fact]
+    public void ThePolicyRemoteAnswersForAnEmployeeWithoutAJoiningDate()
+    {
+        string policy = NewName();
+        int id = Policy(policy), typeId = LeaveType(NewName());
+        Db.Scalar("insert into TA_Tbl_LeavePolicyDetails(Policy_Id, LeaveType_Id, MaxDays_applicable) values(@P, @T, 12)", ("@P", id), ("@T", typeId));
+        using (var web = LoggedIn())
+            Assert.Contains("<b>" + policy + "</b>", web.Fetch("Masters/EmpLeave_Remote.aspx?Details=01-Jan-2026,31-Dec-2026," + id + "&validationDate=01-Jan-2026*31-Dec-2026&DOJDate="));
+    }
+
     // ---- Business rules ----
 
     [Fact]

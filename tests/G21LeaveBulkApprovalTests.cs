@@ -89,6 +89,49 @@ public class G21LeaveBulkApprovalTests : IDisposable
     }
 
     [Fact]
+    public void BulkApproval_SaysNoMailFailedWhenTheMailWentOut()
+    {
+        int id = Apply(from, to);
+        Db.Scalar("update TA_Tbl_Employee set Email_Id='g21t.applicant@example.test' where Employee_Auto_Id=@E", ("@E", applicant));
+        OrdinaryGroup("g21t");
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_LeaveSanctionViewForBulkApproval.aspx" + Filter);
+            web.PostBack(fields: new Dictionary<string, string> { [P + "hdnSelectRow"] = id.ToString() }, eventTarget: P + "btnSave");
+            Assert.Contains("alert('Leave sanction saved.')", web.Html);
+            Assert.DoesNotContain("the email was not sent", web.Html);
+        }
+    }
+
+    [Fact]
+    public void BulkApproval_GoesOnPastABorrowedLeaveItRefuses()
+    {
+        int borrowed = Apply(from, to), plain = Apply(from, to);
+        Db.Scalar("update TA_Tbl_LeaveApplication set Borrow_Leave=1 where LeaveApp_Id=@Id", ("@Id", borrowed));
+        OrdinaryGroup("g21t");
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_LeaveSanctionViewForBulkApproval.aspx" + Filter);
+            web.PostBack(fields: new Dictionary<string, string> { [P + "hdnSelectRow"] = borrowed + "," + plain }, eventTarget: P + "btnSave");
+        }
+        // The year's quota is not used up: the borrowed one is refused, the next one is still sanctioned.
+        Assert.Equal("Pending", Status(borrowed));
+        Assert.Equal("Approved", Status(plain));
+    }
+
+    [Fact]
+    public void BulkApprovalOfTheOtherFlow_OpensAgainWithTheStatusKeptInTheSession()
+    {
+        Apply(from, to);
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_LeaveSanctionViewForBulkApproval_Angler.aspx" + Filter);
+            web.Get("Transactions/TA_UI_Transactions_LeaveSanctionViewForBulkApproval_Angler.aspx");
+            Assert.Contains("G21t Applicant", web.Html);
+        }
+    }
+
+    [Fact]
     public void BulkApprovalOfTheOtherFlow_ListsTheApplicationsToSanction()
     {
         Apply(from, to);

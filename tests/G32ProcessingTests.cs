@@ -306,4 +306,55 @@ public class G32ProcessingTests : IDisposable
                 ("@T", type), ("@E", emp), ("@P", policy), ("@N", next));
         }
     }
+
+    [Fact]
+    public void YearClosureAddAsksForTheSuccessiveYearWhileSelectIsChosen()
+    {
+        int company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values(@N, 1, 0); select last_insert_id()", ("@N", "G32t" + Tag())));
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_YearClosureAdd.aspx");
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "ddlCompany")] = company.ToString() }, eventTarget: "ctl00$BodyContentPH$btn_Save");
+            Assert.Matches("lbl_Error\"[^>]*>Select the successive year<", web.Html);
+        }
+    }
+
+    [Fact]
+    public void YearClosureAddCarriesNoDaysForAPolicyThatDoesNotCarry()
+    {
+        int company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values(@N, 1, 0); select last_insert_id()", ("@N", "G32t" + Tag())));
+        string code = Employee(out string card);
+        int emp = Convert.ToInt32(Db.Scalar("update TA_Tbl_Employee set Level_Id=@L where Employee_Code_Id=@C; select Employee_Auto_Id from TA_Tbl_Employee where Employee_Code_Id=@C", ("@L", company), ("@C", code)));
+        int year = Convert.ToInt32(Db.Scalar("select YearSettings_Id from TA_Tbl_YearSettings where Is_Active=1 order by YearSettings_Id desc limit 1"));
+        int next = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_YearSettings(From_Date, To_Date, Is_Active) select To_Date + interval 1 day, To_Date + interval 1 year, 0 " +
+            "from TA_Tbl_YearSettings where YearSettings_Id=@Y; select last_insert_id()", ("@Y", year)));
+        int type = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_LeaveType(LeaveType) values('G32 leave'); select last_insert_id()"));
+        int policy = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_LeavePolicy(PolicyName) values('G32 policy'); select last_insert_id()"));
+        // Twelve days a year, at most five kept, none carried to the next year.
+        Db.Scalar("insert into TA_Tbl_LeavePolicyDetails(Policy_Id, LeaveType_Id, MaxDays_applicable, MaxDays_Acc, Carry_ToNextYear) values(@P, @T, 12, 5, 0); " +
+            "insert into TA_Tbl_EmpLeavePolicy(Employee_Auto_Id, Policy_Id, From_Date, To_Date) select @E, @P, From_Date, To_Date from TA_Tbl_YearSettings where YearSettings_Id=@Y; " +
+            "insert into TA_Tbl_EmpLeavePolicyDetails(Emp_LeavePolicy_Id, Employee_Auto_Id, Policy_Id, LeaveType_Id, No_Of_Days) values(last_insert_id(), @E, @P, @T, 10)",
+            ("@P", policy), ("@T", type), ("@E", emp), ("@Y", year));
+        try
+        {
+            using (var web = LoggedIn())
+            {
+                web.Get("Transactions/TA_UI_Transactions_YearClosureAdd.aspx");
+                web.PostBack(fields: new Dictionary<string, string> { [Field(web, "ddlCompany")] = company.ToString(), [Field(web, "ddl_SuccessiveYear")] = next.ToString() },
+                    eventTarget: "ctl00$BodyContentPH$btn_Save");
+                Assert.Contains("Year closed successfully", web.Html);
+            }
+            Func<string, decimal> closure = column => Convert.ToDecimal(Db.Scalar("select " + column + " from TA_Tbl_YearClosure where Employee_Auto_Id=@E and LeaveType_Id=@T and YearSettings_Id=@Y",
+                ("@E", emp), ("@T", type), ("@Y", next)));
+            Assert.Equal(0m, closure("Carry_PrevYear"));
+            Assert.Equal(12m, closure("Current_Quota"));
+        }
+        finally
+        {
+            Db.Scalar("delete from TA_Tbl_YearClosure where LeaveType_Id=@T; delete from TA_Tbl_EmpLeaveBalance where LeaveType_Id=@T; " +
+                "delete from TA_Tbl_EmpLeavePolicyDetails where Employee_Auto_Id=@E; delete from TA_Tbl_EmpLeavePolicy where Employee_Auto_Id=@E; delete from TA_Tbl_LeavePolicyDetails where Policy_Id=@P; " +
+                "delete from TA_Tbl_LeavePolicy where Policy_Id=@P; delete from TA_Tbl_LeaveType where LeaveType_Id=@T; delete from TA_Tbl_YearSettings where YearSettings_Id=@N",
+                ("@T", type), ("@E", emp), ("@P", policy), ("@N", next));
+        }
+    }
 }

@@ -159,6 +159,30 @@ public class G33PayrollTests : IDisposable
     }
 
     [Fact]
+    public void PayslipGridRaisesTheOtherAllowanceOfTheRowOnTheSecondPageOnce()
+    {
+        int company = Company();
+        string tag = "G33" + Tag();
+        for (int i = 1; i <= 21; i++)
+            Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Is_Active, Level_Id) values(@C, @C, 1, @L)", ("@C", tag + i.ToString("00")), ("@L", company));
+        Db.Scalar("insert into TA_Tbl_EmployeeSalary(Employee_Auto_Id, CostToCompany, BasicSalary) select Employee_Auto_Id, 1000, 1000 from TA_Tbl_Employee where Employee_Code_Id=@C", ("@C", tag + "21"));
+        using (var web = LoggedIn())
+        {
+            web.Get("Reports/TA_UI_Report_PayrollGridReport.aspx");
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "txtEmployeeName")] = tag, [Field(web, "txtFromDate")] = "01-Feb-2026", [Field(web, "txtToDate")] = "28-Feb-2026" },
+                eventTarget: Link(web, "lnkbtnGrid"));
+            web.PostBack(eventTarget: "ctl00$BodyContentPHRpt$gvData", eventArgument: "Page$2");
+            Assert.Contains(tag + "21", web.Html);
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "txtOtherAllowance")] = "100" }, eventTarget: Field(web, "txtOtherAllowance"));
+            web.PostBack(fields: new Dictionary<string, string> { [Field(web, "txtOtherAllowance")] = "300" }, eventTarget: Field(web, "txtOtherAllowance"));
+            web.PostBack(eventTarget: Link(web, "btnSave"));
+        }
+        Func<string, string> saved = c => Convert.ToString(Db.Scalar("select concat(OA, '|', TotalAdditions, '|', NetSalary) from TA_Tbl_Payslip where Employee_Code_Id=@C and PayslipMonth='February' and PayslipYear='2026'", ("@C", c)));
+        Assert.Equal("300|1300|1300", saved(tag + "21"));
+        Assert.Equal("0|0|0", saved(tag + "01"));
+    }
+
+    [Fact]
     public void PayslipProratesEarningsByPaidDaysAndKeepsDeductionsWhole()
     {
         int company = Company();

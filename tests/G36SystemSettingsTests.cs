@@ -75,6 +75,17 @@ public class G36SystemSettingsTests : IDisposable
     }
 
     [Fact]
+    public void AMobileClockOutIsEnteredOnItsPunchDate()
+    {
+        string code = Employee("G36t Mobile", null), day = DateTime.Today.AddDays(-3).ToString("yyyy-MM-dd");
+        string answer = new SiteClient().PostJson("TimeCheckMobileWcfService.asmx/InsertMobileClockInAndOut",
+            "{\"EmployeeId\":\"" + code + "\",\"punchDate\":\"" + day + "\",\"punchTime\":\"17:40\",\"punchType\":\"Clock Out\",\"UserId\":1,\"YearSettings_Id\":\"1\"}");
+        Assert.Contains("\"responseMessage\":\"1\"", answer);
+        Assert.Equal(day, Db.Scalar("select date_format(m.ManualTimeEntry_Date, '%Y-%m-%d') from TA_Tbl_ManualTimeEntry m join TA_Tbl_Employee e " +
+            "on e.Employee_Auto_Id=m.Employee_Auto_Id where e.Employee_Code_Id=@C", ("@C", code)));
+    }
+
+    [Fact]
     public void TheDatabaseConfigurationPageLeadsToTheLoginOnceTheDatabaseExistsAndItsChecksTellAConfiguredDatabase()
     {
         var web = new SiteClient();

@@ -109,6 +109,20 @@ public class G41ExportReportTests : IDisposable
     }
 
     [Fact]
+    public void ExcelExport_FromTheDashboard_RunsTheDailyDeviationToTheToDate()
+    {
+        string code = Employee();
+        Db.Scalar("insert into TA_Tbl_RawData(Terminal_Id, SwipeCardNo, PunchTime, PunchValue) values(0, @C, '2001-03-06 08:20', 'IN')", ("@C", code));
+        using (var web = LoggedIn())
+        {
+            web.Get("Dashboard_Quavilor.aspx");
+            web.PostBack(null, new Dictionary<string, string> { ["ctl00$BodyContentPH$txtFromdate1"] = "05-Mar-2001", ["ctl00$BodyContentPH$txtFromdate2"] = "06-Mar-2001",
+                ["ctl00$BodyContentPH$txtEmployeeID_Daily"] = code }, "ctl00$BodyContentPH$btnDailyDeviationExport");
+            Assert.Contains("<td>" + code + "</td><td>" + code + "</td><td>2001-03-06</td><td>08:20</td>", web.Html);
+        }
+    }
+
+    [Fact]
     public void ExcelExport_NamesTheSheetAndFile_AndRefusesANonBooleanSubtotal()
     {
         using (var web = LoggedIn())
