@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Transactions_TA_UI_Transactions_DiscrepancyList" MasterPageFile="~/Transactions/Transaction.master" EnableEventValidation="false" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Transactions_TA_UI_Transactions_DiscrepancyList" MasterPageFile="~/Transactions/Transaction.master" EnableEventValidation="false" Culture="en-US" %>
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajax" %>
 <%@ Register Src="~/UserControls/TA_uc_OrgLevelFilter_Updated.ascx" TagPrefix="uc" TagName="OrgLevelFilter" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="BodyContentPH" runat="server">
