@@ -1,6 +1,6 @@
 using DataAccessLayer;
 
-/// <summary>H03: the attendance code add page's save.</summary>
+/// <summary>The attendance code add page's save.</summary>
 public partial class AttandanceCodeEventData
 {
     /// <summary>Adds a code (the page's text comes with its quotes doubled).</summary>

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G27: the month's attendance typed per employee (099, TA_Tbl_AttendanceEntry).</summary>
+/// <summary>The month's attendance typed per employee (TA_Tbl_AttendanceEntry).</summary>
 public class AttendanceEntry
 {
     /// <summary>Mode "Select": the live employees matching the filters (card, name part, code; category, type, designation: 0 any; gender "All"/"": any) with their

@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using DataAccessLayer;
 
-/// <summary>G36: the audit trail settings (which tables and fields are recorded on insert, update and delete) and the triggers that record them in TA_Tbl_AuditTrail.</summary>
+/// <summary>The audit trail settings (which tables and fields are recorded on insert, update and delete) and the triggers that record them in TA_Tbl_AuditTrail.</summary>
 public partial class AuditTrailEventData
 {
     /// <summary>Whether the settings were saved before.</summary>

@@ -10,7 +10,7 @@ public partial class BrandingEventdata
         return DBHelper.ExecuteDataSet("select Cus_Image from TA_Tbl_CustomerLogo order by Logo_Id desc limit 1");
     }
 
-    /// <summary>G11: the customer logo uploaded on the shift settings page (it replaces the one before).</summary>
+    /// <summary>The customer logo uploaded on the shift settings page (it replaces the one before).</summary>
     public void InsertCustomerLogo(byte[] image)
     {
         DBHelper.ExecuteNonQuery("delete from TA_Tbl_CustomerLogo; insert into TA_Tbl_CustomerLogo(Cus_Image) values(@Image)", "@Image", image);

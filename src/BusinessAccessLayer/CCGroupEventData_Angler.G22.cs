@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G22: the CC mail ids of a company's designation.</summary>
+/// <summary>The CC mail ids of a company's designation.</summary>
 public partial class CCGroupEventData_Angler
 {
     /// <summary>The mail ids (EmailId) of the users in the designation's CC groups of a kind ("P" planned, "U" unplanned, "O" others), and (Tables[1]) the group's second level flags.</summary>

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-// H02: the CC mail group list that the CC group add and modify pages return to.
+// The CC mail group list that the CC group add and modify pages return to.
 public partial class CCGroupEventData_Angler
 {
     /// <summary>The CC groups with their company's and designation's names (CCGroupID, CompanyName, DesignationName).</summary>

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G11: CC mail groups: for a company's designation, the user groups copied on the approval mails (planned and unplanned leave, others, on duty).</summary>
+/// <summary>CC mail groups: for a company's designation, the user groups copied on the approval mails (planned and unplanned leave, others, on duty).</summary>
 public partial class CCGroupEventData_Angler
 {
     /// <summary>The companies the level rights allow (CompanyId, CompanyName) and the user groups (UserGroupId, UserGroupName).</summary>

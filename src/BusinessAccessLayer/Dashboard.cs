@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using DataAccessLayer;
 
-/// <summary>G34: the calendar's and the dashboards' data: the day's attendance from the punches, holidays and leave applications.</summary>
+/// <summary>The calendar's and the dashboards' data: the day's attendance from the punches, holidays and leave applications.</summary>
 public partial class Dashboard
 {
     /// <summary>The user's holidays of the year and leave applications, as the calendar's script takes them: "yyyy-MM-dd~text" joined by "|".</summary>

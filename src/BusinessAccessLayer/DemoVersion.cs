@@ -10,7 +10,7 @@ public partial class DemoVersion
         return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_YearSettings")) < 2;
     }
 
-    // G06: employees within the count the licence (mode "License") allows.
+    // Employees within the count the licence (mode "License") allows.
 
     /// <summary>How many live active employees there are.</summary>
     static int ActiveEmployees()
@@ -36,7 +36,7 @@ public partial class DemoVersion
         return DVCheckEmployeeCreation(mode, allowedEmployees);
     }
 
-    // G12: terminals within the count the licence allows.
+    // Terminals within the count the licence allows.
 
     /// <summary>Whether another terminal may be added: fewer live terminals than allowed.</summary>
     public bool DVCheckTerminalCreation(string mode, int allowedTerminals)
@@ -50,7 +50,7 @@ public partial class DemoVersion
         return DVCheckTerminalCreation(mode, allowedTerminals);
     }
 
-    // G07: the employee import.
+    // The employee import.
 
     /// <summary>How many live active employees there are, which an import adds to before it compares with the licence's count.</summary>
     public int DVCheckEmployeeCreationImport(string mode, int allowedEmployees)
@@ -59,7 +59,6 @@ public partial class DemoVersion
     }
 }
 
-// G28
 public partial class DemoVersion
 {
     /// <summary>Whether the demo may allocate shifts for the dates: both within the active year.</summary>

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G31: discrepancies: processed days (TA_Tbl_ProcessedData) with one punch of the pair missing.</summary>
+/// <summary>Discrepancies: processed days (TA_Tbl_ProcessedData) with one punch of the pair missing.</summary>
 public partial class DiscrepancyEventData
 {
     /// <summary>An employee's discrepancy on a day (day as dd/MM/yyyy or yyyy-MM-dd): code, name, date, shift time, in/out date and time, reason.</summary>

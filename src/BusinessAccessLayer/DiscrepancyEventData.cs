@@ -1,4 +1,4 @@
-/// <summary>G25: discrepancy data; the on-duty entry page makes one and calls nothing on it.</summary>
+/// <summary>Discrepancy data; the on-duty entry page makes one and calls nothing on it.</summary>
 public partial class DiscrepancyEventData
 {
 }

@@ -1,6 +1,6 @@
 using System.Data;
 
-/// <summary>J02: a scheduled report's data.</summary>
+/// <summary>A scheduled report's data.</summary>
 public partial class EmailConfiguration
 {
     /// <summary>The scheduled report's data, as the report viewer's ScheduleId paths get it (GetReports.SelectReportData).</summary>

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>Mail configuration and scheduled report mails (G38: the e-mail schedules).</summary>
+/// <summary>Mail configuration and scheduled report mails (the e-mail schedules).</summary>
 public partial class EmailConfiguration
 {
     const string ScheduleColumns =

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G18: the group leave policy pages' employee methods.</summary>
+/// <summary>The group leave policy pages' employee methods.</summary>
 public partial class EmployeeEventData
 {
     /// <summary>The live employees of the units (comma list) the user may see (Employee_Id, Employee_Code_Id, "Employee Name", DateOfJoining, LevelID, Designation), narrowed by designation (null: any), code and name; the policy name is not a filter.</summary>

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G25: an employee's authorities by code.</summary>
+/// <summary>An employee's authorities by code.</summary>
 public partial class EmployeeEventData
 {
     /// <summary>The reporting person (Reporting_To) and sanctioning authority (Leave_Sanc_Authority) of the employee with this code.</summary>

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G32: what the month closure view asks of employees.</summary>
+/// <summary>What the month closure view asks of employees.</summary>
 public partial class EmployeeEventData
 {
     /// <summary>The name of the user group of the employee's login (empty without a login).</summary>

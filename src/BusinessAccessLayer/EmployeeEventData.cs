@@ -55,7 +55,7 @@ public partial class EmployeeEventData
         return DBHelper.ExecuteDataSet("select min(TitleId) as TitleId, TitleName from TA_Tbl_Title where Is_Deleted=0 group by TitleName order by TitleName");
     }
 
-    // G06: the employee pages (list, add, view, modify) and their checks.
+    // The employee pages (list, add, view, modify) and their checks.
 
     /// <summary>Names reach the business methods with their quotes doubled for SQL text; parameters take them plain.</summary>
     static string Plain(string name)
@@ -408,7 +408,7 @@ public partial class EmployeeEventData
         DBHelper.ExecuteNonQuery("delete from TA_Tbl_EmpLeavePolicyDetails where Employee_Auto_Id=@Emp; delete from TA_Tbl_EmpLeavePolicy where Employee_Auto_Id=@Emp", "@Emp", employeeId);
     }
 
-    /// <summary>An employee's leave policies (Emp_LeavePolicy_Id, policy_Id, PolicyName, From_Date, To_Date), the newest first, one row per leave type of each (G16: Emp_LeavePolicyId, LeaveType, No_Of_Days).</summary>
+    /// <summary>An employee's leave policies (Emp_LeavePolicy_Id, policy_Id, PolicyName, From_Date, To_Date), the newest first, one row per leave type of each (Emp_LeavePolicyId, LeaveType, No_Of_Days).</summary>
     public DataSet select_EmpLeavepolicyLeaveDetails(int employeeId)
     {
         return DBHelper.ExecuteDataSet("select ep.Emp_LeavePolicy_Id, ep.Emp_LeavePolicy_Id as Emp_LeavePolicyId, ep.Policy_Id as policy_Id, p.PolicyName, ep.From_Date, ep.To_Date, " +
@@ -417,28 +417,28 @@ public partial class EmployeeEventData
             "where ep.Employee_Auto_Id=@Emp order by ep.From_Date desc, ep.Emp_LeavePolicy_Id desc, d.LeaveType_Id", "@Emp", employeeId);
     }
 
-    /// <summary>G16: an employee's leave policies by period (LeavePolicy_Id, PolicyName, FromDate, ToDate), the oldest first.</summary>
+    /// <summary>An employee's leave policies by period (LeavePolicy_Id, PolicyName, FromDate, ToDate), the oldest first.</summary>
     public DataSet select_EmpLeavepolicyDetails(int employeeId)
     {
         return DBHelper.ExecuteDataSet("select ep.Policy_Id as LeavePolicy_Id, p.PolicyName, ep.From_Date as FromDate, ep.To_Date as ToDate from TA_Tbl_EmpLeavePolicy ep " +
             "join TA_Tbl_LeavePolicy p on p.Policy_Id=ep.Policy_Id where ep.Employee_Auto_Id=@Emp order by ep.From_Date, ep.Emp_LeavePolicy_Id", "@Emp", employeeId);
     }
 
-    /// <summary>G16: a leave policy's leave types with their yearly days (PolicyName, LeaveType_Id, LeaveType, MaxDays_applicable).</summary>
+    /// <summary>A leave policy's leave types with their yearly days (PolicyName, LeaveType_Id, LeaveType, MaxDays_applicable).</summary>
     public DataSet select_EmpLeavePolicyDetails(int policyId)
     {
         return DBHelper.ExecuteDataSet("select p.PolicyName, d.LeaveType_Id, lt.LeaveType, d.MaxDays_applicable from TA_Tbl_LeavePolicy p join TA_Tbl_LeavePolicyDetails d on d.Policy_Id=p.Policy_Id " +
             "join TA_Tbl_LeaveType lt on lt.LeaveType_Id=d.LeaveType_Id where p.Policy_Id=@Policy order by lt.LeaveType", "@Policy", policyId);
     }
 
-    /// <summary>G16: how many live leave applications of the employee fall in the period (dates yyyy-MM-dd or parseable): a policy period in use can't be removed.</summary>
+    /// <summary>How many live leave applications of the employee fall in the period (dates yyyy-MM-dd or parseable): a policy period in use can't be removed.</summary>
     public int CheckLeaveAndPermissionIsExistsWhileDeleteEmpLeavePolicy(int employeeId, string fromDate, string toDate)
     {
         return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_LeaveApplication where Is_Deleted=0 and Employee_Auto_Id=@Emp and From_Date<=@To and To_Date>=@From",
             "@Emp", employeeId, "@From", Convert.ToDateTime(fromDate).Date, "@To", Convert.ToDateTime(toDate).Date));
     }
 
-    /// <summary>G16: the leave type's name and the days of it the employee has taken (LeaveType, Leave_Taken: null when none).</summary>
+    /// <summary>The leave type's name and the days of it the employee has taken (LeaveType, Leave_Taken: null when none).</summary>
     public DataSet GetCurrentLeaveQuota(int employeeId, int leaveTypeId)
     {
         return DBHelper.ExecuteDataSet("select lt.LeaveType, (select sum(a.No_Of_Days) from TA_Tbl_LeaveApplication a where a.Is_Deleted=0 and a.Employee_Auto_Id=@Emp and a.LeaveType_Id=lt.LeaveType_Id) as Leave_Taken " +
@@ -516,13 +516,13 @@ public partial class EmployeeEventData
             "where e.Is_Deleted=0 and (@Level<=0 or e.Level_Id in (select Level_Id from u)) order by Employee_Name", "@Level", level);
     }
 
-    /// <summary>G11: the log-out time of a login that the login list signs out.</summary>
+    /// <summary>The log-out time of a login that the login list signs out.</summary>
     public void UpdateLastLogout(string loginName)
     {
         InsertUpdateLastLogout(loginName);
     }
 
-    // G07: the employee pages' spouse and children answers.
+    // The employee pages' spouse and children answers.
 
     /// <summary>An employee's spouses (Name, DOB), in the order they were added.</summary>
     public DataSet select_SpouseDetails(int employeeId)
@@ -558,7 +558,7 @@ public partial class EmployeeEventData
             "where find_in_set(Employee_Auto_Id, @Ids) and ifnull(Email_Id,'')<>''", "@Ids", (employeeIds ?? "").Replace(" ", ""));
     }
 
-    /// <summary>G34: the user's own profile (names come quote-doubled from the page; a photo of null keeps none).</summary>
+    /// <summary>The user's own profile (names come quote-doubled from the page; a photo of null keeps none).</summary>
     public void UpdateEmployeeProfile(int employeeId, string firstName, string middleName, string lastName, string fatherName, string motherName, string bloodGroup,
         string dateOfBirth, string personalMailId, string permanentAddress, string mobileNo, string maritalStatus, int spouseNo, int childrenNo, byte[] photo)
     {
@@ -571,13 +571,13 @@ public partial class EmployeeEventData
             "@Spouse", spouseNo, "@Children", childrenNo, "@Photo", (object)photo ?? DBNull.Value, "@Emp", employeeId);
     }
 
-    /// <summary>G19: an employee's first and last name.</summary>
+    /// <summary>An employee's first and last name.</summary>
     public DataSet Select_EmployeeDetailsNewbyId(int employeeId)
     {
         return DBHelper.ExecuteDataSet("select Employee_Name as Employee_FirstName, ifnull(Employee_LastName,'') as Employee_LastName, Employee_Code_Id, ifnull(Level_Id,0) as LevelId, ifnull(Title_Id,0) as DesignationId, ifnull(Email_Id,'') as EmailId, Employee_Auto_Id as Employee_Id from TA_Tbl_Employee where Employee_Auto_Id=@Emp", "@Emp", employeeId);
     }
 
-    /// <summary>G19: the year setting holding both dates; "Apply Induvial records" when they fall in two years, no row when in none.</summary>
+    /// <summary>The year setting holding both dates; "Apply Induvial records" when they fall in two years, no row when in none.</summary>
     public DataSet GetYearSettingsId(string fromDate, string toDate)
     {
         return DBHelper.ExecuteDataSet("select case when t.YearSettings_Id is null then 'Apply Induvial records' else cast(f.YearSettings_Id as char) end as YearSettings_Id " +

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G21: leave encashment entries (days of a leave type cashed by an employee in the active year).</summary>
+/// <summary>Leave encashment entries (days of a leave type cashed by an employee in the active year).</summary>
 public partial class EncashmentEventData
 {
     /// <summary>Records an encashment of the active year.</summary>

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-// H02: the entrance list that the entrance add, view and modify pages return to.
+// The entrance list that the entrance add, view and modify pages return to.
 public partial class EntranceEventData
 {
     /// <summary>The live entrances with their unit's name (Entrance_Id, Entrance_Name, Name, Entrance_Description).</summary>

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using DataAccessLayer;
 
-/// <summary>G07: which employees work flexible timings (TA_Tbl_Employee.Is_Flexible).</summary>
+/// <summary>Which employees work flexible timings (TA_Tbl_Employee.Is_Flexible).</summary>
 public partial class FlexiEventData
 {
     /// <summary>The live employees of the units (a comma list; empty: none) that match the filters (empAutoID, Employee_Name, Employee_Code_Id, Designation,

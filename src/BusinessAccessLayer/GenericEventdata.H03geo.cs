@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>H02/H03: the city and country lists, the state add and the lookups' modify pages.</summary>
+/// <summary>The city and country lists, the state add and the lookups' modify pages.</summary>
 public partial class GenericEventdata
 {
     /// <summary>The cities for the city list; deleted ones only for SuperAdmin.</summary>

@@ -1,7 +1,7 @@
 using System;
 using DataAccessLayer;
 
-/// <summary>H03: the grade add and modify pages.</summary>
+/// <summary>The grade add and modify pages.</summary>
 public partial class GenericEventdata
 {
     /// <summary>How many live grades other than grade id (0: a new grade) have this name (0: the name is free).</summary>

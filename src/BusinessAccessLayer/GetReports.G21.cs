@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G21: the leave reports' data: leave applications of the reports' employees, by how they were intimated, and the leave analysis notes.</summary>
+/// <summary>The leave reports' data: leave applications of the reports' employees, by how they were intimated, and the leave analysis notes.</summary>
 public partial class GetReports
 {
     /// <summary>How a leave was intimated: Planned (applied before its first day), WI (unplanned, applied on its first day), WOI (unplanned, applied after it).</summary>

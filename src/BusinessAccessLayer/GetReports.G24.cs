@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G24: the leave and permission daily report.</summary>
+/// <summary>The leave and permission daily report.</summary>
 public partial class GetReports
 {
     // The employee filters shared by both lists: units (comma list; empty: all), the manager the report is based on (0: all), the chosen reporting and sanctioning persons (0: any).

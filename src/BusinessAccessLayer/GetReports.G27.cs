@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G27: the manual time entry export (053).</summary>
+/// <summary>The manual time entry export.</summary>
 public partial class GetReports
 {
     /// <summary>The manual (type "Manual"), on-duty ("OnDuty") or both ("Both") entries of the employees asked for (name contains, code, dates yyyy-MM-dd, units; "": any;

@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using DataAccessLayer;
 
-/// <summary>G27: the movements (all swipes) report (144): the raw punches of the reports' employees, as they are, first and last, or paired in and out.</summary>
+/// <summary>The movements (all swipes) report: the raw punches of the reports' employees, as they are, first and last, or paired in and out.</summary>
 public partial class GetReports
 {
     static readonly string[] MovementColumns = { "Employee Id", "Employee Name", "Designation", "Level Name", "Gender", "Shift_ShortName", "Date",

@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using DataAccessLayer;
 
-/// <summary>G29: the shift export: the permanent and temporary allocation months of the dates.</summary>
+/// <summary>The shift export: the permanent and temporary allocation months of the dates.</summary>
 public partial class GetReports
 {
     static DataSet ExportAllocation(string table, int empAutoId, string from, string to, string employeeName, string levels, string employeeId, string userGroupName)
@@ -29,7 +29,7 @@ public partial class GetReports
         => ExportAllocation("TA_Tbl_TemporaryShiftAllocation", empAutoId, from, to, employeeName, levels, employeeId, userGroupName);
 }
 
-/// <summary>G29: the nearest shift allocation (040): the processed days whose in punch lies nearer to another shift's start than to the allocated one's.</summary>
+/// <summary>The nearest shift allocation: the processed days whose in punch lies nearer to another shift's start than to the allocated one's.</summary>
 public partial class GetReports
 {
     /// <summary>The reports' employees' processed days (dates; the allocated shift: temporary, else permanent, else the processed one; shift 0: any) with an in punch

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G30: exemption requests: an employee's reason for a late entry (TA_Tbl_LateInReason), sanctioned from the approvals page.</summary>
+/// <summary>Exemption requests: an employee's reason for a late entry (TA_Tbl_LateInReason), sanctioned from the approvals page.</summary>
 public partial class GetReports
 {
     /// <summary>The request with its day: Employee_Id, Employee_Code_Id, Employee_Name, Proc_Date (dd/MM/yyyy), InTime, LateIn, Process (the day as a date), Reason, status.</summary>

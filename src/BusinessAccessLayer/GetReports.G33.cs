@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G33: the payroll report's closures and rows.</summary>
+/// <summary>The payroll report's closures and rows.</summary>
 public partial class GetReports
 {
     /// <summary>Every month closure (MonthClosure_Id) with its month, company and period as Duration, oldest first.</summary>

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G41: the employee detail grid report's data.</summary>
+/// <summary>The employee detail grid report's data.</summary>
 public partial class GetReports
 {
     /// <summary>The employee detail grid's rows (code, name, status, birth date, nationality, designation, unit, joining date, gender), filtered as the

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G42: the attendance reports' data: the processed days (TA_Tbl_ProcessedData, by card) of the reports' employees.</summary>
+/// <summary>The attendance reports' data: the processed days (TA_Tbl_ProcessedData, by card) of the reports' employees.</summary>
 public partial class GetReports
 {
     /// <summary>Minutes worked on a processed day (p): its worked hours when the process kept them, else out less in.</summary>

@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using DataAccessLayer;
 
-/// <summary>G43: late, early, hours and deviation reports on the processed attendance (TA_Tbl_ProcessedData, one row per card and day).</summary>
+/// <summary>Late, early, hours and deviation reports on the processed attendance (TA_Tbl_ProcessedData, one row per card and day).</summary>
 public partial class GetReports
 {
     /// <summary>The processed days of the reports' employees (p, by card) from @From to @To, with the day's shift (s) and late-in reason (rs).</summary>
@@ -166,7 +166,7 @@ public partial class GetReports
             "on duplicate key update Reason=@Reason, Status=@Status, Modified_Date=now()", "@Id", processRecId, "@Emp", empAutoId, "@Reason", reason ?? "", "@Status", status ?? "Pending");
 }
 
-/// <summary>G43: the late-entry mail's details.</summary>
+/// <summary>The late-entry mail's details.</summary>
 public partial class Rpt_Common
 {
     /// <summary>A processed day's late entry: the employee (Employee_Code_Id, empName, EmailId), the day, in time, late by, and whom the employee reports to (reportingTo: e-mail).</summary>

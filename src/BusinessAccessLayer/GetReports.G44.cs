@@ -2,7 +2,7 @@ using System.Linq;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G44: the overtime, schedule, shift, summary and system log reports' data.</summary>
+/// <summary>The overtime, schedule, shift, summary and system log reports' data.</summary>
 public partial class GetReports
 {
     /// <summary>Minutes of an "H:mm" (or minutes) text; 0 when empty or not a time.</summary>
@@ -75,10 +75,10 @@ public partial class GetReports
     {
         System.DateTime? day = RptDate(date);
         if (day == null) return NoRows(2);
-        // H07: a day's status as the process writes it and the monthly attendance report reads it (DayStatus: P, A, else a leave code).
+        // A day's status as the process writes it and the monthly attendance report reads it (DayStatus: P, A, else a leave code).
         string counts = "count(*) as Total, sum((" + DayStatus + ")='P') as Present, sum((" + DayStatus + ")='A') as Absent, " +
             "sum((" + DayStatus + ") not in ('P','A')) as `Leave`, sum(p.LateIn not in ('','0','00:00','0:00')) as Late, sum(p.EarlyOut not in ('','0','00:00','0:00')) as Early ";
-        // J04: also the summary page's export columns (267): a processed day keeps no sessions, so it counts in the first (FS) and the second (SS) alike; LOP apart from the other leave.
+        // Also the summary page's export columns: a processed day keeps no sessions, so it counts in the first (FS) and the second (SS) alike; LOP apart from the other leave.
         string export = ", ifnull(o.Level_Name,'') as OrgLevel, count(*) as TotalEmployees" + string.Concat(new[] { "Present:='P'", "Absent:='A'", "Leave: not in ('P','A','LOP')", "LOP:='LOP'" }
             .Select(c => c.Split(':')).Select(c => ", sum((" + DayStatus + ")" + c[1] + ") as " + c[0] + "FS, sum((" + DayStatus + ")" + c[1] + ") as " + c[0] + "SS")) + " ";
         object[] args = RptArgs("", "", "", parentLevelId, userGroupName, 0, 0, "", 0, "", 0, "@From", day, "@To", day, "@Shift", shft, "@Min", 0);

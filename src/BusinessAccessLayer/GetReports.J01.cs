@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>J01: the reports that the dashboard's counts open and export (absentees, leave, present days, on-duty, punctuality, discrepancy) and the day's
+/// <summary>The reports that the dashboard's counts open and export (absentees, leave, present days, on-duty, punctuality, discrepancy) and the day's
 /// applications board, on the processed days (TA_Tbl_ProcessedData, as processing writes them: P, A or a leave code) and the applications; columns as the
 /// dashboard's Excel export (ExportReportData) reads them.</summary>
 public partial class GetReports

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-/// <summary>J02: a scheduled report's data (the schedule list's preview and the viewer's ScheduleId paths).</summary>
+/// <summary>A scheduled report's data (the schedule list's preview and the viewer's ScheduleId paths).</summary>
 public partial class GetReports
 {
     /// <summary>The report (the schedule's name for it; the late and early reports by their type) asked through the method that its page's viewer asks,

@@ -19,7 +19,7 @@ public partial class GetReports
     }
 }
 
-/// <summary>G40: the report viewer's data.</summary>
+/// <summary>The report viewer's data.</summary>
 public partial class GetReports
 {
     const string RptName = "concat_ws(' ', e.Employee_Name, nullif(e.Employee_MiddleName,''), nullif(e.Employee_LastName,''))";
@@ -191,7 +191,7 @@ public partial class GetReports
 
     /// <summary>The terminals' punches of the employees (by card) between the dates (either empty: no bound); process type 0 every punch, 1 the processed ones
     /// (their card's processed day has an attendance code, as NonProcessed reads it), 2 the others; with the names, status (Process) and remedy (Resolution) that the Excel
-    /// exports read. Its callers pass the login's own employee whatever the reporting choice, so that is a filter only when reports go by reporting, as in the G43 reports.</summary>
+    /// exports read. Its callers pass the login's own employee whatever the reporting choice, so that is a filter only when reports go by reporting, as in the late, early, hours and deviation reports.</summary>
     public DataSet RawData(string dtFrom, string dtTo, string empId, string employeeName, string userGroupName, int parentLevelId, int category, int type, int designation,
         string gender, int processType, int empAutoId)
     {
@@ -216,7 +216,7 @@ public partial class GetReports
     }
 }
 
-/// <summary>G40: the shift reports' data (the shift allocations: a shift id for each day of a month; -1 off, 0 none).</summary>
+/// <summary>The shift reports' data (the shift allocations: a shift id for each day of a month; -1 off, 0 none).</summary>
 public partial class GetReports
 {
     /// <summary>The allocation's shift on a day (@Day) from the allocation row of alias a.</summary>
@@ -314,7 +314,7 @@ public partial class GetReports
     }
 }
 
-/// <summary>G40: the viewer's reports on data the program does not hold yet (punches per day, leave, permission, on-duty and
+/// <summary>The viewer's reports on data the program does not hold yet (punches per day, leave, permission, on-duty and
 /// manual entries, audit trail, payroll): no rows, so the viewer says there is no record; their groups give them their SQL.</summary>
 public partial class GetReports
 {
@@ -334,7 +334,6 @@ public partial class GetReports
     public DataSet SelectDetailsReport(string date, string userGroupName, short parentLevelId, int shft, int empAutoId) => NoRows();
 }
 
-// G28
 public partial class GetReports
 {
     /// <summary>Every shift's id and short name.</summary>

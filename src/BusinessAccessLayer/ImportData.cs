@@ -8,7 +8,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using DataAccessLayer;
 
-/// <summary>G07: the employee import: a workbook read through OLE DB, its rows checked and added as employees, the rows that could not be added kept to be mended.</summary>
+/// <summary>The employee import: a workbook read through OLE DB, its rows checked and added as employees, the rows that could not be added kept to be mended.</summary>
 public partial class ImportData
 {
     // The advanced template's fields as the import page's grid and the kept rows (TA_Tbl_ImportMaster) hold them, in the grid's order.

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-// G18: the answers the leave application add page asks for (leave types, balances, day counts).
+// The answers the leave application add page asks for (leave types, balances, day counts).
 public partial class LeaveApplicationEventData
 {
     // The employee's policies (p) that hold the whole period @From..@To.
@@ -54,11 +54,11 @@ public partial class LeaveApplicationEventData
     {
         object year = DBHelper.ExecuteScalar("select ifnull(max(YearSettings_Id),0) from TA_Tbl_YearSettings where Is_Active=1");
         DataSet ds = GetRemainingNumberOfLeavesForLeaveApplication(System.Convert.ToInt32(employeeId), leaveTypeId, System.Convert.ToInt32(year));
-        ds.Tables[0].Columns["RemainingNoOfLeaves"].SetOrdinal(0); // G21: the encashment page reads the days as the first column.
+        ds.Tables[0].Columns["RemainingNoOfLeaves"].SetOrdinal(0); // The encashment page reads the days as the first column.
         return ds;
     }
 
-    /// <summary>Whether the employee may take the leave type in the period (RemainingNoOfLeaves 'Y'), or 'N' when the policy holding the period has no such type (J04: the answer gives the remaining days either way, the add page's save tells of the missing policy).</summary>
+    /// <summary>Whether the employee may take the leave type in the period (RemainingNoOfLeaves 'Y'), or 'N' when the policy holding the period has no such type (the answer gives the remaining days either way, the add page's save tells of the missing policy).</summary>
     public DataSet GetEmployeeRequiredPeriod(int employeeId, int leaveTypeId, string fromDate, string toDate)
     {
         return DBHelper.ExecuteDataSet("select if(exists(select 1 " + Covering + " and d.LeaveType_Id=@Type),'Y','N') as RemainingNoOfLeaves",
@@ -131,7 +131,7 @@ public partial class LeaveApplicationEventData
     }
 }
 
-/// <summary>G18: the global holidays on a day.</summary>
+/// <summary>The global holidays on a day.</summary>
 public partial class HolidayEventData
 {
     /// <summary>The live global holidays (Holiday_Id, Holiday_Description) on the day for the employee's unit (by code); no row when it is a working day.</summary>

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G20: the leave sanction pages: the applications to sanction, and the sanction itself.</summary>
+/// <summary>The leave sanction pages: the applications to sanction, and the sanction itself.</summary>
 public partial class LeaveApplicationEventData
 {
     /// <summary>The applications (not deleted) of employees in the units (a list of unit ids, or one unit with the units under it; empty: all), of the statuses
@@ -87,7 +87,7 @@ public partial class LeaveApplicationEventData
     }
 }
 
-/// <summary>G20: the sanction list of the other approval flow.</summary>
+/// <summary>The sanction list of the other approval flow.</summary>
 public partial class LeaveApplicationEventData_Angler
 {
     public DataTable GetLeaveSanctionDetailsForSuperAdmin(string levelId, string status, string fromDate, string toDate, string swipeCardNo, string employeeName, string employeeCodeId, string userGroupName, short parentLevelId)

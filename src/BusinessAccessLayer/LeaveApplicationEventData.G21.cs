@@ -1,6 +1,6 @@
 using DataAccessLayer;
 
-/// <summary>G21: encashment and bulk approval.</summary>
+/// <summary>Encashment and bulk approval.</summary>
 public partial class LeaveApplicationEventData
 {
     /// <summary>Counts cashed days (negative: given back) as availed on the employee's balance of the leave type in the active year.</summary>

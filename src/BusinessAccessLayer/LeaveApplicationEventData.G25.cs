@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G25: an employee's authorities, as the on-duty sanction page reads them.</summary>
+/// <summary>An employee's authorities, as the on-duty sanction page reads them.</summary>
 public partial class LeaveApplicationEventData
 {
     /// <summary>The employee's reporting and sanctioning authorities (Reporting_To, Leave_Sanc_Authority) and their names (ReportingToEmployee, SanctioningEmployee).</summary>

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>J03: the employee's permissions that a leave application meets (the leave application add page, 027).</summary>
+/// <summary>The employee's permissions that a leave application meets (the leave application add page).</summary>
 public partial class LeaveApplicationEventData
 {
     // A permission in force: not deleted, not rejected.

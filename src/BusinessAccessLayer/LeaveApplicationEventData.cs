@@ -15,7 +15,7 @@ public partial class LeaveApplicationEventData
     {
     }
 
-    // G19: the leave application add page. Dates come as the page gives them (short date text) and go to SQL as dates.
+    // The leave application add page. Dates come as the page gives them (short date text) and go to SQL as dates.
     static System.DateTime D(string date) { return System.DateTime.Parse(date); }
 
     // An application in force: not deleted, not rejected or cancelled.
@@ -86,7 +86,7 @@ public partial class LeaveApplicationEventData
     {
         return DBHelper.ExecuteDataTable("select a.*, case a.Type_Of_Leave when 'Leave' then ifnull(t.LeaveType,'') else a.Type_Of_Leave end as LeaveType, ifnull(e.Email_Id,'') as emailId, " +
             "e.Mobile_Number, e.Employee_Name as Employee_FirstName, e.Employee_Code_Id, " +
-            // G20: the names the sanction pages read.
+            // The names the sanction pages read.
             "a.Employee_Auto_Id as Employee_Id, e.Employee_Code_Id as EmployeeId, a.Application_Date as Leave_ApplicationDate, a.No_Of_Days * 1e0 as NumberOfDays, date_format(a.From_Date,'%d-%b-%Y') as Leave_FromDate, " +
             "date_format(a.To_Date,'%d-%b-%Y') as Leave_ToDate, ifnull(l.Level_Name,'') as LevelName, ifnull(e.Level_Id,0) as LevelId, a.Type_Of_Leave as Type, a.Session_From as Leave_SessionFrom, " +
             "a.Session_To as Leave_SessionTo, a.Leave_Status as Status, if(a.Borrow_Leave=1,'True','False') as IsBorrow from TA_Tbl_LeaveApplication a join TA_Tbl_Employee e on e.Employee_Auto_Id=a.Employee_Auto_Id " +
@@ -109,14 +109,12 @@ public partial class LeaveApplicationEventData
     }
 }
 
-// G28
 public partial class LeaveApplicationEventData
 {
     /// <summary>Marks everyone's processed attendance of from–to for processing again (kept by data processing).</summary>
     public void UpdateProcessedDataFlagWithOutEmployeeID(int employeeId, string fromDate, string toDate, int mode) { }
 }
 
-// G26
 public partial class LeaveApplicationEventData
 {
     /// <summary>How many employees report to the employee (RecordsCount).</summary>
@@ -144,7 +142,7 @@ public partial class LeaveApplicationEventData
         return o == null || o == System.DBNull.Value ? 0 : System.Convert.ToInt32(o);
     }
 
-    // G19: the leave application list.
+    // The leave application list.
 
     /// <summary>The applications not deleted, newest first: the employee's own, or everyone's (all); narrowed by code, name, card number and a leave period (dates in the display format).</summary>
     public DataTable SelectLeaveApplicationList(int employeeId, bool all, string code, string name, string swipeCard, string fromDate, string toDate, string dateFormat)
@@ -188,7 +186,7 @@ public partial class LeaveApplicationEventData
             "@Emp", employeeId, "@Type", leaveTypeId, "@To", D(toDate)));
     }
 
-    // G19: the leave quota window. A leave type's days are those of the employee's policy plus last year's balance, less the days availed in the year.
+    // The leave quota window. A leave type's days are those of the employee's policy plus last year's balance, less the days availed in the year.
     const string Quota = "from TA_Tbl_EmpLeavePolicy p join TA_Tbl_LeavePolicyDetails d on d.Policy_Id=p.Policy_Id join TA_Tbl_LeaveType t on t.LeaveType_Id=d.LeaveType_Id " +
         "left join TA_Tbl_EmpLeaveBalance b on b.Employee_Auto_Id=p.Employee_Auto_Id and b.LeaveType_Id=d.LeaveType_Id and b.YearSettings_Id=@Year " +
         "where p.Employee_Auto_Id=@Emp and (@Type=-1 or d.LeaveType_Id=@Type) and p.Emp_LeavePolicy_Id=(select max(Emp_LeavePolicy_Id) from TA_Tbl_EmpLeavePolicy where Employee_Auto_Id=@Emp) and d.LossOfPay=";
@@ -223,7 +221,7 @@ public partial class LeaveApplicationEventData
             "and (@To is null or Duty_Date<=@To)", "@Emp", employeeId, "@To", Day(toDate));
     }
 
-    // G19: the leave application view.
+    // The leave application view.
 
     /// <summary>The comments made on an application (TimeStamp, Emp_Id, Comments), oldest first.</summary>
     public DataSet GetLeaveConversation(int leaveApplicationId)
@@ -237,7 +235,7 @@ public partial class LeaveApplicationEventData
         return System.Convert.ToString(DBHelper.ExecuteScalar("select trim(concat(Employee_Name,' ',ifnull(Employee_LastName,''))) from TA_Tbl_Employee where Employee_Auto_Id=@Emp", "@Emp", employeeId));
     }
 
-    // G19: the administrator's leave application list.
+    // The administrator's leave application list.
 
     /// <summary>The restricted holidays of the active year, with whether the employee has taken each (Taken).</summary>
     public DataSet SelectRestrictedHolidayDetails(int employeeId)

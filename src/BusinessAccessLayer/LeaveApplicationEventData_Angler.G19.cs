@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G19: the multiple leave application view: an application's lines, its comments and its cancellation.</summary>
+/// <summary>The multiple leave application view: an application's lines, its comments and its cancellation.</summary>
 public partial class LeaveApplicationEventData_Angler
 {
     /// <summary>The comments made on an application (TimeStamp, Emp_Id, Comments), oldest first, with who made each (CommentsBy: 0 the applicant, 1 the reporting authority, 2 the sanctioning authority, 3 another).</summary>

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G20: the leave sanction page of the other approval flow (208): private notes among the authorities, the borrow check, the sender's details.</summary>
+/// <summary>The leave sanction page of the other approval flow: private notes among the authorities, the borrow check, the sender's details.</summary>
 public partial class LeaveApplicationEventData_Angler
 {
     /// <summary>The private notes on an application, newest first (TimeStamp, NotesBy: the writer's employee id, ToMailIds, CcMailIds, Notes).</summary>

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G21: the bulk approval page of the other approval flow, on the leave sanction methods.</summary>
+/// <summary>The bulk approval page of the other approval flow, on the leave sanction methods.</summary>
 public partial class LeaveApplicationEventData_Angler
 {
     readonly LeaveApplicationEventData sanction = new LeaveApplicationEventData();
@@ -12,7 +12,7 @@ public partial class LeaveApplicationEventData_Angler
         return LeaveApplicationEventData.SanctionList(empAutoId, levelId, status, LeaveApplicationEventData.SanctionDay(fromDate), LeaveApplicationEventData.SanctionDay(toDate), swipeCardNo, employeeName, employeeCodeId);
     }
 
-    /// <summary>The application as the sanction pages (208, 330) read it: its lines (one) with the columns in the order their mail table takes them
+    /// <summary>The application as the sanction pages read it: its lines (one) with the columns in the order their mail table takes them
     /// (Type, LeaveType, SessionFrom, SessionTo, NumberOfDays kept; the others taken out by name), how it was intimated (IntimationType: P planned, UP-WI applied on
     /// its first day, UP-WOI after), the designation (DesignationID) and the approved days of its first month and its year (LeaveAvailedMonth, LeaveAvailedYear).</summary>
     public DataTable GetLeaveApplicationByLeaveApplicationId(int leaveApplicationId)

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G22: the permission pages' mail lookups.</summary>
+/// <summary>The permission pages' mail lookups.</summary>
 public partial class LeaveApplicationEventData_Angler
 {
     readonly LeaveApplicationEventData leave = new LeaveApplicationEventData();

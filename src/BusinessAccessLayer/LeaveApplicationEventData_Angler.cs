@@ -4,7 +4,7 @@ using DataAccessLayer;
 /// <summary>Leave applications as the leave sanction and availed-leave pages read them.</summary>
 public partial class LeaveApplicationEventData_Angler
 {
-    /// <summary>G19: the leave an employee (by code) has availed in the active year, application by application (LeaveType, FromDate, ToDate, NumberofDays).</summary>
+    /// <summary>The leave an employee (by code) has availed in the active year, application by application (LeaveType, FromDate, ToDate, NumberofDays).</summary>
     public DataSet LoadEmployeeLeaveAvailed(string employeeCodeId)
     {
         return DBHelper.ExecuteDataSet("select case a.Type_Of_Leave when 'Leave' then ifnull(t.LeaveType,'') else a.Type_Of_Leave end as LeaveType, date_format(a.From_Date,'%d-%b-%Y') as FromDate, " +

@@ -18,7 +18,7 @@ public partial class LeaveEventData
             (string.IsNullOrEmpty(strWhere) ? "" : " and " + strWhere) + " order by PolicyName");
     }
 
-    /// <summary>G06: the live leave policies (Policy_Id, PolicyName) for employees of this category, type, gender and religion (0 / empty: any; a policy's 0 / 'Both': anyone).</summary>
+    /// <summary>The live leave policies (Policy_Id, PolicyName) for employees of this category, type, gender and religion (0 / empty: any; a policy's 0 / 'Both': anyone).</summary>
     public DataSet SelectLeavePolicyDetailsBasedOnFilter(short categoryId, short typeId, string gender, short religionId)
     {
         return DBHelper.ExecuteDataSet("select Policy_Id, PolicyName from TA_Tbl_LeavePolicy where Is_Deleted=0 and (Category_Id=0 or @Category<=0 or Category_Id=@Category) " +
@@ -26,13 +26,13 @@ public partial class LeaveEventData
             "@Category", (int)categoryId, "@Type", (int)typeId, "@Gender", (gender ?? "").Trim(), "@Religion", (int)religionId);
     }
 
-    /// <summary>G16: the same for the policy picker's remote (ids as int).</summary>
+    /// <summary>The same for the policy picker's remote (ids as int).</summary>
     public DataSet SelectLeavePolicyDetailsBasedOnFilter(int categoryId, int typeId, string gender, int religionId)
     {
         return SelectLeavePolicyDetailsBasedOnFilter((short)categoryId, (short)typeId, gender, (short)religionId);
     }
 
-    // G16: leave types and the leave policy list. Names come with quotes doubled (the pages' old escaping): undone here.
+    // Leave types and the leave policy list. Names come with quotes doubled (the pages' old escaping): undone here.
     static string Plain(string s) { return (s ?? "").Replace("''", "'"); }
 
     /// <summary>A comma separated id list ("3, 7") as a safe SQL list ("3,7"; "0" when empty).</summary>
@@ -179,7 +179,7 @@ public partial class LeaveEventData
     {
         DBHelper.ExecuteNonQuery("update TA_Tbl_LeavePolicy set Is_Deleted=0 where Policy_Id in (" + IdList(ids) + ")");
     }
-    // G17: leave policy add and modify. Filters: a numeric id (0 / empty / other text: any); gender 'Male' or 'Female' (else any).
+    // Leave policy add and modify. Filters: a numeric id (0 / empty / other text: any); gender 'Male' or 'Female' (else any).
     static int FilterId(string value) { int id; return int.TryParse((value ?? "").Trim(), out id) && id > 0 ? id : 0; }
     static string FilterGender(string gender) { gender = (gender ?? "").Trim(); return gender == "Male" || gender == "Female" ? gender : "Both"; }
 
@@ -273,13 +273,13 @@ public partial class LeaveEventData
         DBHelper.ExecuteNonQuery("delete from TA_Tbl_LeavePolicyDetails where Policy_Id=@Id", "@Id", policyId);
     }
 
-    /// <summary>G36: the auto-complete suggestions of live, active employees whose card number, name or code (field CardNo, EmployeeName, EmployeeId) starts with the text typed, under the user's unit (empty or 0: any); at most 20.</summary>
+    /// <summary>The auto-complete suggestions of live, active employees whose card number, name or code (field CardNo, EmployeeName, EmployeeId) starts with the text typed, under the user's unit (empty or 0: any); at most 20.</summary>
     public DataSet SelectAutoCompleteExtender(string prefixText, string field, string empId, string levelId)
     {
         return SelectAutoComplete(prefixText, field, levelId, true);
     }
 
-    /// <summary>G36: the same for the report filters, inactive employees included.</summary>
+    /// <summary>The same for the report filters, inactive employees included.</summary>
     public DataSet SelectAutoCompleteExtenderForReports(string prefixText, string field, string empId, string levelId)
     {
         return SelectAutoComplete(prefixText, field, levelId, false);

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G19: a unit's department mail ids as the multiple leave view reads them.</summary>
+/// <summary>A unit's department mail ids as the multiple leave view reads them.</summary>
 public partial class LeaveSettingsEventData_Angler
 {
     /// <summary>The unit's department mail ids (ToMailIds, CCMailIds): no part keeps any, so one row of empty ids.</summary>

@@ -26,7 +26,7 @@ public partial class Licensing
         DBHelper.ExecuteNonQuery("update TA_Tbl_Employee set Grade_Level=@Grade where Employee_Auto_Id=@Emp", "@Grade", grade, "@Emp", empAutoId);
     }
 
-    // G37: the licence requests sent, the installed licence's values and page list.
+    // The licence requests sent, the installed licence's values and page list.
 
     /// <summary>The program's version (versionNumber), sent with a licence request.</summary>
     public System.Data.DataSet GettingVersionNumber()
