@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Web.UI.WebControls;
 
-/// <summary>The add page that the attendance code list's Add opens (no part brings its code): the modify page's (241) fields and duplicate check, saved as a new code.</summary>
+/// <summary>The add page that the attendance code list's Add opens (no part brings its code): the modify page's fields and duplicate check, saved as a new code.</summary>
 public class Masters_TA_UI_Master_AttandanceCodeAdd : Base.BasePage
 {
     protected SiteMapPath site;

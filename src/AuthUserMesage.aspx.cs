@@ -1,7 +1,7 @@
 using System;
 using System.Web.UI.WebControls;
 
-/// <summary>J04: the page that the shift add page (340) sends a group without the add right to (no part brings it): the no-rights message.</summary>
+/// <summary>The page that the shift add page sends a group without the add right to (no part brings it): the no-rights message.</summary>
 public class Masters_AuthUserMesage : Base.BasePage
 {
     protected Label lblMessage;

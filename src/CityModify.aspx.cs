@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Web.UI.WebControls;
 
-/// <summary>The modify page that the city view and list open with ?ID= (no part brings its code): the city add page's (340) form and check, saved over the city.</summary>
+/// <summary>The modify page that the city view and list open with ?ID= (no part brings its code): the city add page's form and check, saved over the city.</summary>
 public class Masters_TA_UI_Master_CityModify : Base.BasePage
 {
     protected SiteMapPath site;

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Web.UI.WebControls;
 
-/// <summary>The modify page that the country view and list open with ?ID= (no part brings its code): the country's name, checked as the view's restore checks it (340's city add form).</summary>
+/// <summary>The modify page that the country view and list open with ?ID= (no part brings its code): the country's name, checked as the view's restore checks it (the city add form).</summary>
 public class Masters_TA_UI_Master_CountryModify : Base.BasePage
 {
     protected SiteMapPath site;

@@ -3,7 +3,7 @@ using System.Data;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Web;
 
-/// <summary>G34, J01: the dashboard's figures of the day (the From date), which the page's code calls and no part holds: each count is the rows of the report it opens,
+/// <summary>The dashboard's figures of the day (the From date), which the page's code calls and no part holds: each count is the rows of the report it opens,
 /// asked with the filters the page's report links and exports pass; the three grids, the applications board and the charts with the rows and points their handlers read.</summary>
 public partial class DashBoard
 {

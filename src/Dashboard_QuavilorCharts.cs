@@ -3,7 +3,7 @@ using System.Data;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Web;
 
-/// <summary>G34: the charts of the second dashboard, which its code calls and no part holds: each section ("A": all) drawn from the dashboard's data.</summary>
+/// <summary>The charts of the second dashboard, which its code calls and no part holds: each section ("A": all) drawn from the dashboard's data.</summary>
 public partial class Dashboard_Quavilor
 {
     void BindChartControls(string flag, string fromdate, string todate, string empcardNo, string loginEmpId, string usergroupName, int daily, int present, int weekly,

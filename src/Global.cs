@@ -3,7 +3,7 @@ using System.Collections.Specialized;
 using System.Reflection;
 using System.Web;
 
-/// <summary>The application class's base: ASP.global_asax (part 055) adds the error and end-request handlers.</summary>
+/// <summary>The application class's base: ASP.global_asax adds the error and end-request handlers.</summary>
 public class Global : HttpApplication
 {
     public override void Init()

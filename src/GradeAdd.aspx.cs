@@ -1,7 +1,7 @@
 using System;
 using System.Web.UI.WebControls;
 
-/// <summary>H03: the add page that the grade list's Add opens (no part brings its code): the grade's name and level, as the grade view shows them; a name that a live grade has is refused.</summary>
+/// <summary>The add page that the grade list's Add opens (no part brings its code): the grade's name and level, as the grade view shows them; a name that a live grade has is refused.</summary>
 public class Masters_TA_UI_Master_GradeAdd : Base.BasePage
 {
     protected SiteMapPath site;

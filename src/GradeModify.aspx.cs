@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Web.UI.WebControls;
 
-/// <summary>H03: the modify page that the grade list's Edit and the grade view's Modify open (?Id=: the grade; no part brings its code): the add page's fields and check, saved over the grade.</summary>
+/// <summary>The modify page that the grade list's Edit and the grade view's Modify open (?Id=: the grade; no part brings its code): the add page's fields and check, saved over the grade.</summary>
 public class Masters_TA_UI_Master_GradeModify : Base.BasePage
 {
     protected SiteMapPath site;

@@ -48,19 +48,19 @@ public class Index : Page
         Session["userGroup_Id"] = user["UserGroup_Id"];
         Session["Ses_UserId"] = user["UserGroup_Id"];
         Session["UserGroupName"] = user["GroupName"];
-        // G20: the group's special rights and whether it is individual users (True/False), as the gate keeps them; the add and sanction pages read them.
+        // The group's special rights and whether it is individual users (True/False), as the gate keeps them; the add and sanction pages read them.
         DataRow group = new cls_Common().SelectGroupName(Convert.ToInt32(user["UserGroup_Id"])).Tables[0].Rows[0];
         Session["HasSpecialRights"] = Convert.ToString(group["hasSpecialRights"]);
         Session["IndividualUsers"] = Convert.ToString(group["IndividualUsers"]);
-        // G34: the dashboard shows its counts when the group's dashboard rights (163) turn on its dashboard display.
+        // The dashboard shows its counts when the group's dashboard rights turn on its dashboard display.
         DataTable display = new userRightsEventData().SelectDashboardRights(Convert.ToInt32(user["UserGroup_Id"])).Tables[3];
         Session["IsDashboardEnable"] = display.Rows.Count > 0 && Convert.ToInt32(display.Rows[0]["Dash_Display"]) == 1 ? "Yes" : "No";
-        // G20: whether the group may approve leave of past days (True/False); the sanction pages read it.
+        // Whether the group may approve leave of past days (True/False); the sanction pages read it.
         Session["AllowLeaveApprovalPastEntry"] = Convert.ToString(Convert.ToBoolean(DataAccessLayer.DBHelper.ExecuteScalar("select Allow_LeaveApproval_PastEntry from TA_Tbl_UserGroup where UserGroup_Id=@Id", "@Id", user["UserGroup_Id"])));
         Session["GradeLevel"] = Convert.ToString(user["Grade_Level"]);
         Session["loginEmailId"] = Convert.ToString(user["Email_Id"]);
         Session["LoginEmailId"] = Convert.ToString(user["Email_Id"]);
-        // G36: the language the user chose on the language selection page, else English.
+        // The language the user chose on the language selection page, else English.
         DataSet lingual = new MultiLingualEventData().GetEmployeeLingual(Convert.ToInt32(user["Employee_Auto_Id"]));
         Session["Session_ActiveLanguage"] = lingual.Tables[0].Rows.Count > 0 ? "Resources." + lingual.Tables[0].Rows[0]["Resource_File_Name"] : "Resources.Resource_EN";
         Session["SiteMapProvider"] = "English";
@@ -71,14 +71,14 @@ public class Index : Page
         foreach (DataRow row in settings.Rows)
         {
             string name = Convert.ToString(row["Setting_Name"]);
-            // G11: the shift settings page's report week and month, and its directory sign-in settings (My preferences).
+            // The shift settings page's report week and month, and its directory sign-in settings (My preferences).
             if (name == "MDateFormat" || name == "MTimeFormat" || name == "IDateFormat" || name == "ITimeFormat" || name == "ReportsBasedOn" || name == "WeekStartDay"
                 || name == "WeekEndDay" || name == "MonthStartDay" || name == "MonthEndDay" || name == "IsDomain" || name == "DomainName" || name == "DomainAdminUserName"
                 || name == "DomainAdminPassword")
                 Session[name] = Convert.ToString(row["Setting_Value"]);
         }
         Session["DateFormat"] = Session["MDateFormat"];
-        // G44: the reports' search start date (the summary and schedule reports read it): the first of this month in the display format.
+        // The reports' search start date (the summary and schedule reports read it): the first of this month in the display format.
         Session["SearchFromDate"] = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).ToString(Convert.ToString(Session["MDateFormat"]) == "" ? "dd-MMM-yyyy" : Convert.ToString(Session["MDateFormat"]), System.Globalization.CultureInfo.InvariantCulture);
         Session["HostServerURL"] = ConfigurationManager.AppSettings["HostServerURL"];
         // The licence gate compares this machine's network address with the licence's.
@@ -90,7 +90,7 @@ public class Index : Page
         Cache.Remove(Convert.ToString(user["Login_Name"]).ToUpper());
         Cache.Insert(Convert.ToString(user["Login_Name"]).ToUpper(), Request.ServerVariables["REMOTE_ADDR"] + "," + DateTime.Now + "," + Session.SessionID,
             null, DateTime.MaxValue, TimeSpan.FromMinutes(Session.Timeout), System.Web.Caching.CacheItemPriority.NotRemovable, null);
-        // H01: the left menus of the section landing pages, in the session language (multilingual's save clears the session so that the login rebuilds them).
+        // The left menus of the section landing pages, in the session language (multilingual's save clears the session so that the login rebuilds them).
         LeftMenus.Fill(Session);
         Response.Redirect("TA_UI_Valid.aspx");
     }

@@ -3,8 +3,8 @@ using System.Data;
 using System.Resources;
 using System.Web.SessionState;
 
-/// <summary>H01: the five left menus that the section landing pages and masters show (masters, transactions, reports, organization and
-/// system settings), built into the session from the group's page rights in the form the rights page (066) builds them.</summary>
+/// <summary>The five left menus that the section landing pages and masters show (masters, transactions, reports, organization and
+/// system settings), built into the session from the group's page rights in the form the rights page builds them.</summary>
 public static class LeftMenus
 {
     public static void Fill(HttpSessionState session)

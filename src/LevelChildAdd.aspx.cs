@@ -4,8 +4,8 @@ using System.Web;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
-/// <summary>H03: the unit add page that the units list's and the level child page's Add open (?tid=: the level; no part brings its code):
-/// the unit modify page's (007) fields and checks, the parent unit chosen in the level lists (094), saved as a new unit.</summary>
+/// <summary>The unit add page that the units list's and the level child page's Add open (?tid=: the level; no part brings its code):
+/// the unit modify page's fields and checks, the parent unit chosen in the level lists, saved as a new unit.</summary>
 public class Masters_TA_UI_Master_LevelChildAdd : Base.BasePage
 {
     protected SiteMapPath site;

@@ -2,7 +2,7 @@ using System;
 using System.Web.UI.WebControls;
 
 /// <summary>The manual time entry list that the entry pages return to (no part brings its code): the live manual entries (an individual user's own) with their
-/// status, each linked to its view (183) and modify page (036), and an Add to the modify page in its add mode.</summary>
+/// status, each linked to its view and modify page, and an Add to the modify page in its add mode.</summary>
 public class Transactions_TA_UI_Transactions_ManualTimeEntry : Base.BasePage
 {
     protected Label lbl_Header;

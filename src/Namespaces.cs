@@ -39,7 +39,7 @@ namespace ESS.DATA
 namespace COCKPIT
 {
 }
-// G02: the organization level pages' imports.
+// The organization level pages' imports.
 namespace DataObjects
 {
 }
@@ -64,29 +64,29 @@ namespace ClsEvent
 namespace ClsEventData
 {
 }
-// G35: the group page's imports.
+// The group page's imports.
 namespace BLL
 {
 }
 namespace DAL
 {
 }
-// G15: the SMS template list's and the SMS log's imports (the converter namespace of an older NPOI).
+// The SMS template list's and the SMS log's imports (the converter namespace of an older NPOI).
 namespace BusinessLayer
 {
 }
 namespace NPOI.HSSF.Converter
 {
 }
-// G09: the shift pattern view's imports.
+// The shift pattern view's imports.
 namespace TA_BusinessLogicLayer.Configuration
 {
 }
-// G13: the terminal data type list's imports.
+// The terminal data type list's imports.
 namespace SMS_Attendance
 {
 }
-// G11: the organization settings pages' imports (the news list's data source is NewsEventData).
+// The organization settings pages' imports (the news list's data source is NewsEventData).
 namespace BusinessAccessLayer.Masters.NewsEventsTableAdapters
 {
 }
@@ -102,7 +102,7 @@ namespace HumanResources
 namespace ClsDataAccess
 {
 }
-// G40: the report viewer's imports.
+// The report viewer's imports.
 namespace BusinessAccessLayer.Admin
 {
 }
@@ -118,7 +118,7 @@ namespace TA_SubP.Employee.Reports
 namespace iTextSharp.text.pdf
 {
 }
-// G07: the employee import's, the employee history report's and the flexi timing page's imports.
+// The employee import's, the employee history report's and the flexi timing page's imports.
 namespace CommonFunctions
 {
 }
@@ -131,7 +131,7 @@ namespace EAP.EventData
 namespace Microsoft.Reporting.WebForms
 {
 }
-// G12: the entrance and terminal pages' imports.
+// The entrance and terminal pages' imports.
 namespace SmartAdminEmailAlerts
 {
 }
@@ -144,7 +144,7 @@ namespace Business
 namespace BusinessAccessLayer.Elements
 {
 }
-// G16: the leave policy pages' imports.
+// The leave policy pages' imports.
 namespace ESS.classes
 {
 }
@@ -160,7 +160,7 @@ namespace BL_LeaveEvents
 namespace CheckUserRights
 {
 }
-// G14: the transport pages' imports.
+// The transport pages' imports.
 namespace Raltevan.Data.BLL.Layer
 {
 }
@@ -170,18 +170,18 @@ namespace Raltevan.Data.BO.Layer
 namespace Common.DataBaseConnectionFactory
 {
 }
-// G34: the help page's imports.
+// The help page's imports.
 namespace BusinessAccessLayer.Communication
 {
 }
 namespace DataAccessLayer.Communication
 {
 }
-// G34: the second dashboard's imports.
+// The second dashboard's imports.
 namespace Npgsql
 {
 }
-// G26: the manual entry view's imports.
+// The manual entry view's imports.
 namespace BelbetixUI.BusinessAccessLayer
 {
 }
@@ -192,22 +192,22 @@ namespace Welvelio.Attendance.BusinessAccessLayer
 namespace BusinessAccessLayer.CommonFunctionality
 {
 }
-// G31: the exemption request approval page's import.
+// The exemption request approval page's import.
 namespace ClsLeaveData
 {
 }
-// Namespaces that the permission hours window (290) names in its usings; it takes no type from them.
+// Namespaces that the permission hours window names in its usings; it takes no type from them.
 namespace DTO
 {
 }
 namespace SQLServerDAL
 {
 }
-// Namespace that the on-duty sanction view (276) names in its usings; it takes no type from it.
+// Namespace that the on-duty sanction view names in its usings; it takes no type from it.
 namespace Transactions
 {
 }
-// Namespaces that the compensation entry name answer (157) names in its usings; it takes no type from them.
+// Namespaces that the compensation entry name answer names in its usings; it takes no type from them.
 namespace DomainFinalHR
 {
 }
@@ -226,7 +226,7 @@ namespace DALHelper.Mastermgt
 namespace EventHelper
 {
 }
-// Namespaces that the nearest shift (040), re-allocation (048) and shift exchange list (100) pages name in their usings; they take no type from them.
+// Namespaces that the nearest shift, re-allocation and shift exchange list pages name in their usings; they take no type from them.
 namespace BusinessLayer.TA
 {
 }
@@ -248,18 +248,18 @@ namespace TA.Settings
 namespace Spring.Context.Support
 {
 }
-// Namespaces that the overtime and comp-off sanction popup (114) names in its usings; it takes no type from them.
+// Namespaces that the overtime and comp-off sanction popup names in its usings; it takes no type from them.
 namespace DayPilot.Web.Ui.Events
 {
 }
-// Namespaces that the month closure preview (043) names in its usings; it takes no type from them.
+// Namespaces that the month closure preview names in its usings; it takes no type from them.
 namespace BusinessAccessLayer.Base
 {
 }
 namespace BusinessAccessLayer.TA
 {
 }
-// Namespaces that the late-in grid (059) and the total hours list (252) name in their usings; they take no type from them.
+// Namespaces that the late-in grid and the total hours list name in their usings; they take no type from them.
 namespace cls_Main
 {
 }
@@ -269,26 +269,26 @@ namespace AdvanceAttendanceEventsArgs
 namespace DalveLor.TA.BusinessAccessLayer
 {
 }
-// The namespace that the graphical view (142) names in its usings; it takes no type from it.
+// The namespace that the graphical view names in its usings; it takes no type from it.
 namespace ESS_BAL
 {
 }
-// G18: the encashment days answer's imports.
+// The encashment days answer's imports.
 namespace DALDataAccessLayer
 {
 }
-// The namespace that the permission bulk sanction page (118) imports; it uses nothing from it.
+// The namespace that the permission bulk sanction page imports; it uses nothing from it.
 namespace Settings
 {
 }
-// G42: namespaces that the attendance report pages import without using any of their types.
+// Namespaces that the attendance report pages import without using any of their types.
 namespace BasicFunctionaliy
 {
 }
 namespace Payroll_SmartX.Base
 {
 }
-// The namespace that the other flow's permission sanction page (159) names in its usings; it takes no type from it.
+// The namespace that the other flow's permission sanction page names in its usings; it takes no type from it.
 namespace TimeSheet
 {
 }

@@ -5,7 +5,7 @@ using System.Web;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
-/// <summary>The on-duty modify page that the entry view's Modify opens (no part brings its code): the add page's fields (121) filled from the application, saved
+/// <summary>The on-duty modify page that the entry view's Modify opens (no part brings its code): the add page's fields filled from the application, saved
 /// through the add page's business methods: the application (mode "U", its status kept), then its days again: one day with the typed times, or every day of the
 /// period that has a shift (a weekly off, when included, takes the shift before it) from its shift's start (second half: its second half's start) on the first day
 /// to its end (first half: its first half's end) on the last. The days' processed data is dropped, as the view's delete does.</summary>

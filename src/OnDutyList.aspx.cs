@@ -2,7 +2,7 @@ using System;
 using System.Web.UI.WebControls;
 
 /// <summary>The on-duty list that the on-duty pages return to (no part brings its code): the live on-duty applications (an individual user's own) with their
-/// period and status, each linked to its view (171).</summary>
+/// period and status, each linked to its view.</summary>
 public class Transactions_TA_UI_Transactions_OnDutyList : Base.BasePage
 {
     protected Label lbl_Header;

@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 
 /// <summary>The on-duty sanction page that the on-duty sanction pages return to (no part brings its code): a filter (the organization filter's company, employee
-/// code, period, status) that opens the on-duty sanction list (276) with what it reads.</summary>
+/// code, period, status) that opens the on-duty sanction list with what it reads.</summary>
 public class Transactions_TA_UI_Transactions_OnDutySanction : Base.BasePage
 {
     protected Label lbl_Header, lblEmployeeId, lbl_From, lbl_To, lbl_Status;

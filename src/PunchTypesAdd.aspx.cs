@@ -3,7 +3,7 @@ using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-/// <summary>The add page that the punch type list's Add opens (no part brings its code): the modify page's (316) fields and duplicate check, saved as a new punch type.</summary>
+/// <summary>The add page that the punch type list's Add opens (no part brings its code): the modify page's fields and duplicate check, saved as a new punch type.</summary>
 public class Master_TA_UI_Master_PunchTypes_Add : Base.BasePage
 {
     protected SiteMapPath site;

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 
-/// <summary>H07: the report viewer's (071) loader for the total late hours list (252), in the way of its neighbours.</summary>
+/// <summary>The report viewer's loader for the total late hours list, in the way of its neighbours.</summary>
 public partial class Reports_ReportViewer
 {
     /// <summary>Stores its results under session keys ending in "_TotalLateHoursList"; no rows: the no-record alert.</summary>

@@ -6,7 +6,7 @@ using System.Resources;
 using System.Threading;
 using System.Web.UI.WebControls;
 
-/// <summary>The shift add page: the first commit brings its texts, rights check, category list and script (340 ShiftAdd.aspx.cs), not its
+/// <summary>The shift add page: the first commit brings its texts, rights check, category list and script (ShiftAdd.aspx.cs), not its
 /// page load or save; these are here, saving as the modify page saves (the hours come from the remote's calculation).</summary>
 public partial class Masters_TA_UI_Master_ShiftAdd
 {

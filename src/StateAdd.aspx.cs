@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Web.UI.WebControls;
 
-/// <summary>The add page that the state list's Add opens (no part brings its code): the city add page's (340) form and check for a state of a country.</summary>
+/// <summary>The add page that the state list's Add opens (no part brings its code): the city add page's form and check for a state of a country.</summary>
 public class Masters_TA_UI_Master_StateAdd : Base.BasePage
 {
     protected SiteMapPath site;

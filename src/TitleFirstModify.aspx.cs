@@ -3,7 +3,7 @@ using System.Data;
 using System.Web;
 using System.Web.UI.WebControls;
 
-/// <summary>The modify page that the designation view and list open with ?TitleId= (no part brings its code): the add page's (172) fields and checks, saved over the designation.</summary>
+/// <summary>The modify page that the designation view and list open with ?TitleId= (no part brings its code): the add page's fields and checks, saved over the designation.</summary>
 public class Master_TA_UI_Master_TitleFirstModify : Base.BasePage
 {
     protected SiteMapPath site;

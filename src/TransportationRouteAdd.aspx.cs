@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Web.UI.WebControls;
 
-/// <summary>The add page that the route list's Add opens (no part brings its code): the modify page's (198) level, vehicle, name and description with its checks, saved as a new route.</summary>
+/// <summary>The add page that the route list's Add opens (no part brings its code): the modify page's level, vehicle, name and description with its checks, saved as a new route.</summary>
 public class Master_TA_UI_MasterTransportationRouteAdd : Base.BasePage
 {
     protected SiteMapPath site;

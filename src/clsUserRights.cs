@@ -9,7 +9,7 @@ public static class clsUserRights
         public const int View = clsUserRights.View;
     }
 
-    /// <summary>G20: page ids by name.</summary>
+    /// <summary>Page ids by name.</summary>
     public static class enumPageName
     {
         public const int LeaveSanctionManualApproval = 24;

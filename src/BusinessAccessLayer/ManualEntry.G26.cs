@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-// G26: what the manual time entry pages ask of the entrance, punch type and employee classes.
+// What the manual time entry pages ask of the entrance, punch type and employee classes.
 public partial class EntranceEventData
 {
     /// <summary>The live entrances (Entrance_Id, Entrance_Name) by name.</summary>

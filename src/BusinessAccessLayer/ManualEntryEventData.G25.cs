@@ -3,7 +3,7 @@ using System.Data;
 using System.Globalization;
 using DataAccessLayer;
 
-/// <summary>G25: on-duty applications (TA_Tbl_OnDutyEntry), their days (manual time entries with IsOnDuty 1) and their sanction.</summary>
+/// <summary>On-duty applications (TA_Tbl_OnDutyEntry), their days (manual time entries with IsOnDuty 1) and their sanction.</summary>
 public partial class ManualEntryEventData
 {
     // A date as the pages hand it: yyyy-MM-dd, the site's dd/MM/yyyy or dd-MMM-yyyy, or M/d/yyyy (a day past the month's end: its last day).
@@ -29,7 +29,7 @@ public partial class ManualEntryEventData
         return DateTime.TryParse((text ?? "").Trim(), CultureInfo.InvariantCulture, DateTimeStyles.NoCurrentDateDefault, out t) ? t.ToString("hh:mm:ss tt", CultureInfo.InvariantCulture) : (text ?? "");
     }
 
-    /// <summary>Saves a new on-duty application (mode "I") of the employee with this code; returns its Onduty_Id. Mode "U" (H04) changes application id instead
+    /// <summary>Saves a new on-duty application (mode "I") of the employee with this code; returns its Onduty_Id. Mode "U" changes application id instead
     /// (its days marked deleted, to be saved again).</summary>
     public DataSet InsertOnDutyEntryForTable(string mode, int id, string employeeCode, DateTime entryDate, int dayType, int includeWeeklyOff, string fromDate, string fromTime,
         string toDate, string toTime, string reason, string status, int userId, string fromSession, string toSession)

@@ -3,7 +3,7 @@ using System.Data;
 using System.IO;
 using DataAccessLayer;
 
-/// <summary>G26: manual time entries and their sanction (TA_Tbl_ManualTimeEntry).</summary>
+/// <summary>Manual time entries and their sanction (TA_Tbl_ManualTimeEntry).</summary>
 public partial class ManualEntryEventData
 {
     const string EntrySelect = "select m.ManualTimeEntry_Id, e.Employee_Auto_Id, e.Employee_Code_Id, e.Employee_Name, date_format(m.ManualTimeEntry_Date,'%d-%b-%Y') as Mdate, " +

@@ -45,7 +45,7 @@ public partial class ManualEntryEventData
     }
 }
 
-/// <summary>G27: the manual entry import (107).</summary>
+/// <summary>The manual entry import.</summary>
 public partial class ManualEntryEventData
 {
     /// <summary>The active, live employee with this code (Employee_Id: its auto id); no row when none.</summary>

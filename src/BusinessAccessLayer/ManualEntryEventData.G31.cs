@@ -1,6 +1,6 @@
 using DataAccessLayer;
 
-/// <summary>G31: the discrepancy list's checks before a missing punch is saved as a manual entry.</summary>
+/// <summary>The discrepancy list's checks before a missing punch is saved as a manual entry.</summary>
 public partial class ManualEntryEventData
 {
     // The day of the entry: the in date, or else the out date (MM/dd/yyyy).

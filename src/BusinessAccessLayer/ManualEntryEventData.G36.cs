@@ -1,7 +1,7 @@
 using System;
 using DataAccessLayer;
 
-/// <summary>G36: the mobile clock-in service's entries.</summary>
+/// <summary>The mobile clock-in service's entries.</summary>
 public partial class ManualEntryEventData
 {
     /// <summary>Saves a punch as a manual time entry of the employee (by code), its in or its out half, with the status given.</summary>

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>H04: the manual time entry list and the on-duty modify page.</summary>
+/// <summary>The manual time entry list and the on-duty modify page.</summary>
 public partial class ManualEntryEventData
 {
     /// <summary>The live manual entries (not on duty) of the employee with this code ("": every employee), newest first, as SelectManualEntryById gives them.</summary>

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G32: month closures of the companies (list, add, overlap check).</summary>
+/// <summary>Month closures of the companies (list, add, overlap check).</summary>
 public partial class MonthClosureEventData
 {
     /// <summary>Every month closure with its company's name (name), newest first; dates as dd-MMM-yyyy.</summary>

@@ -3,7 +3,7 @@ using System.Data;
 using System.IO;
 using DataAccessLayer;
 
-/// <summary>G33: the payroll reprocess popup (the closure's employees, reprocessing the picked ones) and the discrepancy grid.</summary>
+/// <summary>The payroll reprocess popup (the closure's employees, reprocessing the picked ones) and the discrepancy grid.</summary>
 public partial class MonthClosureEventData
 {
     /// <summary>The live employees of the closure's company and the units under it (code part, name part with spaces as any text).</summary>
@@ -92,7 +92,7 @@ public partial class MonthClosureEventData
     }
 }
 
-/// <summary>G33: the payroll reprocess asks for a day's leave.</summary>
+/// <summary>The payroll reprocess asks for a day's leave.</summary>
 public partial class LeaveApplicationEventData
 {
     /// <summary>The card owner's approved application covering the day (Type: its kind, 'Leave' etc.; LeaveType_id).</summary>

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G11: news and banners (TA_Tbl_NewsEvents): add, change, the list, delete and restore.</summary>
+/// <summary>News and banners (TA_Tbl_NewsEvents): add, change, the list, delete and restore.</summary>
 public partial class NewsEventData
 {
     const string Columns = "NewsEvent_Id, NewsEventTitle, NewsEventDescription, NewsEventImage, NewsEventFromDate, NewsEventToDate, NewsEventActive, " +

@@ -3,7 +3,7 @@ using System.Data;
 using System.IO;
 using DataAccessLayer;
 
-/// <summary>G30: the overtime and comp-off sanction of processed days (TA_Tbl_ProcessedData: original hours in Act*, sanctioned in NormOT/OffOT/HolOT, OverTimeStatus).</summary>
+/// <summary>The overtime and comp-off sanction of processed days (TA_Tbl_ProcessedData: original hours in Act*, sanctioned in NormOT/OffOT/HolOT, OverTimeStatus).</summary>
 public partial class OTEventData
 {
     static string Mins(string column) => string.Format(MonthClosureEventData.Minutes, column);

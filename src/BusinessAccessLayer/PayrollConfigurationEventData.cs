@@ -3,7 +3,7 @@ using System.Collections;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G33: the payslip report's payroll figures per employee and the saved payslips.</summary>
+/// <summary>The payslip report's payroll figures per employee and the saved payslips.</summary>
 public partial class PayrollConfigurationEventData
 {
     static string Text(Hashtable p, string key) => Convert.ToString(p[key] ?? p[key + " "]);

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G22: permission applications (TA_Tbl_LeavePermission) and the comments on them.</summary>
+/// <summary>Permission applications (TA_Tbl_LeavePermission) and the comments on them.</summary>
 public partial class PermissionEventData
 {
     // A permission in force: not deleted, not rejected.
@@ -72,13 +72,13 @@ public partial class PermissionEventData
             "@Year", int.TryParse(yearSettingsId, out int y) ? (object)y : DBNull.Value, "@By", int.TryParse(modifiedBy, out int b) ? (object)b : DBNull.Value);
     }
 
-    /// <summary>The permission with its employee (mail id emailId, names, mobile number, code, unit...; G23: times as 'yyyy-MM-dd HH:mm:ss').</summary>
+    /// <summary>The permission with its employee (mail id emailId, names, mobile number, code, unit...; times as 'yyyy-MM-dd HH:mm:ss').</summary>
     public DataTable GetPermissionByPermissionId(int permissionId)
     {
         return PermissionWithEmployee(permissionId, "%H:%i:%s");
     }
 
-    /// <summary>G23: the permission with its employee, its unit (name, LevelId) and its times in the given MariaDB time format after 'yyyy-MM-dd '.</summary>
+    /// <summary>The permission with its employee, its unit (name, LevelId) and its times in the given MariaDB time format after 'yyyy-MM-dd '.</summary>
     internal static DataTable PermissionWithEmployee(int permissionId, string timeFormat)
     {
         return DBHelper.ExecuteDataTable("select p.Permission_Id, ifnull(e.Email_Id,'') as emailId, e.Employee_Name as Employee_FirstName, ifnull(e.Mobile_Number,'') as Mobile_Number, " +

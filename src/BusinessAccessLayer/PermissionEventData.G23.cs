@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G23: the permission sanction pages: the permissions to sanction, and the sanction itself.</summary>
+/// <summary>The permission sanction pages: the permissions to sanction, and the sanction itself.</summary>
 public partial class PermissionEventData
 {
     /// <summary>The permissions (not deleted) of employees in the units (one unit with the units under it, or a list; empty/"0": all), of the statuses ("All"/empty: every status;

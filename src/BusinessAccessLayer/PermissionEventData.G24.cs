@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 
-/// <summary>G24: the permission bulk sanction page's reads, through PermissionEventData.</summary>
+/// <summary>The permission bulk sanction page's reads, through PermissionEventData.</summary>
 public partial class PermissionEventData_Angler
 {
     public DataSet CheckSanctioningPerson(int empAutoId) { return data.CheckSanctioningPerson(empAutoId); }

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G25: who may sanction (approve) or forward applications, as the bulk sanction pages ask.</summary>
+/// <summary>Who may sanction (approve) or forward applications, as the bulk sanction pages ask.</summary>
 public partial class PermissionEventData
 {
     /// <summary>How many employees have the user as their sanctioning authority (first column).</summary>

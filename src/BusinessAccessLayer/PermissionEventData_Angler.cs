@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G22: the permission view page's reads, through PermissionEventData.</summary>
+/// <summary>The permission view page's reads, through PermissionEventData.</summary>
 public partial class PermissionEventData_Angler
 {
     readonly PermissionEventData data = new PermissionEventData();

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G27: the punch types the movements report filters by.</summary>
+/// <summary>The punch types the movements report filters by.</summary>
 public partial class PunchTypesEventdata
 {
     /// <summary>The live punch type names, once each (PunchType, DataValueField).</summary>

@@ -3,7 +3,7 @@ using System.Data;
 using System.IO;
 using DataAccessLayer;
 
-/// <summary>G28: the employees chosen for an allocation (per login) and the permanent allocation's months.</summary>
+/// <summary>The employees chosen for an allocation (per login) and the permanent allocation's months.</summary>
 public partial class ShiftAllocationEvendata
 {
     /// <summary>The employees the login chose (EmpID auto id, EmployeeId code, EmployeeName, LoginEmployeeId).</summary>
@@ -105,7 +105,7 @@ public partial class ShiftAllocationEvendata
     /// <summary>The first leave of the chosen employees in from–to: its message key ("" when none).</summary>
     public DataSet CheckLeaveAndPermissionWhileDeleteEmpShift(string loginEmployeeId, string fromDate, string toDate, string mode)
     {
-        if (mode == "SEC" || mode == "SRA") // G29: the shift exchange names the two employees (auto ids, comma list), the re-allocation its grid's XML
+        if (mode == "SEC" || mode == "SRA") // The shift exchange names the two employees (auto ids, comma list), the re-allocation its grid's XML
             return DBHelper.ExecuteDataSet("select case when exists (select 1 from TA_Tbl_LeaveApplication a where find_in_set(a.Employee_Auto_Id, @L) and a.Is_Deleted=0 " +
                 "and a.From_Date<=@T and a.To_Date>=@F) then @Key else '' end as Result", "@Key", mode == "SEC" ? "Alert_LeaveExistsCannotExchangeShift" : "Alert_LeaveExistsCannotReAllocateShift",
                 "@L", mode == "SRA" ? IdsOf(loginEmployeeId) : (loginEmployeeId ?? "").Replace(" ", ""), "@F", DateTime.Parse(fromDate).Date, "@T", DateTime.Parse(toDate).Date);
@@ -114,7 +114,7 @@ public partial class ShiftAllocationEvendata
             "@L", loginEmployeeId, "@F", DateTime.Parse(fromDate).Date, "@T", DateTime.Parse(toDate).Date);
     }
 
-    /// <summary>The chosen employees' processed attendance of the dates is due again (G32): rebuilt from their punches (first in, last out), not processed.</summary>
+    /// <summary>The chosen employees' processed attendance of the dates is due again: rebuilt from their punches (first in, last out), not processed.</summary>
     public void ShiftAllocationReprocess_ProcessedData(DateTime from, DateTime to, string loginEmployeeId)
     {
         const string cards = "(select e.SwipeCardNo from TA_Tbl_TempShiftAllocation t join TA_Tbl_Employee e on e.Employee_Auto_Id=t.EmpID where t.LoginEmployeeId=@L)";

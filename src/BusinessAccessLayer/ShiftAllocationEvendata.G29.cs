@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using DataAccessLayer;
 
-/// <summary>G29: an employee's allocated shifts day by day, the temporary allocation's month rows, and the employee picker of the shift exchange.</summary>
+/// <summary>An employee's allocated shifts day by day, the temporary allocation's month rows, and the employee picker of the shift exchange.</summary>
 public partial class ShiftAllocationEvendata
 {
     static DataSet ShiftsForDates(string table, DateTime from, DateTime to, string employeeId)
@@ -46,7 +46,7 @@ public partial class ShiftAllocationEvendata
     }
 }
 
-/// <summary>G29: the nearest shift allocation's save.</summary>
+/// <summary>The nearest shift allocation's save.</summary>
 public partial class ShiftAllocationEvendata
 {
     /// <summary>Allocates the shift to the employee on the day (temporary allocation, which goes before the permanent one) and to the day's processed record.</summary>
@@ -59,7 +59,7 @@ public partial class ShiftAllocationEvendata
     }
 }
 
-/// <summary>G29: the shift re-allocation (048): the chosen employees come as the grid's XML (EmployeeAutoID elements).</summary>
+/// <summary>The shift re-allocation: the chosen employees come as the grid's XML (EmployeeAutoID elements).</summary>
 public partial class ShiftAllocationEvendata
 {
     static string IdsOf(string xml) => string.Join(",", System.Text.RegularExpressions.Regex.Matches(xml ?? "", @"<EmployeeAutoID>(\d+)</EmployeeAutoID>")

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G29: the shift re-allocation's (048) employee list.</summary>
+/// <summary>The shift re-allocation's employee list.</summary>
 public partial class ShiftEvenData
 {
     /// <summary>The live, active employees of the unit (and those under it; the group's level rights apply) matching code and name (parts) who hold the shift

@@ -19,7 +19,7 @@ public partial class ShiftEvenData
         return SelectCompany(userGroupName, levelRights, companyId);
     }
 
-    // G08: the shift pages. Times are kept as TIME; texts come as the pages send them (quotes doubled).
+    // The shift pages. Times are kept as TIME; texts come as the pages send them (quotes doubled).
     static readonly string[] TimeColumns = { "Shift_StartTime", "Shift_EndTime", "Shift_FirstHalf_StartTime", "Shift_FirstHalf_EndTime", "Shift_SecondHalf_StartTime",
         "Shift_SecondHalf_EndTime", "Shift_BreakStartTime1", "Shift_BreakEndTime1", "Shift_BreakStartTime2", "Shift_BreakEndTime2", "Shift_BreakStartTime3", "Shift_BreakEndTime3" };
 
@@ -146,7 +146,7 @@ public partial class ShiftEvenData
             break2Start, break2End, break3Start, break3End }, graceIn, graceOut, minOT, maxOT, overTimeWorkingDays, totalHours, firstHalfHours, secondHalfHours, modifiedBy, defaultShift, freeScan, 0);
     }
 
-    // G11: the approval settings of a company (the shift settings page saves them, its approval answer reads them).
+    // The approval settings of a company (the shift settings page saves them, its approval answer reads them).
     /// <summary>The company's approval flags (Pattern, Roster, ManualEntry, LeaveSanction, ODEntry, PermissionSanction, OTApproval, Approval); no row when never saved.</summary>
     public DataSet SelectApprovalSettings(int companyId)
     {
@@ -162,13 +162,13 @@ public partial class ShiftEvenData
             "@L", leaveSanction, "@PS", permissionSanction, "@M", manualEntry, "@OD", onDuty, "@A", approval, "@By", modifiedBy);
     }
 
-    /// <summary>G19: the status a new application of the employee starts with under the approval flow ("Pending": the first level decides).</summary>
+    /// <summary>The status a new application of the employee starts with under the approval flow ("Pending": the first level decides).</summary>
     public string GetApprovalStatus(int loggedInEmployeeId, string employeeId, bool reportsBasedOn)
     {
         return "Pending";
     }
 
-    /// <summary>G34: the live shifts within the level rights (a unit id: 0 for any), for the dashboard's shift list.</summary>
+    /// <summary>The live shifts within the level rights (a unit id: 0 for any), for the dashboard's shift list.</summary>
     public DataSet SelectShift(string userGroupName, string levelRights, int levelId)
     {
         return DBHelper.ExecuteDataSet("select Shift_Id, Shift_Name from TA_Tbl_Shift where Isdeleted=0 and (@Rights='0' or @Rights='' or Level_Id=0 or find_in_set(Level_Id, @Rights)) " +

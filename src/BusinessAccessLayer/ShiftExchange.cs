@@ -13,7 +13,7 @@ public partial class ShiftExchange
             "@From", fromId, "@Host", host, "@Port", port, "@Ssl", sslEnable, "@Auth", authentication, "@User", authentication == 1 ? userName : "", "@Pw", password);
     }
 
-    /// <summary>G11: the date and time formats (shown and, through Web.config, typed) and the directory sign-in settings of My preferences; the next login reads them.</summary>
+    /// <summary>The date and time formats (shown and, through Web.config, typed) and the directory sign-in settings of My preferences; the next login reads them.</summary>
     public void InsertorUpdate_DateandTimeFormat(string dateFormat, string timeFormat, int modifiedBy, int isDomain, string domainName, string domainAdminUserName, string domainAdminPassword)
     {
         var settings = System.Configuration.ConfigurationManager.AppSettings;

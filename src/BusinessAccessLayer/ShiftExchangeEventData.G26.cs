@@ -1,7 +1,7 @@
 using System;
 using DataAccessLayer;
 
-/// <summary>Shift exchange business methods (G26: the shift of a day, for the manual entry).</summary>
+/// <summary>Shift exchange business methods (the shift of a day, for the manual entry).</summary>
 public partial class ShiftExchangeEventData
 {
     /// <summary>The shift allocated to the employee with this code on the day (temporary allocation first, then permanent); 0 when none.</summary>

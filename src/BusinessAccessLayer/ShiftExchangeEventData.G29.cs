@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G29: shift exchanges between two employees (the exchange row and the day of the temporary allocation it changes).</summary>
+/// <summary>Shift exchanges between two employees (the exchange row and the day of the temporary allocation it changes).</summary>
 public partial class ShiftExchangeEventData
 {
     /// <summary>Sets the employee's temporary shift of the day (the month's row must exist).</summary>

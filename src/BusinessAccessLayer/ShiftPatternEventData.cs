@@ -124,7 +124,7 @@ public partial class ShiftPatternEventData
         return DBHelper.ExecuteDataSet("select Pattern1, Pattern2, Pattern3, Pattern4, Pattern5, Pattern6, Pattern7, Pattern8, Pattern9, Pattern10 from TA_Tbl_ShiftRoaster");
     }
 
-    /// <summary>G08: the live shifts (Shift_Id, Shift_Name) of the companies the level rights allow ("0" or "": every one) and of every unit; a company (0: any).</summary>
+    /// <summary>The live shifts (Shift_Id, Shift_Name) of the companies the level rights allow ("0" or "": every one) and of every unit; a company (0: any).</summary>
     public DataSet SelectShift(string userGroupName, string levelRights, int companyId)
     {
         return DBHelper.ExecuteDataSet("select Shift_Id, Shift_Name from TA_Tbl_Shift where Isdeleted=0 and (@Rights='0' or @Rights='' or Level_Id=0 or find_in_set(Level_Id, @Rights)) " +

@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-// H02: the shift roster list that the roster view and modify pages return to.
+// The shift roster list that the roster view and modify pages return to.
 public partial class ShiftRoasterEventData
 {
     /// <summary>The live rosters the user's level rights allow ("0" or "": every company), as SelectShiftRoaster.</summary>

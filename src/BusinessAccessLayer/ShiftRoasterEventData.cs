@@ -71,7 +71,6 @@ public partial class ShiftRoasterEventData
     }
 }
 
-// G28
 public partial class ShiftRoasterEventData
 {
     /// <summary>A roster's row (NumberOfPatterns, Pattern1..Pattern10).</summary>

@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using DataAccessLayer;
 
-/// <summary>G11: a company's shift settings, their OT round-off ranges, and the report week and month.</summary>
+/// <summary>A company's shift settings, their OT round-off ranges, and the report week and month.</summary>
 public partial class ShiftSettingsEventData
 {
     // The columns each tab of the shift settings page saves: the general tab ("Gen"), the overtime and comp-off tab ("OT").

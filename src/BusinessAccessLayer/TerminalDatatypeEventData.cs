@@ -112,7 +112,7 @@ public partial class TerminalDatatypeEventData
         }
     }
 
-    // G12: the terminal list's count and device sync.
+    // The terminal list's count and device sync.
 
     /// <summary>How many live terminals there are.</summary>
     public int intTerminalCreationCount()

@@ -24,7 +24,7 @@ public partial class TerminalEventData
         return System.Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_Terminal where TerminalDatatype_ID=@Id", "@Id", terminalDatatypeId));
     }
 
-    // G12: the terminal pages.
+    // The terminal pages.
 
     /// <summary>The live data types a terminal can read with (TerminalDatatype_ID, Raw_Data_Format).</summary>
     public DataSet SelectRawDataFormats()

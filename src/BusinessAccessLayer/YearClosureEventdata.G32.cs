@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G32: the year closure's leave accounts, listed and changed (year closure modify).</summary>
+/// <summary>The year closure's leave accounts, listed and changed (year closure modify).</summary>
 public partial class YearClosureEventdata
 {
     /// <summary>The year closure accounts of the employees that match (name, code, card: parts; units, category, type: "0"/empty for any).</summary>

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G32: the years as the year closure reads them.</summary>
+/// <summary>The years as the year closure reads them.</summary>
 public partial class YearSettingsEventData
 {
     /// <summary>A year: YearSettings_Id, FromDate, ToDate (no row for an unknown id).</summary>

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G22: the year after the active one.</summary>
+/// <summary>The year after the active one.</summary>
 public partial class cls_Common
 {
     /// <summary>The year setting that follows the active one (YearSettings_Id, FromDate, ToDate); no row when none is set up.</summary>

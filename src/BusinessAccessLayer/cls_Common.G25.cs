@@ -1,7 +1,7 @@
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>G25: employees by a list of codes.</summary>
+/// <summary>Employees by a list of codes.</summary>
 public partial class cls_Common
 {
     /// <summary>The live employees whose codes are in the comma list: Employee_Id (auto id), Employee_code_Id.</summary>

@@ -1,7 +1,7 @@
 using System;
 using MySqlConnector;
 
-/// <summary>G36: the database configuration page's checks of a connection string that it is given.</summary>
+/// <summary>The database configuration page's checks of a connection string that it is given.</summary>
 public partial class cls_Common
 {
     /// <summary>"1" when the connection opens on a database that holds this program's tables, else "0".</summary>

@@ -2,10 +2,10 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>J03: the notifications (133): the applications waiting for the user's sanction.</summary>
+/// <summary>The notifications: the applications waiting for the user's sanction.</summary>
 public partial class cls_Common
 {
-    /// <summary>How many leave, permission and on-duty applications are Pending and Forwarded in the lists of the sanction views that the notifications link (070, 120, 276),
+    /// <summary>How many leave, permission and on-duty applications are Pending and Forwarded in the lists of the sanction views that the notifications link,
     /// as those views list them for the user: in the months of the active year, of the employees who report to or are sanctioned by the user (everyone's for SuperAdmin
     /// and a group with special rights); leave and permissions of the user's unit and the units under it (every unit when the user has none), on duty of every unit.
     /// With their sum (TotalNotification) and the user's unit (LevelID).</summary>

@@ -180,29 +180,29 @@ public partial class cls_Common
         return context != null && context.Session != null ? Convert.ToString(context.Session["UserID"]) : "";
     }
 
-    /// <summary>G11: a date ("D") typed in the display format as yyyy-MM-dd, as DateConvertion.</summary>
+    /// <summary>A date ("D") typed in the display format as yyyy-MM-dd, as DateConvertion.</summary>
     public string DateTimeConvertion(string format, string date, string kind)
     {
-        // G22: with a time in the format ("B": both, "T": time), the time is kept.
+        // With a time in the format ("B": both, "T": time), the time is kept.
         DateTime value;
         if (kind == "D" || string.IsNullOrEmpty(date) || !DateTime.TryParseExact(date.Trim(), format, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out value))
             return DateConvertion(format, date);
         return value.ToString("yyyy-MM-dd HH:mm:ss");
     }
 
-    /// <summary>G34: one news item (not deleted).</summary>
+    /// <summary>One news item (not deleted).</summary>
     public DataSet getNewsByID(int newsId)
     {
         return DBHelper.ExecuteDataSet("select NewsEvent_Id, NewsEventTitle, NewsEventDescription from TA_Tbl_NewsEvents where NewsEvent_Id=@Id and Is_Deleted=0", "@Id", newsId);
     }
 
-    /// <summary>G34: the help topics in order: title, HTML body.</summary>
+    /// <summary>The help topics in order: title, HTML body.</summary>
     public DataSet GetHelpContent()
     {
         return DBHelper.ExecuteDataSet("select Help_Title, Help_Content from TA_Tbl_HelpContent order by Help_Order, Help_Id");
     }
 
-    /// <summary>G19: the year setting after the active one (YearSettings_Id), no row when none is defined.</summary>
+    /// <summary>The year setting after the active one (YearSettings_Id), no row when none is defined.</summary>
     public DataSet GetSuccessiveYearsetting()
     {
         return DBHelper.ExecuteDataSet("select n.YearSettings_Id from TA_Tbl_YearSettings n join TA_Tbl_YearSettings a on a.Is_Active=1 and n.From_Date>a.To_Date order by n.From_Date limit 1");

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using DataAccessLayer;
 
-/// <summary>H02/H03: the designation list and modify page.</summary>
+/// <summary>The designation list and modify page.</summary>
 public partial class cls_Master_Title
 {
     /// <summary>The titles for the designation list, with their company; deleted ones only for SuperAdmin.</summary>

@@ -1,6 +1,6 @@
 using DataAccessLayer;
 
-/// <summary>H03: the route add page's save, the mapping of employees to a route and the mapping list.</summary>
+/// <summary>The route add page's save, the mapping of employees to a route and the mapping list.</summary>
 public partial class cls_Master_Transportation
 {
     public void InsertTransportationRouteDetails(int levelId, int vehicleId, string routeName, string description, int employeeId)

@@ -138,7 +138,7 @@ public partial class org_levelsEventData
         return orgParentLevels;
     }
 
-    /// <summary>G06: the live units (id, name) directly under a unit (0: the top units), for the employee code check that walks a company's units.</summary>
+    /// <summary>The live units (id, name) directly under a unit (0: the top units), for the employee code check that walks a company's units.</summary>
     public DataSet selectChildLevel(int unitId)
     {
         return DBHelper.ExecuteDataSet("select Level_Id as id, Level_Name as name from TA_Tbl_OrgLevel where Parent_Id=@Id and Level_Id<>@Id and Is_Deleted=0 order by Level_Id", "@Id", unitId);

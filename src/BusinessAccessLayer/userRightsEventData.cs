@@ -140,7 +140,7 @@ public partial class userRightsEventData
             "delete from TA_Tbl_UserGroup where UserGroup_Id=@Id", "@Id", userGroupId);
     }
 
-    /// <summary>G34: a group's dashboard items (attendance, approval, exception: DataId, BoardChildName, ViewPrev), its display flags and its name.</summary>
+    /// <summary>A group's dashboard items (attendance, approval, exception: DataId, BoardChildName, ViewPrev), its display flags and its name.</summary>
     public DataSet SelectDashboardRights(int userGroupId)
     {
         const string items = "select d.DataId, d.BoardChildName, ifnull(r.ViewPrev,0) as ViewPrev from TA_Tbl_DashboardData d " +
@@ -150,7 +150,7 @@ public partial class userRightsEventData
             "where UserGroup_Id=@Group having count(*)>0; select GroupName as groupName from TA_Tbl_UserGroup where UserGroup_Id=@Group", "@Group", userGroupId);
     }
 
-    /// <summary>G34: whether the group (by name) sees a dashboard item, and the group's display flags.</summary>
+    /// <summary>Whether the group (by name) sees a dashboard item, and the group's display flags.</summary>
     public void InsertDashboardRightDetails(string groupName, int dataId, int dash, int grid, int chart, int modifiedBy, int view)
     {
         DBHelper.ExecuteNonQuery("insert into TA_Tbl_DashboardRights(UserGroup_Id, DataId, ViewPrev, Dash_Display, Grid_Display, Chart_Display, Modified_By, Modified_Date) " +
