@@ -10,7 +10,7 @@ CREATE TABLE TA_Tbl_UserGroup (
   GroupName VARCHAR(100) NOT NULL,
   HasSpecialRights TINYINT NOT NULL DEFAULT 0,
   IndividualUsers TINYINT NOT NULL DEFAULT 0,
-  -- G35: the group page's reports choice (0: level rights, 1: reporting-to mapping) and past-day leave approval; who changed it last.
+  -- The group page's reports choice (0: level rights, 1: reporting-to mapping) and past-day leave approval; who changed it last.
   Reports_BasedOn TINYINT NOT NULL DEFAULT 0, Allow_LeaveApproval_PastEntry TINYINT NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
 
@@ -24,7 +24,7 @@ CREATE TABLE TA_Tbl_Employee (
   Licence_Activated TINYINT NOT NULL DEFAULT 1,
   Country_Id INT NULL, State_Id INT NULL, City_Id INT NULL, Religion_Id INT NULL,
   Title_Id INT NULL,
-  -- G06: the employee pages' personal, official and other details (Employee_Name: the first name, Is_Active: the status,
+  -- The employee pages' personal, official and other details (Employee_Name: the first name, Is_Active: the status,
   -- Level_Id: the unit, Title_Id: the designation, UserGroup_Ids: a comma list; Is_Deleted: deleted, to be restored).
   Employee_MiddleName VARCHAR(100) NULL, Employee_LastName VARCHAR(100) NULL, Father_Name VARCHAR(100) NULL, Mother_Name VARCHAR(100) NULL,
   DateofBirth DATE NULL, DateofBirth_Record DATE NULL, Blood_Group VARCHAR(20) NULL, Contact_Address VARCHAR(500) NULL,
@@ -39,7 +39,7 @@ CREATE TABLE TA_Tbl_Employee (
   Qual_JoiningTime VARCHAR(500) NULL, Qual_Employment VARCHAR(500) NULL, OutDoorJob TINYINT(1) NOT NULL DEFAULT 0,
   OT_Eligible TINYINT(1) NOT NULL DEFAULT 0, CompOff_Eligible TINYINT(1) NOT NULL DEFAULT 0, ESI_Eligible TINYINT(1) NOT NULL DEFAULT 0,
   PF_Eligible TINYINT(1) NOT NULL DEFAULT 0, Report_Exclude TINYINT(1) NOT NULL DEFAULT 0, SwipeCardNo VARCHAR(50) NULL,
-  -- G32: the data process's names: IsDeleted (0: active, from Is_Active) and Employee_ID (the card number).
+  -- The data process's names: IsDeleted (0: active, from Is_Active) and Employee_ID (the card number).
   IsDeleted TINYINT AS (NOT Is_Active) VIRTUAL, Employee_ID VARCHAR(50) AS (SwipeCardNo) VIRTUAL,
   Category_Id INT NULL, Category_EffDate DATE NULL, Type_Id INT NULL, Type_EffDate DATE NULL, Is_Flexible TINYINT(1) NOT NULL DEFAULT 0,
   InActive_Date DATE NULL, Bus_Id INT NULL, CustomField1 VARCHAR(200) NULL, CustomField2 VARCHAR(200) NULL, CustomField3 VARCHAR(200) NULL,
@@ -101,7 +101,7 @@ CREATE TABLE TA_Tbl_ErrorLog (
   Error_Text TEXT NULL
 );
 
--- Grades (G04): Grade_Level orders them; a grade in use by a title can't be deleted.
+-- Grades: Grade_Level orders them; a grade in use by a title can't be deleted.
 CREATE TABLE TA_Tbl_Grade (
   Grade_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Grade_Name VARCHAR(100) NOT NULL,
@@ -111,7 +111,7 @@ CREATE TABLE TA_Tbl_Grade (
   Modified_Date DATETIME NULL
 );
 
--- Titles (designations, G04) of a company (TA_Tbl_OrgLevel), with their grade and leave policy.
+-- Titles (designations) of a company (TA_Tbl_OrgLevel), with their grade and leave policy.
 CREATE TABLE TA_Tbl_Title (
   TitleId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   TitleName VARCHAR(200) NOT NULL,
@@ -124,7 +124,7 @@ CREATE TABLE TA_Tbl_Title (
   Modified_Date DATETIME NULL
 );
 
--- Employee types and categories (G04); a category carries its minimum working hours.
+-- Employee types and categories; a category carries its minimum working hours.
 CREATE TABLE TA_Tbl_EmployeeType (
   TypeId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   TypeName VARCHAR(100) NOT NULL,
@@ -151,16 +151,16 @@ CREATE TABLE TA_Tbl_EmployeeCategory (
 CREATE TABLE TA_Tbl_LeavePolicy (
   Policy_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   PolicyName VARCHAR(200) NOT NULL,
-  -- G06: whom the policy is for (0 / 'Both': anyone): employee category, type, gender, religion.
+  -- Whom the policy is for (0 / 'Both': anyone): employee category, type, gender, religion.
   Category_Id INT NOT NULL DEFAULT 0, Type_Id INT NOT NULL DEFAULT 0, Gender VARCHAR(10) NOT NULL DEFAULT 'Both', Religion_Id INT NOT NULL DEFAULT 0,
   Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
-  -- G17: permission hours (hh:mm; '' = no permission) and comp-off (OtMinHrs: half-day minimum hours; '' = no comp-off).
+  -- Permission hours (hh:mm; '' = no permission) and comp-off (OtMinHrs: half-day minimum hours; '' = no comp-off).
   Permission_MaxHrs_Month VARCHAR(10) NOT NULL DEFAULT '', Permission_MaxInstances_Month INT NOT NULL DEFAULT 0, Permission_MaxHrs_Instance VARCHAR(10) NOT NULL DEFAULT '',
   PermissionBeforeLeave TINYINT(1) NOT NULL DEFAULT 0, PermissionAfterLeave TINYINT(1) NOT NULL DEFAULT 0, OtHourWise TINYINT(1) NOT NULL DEFAULT 0, OtDayWise TINYINT(1) NOT NULL DEFAULT 0,
   OtMinHrs VARCHAR(10) NOT NULL DEFAULT '', FullDayOTMinHrs VARCHAR(10) NOT NULL DEFAULT '', CompOffValidDays INT NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
 
--- Lookups (G03): countries (Lookup_Type 1), states (2, Parent_Id: the country) and cities (3, Parent_Id: the state).
+-- Lookups: countries (Lookup_Type 1), states (2, Parent_Id: the country) and cities (3, Parent_Id: the state).
 CREATE TABLE TA_Tbl_Lookup (
   Lookup_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Lookup_Type INT NOT NULL,
@@ -171,7 +171,7 @@ CREATE TABLE TA_Tbl_Lookup (
   Modified_Date DATETIME NULL
 );
 
--- Religions (G03); an employee's religion can't be deleted.
+-- Religions; an employee's religion can't be deleted.
 CREATE TABLE TA_Tbl_Religion (
   Religion_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Religion_Name VARCHAR(100) NOT NULL,
@@ -194,7 +194,7 @@ CREATE TABLE TA_Tbl_EmployeeLingual (
   Language_Id INT NOT NULL
 );
 
--- Menu (F2): the pages (Parent_Id 0: the top groups), their name's resource key, path and edition
+-- Menu: the pages (Parent_Id 0: the top groups), their name's resource key, path and edition
 -- (empty: every edition; else a comma list such as 'Standard,Express').
 CREATE TABLE TA_Tbl_Page (
   Page_Id INT NOT NULL PRIMARY KEY,
@@ -227,7 +227,7 @@ CREATE TABLE TA_Tbl_NewsEvents (
   NewsEventActive TINYINT NOT NULL DEFAULT 1,
   Left_News TINYINT NOT NULL DEFAULT 0,
   Right_News TINYINT NOT NULL DEFAULT 0,
-  -- G11: news deleted from the list (to be restored), who changed it last.
+  -- News deleted from the list (to be restored), who changed it last.
   Is_Deleted TINYINT(1) NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
 
@@ -237,14 +237,14 @@ CREATE TABLE TA_Tbl_CustomerLogo (
   Cus_Image LONGBLOB NULL
 );
 
--- Terminals and their data types (G05 uses them; G12/G13 bring their pages): the punch types name a terminal.
+-- Terminals and their data types: the punch types name a terminal.
 CREATE TABLE TA_Tbl_TerminalDatatype (
   TerminalDatatype_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   FileType VARCHAR(50) NULL,
   BrandId INT NOT NULL DEFAULT 0,
   ConnectionString VARCHAR(1000) NULL,
   IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
-  -- G13: the data type's name, its file (Delimiter, Fixed Length) or database (RDBMS, MDB) layout; *Bit: 1 date and time in one field, 0 apart.
+  -- The data type's name, its file (Delimiter, Fixed Length) or database (RDBMS, MDB) layout; *Bit: 1 date and time in one field, 0 apart.
   Raw_Data_Format VARCHAR(200) NULL, File_SourcePath VARCHAR(500) NULL, File_BackupPath VARCHAR(500) NULL, File_BackupType VARCHAR(2) NULL,
   Delimiter_NoOfFields INT NULL, Delimiter_Delimiter VARCHAR(10) NULL, Delimiter_StringEnclosedBy VARCHAR(10) NULL,
   Delimiter_ReaderNo VARCHAR(50) NULL, Delimiter_CardNo VARCHAR(50) NULL, Delimiter_DateTimeBit TINYINT(1) NULL, Delimiter_Date VARCHAR(50) NULL,
@@ -262,7 +262,7 @@ CREATE TABLE TA_Tbl_TerminalDatatype (
   IsFreeScan TINYINT(1) NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
 
--- G13: the terminal makes a data type is for (TA_Tbl_TerminalDatatype.BrandId).
+-- The terminal makes a data type is for (TA_Tbl_TerminalDatatype.BrandId).
 CREATE TABLE TA_Tbl_TerminalBrand (
   KeyValue INT NOT NULL PRIMARY KEY,
   DisplayName VARCHAR(100) NOT NULL
@@ -275,10 +275,10 @@ CREATE TABLE TA_Tbl_Terminal (
   Terminal_Description VARCHAR(500) NULL,
   TerminalDatatype_ID INT NOT NULL DEFAULT 0,
   IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
-  Modified_By INT NULL, Modified_Date DATETIME NULL -- G12
+  Modified_By INT NULL, Modified_Date DATETIME NULL
 );
 
--- G12: entrances (a unit's door: its in and out terminals, in order; Reader_Id is the Terminal_Id).
+-- Entrances (a unit's door: its in and out terminals, in order; Reader_Id is the Terminal_Id).
 CREATE TABLE TA_Tbl_Entrance (
   Entrance_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Entrance_Name VARCHAR(200) NOT NULL,
@@ -304,10 +304,10 @@ CREATE TABLE TA_Tbl_RawData (
   SwipeCardNo VARCHAR(50) NULL,
   PunchTime DATETIME NULL,
   PunchValue VARCHAR(50) NULL,
-  IsVoid TINYINT(1) NOT NULL DEFAULT 0 -- G27 swipes handling: punch ignored
+  IsVoid TINYINT(1) NOT NULL DEFAULT 0 -- Swipes handling: punch ignored
 );
 
--- Punch types (G05): the value a terminal sends for In, Out, Break In ...
+-- Punch types: the value a terminal sends for In, Out, Break In ...
 CREATE TABLE TA_Tbl_PunchTypes (
   PunchType_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Terminal_Id INT NOT NULL,
@@ -318,7 +318,7 @@ CREATE TABLE TA_Tbl_PunchTypes (
   Modified_Date DATETIME NULL
 );
 
--- Attendance codes (G05): a company's (TA_Tbl_OrgLevel) code for Absent, Present or Leave.
+-- Attendance codes: a company's (TA_Tbl_OrgLevel) code for Absent, Present or Leave.
 CREATE TABLE TA_Tbl_AttandanceCode (
   AttandanceID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   AttandanceCode VARCHAR(50) NOT NULL,
@@ -329,7 +329,7 @@ CREATE TABLE TA_Tbl_AttandanceCode (
   Modified_Date DATETIME NULL
 );
 
--- Overtime types (G05): a company's name for overtime on a working day, weekly off or holiday.
+-- Overtime types: a company's name for overtime on a working day, weekly off or holiday.
 CREATE TABLE TA_Tbl_OverTimeType (
   OtTypeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   OtType VARCHAR(50) NOT NULL,
@@ -340,7 +340,7 @@ CREATE TABLE TA_Tbl_OverTimeType (
   Modified_Date DATETIME NULL
 );
 
--- Licence (G37): the licence requests as the licence server numbered them (pending until their licence is in,
+-- Licence: the licence requests as the licence server numbered them (pending until their licence is in,
 -- Result: the server's answer on a pending request), and the installed licence's values, each encrypted.
 CREATE TABLE TA_Tbl_LicenseRequest (
   RequestID BIGINT NOT NULL PRIMARY KEY,
@@ -355,20 +355,20 @@ CREATE TABLE TA_Tbl_Protection (
   No_Of_OT TEXT, No_Of_PH TEXT, Excluded_Page_Ids TEXT
 );
 
--- Mail texts by name (G37: the licence mails), with <<placeholders>> that the sender fills.
+-- Mail texts by name (the licence mails), with <<placeholders>> that the sender fills.
 CREATE TABLE TA_Tbl_EmailScripts (
   Script_Name VARCHAR(100) NOT NULL PRIMARY KEY,
   ScriptText TEXT NOT NULL
 );
 
--- G10: holiday settings of a year (most global holiday days; most restricted holidays an employee may take).
+-- Holiday settings of a year (most global holiday days; most restricted holidays an employee may take).
 CREATE TABLE TA_Tbl_HolidaySettings (
   YearSettings_Id INT NOT NULL PRIMARY KEY,
   Global_Maxdays INT NOT NULL,
   Yearly_Maxdays INT NOT NULL
 );
 
--- G10: holidays (Holiday_Type G global, Y restricted) of a year, for units (LevelId; 0: the whole organization);
+-- Holidays (Holiday_Type G global, Y restricted) of a year, for units (LevelId; 0: the whole organization);
 -- Copied_From: the holiday of an earlier year it was copied from. The restricted holidays employees took (the leave application writes them).
 CREATE TABLE TA_Tbl_Holiday (
   Holiday_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -395,7 +395,7 @@ CREATE TABLE TA_Tbl_LeaveRestrictedHoliday (
   PRIMARY KEY (Employee_Auto_Id, Holiday_Id)
 );
 
--- Shifts (the shift pages, G08, own them and add their columns); a shift of a unit (Level_Id; 0: every unit).
+-- Shifts (the shift pages own them and add their columns); a shift of a unit (Level_Id; 0: every unit).
 CREATE TABLE TA_Tbl_Shift (
   Shift_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Shift_Name VARCHAR(100) NOT NULL,
@@ -404,7 +404,7 @@ CREATE TABLE TA_Tbl_Shift (
   Shift_EndTime TIME NOT NULL,
   Level_Id INT NOT NULL DEFAULT 0,
   Isdeleted TINYINT(1) NOT NULL DEFAULT 0,
-  -- G08: the rest of the shift pages' fields (times of the halves and breaks; grace and overtime texts, e.g. '00:10';
+  -- The rest of the shift pages' fields (times of the halves and breaks; grace and overtime texts, e.g. '00:10';
   -- ShiftType 1: free scan, 0: function key; DefaultShift: the company's default shift).
   Shift_Description VARCHAR(500) NULL,
   Shift_FirstHalf_StartTime TIME NULL, Shift_FirstHalf_EndTime TIME NULL,
@@ -415,7 +415,7 @@ CREATE TABLE TA_Tbl_Shift (
   Shift_GraceInTime VARCHAR(10) NULL, Shift_GraceOutTime VARCHAR(10) NULL,
   Shift_MinTimeOT VARCHAR(10) NULL, Shift_MaxTimeOT VARCHAR(10) NULL,
   Shift_WorkingDay_OverTime FLOAT NOT NULL DEFAULT 0,
-  Shift_WeekOff_OverTime FLOAT NULL, Shift_HoliDay_OverTime FLOAT NULL, -- G32: week-off/holiday overtime thresholds (hours)
+  Shift_WeekOff_OverTime FLOAT NULL, Shift_HoliDay_OverTime FLOAT NULL, -- Week-off/holiday overtime thresholds (hours)
   Shift_TotalWorkingHours VARCHAR(10) NULL,
   Shift_FirstHalfWorkingHours VARCHAR(10) NULL, Shift_SecondHalfWorkingHours VARCHAR(10) NULL,
   DefaultShift TINYINT(1) NOT NULL DEFAULT 0,
@@ -424,7 +424,7 @@ CREATE TABLE TA_Tbl_Shift (
   Created_By INT NULL, Created_Date DATETIME NULL, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
 
--- G08: the shift master procedure that ShiftMasterBL calls through SQL Server's client (operation 1: add, 2: change the
+-- The shift master procedure that ShiftMasterBL calls through SQL Server's client (operation 1: add, 2: change the
 -- shift of the code; status 1: live). Dates come as 'MM/dd/yyyy'.
 DELIMITER //
 CREATE PROCEDURE spTMGShiftMaster(IN operation INT, IN ShiftName VARCHAR(100), IN ShiftCode VARCHAR(20), IN CreateDate VARCHAR(30),
@@ -445,7 +445,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- G10: temporary weekdays (days off that units work until a closing time, e.g. '06:00 PM'), with their units and shifts.
+-- Temporary weekdays (days off that units work until a closing time, e.g. '06:00 PM'), with their units and shifts.
 CREATE TABLE TA_Tbl_Temporary_WeeklyOff (
   TempWeekday_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Temporary_FromDate DATE NOT NULL,
@@ -469,7 +469,7 @@ CREATE TABLE TA_Tbl_Temporary_WeeklyOff_Shifts (
   PRIMARY KEY (TempWeekday_Id, Shift_Id)
 );
 
--- G10: additional weekly offs: a unit's day (Sunday...Saturday) of one week of each month (First Week...Fifth Week).
+-- Additional weekly offs: a unit's day (Sunday...Saturday) of one week of each month (First Week...Fifth Week).
 CREATE TABLE TA_Tbl_Additional_WeeklyOff (
   Addl_WeeklyOff_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Addl_WeekOff_Day VARCHAR(20) NOT NULL,
@@ -480,7 +480,7 @@ CREATE TABLE TA_Tbl_Additional_WeeklyOff (
   Modified_Date DATETIME NULL
 );
 
--- G06: an employee's children and spouses, entrance (by employee code: the add page keeps it before the employee row),
+-- An employee's children and spouses, entrance (by employee code: the add page keeps it before the employee row),
 -- leave policies with their leave types' days, leave balances carried in per year, and the year closure balances.
 CREATE TABLE TA_Tbl_EmployeeFamily (
   Family_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -498,17 +498,17 @@ CREATE TABLE TA_Tbl_LeaveType (
   LeaveType_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   LeaveType VARCHAR(100) NOT NULL,
   Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
-  -- G16: description, the one count-factor type, and whom the type is for (0 / 'Both': anyone).
+  -- Description, the one count-factor type, and whom the type is for (0 / 'Both': anyone).
   LeaveDescription VARCHAR(250) NOT NULL DEFAULT '', CountFactor TINYINT(1) NOT NULL DEFAULT 0,
   Category_Id INT NOT NULL DEFAULT 0, Type_Id INT NOT NULL DEFAULT 0, Gender VARCHAR(10) NOT NULL DEFAULT 'Both', Religion_Id INT NOT NULL DEFAULT 0,
   Modified_By INT NULL, Modified_Date DATETIME NULL
 );
--- G16: a policy's leave types (yearly days), and leave applications (a leave type in use can't change).
+-- A policy's leave types (yearly days), and leave applications (a leave type in use can't change).
 CREATE TABLE TA_Tbl_LeavePolicyDetails (
   Policy_Id INT NOT NULL,
   LeaveType_Id INT NOT NULL,
   MaxDays_applicable INT NOT NULL DEFAULT 0,
-  -- G17: the leave type's rules in the policy (days per month, per spell, spells a year, carry-over, loss of pay, week-off counting, count factor).
+  -- The leave type's rules in the policy (days per month, per spell, spells a year, carry-over, loss of pay, week-off counting, count factor).
   MaxDays_Month FLOAT NOT NULL DEFAULT 0, MaxDays_avail FLOAT NOT NULL DEFAULT 0, MinDays_avail FLOAT NOT NULL DEFAULT 0, Spells INT NOT NULL DEFAULT 0, MaxDays_Acc FLOAT NOT NULL DEFAULT 0,
   LossOfPay TINYINT(1) NOT NULL DEFAULT 0, Max_LOP_Days FLOAT NOT NULL DEFAULT 0, Count_BeforeWeeklyOff TINYINT(1) NOT NULL DEFAULT 0, Count_AfterWeeklyOff TINYINT(1) NOT NULL DEFAULT 0,
   Count_Intervening TINYINT(1) NOT NULL DEFAULT 0, Borrow_FromNextYear TINYINT(1) NOT NULL DEFAULT 0, Carry_ToNextYear TINYINT(1) NOT NULL DEFAULT 0, Encashment TINYINT(1) NOT NULL DEFAULT 0,
@@ -524,28 +524,28 @@ CREATE TABLE TA_Tbl_LeaveApplication (
   To_Date DATE NOT NULL,
   No_Of_Days DECIMAL(6,2) NOT NULL DEFAULT 0,
   Is_Deleted TINYINT(1) NOT NULL DEFAULT 0,
-  -- G19: the application (Type_Of_Leave: Leave, Restricted Holiday (LeaveType_Id: the holiday), Comp Off, LOP; Leave_Status: Pending, Forwarded, Approved, Rejected, Cancelled).
+  -- The application (Type_Of_Leave: Leave, Restricted Holiday (LeaveType_Id: the holiday), Comp Off, LOP; Leave_Status: Pending, Forwarded, Approved, Rejected, Cancelled).
   Application_Date DATE NULL, Type_Of_Leave VARCHAR(30) NOT NULL DEFAULT 'Leave', Session_From VARCHAR(20) NULL, Session_To VARCHAR(20) NULL,
   Reason VARCHAR(500) NULL, Borrow_Leave TINYINT(1) NOT NULL DEFAULT 0, YearSettings_Id INT NULL, Leave_Status VARCHAR(20) NOT NULL DEFAULT 'Pending',
   Successive_Year TINYINT(1) NOT NULL DEFAULT 0, Intervening VARCHAR(20) NULL, Modified_By INT NULL, Modified_Date DATETIME NULL,
-  -- G20: the sanctioning authority's remarks.
+  -- The sanctioning authority's remarks.
   Remarks VARCHAR(500) NULL
 );
--- G19: the comments made on a leave application while it is sanctioned (the view page lists them).
+-- The comments made on a leave application while it is sanctioned (the view page lists them).
 CREATE TABLE TA_Tbl_LeaveConversation (
   Conversation_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LeaveApp_Id INT NOT NULL, Emp_Id INT NOT NULL, Comments VARCHAR(1000) NOT NULL, TimeStamp DATETIME NOT NULL
 );
--- G20: private notes on a leave application among the authorities (the applicant does not see them), with the mail ids they went to.
+-- Private notes on a leave application among the authorities (the applicant does not see them), with the mail ids they went to.
 CREATE TABLE TA_Tbl_LeavePrivateNotes (
   Note_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, LeaveApp_Id INT NOT NULL, Notes_By INT NOT NULL, To_MailIds VARCHAR(500) NULL, Cc_MailIds VARCHAR(500) NULL,
   Notes VARCHAR(1000) NOT NULL, TimeStamp DATETIME NOT NULL
 );
--- G19: mails about applications that could not be sent, kept to be sent again.
+-- Mails about applications that could not be sent, kept to be sent again.
 CREATE TABLE TA_Tbl_EmailTrigger (
   Trigger_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Application_Id INT NOT NULL, From_Id VARCHAR(200) NULL, To_Id VARCHAR(200) NULL, CC_Id VARCHAR(200) NULL,
   Subject VARCHAR(500) NULL, Body TEXT NULL, Bcc_Id VARCHAR(200) NULL, Application_Type VARCHAR(50) NOT NULL, Created_Date DATETIME NULL
 );
--- G22: permission applications (a few hours of a day; Permission_Hours 'hh:mm'; Permission_Status: Pending, Forwarded, Approved, Rejected, Resend, Reply;
+-- Permission applications (a few hours of a day; Permission_Hours 'hh:mm'; Permission_Status: Pending, Forwarded, Approved, Rejected, Resend, Reply;
 -- UnPlanned: applied after the permission's day) and the comments made on them while they are sanctioned (CommentsBy: 0 the employee, 1-3 the authorities).
 CREATE TABLE TA_Tbl_LeavePermission (
   Permission_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Employee_Auto_Id INT NOT NULL, Permission_Date DATE NOT NULL, Permission_AppliedDate DATETIME NOT NULL,
@@ -581,7 +581,7 @@ CREATE TABLE TA_Tbl_EmpLeaveBalance (
   NoOffLeaveAvailed DECIMAL(6,2) NOT NULL DEFAULT 0,
   PRIMARY KEY (Employee_Auto_Id, LeaveType_Id, YearSettings_Id)
 );
--- G21: leave encashment entries.
+-- Leave encashment entries.
 CREATE TABLE TA_Tbl_Encashment (
   Encashment_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Employee_Auto_Id INT NOT NULL,
@@ -591,7 +591,7 @@ CREATE TABLE TA_Tbl_Encashment (
   Reason VARCHAR(500) NOT NULL DEFAULT '',
   Created_Date DATETIME NULL
 );
--- G21: the leave analysis report's notes.
+-- The leave analysis report's notes.
 CREATE TABLE TA_Tbl_LeaveAnalysisNotes (
   Notes_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Notes_Date DATE NOT NULL, Notes VARCHAR(1000) NOT NULL, Created_By INT NOT NULL DEFAULT 0, Is_Deleted TINYINT(1) NOT NULL DEFAULT 0
 );
@@ -604,13 +604,13 @@ CREATE TABLE TA_Tbl_YearClosure (
   Is_Closed TINYINT(1) NOT NULL DEFAULT 0,
   Modified_By INT NULL,
   PRIMARY KEY (Employee_Auto_Id, LeaveType_Id, YearSettings_Id),
-  -- G32: the year's leave account of the closure (carried, quota, borrowed, taken, available, encashed days), changed by year closure modify.
+  -- The year's leave account of the closure (carried, quota, borrowed, taken, available, encashed days), changed by year closure modify.
   YearClosure_Id INT NOT NULL AUTO_INCREMENT UNIQUE, Carry_PrevYear DECIMAL(6,2) NOT NULL DEFAULT 0, Current_Quota DECIMAL(6,2) NOT NULL DEFAULT 0,
   Borrow_NextYear DECIMAL(6,2) NOT NULL DEFAULT 0, Leave_Taken DECIMAL(6,2) NOT NULL DEFAULT 0, Available_Leaves DECIMAL(6,2) NOT NULL DEFAULT 0,
   Encashment DECIMAL(6,2) NOT NULL DEFAULT 0
 );
--- G06: transport routes (the employee pages list them).
--- G14: each route's organization level, vehicle and description; the vehicles.
+-- Transport routes (the employee pages list them).
+-- Each route's organization level, vehicle and description; the vehicles.
 CREATE TABLE TA_Tbl_TransportRoute (
   Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Route_Name VARCHAR(100) NOT NULL,
@@ -628,7 +628,7 @@ CREATE TABLE TA_Tbl_TransportVehicle (
   Modified_By INT NULL
 );
 
--- G15: the SMS gateway (one row: the service URL and the names of its number and text fields, and a phone number),
+-- The SMS gateway (one row: the service URL and the names of its number and text fields, and a phone number),
 -- the SMS templates (Receivers: the user groups' names, ';' between; Status 1: enabled), the tags each kind of
 -- template may use, and the log of every SMS tried (Status 1: the gateway took it).
 CREATE TABLE TA_Tbl_SMSGateway (
@@ -674,7 +674,7 @@ CREATE TABLE TA_Tbl_SMSLog (
   Reason VARCHAR(500) NULL,
   Triggered_Time DATETIME NOT NULL
 );
--- G15: the mail server settings as the mail configuration page saved them last (one row; Password encrypted).
+-- The mail server settings as the mail configuration page saved them last (one row; Password encrypted).
 CREATE TABLE TA_Tbl_MailConfiguration (
   Config_Id INT NOT NULL PRIMARY KEY,
   From_Id VARCHAR(200) NULL,
@@ -687,7 +687,7 @@ CREATE TABLE TA_Tbl_MailConfiguration (
   Modified_Date DATETIME NULL
 );
 
--- G09: shift patterns of a company (Level_Id): Shift_days days, each day's Shift_Id, -1 (off) or 0 (not chosen). The day
+-- Shift patterns of a company (Level_Id): Shift_days days, each day's Shift_Id, -1 (off) or 0 (not chosen). The day
 -- columns follow Shift_days (the view page reads them from index 3); the modify page saves through a data adapter over select *.
 CREATE TABLE TA_Tbl_ShiftPattern (
   ShiftPattern_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -709,7 +709,7 @@ CREATE TABLE TA_Tbl_ShiftPattern (
   Modified_By INT NULL
 );
 
--- G09: shift rosters of a company: NumberOfPatterns patterns in order (0: none). IsDeleted is read as 0/1 (not TINYINT(1)).
+-- Shift rosters of a company: NumberOfPatterns patterns in order (0: none). IsDeleted is read as 0/1 (not TINYINT(1)).
 CREATE TABLE TA_Tbl_ShiftRoaster (
   ShiftRoaster_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   ShiftRoaster_Name VARCHAR(100) NOT NULL,
@@ -721,7 +721,7 @@ CREATE TABLE TA_Tbl_ShiftRoaster (
   Modified_By INT NULL
 );
 
--- G40 (the shift reports; the shift allocation pages write them): an employee's shift of each day of a month, permanent and
+-- For the shift reports (the shift allocation pages write them): an employee's shift of each day of a month, permanent and
 -- temporary (which goes before the permanent one): a shift id, -1 off, 0 none.
 CREATE TABLE TA_Tbl_PermanentShiftAllocation (
   EmployeeId INT NOT NULL, Year INT NOT NULL, Month INT NOT NULL,
@@ -744,20 +744,20 @@ CREATE TABLE TA_Tbl_TemporaryShiftAllocation (
   PRIMARY KEY (EmployeeId, Year, Month)
 );
 
--- G29: shift exchanges: two employees swap their shifts of a day (each with the shift he held before; Company_Id: the company level).
+-- Shift exchanges: two employees swap their shifts of a day (each with the shift he held before; Company_Id: the company level).
 CREATE TABLE TA_Tbl_ShiftExchange (
   ShiftExchange_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Company_Id INT NOT NULL, Exchange_Date DATE NOT NULL,
   Employee1_Id INT NOT NULL, Employee1_ShiftId INT NOT NULL, Employee2_Id INT NOT NULL, Employee2_ShiftId INT NOT NULL,
   Created_By INT NULL, Created_Date DATETIME NULL, YearSettings_Id INT NULL
 );
 
--- G28: the employees a login chose for a shift allocation or delete (EmpID the auto id, EmployeeId the code).
+-- The employees a login chose for a shift allocation or delete (EmpID the auto id, EmployeeId the code).
 CREATE TABLE TA_Tbl_TempShiftAllocation (
   EmpID INT NOT NULL, EmployeeId VARCHAR(50) NOT NULL, EmployeeName VARCHAR(200) NULL, LoginEmployeeId INT NOT NULL,
   PRIMARY KEY (LoginEmployeeId, EmpID)
 );
 
--- G11: a company's shift settings (one row per company; times as 'hh:mm' texts). The general tab ("Gen") and the overtime and
+-- A company's shift settings (one row per company; times as 'hh:mm' texts). The general tab ("Gen") and the overtime and
 -- comp-off tab ("OT") each save their own columns; the OT round-off ranges of a setting (times 'hh:mm' and in minutes).
 CREATE TABLE TA_Tbl_ShiftSettings (
   ShiftSettingId INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -785,19 +785,19 @@ CREATE TABLE TA_Tbl_OTRoundoff (
   StartTime VARCHAR(5) NOT NULL, EndTime VARCHAR(5) NOT NULL, StartMinutes FLOAT NOT NULL, EndMinutes FLOAT NOT NULL, RoundedAs VARCHAR(5) NOT NULL
 );
 
--- G11: whether a company's shift patterns, rosters, overtime, leave, permission, manual entry and on duty need approval.
+-- Whether a company's shift patterns, rosters, overtime, leave, permission, manual entry and on duty need approval.
 CREATE TABLE TA_Tbl_ApprovalSettings (
   CompanyId INT NOT NULL PRIMARY KEY,
   Pattern TINYINT(1) NOT NULL DEFAULT 0, Roster TINYINT(1) NOT NULL DEFAULT 0, OTApproval TINYINT(1) NOT NULL DEFAULT 0,
   LeaveSanction TINYINT(1) NOT NULL DEFAULT 0, PermissionSanction TINYINT(1) NOT NULL DEFAULT 0, ManualEntry TINYINT(1) NOT NULL DEFAULT 0,
   ODEntry TINYINT(1) NOT NULL DEFAULT 0, Approval TINYINT(1) NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL,
-  -- G22: the mail ids copied on approved applications (';' list).
+  -- The mail ids copied on approved applications (';' list).
   ApprovalCC VARCHAR(500) NULL,
-  -- G24: the mail ids (';' list) the leave and permission daily report is sent to and copied to.
+  -- The mail ids (';' list) the leave and permission daily report is sent to and copied to.
   ToMail_DailyReport VARCHAR(500) NULL, CCMail_DailyReport VARCHAR(500) NULL
 );
 
--- G11: CC mail groups: for a company's (LevelID) designation, the user groups that get a copy of the planned and unplanned
+-- CC mail groups: for a company's (LevelID) designation, the user groups that get a copy of the planned and unplanned
 -- leave, other and on-duty approval mails, and whether the second level gets the planned and unplanned ones.
 CREATE TABLE TA_Tbl_CCGroup (
   CCGroupID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -810,14 +810,14 @@ CREATE TABLE TA_Tbl_CCGroup_UnPlanned (CCGroupID INT NOT NULL, CC_UnPlanned INT 
 CREATE TABLE TA_Tbl_CCGroup_Others (CCGroupID INT NOT NULL, CC_Others INT NOT NULL, PRIMARY KEY (CCGroupID, CC_Others));
 CREATE TABLE TA_Tbl_CCGroup_ODApproval (CCGroupID INT NOT NULL, CC_ODApproval INT NOT NULL, PRIMARY KEY (CCGroupID, CC_ODApproval));
 
--- G39: the month closures (a company's pay period: OrgLevel_Id, month name, year, dates) whose processed payroll is exported.
+-- The month closures (a company's pay period: OrgLevel_Id, month name, year, dates) whose processed payroll is exported.
 CREATE TABLE TA_Tbl_MonthClosure (
   MonthClosure_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   OrgLevel_Id INT NOT NULL, MonthClosure_Month VARCHAR(20) NOT NULL, MonthClosure_Year INT NOT NULL,
   MonthClosure_StartDate DATE NOT NULL, MonthClosure_EndDate DATE NOT NULL, MonthClosure_ClosingDate DATE NULL,
   YearSettings_Id INT NULL, Process_Flag TINYINT NOT NULL DEFAULT 0, Created_By INT NULL, Created_Date DATETIME NULL
 );
--- G39: the processed payroll of a month closure that the data export reads: per employee (summarized), per day (daily), leave.
+-- The processed payroll of a month closure that the data export reads: per employee (summarized), per day (daily), leave.
 CREATE TABLE TA_Tbl_PayrollSummary (
   MonthClosure_Id INT NOT NULL, Employee_Auto_Id INT NOT NULL,
   PresentDays DECIMAL(6,2) NOT NULL DEFAULT 0, AbsentDays DECIMAL(6,2) NOT NULL DEFAULT 0, LeaveDays DECIMAL(6,2) NOT NULL DEFAULT 0,
@@ -838,7 +838,7 @@ CREATE TABLE TA_Tbl_PayrollLeave (
   LeaveType VARCHAR(50) NOT NULL, NoOfDays DECIMAL(6,2) NOT NULL, TransactionType VARCHAR(20) NOT NULL DEFAULT 'New',
   FTP_Uploaded TINYINT NOT NULL DEFAULT 0
 );
--- G39: the export's FTP server (one row; Password encrypted), and the export's custom formats and field names per
+-- The export's FTP server (one row; Password encrypted), and the export's custom formats and field names per
 -- option (All, OT, Attendance, Leave), data type (S: summarized, D: daily) and company.
 CREATE TABLE TA_Tbl_FTPConfiguration (
   FTP_Id INT NOT NULL PRIMARY KEY, Address VARCHAR(300) NOT NULL, UserName VARCHAR(100) NOT NULL DEFAULT '',
@@ -856,7 +856,7 @@ CREATE TABLE TA_Tbl_ExportCustomFields (
   FieldName VARCHAR(100) NOT NULL, UserDefinedFieldName VARCHAR(100) NOT NULL DEFAULT '', FieldType VARCHAR(20) NOT NULL DEFAULT 'Normal'
 );
 
--- G07: the employee import's rows that could not be imported (the advanced template's columns as typed, all text), with what is wrong
+-- The employee import's rows that could not be imported (the advanced template's columns as typed, all text), with what is wrong
 -- with each (Error_Message: the faults joined by '~'), until they are mended on the import page or the next file is uploaded.
 CREATE TABLE TA_Tbl_ImportMaster (
   Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -873,7 +873,7 @@ CREATE TABLE TA_Tbl_ImportMaster (
   Error_Message VARCHAR(2000) NULL
 );
 
--- G36 audit trail: the tables it offers (page name shown), what the settings page saved (tables, their fields and
+-- Audit trail: the tables it offers (page name shown), what the settings page saved (tables, their fields and
 -- the actions recorded), and the log its triggers write.
 CREATE TABLE TA_Tbl_Audit_TableList (
   id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -906,7 +906,7 @@ CREATE TABLE TA_Tbl_AuditTrail (
   Changed_Date DATETIME NOT NULL
 );
 
--- G38: e-mail schedules of reports (Frequency Daily/Weekly/Monthly; EmailSendType 0 link, 1 attachment; Authentication 1: the link asks
+-- E-mail schedules of reports (Frequency Daily/Weekly/Monthly; EmailSendType 0 link, 1 attachment; Authentication 1: the link asks
 -- for a login; Status Enabled/Disabled/Deleted), their mail template, the report filters chosen for them and their To/CC addresses.
 CREATE TABLE TA_Tbl_EmailSchedule (
   ScheduleId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ScheduleName VARCHAR(200) NOT NULL, ReportId INT NOT NULL, ReportName VARCHAR(200) NULL,
@@ -919,7 +919,7 @@ CREATE TABLE TA_Tbl_EmailScheduleTemplate (ScheduleId INT NOT NULL PRIMARY KEY, 
 CREATE TABLE TA_Tbl_EmailScheduleFilters (ScheduleId INT NOT NULL PRIMARY KEY, Filters TEXT NULL, ReportType VARCHAR(50) NULL, CompanyId INT NOT NULL DEFAULT 0);
 CREATE TABLE TA_Tbl_EmailScheduleMailIds (Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ScheduleId INT NOT NULL, MailType VARCHAR(5) NOT NULL, Email_Id VARCHAR(200) NOT NULL);
 
--- G34: the help page's topics (Help_Content is HTML); the dashboard's data items (BoardName AttendanceData, ApprovalData, ExceptionData)
+-- The help page's topics (Help_Content is HTML); the dashboard's data items (BoardName AttendanceData, ApprovalData, ExceptionData)
 -- and what each user group sees of them (ViewPrev 1: shown; the display flags: summary, grid, chart).
 CREATE TABLE TA_Tbl_HelpContent (Help_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Help_Title VARCHAR(200) NOT NULL, Help_Content TEXT NULL, Help_Order INT NOT NULL DEFAULT 0);
 CREATE TABLE TA_Tbl_DashboardData (DataId INT NOT NULL PRIMARY KEY, BoardName VARCHAR(50) NOT NULL, BoardChildName VARCHAR(100) NOT NULL);
@@ -929,7 +929,7 @@ CREATE TABLE TA_Tbl_DashboardRights (
   PRIMARY KEY (UserGroup_Id, DataId)
 );
 
--- G32: processed attendance per employee (SwipeCardNo) and day (Date as the site's short date, dd/MM/yyyy); a raw punch
+-- Processed attendance per employee (SwipeCardNo) and day (Date as the site's short date, dd/MM/yyyy); a raw punch
 -- keeps the day's first in and last out (HH:mm) here, the data process computes hours, late, early, overtime and marks P/A.
 CREATE TABLE TA_Tbl_ProcessedData (
   Process_Rec_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -939,13 +939,13 @@ CREATE TABLE TA_Tbl_ProcessedData (
   HolOT VARCHAR(20) NOT NULL DEFAULT '0', EarlyOut VARCHAR(20) NOT NULL DEFAULT '0', LateIn VARCHAR(20) NOT NULL DEFAULT '0',
   LeaveType VARCHAR(10) NOT NULL DEFAULT '', WorkHrs VARCHAR(20) NOT NULL DEFAULT '', HrsLess VARCHAR(20) NOT NULL DEFAULT '0',
   HrsExtra VARCHAR(20) NOT NULL DEFAULT '0', ActNormOTMins INT NULL, ActOffOTMins INT NULL,
-  -- G30: the overtime sanction: the computed hours (Act*, kept when the sanction changes them), sanctioned minutes, status, overtime or comp-off.
+  -- The overtime sanction: the computed hours (Act*, kept when the sanction changes them), sanctioned minutes, status, overtime or comp-off.
   ActHolOTMins INT NULL, ActOTMins INT NULL, ActHrsOT VARCHAR(20) NULL, ActNormOT VARCHAR(20) NULL, ActOffOT VARCHAR(20) NULL, ActHolOT VARCHAR(20) NULL,
   NormOTMins INT NULL, OffOTMins INT NULL, HolOTMins INT NULL, OTMins INT NULL, OverTimeStatus VARCHAR(20) NOT NULL DEFAULT 'Pending',
   OTSelection TINYINT(1) NULL, CompOffSelection TINYINT(1) NULL,
   UNIQUE KEY (Employee_Code_Id, `Date`)
 );
--- G26: manual time entries (in and/or out punch typed by hand; times as typed, e.g. '09:00:00 AM'), their sanction (Status
+-- Manual time entries (in and/or out punch typed by hand; times as typed, e.g. '09:00:00 AM'), their sanction (Status
 -- Pending, Forwarded, Approved, Rejected; Remarks of the sanctioning user) and whether it is an on-duty entry.
 CREATE TABLE TA_Tbl_ManualTimeEntry (
   ManualTimeEntry_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -955,21 +955,21 @@ CREATE TABLE TA_Tbl_ManualTimeEntry (
   ManualTimeEntry_InReaderID INT NOT NULL DEFAULT 0, ManualTimeEntry_OutReaderID INT NOT NULL DEFAULT 0, Entrance_Id INT NULL,
   ManualTimeEntry_Reason VARCHAR(500) NOT NULL DEFAULT '', ManualTimeEntry_Status VARCHAR(20) NOT NULL DEFAULT 'Pending', ManualTimeEntry_Remarks VARCHAR(500) NULL,
   IsOnDuty TINYINT(1) NOT NULL DEFAULT 0, IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
-  -- G25: the on-duty application (TA_Tbl_OnDutyEntry) that an on-duty day's entry belongs to.
+  -- The on-duty application (TA_Tbl_OnDutyEntry) that an on-duty day's entry belongs to.
   Onduty_Id INT NULL,
   Sanctioned_By INT NULL, Sanctioned_Date DATETIME NULL, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
--- G18: the bonus leave quota of an employee in a year.
+-- The bonus leave quota of an employee in a year.
 CREATE TABLE TA_Tbl_BonusLeave (
   YearSettings_Id INT NOT NULL, Employee_Auto_Id INT NOT NULL, BonusLeaveQuota INT NOT NULL DEFAULT 0, Modified_By INT NULL, Modified_Date DATETIME NULL,
   PRIMARY KEY (YearSettings_Id, Employee_Auto_Id)
 );
--- G36: the punches of the mobile clock-in service (Punch_Type 'Shift In' / 'Shift Out'), beside the manual time entries they make.
+-- The punches of the mobile clock-in service (Punch_Type 'Shift In' / 'Shift Out'), beside the manual time entries they make.
 CREATE TABLE TA_Tbl_MobileClockInOut (
   MobileClockInOut_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Employee_Code_Id VARCHAR(50) NOT NULL, Punch_Date DATE NOT NULL,
   Punch_Time VARCHAR(20) NOT NULL DEFAULT '', Punch_Type VARCHAR(20) NOT NULL, Created_Date DATETIME NOT NULL
 );
--- G25: on-duty applications (Onduty_Type 1: one day, 2: several days; Include_WeeklyOff 1: yes, 2: no; sessions 'First half'/'Second half';
+-- On-duty applications (Onduty_Type 1: one day, 2: several days; Include_WeeklyOff 1: yes, 2: no; sessions 'First half'/'Second half';
 -- times as typed; Onduty_Status Pending, Forwarded, Approved, Rejected, Resend, Reply); each day's in and out is a manual time entry (IsOnDuty 1).
 CREATE TABLE TA_Tbl_OnDutyEntry (
   Onduty_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Employee_Auto_Id INT NOT NULL, Onduty_EntryDate DATE NOT NULL, Onduty_Type INT NOT NULL DEFAULT 1,
@@ -978,11 +978,11 @@ CREATE TABLE TA_Tbl_OnDutyEntry (
   From_Session VARCHAR(20) NULL, To_Session VARCHAR(20) NULL, Onduty_Remarks VARCHAR(1000) NULL, IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
   Created_By INT NULL, Sanctioned_By INT NULL, Sanctioned_Date DATETIME NULL, Modified_By INT NULL, Modified_Date DATETIME NULL
 );
--- G25: the comments made on an on-duty application while it is sanctioned.
+-- The comments made on an on-duty application while it is sanctioned.
 CREATE TABLE TA_Tbl_OnDutyConversation (
   Conversation_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Onduty_Id INT NOT NULL, Emp_Id INT NOT NULL, Comments VARCHAR(1000) NOT NULL, Status VARCHAR(20) NULL, TimeStamp DATETIME NOT NULL
 );
--- G32: each day's clock pair per card, from the raw punches.
+-- Each day's clock pair per card, from the raw punches.
 CREATE VIEW TA_Tbl_ClockDetails AS SELECT SwipeCardNo AS Clk_EmpId, DATE_FORMAT(PunchTime, '%d/%m/%Y') AS Clk_InDate,
   DATE_FORMAT(MIN(PunchTime), '%H:%i') AS Clk_InTime, DATE_FORMAT(MAX(PunchTime), '%H:%i') AS Clk_OutTime
   FROM TA_Tbl_RawData WHERE SwipeCardNo IS NOT NULL AND PunchTime IS NOT NULL GROUP BY SwipeCardNo, DATE(PunchTime);
@@ -998,7 +998,7 @@ BEGIN
   END IF;
 END //
 DELIMITER ;
--- G27: comp-off credits for extra hours worked on a duty date (from its processed day), their status (Pending, Approved, Rejected) and whether a leave availed it.
+-- Comp-off credits for extra hours worked on a duty date (from its processed day), their status (Pending, Approved, Rejected) and whether a leave availed it.
 CREATE TABLE TA_Tbl_Compensation (
   Compensation_Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Employee_Auto_Id INT NOT NULL, Process_Rec_ID INT NOT NULL DEFAULT 0, Application_Date DATE NOT NULL, Duty_Date DATE NOT NULL,
@@ -1006,7 +1006,7 @@ CREATE TABLE TA_Tbl_Compensation (
   DayWorked VARCHAR(20) NOT NULL DEFAULT '', InTime VARCHAR(10) NOT NULL DEFAULT '', OutTime VARCHAR(10) NOT NULL DEFAULT '', Reason VARCHAR(500) NOT NULL DEFAULT '',
   Comp_Status VARCHAR(20) NOT NULL DEFAULT 'Pending', Availed TINYINT(1) NOT NULL DEFAULT 0, IsDeleted TINYINT(1) NOT NULL DEFAULT 0
 );
--- G27: the month's attendance typed per employee (present and other days; OD, EL, CL, SL and loss of pay days).
+-- The month's attendance typed per employee (present and other days; OD, EL, CL, SL and loss of pay days).
 CREATE TABLE TA_Tbl_AttendanceEntry (
   Employee_Auto_Id INT NOT NULL, `Year` INT NOT NULL, `Month` INT NOT NULL,
   PresentDays DECIMAL(5,1) NOT NULL DEFAULT 0, OtherDays DECIMAL(5,1) NOT NULL DEFAULT 0, OD DECIMAL(5,1) NOT NULL DEFAULT 0, EL DECIMAL(5,1) NOT NULL DEFAULT 0,
@@ -1014,7 +1014,7 @@ CREATE TABLE TA_Tbl_AttendanceEntry (
   PRIMARY KEY (Employee_Auto_Id, `Year`, `Month`)
 );
 
--- G18: the employees a user has picked on the group leave policy page (Login_Emp_Id: the user's employee id), until the policy is saved.
+-- The employees a user has picked on the group leave policy page (Login_Emp_Id: the user's employee id), until the policy is saved.
 CREATE TABLE TA_Tbl_GroupPolicyEmployee (
   Login_Emp_Id INT NOT NULL,
   Employee_Auto_Id INT NOT NULL,
@@ -1024,14 +1024,14 @@ CREATE TABLE TA_Tbl_GroupPolicyEmployee (
   Level_Id INT NOT NULL DEFAULT 0,
   PRIMARY KEY (Login_Emp_Id, Employee_Auto_Id)
 );
--- G43: the reason an employee gives for a late entry (a processed day) and its sanction status (Pending, Approved ...).
+-- The reason an employee gives for a late entry (a processed day) and its sanction status (Pending, Approved ...).
 CREATE TABLE TA_Tbl_LateInReason (
   Process_Rec_ID INT NOT NULL PRIMARY KEY, Employee_Auto_Id INT NOT NULL, Reason VARCHAR(500) NOT NULL DEFAULT '',
   Status VARCHAR(20) NOT NULL DEFAULT 'Pending', Modified_Date DATETIME NULL,
-  -- G30: the sanctioning user's remarks on the exemption request (the approvals page).
+  -- The sanctioning user's remarks on the exemption request (the approvals page).
   Remarks VARCHAR(500) NULL, Modified_By INT NULL
 );
--- G33: the employees' monthly salary structure (the payslip report prorates earnings by the paid days) and the payslips saved from that report.
+-- The employees' monthly salary structure (the payslip report prorates earnings by the paid days) and the payslips saved from that report.
 CREATE TABLE TA_Tbl_EmployeeSalary (
   Employee_Auto_Id INT NOT NULL PRIMARY KEY, CostToCompany BIGINT NOT NULL DEFAULT 0, BasicSalary BIGINT NOT NULL DEFAULT 0, Dearness_Allowance BIGINT NOT NULL DEFAULT 0,
   HouseRent_Allowance BIGINT NOT NULL DEFAULT 0, Conveyance_Allowance BIGINT NOT NULL DEFAULT 0, Medical_Allowance BIGINT NOT NULL DEFAULT 0,

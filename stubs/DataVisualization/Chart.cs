@@ -1,4 +1,5 @@
-// Stand-in for System.Web.UI.DataVisualization.Charting, which Mono lacks. Two pages (118, 122)
+// Stand-in for System.Web.UI.DataVisualization.Charting, which Mono lacks. Two pages
+// (TA_UI_Transactions_PermissionBulkSanction_Angler.aspx, Organization_EmployeeFlexiEligible.aspx)
 // import the namespace and place no chart of their own, so this is the least that keeps it: a Chart
 // whose series' points (AddXY) render as a plain HTML table, one row per point. No chart is drawn.
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for the FreeTextBox rich-text editor control (FreeTextBoxControls.FreeTextBox) that the e-mail schedule page
-// (015) uses for the mail body: a multi-line text box keeping its Text.
+// uses for the mail body: a multi-line text box keeping its Text.
 namespace FreeTextBoxControls
 {
     public class FreeTextBox : System.Web.UI.WebControls.TextBox

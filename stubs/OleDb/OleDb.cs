@@ -1,7 +1,7 @@
-// Stand-in for System.Data.OleDb as this program uses it. The employee import (068, 236) opens an
+// Stand-in for System.Data.OleDb as this program uses it. The employee import opens an
 // uploaded workbook through the Jet/ACE Excel provider ("Extended Properties='Excel 8.0; IMEX=1;
 // HDR=NO'"), lists its sheets with GetOleDbSchemaTable(OleDbSchemaGuid.Tables) and fills a DataTable
-// from "select * from [Sheet$]": here NPOI reads the .xls/.xlsx. The terminal set-up pages (257, 307)
+// from "select * from [Sheet$]": here NPOI reads the .xls/.xlsx. The terminal set-up pages
 // build SQLOLEDB and Jet .mdb connection strings with OleDbConnectionStringBuilder and check tables
 // through OleDbCommand: those providers are not on this machine, so Open() says so, unless the source
 // (the server name) is a workbook: then the SQL Server catalog checks they ask (sysobjects, syscolumns) see its sheets as tables.

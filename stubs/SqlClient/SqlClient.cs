@@ -1,11 +1,11 @@
-// Stand-in for System.Data.SqlClient as this program uses it directly (016 data process, 069
-// database configuration, 165 shift pattern save, 340 ShiftMasterBL): SqlConnection, SqlCommand
+// Stand-in for System.Data.SqlClient as this program uses it directly (the data process, the
+// database configuration, the shift pattern save, ShiftMasterBL): SqlConnection, SqlCommand
 // (text or stored procedure, Parameters.AddWithValue), SqlDataAdapter (Fill, Update),
 // SqlCommandBuilder, SqlTransaction (passed as null) and SqlConnectionStringBuilder.
 // Compiled into the site so these names win over the framework's; they hand on to MySqlConnector and
 // the MariaDB database of the connection string. Each connection runs in MariaDB's MSSQL sql_mode
 // (added to the server's) so the SQL written for SQL Server, [brackets] included, stays as it is.
-// The card update of the employee pages (041, 251) reaches a terminal's own database: see SqlConnection.
+// The card update of the employee pages reaches a terminal's own database: see SqlConnection.
 using System.Data.Common;
 using MySqlConnector;
 
@@ -27,7 +27,7 @@ namespace System.Data.SqlClient
 
         public SqlConnection(string connectionString) : this()
         {
-            // A terminal's own database, in the OLE DB form that the terminal data type page (307) stores ("Provider=SQLOLEDB.1;Data Source=...;
+            // A terminal's own database, in the OLE DB form that the terminal data type page stores ("Provider=SQLOLEDB.1;Data Source=...;
             // Initial Catalog=..."), is a host this machine lacks: it is kept in this machine's database, the site's own.
             Terminal = new DbConnectionStringBuilder { ConnectionString = connectionString }.ContainsKey("Provider");
             Inner.ConnectionString = Terminal ? Configuration.ConfigurationManager.ConnectionStrings["DBConnection"].ConnectionString : connectionString;

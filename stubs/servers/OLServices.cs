@@ -1,5 +1,5 @@
 // Stand-in for the online licence service's web reference (OLServices.OL_Services: InsertRequest,
-// LicenseActivate), as the licence request (285) and licence update (266) pages call it. Each call is
+// LicenseActivate), as the licence request and licence update pages call it. Each call is
 // posted, with its arguments as form fields, to Web.config's OLServices.OL_Services address + "/" + the
 // method name; the answer is a DataSet in XML. The server there (stubs/servers/licence_server.py)
 // always refuses.

@@ -113,11 +113,11 @@ function GethiddenValue() {
     button.click();
 }
 
-// The overtime and comp-off sanction popup (G30) hands over its "tick overtime or comp-off" message.
+// The overtime and comp-off sanction popup hands over its "tick overtime or comp-off" message.
 var MsgCheckedOtCompOff = "";
 
 function SetAlert(message) { MsgCheckedOtCompOff = message; }
-// G43: the exception report page's option (0: late entry or early exit, 1: all, 3: early entry or late exit); the page shows every field.
+// The exception report page's option (0: late entry or early exit, 1: all, 3: early entry or late exit); the page shows every field.
 function Click_Option(option) { }
 
 // The employee code boxes of the entry pages: EmployeeName.aspx answers "Name,Id" for the typed code; the name goes

@@ -1,4 +1,4 @@
-// E-mail schedules (G38): the schedule page's checks, frequency and sample period, the address pickers.
+// E-mail schedules: the schedule page's checks, frequency and sample period, the address pickers.
 function EsField(id) { return document.querySelector("[id$='" + id + "']"); }
 function EsValue(id) { var e = EsField(id); return e ? e.value.replace(/^\s+|\s+$/g, "") : ""; }
 function EsChecked(id) { var e = EsField(id); return e && e.checked; }

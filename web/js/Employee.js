@@ -77,11 +77,11 @@ function ajaxfunctionView_spouse(empId) { EmpFetch("Emp_SpouseModify.aspx?EmpID=
 function ajaxfunctionModify(empId) { EmpFetch("Emp_ChildrenModify.aspx?EmpID=" + empId + "&No=" + EmpCount("txt_ChildrenNo"), "div_Children"); }
 function ajaxfunctionModify_spouse(empId) { EmpFetch("Emp_SpouseModify.aspx?EmpID=" + empId + "&No=" + EmpCount("txt_SpouseNo"), "div_Spouse"); }
 
-// G07: the add page's rows for the number of spouses and children typed (Employee/Spouse.aspx, Emp_ChildrenModify.aspx of no employee yet).
+// The add page's rows for the number of spouses and children typed (Employee/Spouse.aspx, Emp_ChildrenModify.aspx of no employee yet).
 function EmpSpouseRows(box) { EmpFetch("Employee/Spouse.aspx?No=" + box.value, "div_Spouse"); }
 function EmpChildRows(box) { EmpFetch("Emp_ChildrenModify.aspx?EmpID=0&No=" + box.value, "div_Children"); }
 
-// G07: the add page offers its flexible timings choice only when employee categories or types work flexible timings
+// The add page offers its flexible timings choice only when employee categories or types work flexible timings
 // (EmployeeFlexibleTimings.aspx answers True or False for the company chosen, "Select" before one is).
 window.addEventListener("load", function () {
     var row = document.getElementById("pFlexible"), level = document.querySelector("select[id$='ucOrganizationLevel_1']");
@@ -92,7 +92,7 @@ window.addEventListener("load", function () {
     req.send();
 });
 
-// G07: the spouse and children rows keep the names and dates typed as "name,date*name,date" in the page's hidden fields, which the save reads.
+// The spouse and children rows keep the names and dates typed as "name,date*name,date" in the page's hidden fields, which the save reads.
 function EmpFamilyKeep() {
     EmpFamilyField("hid_Spouse", "txt_SpName", "txt_SpouseDOB");
     EmpFamilyField("hid_Children", "txt_ChName", "txt_ChildDOB");

@@ -20,7 +20,7 @@ function CountDays() {
     Field("hdnNumberofDaysApplied").value = days;
     document.getElementById("spnDays").innerHTML = days;
 }
-// G18: the leave types of the chosen kind (AjaxLeaveOptions.aspx) and what remains of the chosen type (AjaxRemainingNoOf*.aspx).
+// The leave types of the chosen kind (AjaxLeaveOptions.aspx) and what remains of the chosen type (AjaxRemainingNoOf*.aspx).
 function LeaveGet(url, done) { var x = new XMLHttpRequest(); x.open("GET", url, true); x.onreadystatechange = function () { if (x.readyState == 4 && x.status == 200) done(x.responseText, x.responseXML); }; x.send(null); }
 function LeaveQuery() { return "EmpId=" + Field("hdnEmployeeId").value + "&LeaveFromDate=" + encodeURIComponent(Field("txtFromDate").value) + "&LeaveToDate=" + encodeURIComponent(Field("txtToDate").value); }
 function XmlValue(xml, tag) { var n = xml && xml.getElementsByTagName(tag)[0]; return n ? n.textContent : ""; }
@@ -43,7 +43,7 @@ function LoadRemaining() {
     if (kind == "LOP") LeaveGet("AjaxRemainingNoOfLOPDays.aspx?" + q, function (t, x) { ShowRemaining(XmlValue(x, "NumberOfDays")); });
     if (kind == "Restricted Holiday") LeaveGet("AjaxRemainingNoOfHolidays.aspx?" + q, function (t) { var p = t.split(","); if (p.length == 3) { ShowRemaining(p[0]); Field("txtFromDate").value = p[1]; Field("txtToDate").value = p[2]; CountDays(); } });
 }
-// H06: the admin division's employee choice: the employees of the session's unit (AjaxEmployeeForLeaveApplication.aspx) in the list, or a typed
+// The admin division's employee choice: the employees of the session's unit (AjaxEmployeeForLeaveApplication.aspx) in the list, or a typed
 // employee code (GetEmployeeName in js/Common.js, through EmployeeName.aspx); either puts the employee's id in hdnEmployeeId, whom the page applies for.
 function LoadEmployees() {
     LeaveGet("AjaxEmployeeForLeaveApplication.aspx", function (t, x) {

@@ -1,4 +1,4 @@
-// G34: the calendar page: the user's month (from GetMyCalendarData.aspx), the year's holidays and leave, the team's leave.
+// The calendar page: the user's month (from GetMyCalendarData.aspx), the year's holidays and leave, the team's leave.
 function CalText(id, text) { var el = document.getElementById(id); if (el) el.innerHTML = text; }
 function CalEsc(text) { return String(text).replace(/&/g, "&amp;").replace(/</g, "&lt;"); }
 function CalList(id, data, format) {

@@ -1,5 +1,5 @@
 // The main master's header (TimeCheck.master): the notifications (the applications waiting for the user's sanction) and the news, each list with its count,
-// from MasterFile/GetNotification.aspx (133) when a page loads: the list items, then "~" and their count ("*No" or nothing: none). A news item opens its text
+// from MasterFile/GetNotification.aspx when a page loads: the list items, then "~" and their count ("*No" or nothing: none). A news item opens its text
 // (ajaxGetNewsContent) in the #myModalForNewsAndEvent box.
 var NotificationUrl = "";
 

@@ -1,4 +1,4 @@
-// G11: the organization settings pages: logins, news, CC mail groups and the shift settings (messages from SetAlertMessages: MsgAlerts, js/Common.js).
+// The organization settings pages: logins, news, CC mail groups and the shift settings (messages from SetAlertMessages: MsgAlerts, js/Common.js).
 function OrgField(id) { return document.querySelector("[id$='" + id + "']"); }
 
 function OrgGet(url, done) {

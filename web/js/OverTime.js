@@ -1,4 +1,4 @@
-// Overtime sanction (G30): View opens the sanction popup of the chosen type (overtime or comp-off: EmployeeOTSanction; both: EmployeeOTCompOffSanction) in the page's #myModal frame.
+// Overtime sanction: View opens the sanction popup of the chosen type (overtime or comp-off: EmployeeOTSanction; both: EmployeeOTCompOffSanction) in the page's #myModal frame.
 function OtField(id) { return document.querySelector("[id$='" + id + "']"); }
 function OtValue(id) { var e = OtField(id); return e ? e.value.replace(/^\s+|\s+$/g, "") : ""; }
 if (!window.$) window.$ = function (selector) {

@@ -1,4 +1,4 @@
-// G15: the SMS and mail configuration pages' checks (their messages come from SetAlertMessages, in MsgAlerts: js/Common.js).
+// The SMS and mail configuration pages' checks (their messages come from SetAlertMessages, in MsgAlerts: js/Common.js).
 function SmsField(id) { return document.querySelector("[id$='" + id + "']"); }
 function SmsShown(id) { var e = SmsField(id); return e && e.style.display == "block"; }
 function SmsValue(id) { var e = SmsField(id); return e ? e.value.replace(/^\s+|\s+$/g, "") : ""; }

@@ -1,4 +1,4 @@
-// G36: the language selection page's check (its messages come from SetAlertMessages, in MsgAlerts: js/Common.js).
+// The language selection page's check (its messages come from SetAlertMessages, in MsgAlerts: js/Common.js).
 function MultiLingualValidation() {
   var ddl = document.querySelector('[id$=ddlLanguage]'), hdn = document.querySelector('[id$=hdnLanguage]');
   if (ddl.selectedIndex <= 0) { alert(MsgAlerts[0]); return false; }

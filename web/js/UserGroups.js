@@ -1,4 +1,4 @@
-// User groups, rights and passwords (G35).
+// User groups, rights and passwords.
 
 // Module rights: a module's header box ticks or clears the same right on its rows (boxes "chbconfig" + right + module + row).
 function CheckRights(box, right, rows, module) {
