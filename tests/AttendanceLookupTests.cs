@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G05: punch types, attendance codes and overtime types, through the running site, then their business rules.</summary>
+/// <summary>Punch types, attendance codes and overtime types, through the running site, then their business rules.</summary>
 public class AttendanceLookupTests
 {
     // Every name these tests type starts with the tag; each test first clears what earlier runs left.

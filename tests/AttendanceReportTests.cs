@@ -6,7 +6,7 @@ using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G42: the attendance report pages through the running site (filters typed in, the report they open), then the rules of their business methods.</summary>
+/// <summary>The attendance report pages through the running site (filters typed in, the report they open), then the rules of their business methods.</summary>
 public class AttendanceReportTests : IDisposable
 {
     // Employees and cards start with the tag; their punches are in March 2001 (the raw data trigger keeps each day's first in and last out).

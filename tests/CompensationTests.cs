@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G27: compensation (comp-off credit) entries add, edit, view, list and delete, its popup and name answer through the running site, then their rules.</summary>
+/// <summary>Compensation (comp-off credit) entries add, edit, view, list and delete, its popup and name answer through the running site, then their rules.</summary>
 public class CompensationTests : IDisposable
 {
     readonly int employee, company;

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 using static SiteClient;
 
-/// <summary>M01: the daily deviation page's Export answers its workbook with each day's deviation and the employee's total, through the running site.</summary>
+/// <summary>The daily deviation page's Export answers its workbook with each day's deviation and the employee's total, through the running site.</summary>
 public class DailyDeviationTests : IDisposable
 {
     public DailyDeviationTests()

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>J01: the dashboard's counts of a day, a count's drill-down and Excel export, and Go, through the running site.</summary>
+/// <summary>The dashboard's counts of a day, a count's drill-down and Excel export, and Go, through the running site.</summary>
 public class DashboardCountsTests : IDisposable
 {
     // Employees (code, name and card alike) and the unit start with the tag; their processed days are on the day below.

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>K01: the dashboard's board links after its postback and the Non Processed Record row's Excel export, through the running site.</summary>
+/// <summary>The dashboard's board links after its postback and the Non Processed Record row's Excel export, through the running site.</summary>
 public class DashboardLinksAndExportTests : IDisposable
 {
     // Employees (code, name and card alike) and the unit start with the tag; the permission and the punch are on the day below.

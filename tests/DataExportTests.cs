@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G39: the FTP configuration, the data export to a file or by FTP, the custom fields, through the running site; then the rules of their business methods.</summary>
+/// <summary>The FTP configuration, the data export to a file or by FTP, the custom fields, through the running site; then the rules of their business methods.</summary>
 public class DataExportTests : IDisposable
 {
     // Companies are named "G39t..." (no space: the export's file names carry them), employee codes "G39..."; each test clears what earlier runs left.

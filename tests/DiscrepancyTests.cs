@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G31: the discrepancy list (view and save), its popup and check answer, the exemption request approval, then the rules of their business methods.</summary>
+/// <summary>The discrepancy list (view and save), its popup and check answer, the exemption request approval, then the rules of their business methods.</summary>
 public class DiscrepancyTests : IDisposable
 {
     readonly DiscrepancyEventData data = new DiscrepancyEventData();

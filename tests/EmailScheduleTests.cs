@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G38: the e-mail schedules (list, add, modify), the address picker and the sample period answers through the running site,
+/// <summary>The e-mail schedules (list, add, modify), the address picker and the sample period answers through the running site,
 /// then the rules of their business methods.</summary>
 public class EmailScheduleTests : IDisposable
 {

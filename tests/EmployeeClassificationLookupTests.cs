@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G04: the grade, designation, employee type and employee category lookups, through the running site, then their business rules.</summary>
+/// <summary>The grade, designation, employee type and employee category lookups, through the running site, then their business rules.</summary>
 public class EmployeeClassificationLookupTests
 {
     // Every name these tests type starts with the tag; each test first clears what earlier runs left.

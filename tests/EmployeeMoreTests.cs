@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 using NPOI.SS.UserModel;
 using Xunit;
 
-/// <summary>G07: the employee import (an uploaded workbook through the OLE DB stand-in), the spouse and children answers, the authority answer,
+/// <summary>The employee import (an uploaded workbook through the OLE DB stand-in), the spouse and children answers, the authority answer,
 /// flexible timings (eligibility page, its popup, the level answer) and the employee history report, through the running site; then their business rules.</summary>
 public class EmployeeMoreTests : IDisposable
 {

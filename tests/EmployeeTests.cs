@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G06: the employee list, add, view and modify pages, their code, card and filter answers, through the running site, then their business rules.</summary>
+/// <summary>The employee list, add, view and modify pages, their code, card and filter answers, through the running site, then their business rules.</summary>
 public class EmployeeTests
 {
     // Every name and code these tests type starts with the tag; each test first clears what earlier runs left.

@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using Xunit;
 
-/// <summary>G41: the grid reports page, the employee detail grid and its exports, the Excel export and the report data export through the running site, then the grid's rules.</summary>
+/// <summary>The grid reports page, the employee detail grid and its exports, the Excel export and the report data export through the running site, then the grid's rules.</summary>
 public class ExportReportTests : IDisposable
 {
     const string P = "ctl00$BodyContentPHRpt$";

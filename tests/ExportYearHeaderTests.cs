@@ -3,8 +3,8 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>K03: a report export answers its workbook, a deleted year takes its shift allocations along, and the main master's header carries the
-/// notification and news places that its script fills from the notifications answer (133), through the running site.</summary>
+/// <summary>A report export answers its workbook, a deleted year takes its shift allocations along, and the main master's header carries the
+/// notification and news places that its script fills from the notifications answer, through the running site.</summary>
 public class ExportYearHeaderTests : IDisposable
 {
     // Employees, units, leave types, groups and news start with the tag; the processed day is in June 1997; the year made is seven years ahead.

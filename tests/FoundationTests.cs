@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 
-/// <summary>F1: login, licence gate, landing, error page.</summary>
+/// <summary>Login, licence gate, landing, error page.</summary>
 public class FoundationTests
 {
     [Fact]

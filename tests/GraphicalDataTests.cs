@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>M02: the late instance report's graphical view gets its chart's points from GetGraphicalReportData.aspx, through the running site.</summary>
+/// <summary>The late instance report's graphical view gets its chart's points from GetGraphicalReportData.aspx, through the running site.</summary>
 public class GraphicalDataTests : IDisposable
 {
     public GraphicalDataTests()

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G18: the group leave policy page and its employee picker, and the leave answers of the leave application page, through the running site, then their rules.</summary>
+/// <summary>The group leave policy page and its employee picker, and the leave answers of the leave application page, through the running site, then their rules.</summary>
 public class GroupLeavePolicyTests
 {
     readonly int unit, employee, type, policy, year;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G43: late, early, hours and deviation reports through the running site, then the rules of their business methods.</summary>
+/// <summary>Late, early, hours and deviation reports through the running site, then the rules of their business methods.</summary>
 public class LateEarlyReportTests : IDisposable
 {
     // Employees are coded "G43t..." (the card is the code), shifts named "G43t..."; each test first clears what earlier runs left.

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 using static SiteClient;
 
-/// <summary>M01: the late instance page hands the typed employee codes on as the card too; a comma list of codes still selects those employees.</summary>
+/// <summary>The late instance page hands the typed employee codes on as the card too; a comma list of codes still selects those employees.</summary>
 public class LateInstanceTests : IDisposable
 {
     public LateInstanceTests()

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G19: leave applications through the running site (an employee with a policy applies; refused ones show their message), then the rules of the business methods.</summary>
+/// <summary>Leave applications through the running site (an employee with a policy applies; refused ones show their message), then the rules of the business methods.</summary>
 public class LeaveApplicationTests : IDisposable
 {
     readonly LeaveApplicationEventData leave = new LeaveApplicationEventData();

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G21: bulk approval of leave (both flows), encashment and its change, the leave application and leave analysis reports, through the running site; then their rules.</summary>
+/// <summary>Bulk approval of leave (both flows), encashment and its change, the leave application and leave analysis reports, through the running site; then their rules.</summary>
 public class LeaveBulkApprovalTests : IDisposable
 {
     const string P = "ctl00$BodyContentPH$", R = "ctl00$BodyContentPHRpt$";

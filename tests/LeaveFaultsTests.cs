@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>H06: leave, permission and on-duty faults found by use, each through the page that shows it.</summary>
+/// <summary>Leave, permission and on-duty faults found by use, each through the page that shows it.</summary>
 public class LeaveFaultsTests : IDisposable
 {
     readonly int employee, leaveType, company, year;

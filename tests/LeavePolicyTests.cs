@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G17: leave policy add and modify, through the running site, then their business rules.</summary>
+/// <summary>Leave policy add and modify, through the running site, then their business rules.</summary>
 public class LeavePolicyTests
 {
     public LeavePolicyTests()

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G20: leave sanction through the running site (the filter pages send on to the list, the list shows the applications to sanction, the sanction page approves), then the rules of the business methods.</summary>
+/// <summary>Leave sanction through the running site (the filter pages send on to the list, the list shows the applications to sanction, the sanction page approves), then the rules of the business methods.</summary>
 public class LeaveSanctionTests : IDisposable
 {
     readonly LeaveApplicationEventData leave = new LeaveApplicationEventData();

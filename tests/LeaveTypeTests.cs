@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G16: leave types and the leave policy list, through the running site, then their business rules.</summary>
+/// <summary>Leave types and the leave policy list, through the running site, then their business rules.</summary>
 public class LeaveTypeTests
 {
     const string Tag = "G16t";

@@ -5,7 +5,7 @@ using NPOI.HSSF.UserModel;
 using Xunit;
 using static SiteClient;
 
-/// <summary>M01: the less hours worked page's export with Summary chosen answers one row an employee with their totals, through the running site.</summary>
+/// <summary>The less hours worked page's export with Summary chosen answers one row an employee with their totals, through the running site.</summary>
 public class LessHoursSummaryTests : IDisposable
 {
     public LessHoursSummaryTests()

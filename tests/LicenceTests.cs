@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G37: licence request, update and information on a site without a licence (the licence server stand-in refuses), then the request records' rules.</summary>
+/// <summary>Licence request, update and information on a site without a licence (the licence server stand-in refuses), then the request records' rules.</summary>
 public class LicenceTests : IDisposable
 {
     // Files these tests leave in the licence folder start with the tag; request numbers are 9371-9379. They log in as an

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>H02: the list and section pages that the built pages return to, through the running site.</summary>
+/// <summary>The list and section pages that the built pages return to, through the running site.</summary>
 public class ListAndSectionPagesTests : IDisposable
 {
     // What the tests make is named with the tag; each test first clears what earlier runs left.

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>H02/H03: the city, country and designation lists and the state add, state, city, country and designation modify pages, through the running site.</summary>
+/// <summary>The city, country and designation lists and the state add, state, city, country and designation modify pages, through the running site.</summary>
 public class LookupPagesTests : IDisposable
 {
     public LookupPagesTests()

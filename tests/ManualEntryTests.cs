@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G26: manual time entry add-modify, view, sanction through the running site, then the rules of their business methods.</summary>
+/// <summary>Manual time entry add-modify, view, sanction through the running site, then the rules of their business methods.</summary>
 public class ManualEntryTests : IDisposable
 {
     readonly ManualEntryEventData entries = new ManualEntryEventData();

@@ -7,7 +7,7 @@ using NPOI.XSSF.UserModel;
 using Xunit;
 using static SiteClient;
 
-/// <summary>H08: masters faults found by use: the employee add with a terminal database's card table, the data type list's Edit, the level details one after another, the shift list.</summary>
+/// <summary>Masters faults found by use: the employee add with a terminal database's card table, the data type list's Edit, the level details one after another, the shift list.</summary>
 public class MastersTests : IDisposable
 {
     // Every name and code these tests type starts with the tag; the terminal's card table is H08tCards (made on this machine's database by the first card).
@@ -50,7 +50,7 @@ public class MastersTests : IDisposable
     [Fact]
     public void AnEmployeeAddedWithACardWhileATerminalDatabaseIsLiveKeepsItsFamilyAndTheCardReachesTheTerminal()
     {
-        // The terminal's database as a workbook (the OLE DB stand-in's tables are its sheets), typed into the data type add page (307).
+        // The terminal's database as a workbook (the OLE DB stand-in's tables are its sheets), typed into the data type add page.
         var book = new XSSFWorkbook();
         var header = book.CreateSheet(CardTable).CreateRow(0);
         string[] columns = { "ReaderNo", "CardNo", "PunchTime", "PunchType", "Flag" };

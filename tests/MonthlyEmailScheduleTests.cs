@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>K02: a monthly schedule's preview over the previous month's chosen days; the viewer's detailed attendance by schedule.</summary>
+/// <summary>A monthly schedule's preview over the previous month's chosen days; the viewer's detailed attendance by schedule.</summary>
 public class MonthlyEmailScheduleTests : IDisposable
 {
     const string Tag = "K02t";

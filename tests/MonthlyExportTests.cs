@@ -2,7 +2,7 @@ using System;
 using Xunit;
 using static SiteClient;
 
-/// <summary>L01: an export that ends its request inside its own catch answers its workbook alone, through the running site.</summary>
+/// <summary>An export that ends its request inside its own catch answers its workbook alone, through the running site.</summary>
 public class MonthlyExportTests : IDisposable
 {
     public MonthlyExportTests()

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Xunit;
 using static SiteClient;
 
-/// <summary>J03 (points 1, 2): a sanctioning user's notifications count the applications waiting for the user; a leave over a day with a permission is refused.</summary>
+/// <summary>A sanctioning user's notifications count the applications waiting for the user; a leave over a day with a permission is refused.</summary>
 public class NotificationLeaveTests : IDisposable
 {
     readonly int company, employee, leaveType;

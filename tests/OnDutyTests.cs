@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G25: on-duty entry add, view, sanction view, sanction and bulk approval through the running site, then the rules of their business methods.</summary>
+/// <summary>On-duty entry add, view, sanction view, sanction and bulk approval through the running site, then the rules of their business methods.</summary>
 public class OnDutyTests : IDisposable
 {
     readonly ManualEntryEventData data = new ManualEntryEventData();

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G02: the level settings, a unit's view, level rights, the level controls and the answers to the level scripts, through the running site, then the rules of their business methods.</summary>
+/// <summary>The level settings, a unit's view, level rights, the level controls and the answers to the level scripts, through the running site, then the rules of their business methods.</summary>
 public class OrganizationLevelSettingsTests : IDisposable
 {
     // Every level, unit and user group these tests type in starts with the tag; each test clears them before and after (other pages count the levels).

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G01: the organization levels and their units, through the running site, then the rules of their business methods.</summary>
+/// <summary>The organization levels and their units, through the running site, then the rules of their business methods.</summary>
 public class OrganizationLevelUnitTests : IDisposable
 {
     // Every unit and level these tests type in starts with the tag; each test clears them before and after (other pages count the levels).

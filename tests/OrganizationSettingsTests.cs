@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G11: shift settings (with the OT round-off remotes, the approval answer, the test mail and the directory check), news, logins and
+/// <summary>Shift settings (with the OT round-off remotes, the approval answer, the test mail and the directory check), news, logins and
 /// CC mail groups through the running site, then the rules of their business methods.</summary>
 public class OrganizationSettingsTests : IDisposable
 {

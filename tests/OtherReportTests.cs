@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G44: the overtime, shift, schedule, summary, graphical and system log reports through the running site, then the rules of their business methods.</summary>
+/// <summary>The overtime, shift, schedule, summary, graphical and system log reports through the running site, then the rules of their business methods.</summary>
 public class OtherReportTests : IDisposable
 {
     // Employees, cards and the shift start with the tag; their processed days are in May 1999 (no other test's).

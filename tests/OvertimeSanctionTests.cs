@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G30: the overtime sanction page and its two popups through the running site, then the rules of their business methods.</summary>
+/// <summary>The overtime sanction page and its two popups through the running site, then the rules of their business methods.</summary>
 public class OvertimeSanctionTests : IDisposable
 {
     readonly int employee, company;
@@ -152,7 +152,7 @@ public class OvertimeSanctionTests : IDisposable
     }
 }
 
-/// <summary>G30: the approvals page (leave, permission, on-duty and exemption requests to sanction, linking their sanction pages) through the site, then its business rules.</summary>
+/// <summary>The approvals page (leave, permission, on-duty and exemption requests to sanction, linking their sanction pages) through the site, then its business rules.</summary>
 public class ApprovalsTests : IDisposable
 {
     readonly LeaveApplicationEventData leave = new LeaveApplicationEventData();

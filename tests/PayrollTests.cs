@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G33: the payroll discrepancy grid, the reprocess popup, the payroll report and the payslip grid through the running site; then the rules under them.</summary>
+/// <summary>The payroll discrepancy grid, the reprocess popup, the payroll report and the payslip grid through the running site; then the rules under them.</summary>
 public class PayrollTests : IDisposable
 {
     // Employees are coded "G33..." with cards "G33c...", companies named "G33t..."; each test clears what earlier runs left.

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G24: permission bulk sanction (both flows) and the leave and permission daily report through the running site, then the rules of their business methods.</summary>
+/// <summary>Permission bulk sanction (both flows) and the leave and permission daily report through the running site, then the rules of their business methods.</summary>
 public class PermissionBulkReportTests : IDisposable
 {
     readonly PermissionEventData permission = new PermissionEventData();

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G23: permission sanction through the running site (the filter pages send on, the list shows the permissions to sanction, the sanction pages approve and reject), then the rules of the business methods.</summary>
+/// <summary>Permission sanction through the running site (the filter pages send on, the list shows the permissions to sanction, the sanction pages approve and reject), then the rules of the business methods.</summary>
 public class PermissionSanctionTests : IDisposable
 {
     readonly PermissionEventData permission = new PermissionEventData();

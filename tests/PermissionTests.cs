@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G22: permission applications through the running site (apply, list, view, modify, delete, the hours answers), then the rules of the business methods.</summary>
+/// <summary>Permission applications through the running site (apply, list, view, modify, delete, the hours answers), then the rules of the business methods.</summary>
 public class PermissionTests : IDisposable
 {
     readonly PermissionEventData permission = new PermissionEventData();

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G03: the state, city, country and religion lookups, through the running site, then their business rules.</summary>
+/// <summary>The state, city, country and religion lookups, through the running site, then their business rules.</summary>
 public class PlaceAndReligionLookupTests
 {
     // Every name these tests type starts with the tag; each test first clears what earlier runs left.

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>J03: the temporary week-off list, the year settings' shift carry and the raw data report read the processed attendance and the shift allocations
+/// <summary>The temporary week-off list, the year settings' shift carry and the raw data report read the processed attendance and the shift allocations
 /// through the running site.</summary>
 public class ProcessedDataTests : IDisposable
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>H07: data processing on a shift made through the shift pages, the manual time entry sanction view, the total late hours list and
+/// <summary>Data processing on a shift made through the shift pages, the manual time entry sanction view, the total late hours list and
 /// employee schedule in the report viewer, and the summary's present, absent and leave counts, through the running site.</summary>
 public class ProcessingReportTests : IDisposable
 {

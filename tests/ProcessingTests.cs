@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G32: data processing, non-processed data, month and year closure through the running site; then the rules of their business methods.</summary>
+/// <summary>Data processing, non-processed data, month and year closure through the running site; then the rules of their business methods.</summary>
 public class ProcessingTests : IDisposable
 {
     // Employees are coded "G32..." with cards "G32c...", companies named "G32t..."; each test clears what earlier runs left.

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>H03: the punch type, attendance code, route and route mapping add pages, through the running site.</summary>
+/// <summary>The punch type, attendance code, route and route mapping add pages, through the running site.</summary>
 public class PunchTypeAndRouteTests : IDisposable
 {
     const string Tag = "H03r";

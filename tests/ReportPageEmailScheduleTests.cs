@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>J02: a schedule of a report whose filters are chosen on the report's own page, previewed from the schedule list and opened in the viewer.</summary>
+/// <summary>A schedule of a report whose filters are chosen on the report's own page, previewed from the schedule list and opened in the viewer.</summary>
 public class ReportPageEmailScheduleTests : IDisposable
 {
     const string Tag = "J02t";

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G40: the report viewer through the running site (a report's data for the filters a report page passes), then the rules of its business methods.</summary>
+/// <summary>The report viewer through the running site (a report's data for the filters a report page passes), then the rules of its business methods.</summary>
 public class ReportViewerTests : IDisposable
 {
     // What the tests put in starts with the tag (employee codes and cards, units, shifts, terminals, holidays, groups); each test first clears what earlier runs left.

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 using static SiteClient;
 
-/// <summary>M02: the second dashboard's blocked export answers the employees with their status, through the running site.</summary>
+/// <summary>The second dashboard's blocked export answers the employees with their status, through the running site.</summary>
 public class SecondDashboardExportTests : IDisposable
 {
     public SecondDashboardExportTests()

@@ -2,7 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>H01: the section landing pages that the pages send a group without the page's right to, with the section's left menu built from the group's rights.</summary>
+/// <summary>The section landing pages that the pages send a group without the page's right to, with the section's left menu built from the group's rights.</summary>
 public class SectionLandingTests : IDisposable
 {
     // A group of its own with the view right on the religion list (229), leave application (22), year setting (50) and change password (54) only.

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>H05: what the pages read of the login's session values and of a fresh install's seed, through the running site.</summary>
+/// <summary>What the pages read of the login's session values and of a fresh install's seed, through the running site.</summary>
 public class SessionSeedTests : IDisposable
 {
     readonly PermissionEventData permission = new PermissionEventData();
@@ -88,7 +88,7 @@ public class SessionSeedTests : IDisposable
         {
             web.Get("DashBoard.aspx");
             Assert.Contains("BodyContentPH_lblCountPresent", web.Html);
-            // Each count has its report data export (110).
+            // Each count has its report data export.
             Assert.NotEqual("", Field(web, "ImgAbsentExcel"));
         }
     }

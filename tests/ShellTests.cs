@@ -7,7 +7,7 @@ using Xunit;
 // The tests sign in as the administrator, and a newer login of a user ends the older session's pages (the masters' single-login check): one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>F2: the main master page (header, menu from the page rows, footer) around the landing page, its links and logout, and the menu and rights rules.</summary>
+/// <summary>The main master page (header, menu from the page rows, footer) around the landing page, its links and logout, and the menu and rights rules.</summary>
 public class ShellTests : IDisposable
 {
     // Page rows 9900-9999, group 99 and the administrator's second login f2t (password admin: other sessions signing in as

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G28: shift allocation (add, view, delete, the employee picker and its answer) through the running site, then the rules of its business methods.</summary>
+/// <summary>Shift allocation (add, view, delete, the employee picker and its answer) through the running site, then the rules of its business methods.</summary>
 public class ShiftAllocationTests : IDisposable
 {
     // What the tests type in starts with the tag; each test first clears what earlier runs left. The pages take dates from today on: B is ten days ahead

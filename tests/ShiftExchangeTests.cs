@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G29: shift exchange (list, add, picker, answers) and shift export through the running site, then the rules of their business methods.</summary>
+/// <summary>Shift exchange (list, add, picker, answers) and shift export through the running site, then the rules of their business methods.</summary>
 public class ShiftExchangeTests : IDisposable
 {
     const string Tag = "G29t";

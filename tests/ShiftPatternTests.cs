@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G09: shift patterns and rosters through the running site, then the rules of their business methods.</summary>
+/// <summary>Shift patterns and rosters through the running site, then the rules of their business methods.</summary>
 public class ShiftPatternTests : IDisposable
 {
     // What the tests type in starts with the tag (companies, shifts, patterns, rosters); each test first clears what earlier runs left.

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G08: shifts (list, view, add, modify, the two remotes, ShiftMasterBL) through the running site, then the rules of their business methods.</summary>
+/// <summary>Shifts (list, view, add, modify, the two remotes, ShiftMasterBL) through the running site, then the rules of their business methods.</summary>
 public class ShiftTests : IDisposable
 {
     // What the tests type in starts with the tag (shift and company names; short names with "G8"); each test clears what earlier runs left.

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>J04: slips found by use, each through the page that shows it: the two-level bulk approval's columns, the raw data export's sheet,
+/// <summary>Slips found by use, each through the page that shows it: the two-level bulk approval's columns, the raw data export's sheet,
 /// the summary report's export, the shift add page's no-rights page and the leave add page's save for dates that no policy covers.</summary>
 public class SlipsFoundByUseTests : IDisposable
 {

@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G15: the SMS configuration, templates, receivers and log, and the mail configuration, through the running site
+/// <summary>The SMS configuration, templates, receivers and log, and the mail configuration, through the running site
 /// (an SMS reaches the gateway stand-in, a mail the mail sink), then the rules of their business methods.</summary>
 public class SmsMailTests : IDisposable
 {

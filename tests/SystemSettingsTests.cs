@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G36: date and time format, the auto-complete service, branding and its preview, language selection and the audit trail,
+/// <summary>Date and time format, the auto-complete service, branding and its preview, language selection and the audit trail,
 /// through the running site, then the rules of their business methods.</summary>
 public class SystemSettingsTests : IDisposable
 {

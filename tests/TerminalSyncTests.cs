@@ -2,7 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>M02: the terminal list's device sync reads the readers of a brand-3 data type's table, through the running site.</summary>
+/// <summary>The terminal list's device sync reads the readers of a brand-3 data type's table, through the running site.</summary>
 public class TerminalSyncTests : IDisposable
 {
     // The terminal's own database, as the data type page stores it: here its table is in the site's database.

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G12: terminals and entrances, through the running site, then their business rules.</summary>
+/// <summary>Terminals and entrances, through the running site, then their business rules.</summary>
 public class TerminalTests : IDisposable
 {
     // Every name these tests type starts with the tag; each test first clears what earlier runs left.

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>H04: the list and sanction pages that built pages send the user to: the leave and permission sanction lists under the filters' addresses, the manual
+/// <summary>The list and sanction pages that built pages send the user to: the leave and permission sanction lists under the filters' addresses, the manual
 /// time entry list, the on-duty list, modify and sanction pages, through the running site.</summary>
 public class TransactionPagesTests : IDisposable
 {

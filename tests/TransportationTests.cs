@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G14: transport vehicles and routes, through the running site, then their business rules.</summary>
+/// <summary>Transport vehicles and routes, through the running site, then their business rules.</summary>
 public class TransportationTests : IDisposable
 {
     const string Tag = "G14t";

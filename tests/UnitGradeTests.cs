@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>H03: the organization unit add page and the grade add and modify pages, through the running site.</summary>
+/// <summary>The organization unit add page and the grade add and modify pages, through the running site.</summary>
 public class UnitGradeTests : IDisposable
 {
     // Every unit and grade these tests type in starts with the tag.

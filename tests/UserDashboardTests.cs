@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G34: the user's profile, help, calendar and its data page, notifications, dashboard rights and the user dashboard through the running site,
+/// <summary>The user's profile, help, calendar and its data page, notifications, dashboard rights and the user dashboard through the running site,
 /// then the rules of their business methods.</summary>
 public class UserDashboardTests : IDisposable
 {
@@ -296,7 +296,7 @@ public class UserDashboardTests : IDisposable
     [Fact]
     public void DeviationDataGivesADayAfterTodayNoStatus()
     {
-        // N01: a week that ends after today: today the employee who has not punched is absent, tomorrow is neither present nor absent.
+        // A week that ends after today: today the employee who has not punched is absent, tomorrow is neither present nor absent.
         var ds = new Dashboard().GetDashboardData_Quavilor("WD", DateTime.Today.ToString("yyyy-MM-dd"), DateTime.Today.AddDays(1).ToString("yyyy-MM-dd"), "G34tME", "1", "Administrator", 1, 1, 1, 1, 1, 1, DateTime.Today.Year);
         Assert.Equal(new[] { "A", "" }, ds.Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["Status"])).ToArray());
         Assert.Equal(new[] { "1|0", "0|0" }, ds.Tables[2].Rows.Cast<DataRow>().Select(r => r["Absent"] + "|" + r["Present"]).ToArray());

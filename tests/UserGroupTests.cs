@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>G35: user groups, their rights and the menu they give, change and reset password, through the running site, then the business rules.</summary>
+/// <summary>User groups, their rights and the menu they give, change and reset password, through the running site, then the business rules.</summary>
 public class UserGroupTests : IDisposable
 {
     // Groups "G35t ...", employees "G35T..." with their logins "g35t...", units "G35t ..." and page rows 93500-93599 belong to these tests.

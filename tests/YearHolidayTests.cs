@@ -6,11 +6,11 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>G10 changes the active year and the holiday settings: its tests run alone, after the others.</summary>
+/// <summary>The year and holiday tests change the active year and the holiday settings: they run alone, after the others.</summary>
 [CollectionDefinition("G10", DisableParallelization = true)]
 public class YearHolidayCollection { }
 
-/// <summary>G10: year settings, holidays, temporary weekdays and additional weekly offs through the running site, then the rules of their business methods.</summary>
+/// <summary>Year settings, holidays, temporary weekdays and additional weekly offs through the running site, then the rules of their business methods.</summary>
 [Collection("G10")]
 public class YearHolidayTests
 {
