@@ -26,7 +26,7 @@ namespace Base
             return true;
         }
 
-        /// <summary>G19: the company (top organization level) of an employee's unit; 0 when the employee has none.</summary>
+        /// <summary>The company (top organization level) of an employee's unit; 0 when the employee has none.</summary>
         protected int GetCompanyId(int employeeId)
         {
             return Convert.ToInt32(DataAccessLayer.DBHelper.ExecuteScalar("with recursive up as (select l.Level_Id, l.Parent_Id from TA_Tbl_OrgLevel l join TA_Tbl_Employee e on e.Level_Id=l.Level_Id " +
@@ -90,7 +90,7 @@ namespace Base
             StartupScript("<script language='javascript' type='text/javascript'>alert('" + messageContent + "');location.href='" + toPage + "';</script>");
         }
 
-        /// <summary>G33: shows a message box, then closes the report popup (the modal that holds it, else the window).</summary>
+        /// <summary>Shows a message box, then closes the report popup (the modal that holds it, else the window).</summary>
         protected void MessagewithClose(string messageContent)
         {
             StartupScript("<script language='javascript' type='text/javascript'>alert('" + messageContent + "');if(parent!==window&&parent.$)parent.$('#myModalReport').modal('hide');else window.close();</script>");
