@@ -190,10 +190,10 @@ public class LateEarlyReportTests : IDisposable
     [Fact]
     public void Minimums_AreReadAsHoursAndMinutesOrAsHours()
     {
-        Assert.Equal(90, GetReports.G43Minutes("01:30"));
-        Assert.Equal(90, GetReports.G43Minutes("1.5"));
-        Assert.Equal(0, GetReports.G43Minutes(""));
-        Assert.Equal(0, GetReports.G43Minutes("soon"));
+        Assert.Equal(90, GetReports.HoursTextToMinutes("01:30"));
+        Assert.Equal(90, GetReports.HoursTextToMinutes("1.5"));
+        Assert.Equal(0, GetReports.HoursTextToMinutes(""));
+        Assert.Equal(0, GetReports.HoursTextToMinutes("soon"));
     }
 
     [Fact]

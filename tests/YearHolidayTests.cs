@@ -7,11 +7,11 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>The year and holiday tests change the active year and the holiday settings: they run alone, after the others.</summary>
-[CollectionDefinition("G10", DisableParallelization = true)]
+[CollectionDefinition("YearHoliday", DisableParallelization = true)]
 public class YearHolidayCollection { }
 
 /// <summary>Year settings, holidays, temporary weekdays and additional weekly offs through the running site, then the rules of their business methods.</summary>
-[Collection("G10")]
+[Collection("YearHoliday")]
 public class YearHolidayTests
 {
     // What the tests type in starts with the tag (holiday descriptions, reasons, units, shifts); each test first clears what earlier runs left.

@@ -107,7 +107,7 @@ public partial class GetReports
     public DataSet SelectMonthlyAttendanceReport(string minWorkHours, string dtFrom, string dtTo, string employeeName, string level, string empId, int category, int type,
         string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, int shft, int dataLoading, long empAutoId, int mode)
     {
-        var ds = AttendanceDays(dtFrom, dtTo, empId, employeeName, level, userGroupName, swipeCard, parentLevelId, designation, gender, category, type, shft, empAutoId, minWorkHours, ", " + J01Monthly);
+        var ds = AttendanceDays(dtFrom, dtTo, empId, employeeName, level, userGroupName, swipeCard, parentLevelId, designation, gender, category, type, shft, empAutoId, minWorkHours, ", " + MonthlyAttendanceColumns);
         foreach (DataRow r in ds.Tables[0].Rows) foreach (string c in new[] { "InTime", "OutTime" }) if (System.Convert.ToString(r[c]) == "0") r[c] = "";
         return ds;
     }
@@ -131,7 +131,7 @@ public partial class GetReports
     public DataSet SelectInOutEmployeeNew(string empId, string empName, string level, string category, string type, string userGroupName, string gradeLevel, string swipeCard,
         int parentLevelId, string dtFrom, string dtTo, int designation, string gender, int empAutoId)
     {
-        DataTable days = AttendanceDays(dtFrom, dtTo, empId, empName, level, userGroupName, swipeCard, parentLevelId, designation, gender, Num(category), Num(type), 0, G43Self(empAutoId), "").Tables[0];
+        DataTable days = AttendanceDays(dtFrom, dtTo, empId, empName, level, userGroupName, swipeCard, parentLevelId, designation, gender, Num(category), Num(type), 0, ReportingEmployee(empAutoId), "").Tables[0];
         System.DateTime from = RptDate(dtFrom) ?? RptDate(dtTo) ?? System.DateTime.Today, to = RptDate(dtTo) ?? from;
         var ds = NoRows(2);
         DataTable grid = ds.Tables[0], captions = ds.Tables[1];
@@ -157,7 +157,7 @@ public partial class GetReports
     public DataSet SelectInOutEmployeeSummary(string empId, string empName, string level, string category, string type, string userGroupName, string gradeLevel, string swipeCard,
         int parentLevelId, string dtFrom, string dtTo, int designation, string gender, int empAutoId)
     {
-        var ds = AttendanceTotals(dtFrom, dtTo, empId, empName, level, userGroupName, swipeCard, parentLevelId, designation, gender, Num(category), Num(type), 0, G43Self(empAutoId), "");
+        var ds = AttendanceTotals(dtFrom, dtTo, empId, empName, level, userGroupName, swipeCard, parentLevelId, designation, gender, Num(category), Num(type), 0, ReportingEmployee(empAutoId), "");
         ds.Tables.Add("Table1");
         return ds;
     }

@@ -7,7 +7,7 @@ using DataAccessLayer;
 public partial class GetReports
 {
     /// <summary>The processed days of the reports' employees (p, by card) from @From to @To, with the day's shift (s) and late-in reason (rs).</summary>
-    const string G43Days = "join TA_Tbl_ProcessedData p on p.Employee_Code_Id=e.SwipeCardNo and str_to_date(p.`Date`,'%d/%m/%Y') between @From and @To " +
+    const string ProcessedDaysJoin = "join TA_Tbl_ProcessedData p on p.Employee_Code_Id=e.SwipeCardNo and str_to_date(p.`Date`,'%d/%m/%Y') between @From and @To " +
         "left join TA_Tbl_Shift s on s.Shift_Id=p.Shift_Id left join TA_Tbl_LateInReason rs on rs.Process_Rec_ID=p.Process_Rec_ID where e.Is_Deleted=0";
 
     /// <summary>Minutes of a processed hours text ('00:30:00', '1:30', '0' or empty).</summary>
@@ -17,11 +17,11 @@ public partial class GetReports
     static string HhMm(string minutes) => "concat(if(" + minutes + "<0,'-',''), lpad(floor(abs(" + minutes + ")/60),2,'0'), ':', lpad(abs(" + minutes + ") mod 60,2,'0'))";
 
     /// <summary>The employee and day columns that every day report shows.</summary>
-    const string G43Columns = "p.Process_Rec_ID, e.Employee_Auto_Id, e.Employee_Code_Id, " + RptName + " as Employee_Name, o.Level_Name as LevelName, t.TitleName as Designation, e.Gender, " +
+    const string DayReportColumns = "p.Process_Rec_ID, e.Employee_Auto_Id, e.Employee_Code_Id, " + RptName + " as Employee_Name, o.Level_Name as LevelName, t.TitleName as Designation, e.Gender, " +
         "s.Shift_ShortName as Shift, date_format(str_to_date(p.`Date`,'%d/%m/%Y'),'%d-%b-%Y') as `Date`, p.InTime, p.OutTime, p.HrsWork";
 
     /// <summary>A minimum as minutes: "hh:mm" or hours as a number; 0 when empty or not a time.</summary>
-    public static int G43Minutes(string text)
+    public static int HoursTextToMinutes(string text)
     {
         text = (text ?? "").Trim();
         TimeSpan span;
@@ -32,24 +32,24 @@ public partial class GetReports
     }
 
     /// <summary>The employee whose reports are asked for when reports go by reporting (setting ReportsBasedOn 'True'); otherwise 0 (everyone).</summary>
-    static long G43Self(long empAutoId) =>
+    static long ReportingEmployee(long empAutoId) =>
         Convert.ToString(DBHelper.ExecuteScalar("select Setting_Value from TA_Tbl_Settings where Setting_Name='ReportsBasedOn'")) == "True" ? empAutoId : 0;
 
-    static object[] G43Args(string codes, string name, string levels, int parent, string group, int category, int type, string card, int designation, string gender, long self, string dtFrom, string dtTo, int shft, params object[] more)
+    static object[] PeriodReportArgs(string codes, string name, string levels, int parent, string group, int category, int type, string card, int designation, string gender, long self, string dtFrom, string dtTo, int shft, params object[] more)
     {
         DateTime? from = RptDate(dtFrom), to = RptDate(dtTo);
-        return RptArgs(codes, (name ?? "").Replace("''", "'"), levels == "0" ? "" : levels, parent, group, category, type, card, designation, gender, G43Self(self),
+        return RptArgs(codes, (name ?? "").Replace("''", "'"), levels == "0" ? "" : levels, parent, group, category, type, card, designation, gender, ReportingEmployee(self),
             new object[] { "@From", from ?? to ?? DateTime.Today, "@To", to ?? from ?? DateTime.Today, "@Shift", shft }.Concat(more).ToArray());
     }
 
     /// <summary>The days whose minutes (an expression on p and s) reach the minimum (more than none), of employees with at least minDays such days; with the minutes
     /// (column + "Mins"), the shift's short name and the further columns (more) that the Excel exports read.</summary>
-    DataSet G43Exceptions(string minutes, string column, object[] args, string minHours, int minDays, string more = "")
+    DataSet ExceptionDays(string minutes, string column, object[] args, string minHours, int minDays, string more = "")
     {
-        var ds = DBHelper.ExecuteDataSet("select " + G43Columns + ", " + HhMm(minutes) + " as " + column + ", ifnull(rs.Reason,'') as Reason, ifnull(rs.Status,'-') as status, " +
+        var ds = DBHelper.ExecuteDataSet("select " + DayReportColumns + ", " + HhMm(minutes) + " as " + column + ", ifnull(rs.Reason,'') as Reason, ifnull(rs.Status,'-') as status, " +
             minutes + " as " + column + "Mins, s.Shift_ShortName as shift_shortName" + more + " " +
-            RptEmployees.Replace("where e.Is_Deleted=0", G43Days) + "and (@Shift<=0 or p.Shift_Id=@Shift) and " + minutes + ">0 and " + minutes + ">=@Min order by Employee_Name, str_to_date(p.`Date`,'%d/%m/%Y')",
-            args.Concat(new object[] { "@Min", G43Minutes(minHours) }).ToArray());
+            RptEmployees.Replace("where e.Is_Deleted=0", ProcessedDaysJoin) + "and (@Shift<=0 or p.Shift_Id=@Shift) and " + minutes + ">0 and " + minutes + ">=@Min order by Employee_Name, str_to_date(p.`Date`,'%d/%m/%Y')",
+            args.Concat(new object[] { "@Min", HoursTextToMinutes(minHours) }).ToArray());
         if (minDays > 0)
             foreach (var row in ds.Tables[0].Rows.Cast<DataRow>().GroupBy(r => r["Employee_Auto_Id"]).Where(g => g.Count() < minDays).SelectMany(g => g).ToList())
                 ds.Tables[0].Rows.Remove(row);
@@ -57,7 +57,7 @@ public partial class GetReports
     }
 
     /// <summary>Mode 0 (the graphical view): one cell holding the chart's points as JSON, each employee (Name) with the days (Count) and their minutes in all (Total).</summary>
-    static DataSet G43Chart(DataSet ds, int mode, string column)
+    static DataSet EmployeeTotalsChart(DataSet ds, int mode, string column)
     {
         if (mode != 0 || ds.Tables[0].Rows.Count == 0) return ds;
         var chart = new DataSet();
@@ -69,35 +69,35 @@ public partial class GetReports
 
     /// <summary>Late entries: the days the employee came in late (LateIn), with the reason given and its status.</summary>
     public DataSet SelectLateInstanceReport(string empId, string level, string dtFrom, string dtTo, string employeeName, int shft, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, long empAutoId, int mode, string minHours, int minDays, string extra) =>
-        G43Chart(G43Exceptions(Mins("p.LateIn"), "LateIn", G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, minDays,
+        EmployeeTotalsChart(ExceptionDays(Mins("p.LateIn"), "LateIn", PeriodReportArgs(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, minDays,
             ", e.Employee_Code_Id as CardNo, " + RptName + " as `Employee Name`, o.Level_Name as `Level Name`, ifnull(time_format(s.Shift_StartTime,'%H:%i'),'') as Shift_StartTime, " + HhMm(Mins("p.LateIn")) + " as LateBy"), mode, "LateIn");
 
     /// <summary>Early exits: the days the employee left before the shift's end (EarlyOut).</summary>
     public DataSet SelectEarlyOutReportNew(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, int mode, string minHours, int empAutoId) =>
-        G43Chart(G43Exceptions(Mins("p.EarlyOut"), "EarlyOut", G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0,
+        EmployeeTotalsChart(ExceptionDays(Mins("p.EarlyOut"), "EarlyOut", PeriodReportArgs(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0,
             ", " + RptName + " as Employee_FirstName, t.TitleName, ifnull(time_format(s.Shift_EndTime,'%H:%i'),'') as shiftOut"), mode, "EarlyOut");
 
     /// <summary>Early entries: the days the employee came in before the shift's start.</summary>
     public DataSet SelectEarlyEntryReport(string empId, string level, string dtFrom, string dtTo, string employeeName, int shft, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, int mode, string minHours, int empAutoId) =>
-        G43Chart(G43Exceptions("(if(p.InTime in ('','0') or s.Shift_Id is null, 0, (time_to_sec(s.Shift_StartTime)-time_to_sec(p.InTime)) div 60))", "EarlyEntry",
-            G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0), mode, "EarlyEntry");
+        EmployeeTotalsChart(ExceptionDays("(if(p.InTime in ('','0') or s.Shift_Id is null, 0, (time_to_sec(s.Shift_StartTime)-time_to_sec(p.InTime)) div 60))", "EarlyEntry",
+            PeriodReportArgs(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0), mode, "EarlyEntry");
 
     /// <summary>Late exits: the days the employee left after the shift's end.</summary>
     public DataSet SelectLateExit(string dtFrom, string dtTo, string empId, int shft, string employeeName, string level, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, string minHours, int empAutoId) =>
-        G43Exceptions("(if(p.OutTime in ('','0') or s.Shift_Id is null, 0, (time_to_sec(p.OutTime)-time_to_sec(s.Shift_EndTime)) div 60))", "LateExit",
-            G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0);
+        ExceptionDays("(if(p.OutTime in ('','0') or s.Shift_Id is null, 0, (time_to_sec(p.OutTime)-time_to_sec(s.Shift_EndTime)) div 60))", "LateExit",
+            PeriodReportArgs(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0);
 
     /// <summary>Exceptions: the days with a late entry or an early exit (minutes: both together).</summary>
     public DataSet SelectExceptionReport(string empId, string level, string dtFrom, string dtTo, string employeeName, int shft, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, string minHours, int empAutoId) =>
-        G43Exceptions("(" + Mins("p.LateIn") + "+" + Mins("p.EarlyOut") + ")", "Exception",
-            G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0);
+        ExceptionDays("(" + Mins("p.LateIn") + "+" + Mins("p.EarlyOut") + ")", "Exception",
+            PeriodReportArgs(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft), minHours, 0);
 
     /// <summary>Less hours worked: the days worked short of the shift's hours (HrsLess; the details also under the names the Excel exports read);
     /// summary ("s"): per employee, the days and the hours short in all.</summary>
     public DataSet SelectLessHoursWorkedReport(string empId, string dtFrom, string dtTo, string employeeName, int shft, int category, int type, string userGroupName, string gradeLevel, string swipeCard, int parentLevelId, int designation, string gender, string summaryOrDetail, long empAutoId)
     {
-        var args = G43Args(empId, employeeName, "", parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft);
-        string from = RptEmployees.Replace("where e.Is_Deleted=0", G43Days) + "and (@Shift<=0 or p.Shift_Id=@Shift) and " + Mins("p.HrsLess") + ">0 ";
+        var args = PeriodReportArgs(empId, employeeName, "", parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, shft);
+        string from = RptEmployees.Replace("where e.Is_Deleted=0", ProcessedDaysJoin) + "and (@Shift<=0 or p.Shift_Id=@Shift) and " + Mins("p.HrsLess") + ">0 ";
         if (summaryOrDetail == "s")
             return DBHelper.ExecuteDataSet("select e.Employee_Code_Id, " + RptName + " as Employee_Name, o.Level_Name as LevelName, t.TitleName as Designation, e.Gender, count(*) as Days, " +
                 HhMm("sum(" + Mins("p.HrsWork") + ")") + " as HrsWork, " + HhMm("sum(" + Mins("p.HrsLess") + ")") + " as HrsLess, e.Employee_Code_Id as Employee_id, " + RptName + " as empName, " +
@@ -106,7 +106,7 @@ public partial class GetReports
                 from.Replace(" where e.Is_Deleted=0", " left join (select d.Employee_Code_Id as Card, count(*) as Days, sum(" + Mins("ds.Shift_TotalWorkingHours") + ") as Mins from TA_Tbl_ProcessedData d " +
                 "join TA_Tbl_Shift ds on ds.Shift_Id=d.Shift_Id where str_to_date(d.`Date`,'%d/%m/%Y') between @From and @To and (@Shift<=0 or d.Shift_Id=@Shift) and d.LeaveType not in ('','WO','H') " +
                 "group by d.Employee_Code_Id) w on w.Card=e.SwipeCardNo where e.Is_Deleted=0") + "group by e.Employee_Auto_Id order by Employee_Name", args);
-        return DBHelper.ExecuteDataSet("select " + G43Columns + ", s.Shift_TotalWorkingHours as WorkHours, " + HhMm(Mins("p.HrsLess")) + " as HrsLess, e.Employee_Code_Id as Employee_Id, " +
+        return DBHelper.ExecuteDataSet("select " + DayReportColumns + ", s.Shift_TotalWorkingHours as WorkHours, " + HhMm(Mins("p.HrsLess")) + " as HrsLess, e.Employee_Code_Id as Employee_Id, " +
             RptName + " as empName, o.Level_Name as BranchName, s.Shift_TotalWorkingHours as shift_TotalWorkingHours, " + HhMm(Mins("p.HrsLess")) + " as TotalLessHrs " + from +
             "order by Employee_Name, str_to_date(p.`Date`,'%d/%m/%Y')", args);
     }
@@ -115,7 +115,7 @@ public partial class GetReports
     public DataSet SelectDailyDeviationReport(string dtFrom, string dtTo, string employeeName, string level, string empId, int category, int type, string userGroupName, string gradeLevel, string swipeCard, long empAutoId, int parentLevelId, int designation, string gender, int mode)
     {
         string deviation = "(" + Mins("p.HrsWork") + "-" + Mins("s.Shift_TotalWorkingHours") + ")";
-        var args = G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, 0);
+        var args = PeriodReportArgs(empId, employeeName, level, parentLevelId, userGroupName, category, type, swipeCard, designation, gender, empAutoId, dtFrom, dtTo, 0);
         // Mode 1 (the Excel export): the same days under the names its loop reads, grouped by employee (Sl.No: the employee's number in the list), leave and
         // permission hours as the work hours deviation report keeps them (none), target the shift's hours, and on each row the employee's total deviation.
         if (mode == 1)
@@ -123,10 +123,10 @@ public partial class GetReports
                 RptName + " as `Employee Name`, t.TitleName as Designation, e.Gender, ifnull(c.CategoryName,'') as `Employee Category`, date_format(str_to_date(p.`Date`,'%d/%m/%Y'),'%d-%b-%Y') as `Date`, " +
                 HhMm(Mins("s.Shift_TotalWorkingHours")) + " as `Daily Minimum Working Hrs`, '00:00' as `Leave/Permission Hrs`, " + HhMm(Mins("s.Shift_TotalWorkingHours")) + " as `Target Worked Hrs`, " +
                 HhMm(Mins("p.HrsWork")) + " as `Actual Worked Hrs`, " + HhMm(deviation) + " as `Deviated Hrs`, " + HhMm("sum(" + deviation + ") over (partition by e.Employee_Auto_Id)") + " as TotaldeviationHrs " +
-                RptEmployees.Replace("where e.Is_Deleted=0", G43Days.Replace(" where", " left join TA_Tbl_EmployeeCategory c on c.CategoryId=e.Category_Id where")) +
+                RptEmployees.Replace("where e.Is_Deleted=0", ProcessedDaysJoin.Replace(" where", " left join TA_Tbl_EmployeeCategory c on c.CategoryId=e.Category_Id where")) +
                 "and p.InTime not in ('','0') and p.OutTime not in ('','0') order by `Sl.No`, str_to_date(p.`Date`,'%d/%m/%Y')", args);
-        return DBHelper.ExecuteDataSet("select " + G43Columns + ", s.Shift_TotalWorkingHours as WorkHours, " + HhMm(deviation) + " as Deviation " +
-            RptEmployees.Replace("where e.Is_Deleted=0", G43Days) + "and p.InTime not in ('','0') and p.OutTime not in ('','0') order by Employee_Name, str_to_date(p.`Date`,'%d/%m/%Y')",
+        return DBHelper.ExecuteDataSet("select " + DayReportColumns + ", s.Shift_TotalWorkingHours as WorkHours, " + HhMm(deviation) + " as Deviation " +
+            RptEmployees.Replace("where e.Is_Deleted=0", ProcessedDaysJoin) + "and p.InTime not in ('','0') and p.OutTime not in ('','0') order by Employee_Name, str_to_date(p.`Date`,'%d/%m/%Y')",
             args);
     }
 
@@ -143,9 +143,9 @@ public partial class GetReports
                 ", '00:00' as Leave_Permision_Week" + w + ", " + HhMm(a + "-" + t) + " as DeviationHours_Week" + w;
         }
         return DBHelper.ExecuteDataSet("select e.Employee_Code_Id as Employee_Code_ID, " + RptName + " as EmployeeName, ifnull(c.CategoryName,'') as CategoryName" + columns + " " +
-            RptEmployees.Replace("where e.Is_Deleted=0", G43Days.Replace(" where", " left join TA_Tbl_EmployeeCategory c on c.CategoryId=e.Category_Id where")) +
+            RptEmployees.Replace("where e.Is_Deleted=0", ProcessedDaysJoin.Replace(" where", " left join TA_Tbl_EmployeeCategory c on c.CategoryId=e.Category_Id where")) +
             "and " + week + "<=5 group by e.Employee_Auto_Id having @RptType<>1 or sum(" + worked + "-" + target + ")<>0 order by EmployeeName",
-            G43Args(empId, empName, level, parentLevelId, userGroupName, category, type, swipeCard, 0, "", empAutoId, dtFrom, dtTo, 0, "@RptType", reportType));
+            PeriodReportArgs(empId, empName, level, parentLevelId, userGroupName, category, type, swipeCard, 0, "", empAutoId, dtFrom, dtTo, 0, "@RptType", reportType));
     }
 
     /// <summary>Total late hours per employee: days late, late minutes (break late "0": late entries and early exits together; otherwise late entries alone) and hours
@@ -156,8 +156,8 @@ public partial class GetReports
         string late = breakLate == "0" ? "(" + Mins("p.LateIn") + "+" + Mins("p.EarlyOut") + ")" : Mins("p.LateIn");
         return DBHelper.ExecuteDataSet("select e.Employee_Code_Id, " + RptName + " as Employee_Name, o.Level_Name as LevelName, sum(" + late + ">0) as LateDays, " +
             HhMm("sum(" + late + ")") + " as TotalLateHours, " + HhMm("sum(" + Mins("p.HrsWork") + ")") + " as TotalWorkHours " +
-            RptEmployees.Replace("where e.Is_Deleted=0", G43Days) + "group by e.Employee_Auto_Id having sum(" + late + ")>0 and sum(" + late + ")>=@Min order by Employee_Name",
-            G43Args(empId, employeeName, level, parentLevelId, userGroupName, category, type, "", designation, gender, empAutoId, dtFrom, dtTo, 0, "@Min", G43Minutes(minWorkHours)));
+            RptEmployees.Replace("where e.Is_Deleted=0", ProcessedDaysJoin) + "group by e.Employee_Auto_Id having sum(" + late + ")>0 and sum(" + late + ")>=@Min order by Employee_Name",
+            PeriodReportArgs(empId, employeeName, level, parentLevelId, userGroupName, category, type, "", designation, gender, empAutoId, dtFrom, dtTo, 0, "@Min", HoursTextToMinutes(minWorkHours)));
     }
 
     /// <summary>Keeps the reason (and its status) an employee gives for a late entry; the rows written.</summary>

@@ -204,7 +204,7 @@ public partial class GetReports
             RptEmployees.Replace("where e.Is_Deleted=0", "join TA_Tbl_RawData r on r.SwipeCardNo=e.SwipeCardNo left join TA_Tbl_Terminal tm on tm.Terminal_Id=r.Terminal_Id where e.Is_Deleted=0") +
             "and (@Process=0 or (@Process=1)=exists(select 1 from TA_Tbl_ProcessedData p where p.Employee_Code_Id=r.SwipeCardNo and p.`Date`=date_format(r.PunchTime, '%d/%m/%Y') and p.LeaveType<>'')) " +
             "and (@From is null or r.PunchTime>=@From) and (@To is null or r.PunchTime<@To) order by Employee_Name, r.PunchTime",
-            RptArgs(empId, employeeName, "", parentLevelId, userGroupName, category, type, "", designation, gender, G43Self(empAutoId),
+            RptArgs(empId, employeeName, "", parentLevelId, userGroupName, category, type, "", designation, gender, ReportingEmployee(empAutoId),
                 "@Process", processType, "@From", RptDate(dtFrom), "@To", to == null ? (object)null : to.Value.AddDays(1)));
     }
 
