@@ -39,14 +39,13 @@ public partial class Dashboard
         DateTime day;
         if (!DateTime.TryParse(shiftDate, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out day)) day = DateTime.Today;
         DateTime first = new DateTime(day.Year, day.Month, 1), last = first.AddMonths(1).AddDays(-1);
-        int emp = ToInt(employeeId);
         DataSet data = DBHelper.ExecuteDataSet(
             "select date(r.PunchTime) as d, min(r.PunchTime) as inTime, max(r.PunchTime) as outTime from TA_Tbl_RawData r join TA_Tbl_Employee e on e.SwipeCardNo=r.SwipeCardNo " +
             "where e.Employee_Auto_Id=@Emp and ifnull(e.SwipeCardNo,'')<>'' and r.PunchTime>=@First and r.PunchTime<@Next group by date(r.PunchTime); " +
             "select h.Holiday_FromDate as f, h.Holiday_ToDate as t from TA_Tbl_Holiday h where " + HolidayOf("@Emp") + " and h.Holiday_FromDate<=@Last and h.Holiday_ToDate>=@First; " +
             "select From_Date as f, To_Date as t from TA_Tbl_LeaveApplication where Employee_Auto_Id=@Emp and Is_Deleted=0 and From_Date<=@Last and To_Date>=@First; " +
             "select * from TA_Tbl_PermanentShiftAllocation where EmployeeId=@Emp and Year=@Year and Month=@Month",
-            "@Emp", emp, "@First", first, "@Last", last, "@Next", last.AddDays(1), "@Year", first.Year, "@Month", first.Month);
+            "@Emp", ToInt(employeeId), "@First", first, "@Last", last, "@Next", last.AddDays(1), "@Year", first.Year, "@Month", first.Month);
         DataTable shifts = DBHelper.ExecuteDataTable("select Shift_Id, Shift_Name, Shift_StartTime, Shift_EndTime, Shift_TotalWorkingHours, DefaultShift from TA_Tbl_Shift where Isdeleted=0");
         DataRow allocation = data.Tables[3].Rows.Count > 0 ? data.Tables[3].Rows[0] : null;
         DataRow defaultShift = shifts.Rows.Cast<DataRow>().FirstOrDefault(r => Convert.ToInt32(r["DefaultShift"]) == 1);

@@ -29,8 +29,7 @@ public partial class GetReports
         {
             foreach (var day in punches.GroupBy(p => Convert.ToString(p["Employee_Code_Id"]) + "|" + ((DateTime)p["PunchTime"]).Date.ToString("yyyyMMdd")))
             {
-                DataRow first = day.First(), last = day.Last();
-                MovementRow(result, first, day.Count() > 1 ? last : null, false);
+                MovementRow(result, day.First(), day.Count() > 1 ? day.Last() : null, false);
             }
         }
         else
