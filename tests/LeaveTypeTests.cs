@@ -87,7 +87,7 @@ public class LeaveTypeTests
     {
         string name = NewName();
         int id = LeaveType(name);
-        Db.Scalar("insert into TA_Tbl_LeaveApplication(Employee_Auto_Id, LeaveType_Id, From_Date, To_Date, No_Of_Days) values(1, @T, curdate(), curdate(), 1)", ("@T", id));
+        Db.Scalar("insert into TA_Tbl_LeaveApplication(Employee_Auto_Id, LeaveType_Id, From_Date, To_Date, No_Of_Days, Application_Date) values(1, @T, curdate(), curdate(), 1, curdate())", ("@T", id));
         using (var web = LoggedIn())
         {
             web.Get("Masters/TA_UI_MasterLeaveTypeList.aspx");
@@ -206,7 +206,7 @@ public class LeaveTypeTests
         leave.RestoreLeaveTypes(b.ToString(), 1);
         Assert.Equal(0L, Convert.ToInt64(Db.Scalar("select Is_Deleted from TA_Tbl_LeaveType where LeaveType_Id=@I", ("@I", b))));
 
-        Db.Scalar("insert into TA_Tbl_LeaveApplication(Employee_Auto_Id, LeaveType_Id, From_Date, To_Date, No_Of_Days) values(1, @T, curdate(), curdate(), 1)", ("@T", b));
+        Db.Scalar("insert into TA_Tbl_LeaveApplication(Employee_Auto_Id, LeaveType_Id, From_Date, To_Date, No_Of_Days, Application_Date) values(1, @T, curdate(), curdate(), 1, curdate())", ("@T", b));
         Assert.Equal(1, leave.CheckLeaveType_LeaveApp(b));
         Assert.Equal(1, leave.CheckPermanentDeleteLeaveTypes(a + "," + b));
         leave.PermanentDeleteLeaveTypes(a.ToString(), 1);
