@@ -1,11 +1,25 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
 
 // The tests sign in as the administrator, and a newer login of a user ends the older session's pages (the masters' single-login check): one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+// Test classes and their tests run in the order of their names: xunit's default order follows hashes that change with the checkout's path.
+[assembly: TestCollectionOrderer("ByNameOrderer", "Tests")]
+[assembly: TestCaseOrderer("ByNameOrderer", "Tests")]
+
+/// <summary>Orders the test classes (collections) and the tests of each by name.</summary>
+public class ByNameOrderer : ITestCollectionOrderer, ITestCaseOrderer
+{
+    public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections) => testCollections.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
+
+    public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase => testCases.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
+}
 
 /// <summary>The main master page (header, menu from the page rows, footer) around the landing page, its links and logout, and the menu and rights rules.</summary>
 public class ShellTests : IDisposable

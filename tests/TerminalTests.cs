@@ -11,7 +11,9 @@ public class TerminalTests : IDisposable
     // Every name these tests type starts with the tag; each test first clears what earlier runs left.
     const string Tag = "G12t";
 
-    public TerminalTests()
+    public TerminalTests() => Clear();
+
+    static void Clear()
     {
         Db.Scalar("delete et from TA_Tbl_EntranceTerminal et join TA_Tbl_Entrance e on e.Entrance_Id=et.Entrance_Id where e.Entrance_Name like 'G12t%'; " +
             "delete from TA_Tbl_Entrance where Entrance_Name like 'G12t%'; delete from TA_Tbl_EmployeeEntrance where Terminal_ReaderID like 'G12t%'; " +
@@ -19,8 +21,12 @@ public class TerminalTests : IDisposable
             "delete from TA_Tbl_OrgLevel where Level_Name like 'G12t%'");
     }
 
-    /// <summary>Removes the test's own login.</summary>
-    public void Dispose() => Db.Scalar("delete from TA_Tbl_Login where Login_Name='g12t'");
+    /// <summary>Removes the test's own login and what it typed, so that no later page meets an entrance of it.</summary>
+    public void Dispose()
+    {
+        Db.Scalar("delete from TA_Tbl_Login where Login_Name='g12t'");
+        Clear();
+    }
 
     static string NewName() => Tag + Guid.NewGuid().ToString("N").Substring(0, 8);
 
