@@ -35,7 +35,8 @@ public class CompensationTests : IDisposable
         "delete from TA_Tbl_ProcessedData where Employee_Code_Id like 'G27t%'; delete from TA_Tbl_Employee where Employee_Code_Id like 'G27t%'; " +
         "delete from TA_Tbl_ShiftSettings where CompanyId in (select Level_Id from TA_Tbl_OrgLevel where Level_Name='G27t Co'); " +
         "delete from TA_Tbl_ApprovalSettings where CompanyId in (select Level_Id from TA_Tbl_OrgLevel where Level_Name='G27t Co'); delete from TA_Tbl_OrgLevel where Level_Name='G27t Co'; " +
-        "delete from TA_Tbl_Login where Login_Name='g27admin'");
+        "delete r from TA_Tbl_UserRights r join TA_Tbl_UserGroup g on g.UserGroup_Id=r.UserGroup_Id where g.GroupName like 'G27t%'; delete from TA_Tbl_UserGroup where GroupName like 'G27t%'; " +
+        "delete from TA_Tbl_Login where Login_Name in ('g27admin', 'g27spec', 'g27plain', 'g27self')");
 
     void Processed(DateTime day, string normOt, string holOt = "0") => Db.Scalar("insert into TA_Tbl_ProcessedData(Employee_Code_Id, `Date`, InTime, OutTime, NormOT, HolOT) values(@C, @D, '09:00', '19:00', @N, @H)",
         ("@C", code), ("@D", day.ToString("dd/MM/yyyy")), ("@N", normOt), ("@H", holOt));
@@ -114,6 +115,41 @@ public class CompensationTests : IDisposable
             Assert.Contains("saved successfully", Alerts(web));
             web.Get("Transactions/TA_UI_Transactions_ManualCompensationEntry_View.aspx?CoffId=" + id);
             Assert.Contains("G27t after", web.Html);
+        }
+    }
+
+    /// <summary>Signs in a login of the test employee: in the Administrator group (special rights) when group is null, else in a new group of that name with
+    /// every page right of group 1, individual users or not.</summary>
+    SiteClient LoggedIn(string login, string group, bool individual = false)
+    {
+        Db.Scalar("insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values(@N, @P, @E, @G)",
+            ("@N", login), ("@P", Index.PasswordHash("admin")), ("@E", employee), ("@G", Db.AdministratorGroup()));
+        if (group != null) Db.OrdinaryGroup(group, login);
+        Db.Scalar("update TA_Tbl_UserGroup set IndividualUsers=@I where GroupName=@N", ("@I", individual), ("@N", group ?? ""));
+        var web = new SiteClient();
+        web.Login(login, "admin");
+        return web;
+    }
+
+    /// <summary>Opens the entry's edit page, fills it as its script does, and saves.</summary>
+    string Edit(SiteClient web, int id, string extraMins = "180")
+    {
+        web.Get("Transactions/TA_UI_Transactions_ManualCompensationEntry_Edit.aspx?CoffId=" + id);
+        web.PostBack(null, new Dictionary<string, string> { [Field(web, "txtReason")] = "G27t edited", [Field(web, "hdfTopLevelID")] = company.ToString(),
+            [Field(web, "hdfDayWorked")] = "Week Day", [Field(web, "hdfExtraMins")] = extraMins }, Target(web, "btnAdd"));
+        return Alerts(web);
+    }
+
+    [Fact]
+    public void EditTakesPastDutyDatesFromSpecialRightsAndTodaysFromEveryone()
+    {
+        int past = Entry(Yesterday, "G27t past"), today = Entry(Today, "G27t today");
+        using (var web = LoggedIn("g27spec", null))
+            Assert.Contains("saved successfully", Edit(web, past));
+        using (var web = LoggedIn("g27plain", "G27t plain"))
+        {
+            Assert.Contains("saved successfully", Edit(web, today));
+            Assert.Contains("Past entries are not allowed", Edit(web, past));
         }
     }
 

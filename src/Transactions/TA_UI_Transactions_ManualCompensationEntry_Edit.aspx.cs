@@ -101,7 +101,7 @@ public partial class Transactions_TA_UI_Transactions_ManualCompensationEntry_Edi
                 DayDiff = dtFromDateTime.Subtract(dtm);
             }
             int daysdiff = DayDiff.Days;
-            if (daysdiff < 0)
+            if (daysdiff >= 0)
                 e.IsValid = true;
             else
             {
