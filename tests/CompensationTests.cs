@@ -154,6 +154,31 @@ public class CompensationTests : IDisposable
     }
 
     [Fact]
+    public void IndividualUserGetsAndSavesOnlyHisOwnDutyDay()
+    {
+        Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Is_Active, Level_Id, CompOff_Eligible) values(@C, 'G27t Other', 1, @L, 1); " +
+            "insert into TA_Tbl_ProcessedData(Employee_Code_Id, `Date`, InTime, OutTime, NormOT) values(@C, @D, '09:00', '19:00', '04:00')", ("@C", code + "o"), ("@L", company), ("@D", Today.ToString("dd/MM/yyyy")));
+        string answer = "Transactions/EmployeeNameForCompensationEntry.aspx?Type=date&LevelId=0&EmpDate=" + Shown(Today) + "&EmpId=";
+        using (var web = LoggedIn("g27self", "G27t self", true))
+        {
+            Assert.StartsWith("Week Day", web.Fetch(answer + code));
+            Assert.StartsWith("Invalid Date", web.Fetch(answer + code + "o"));
+            string[] p = web.Fetch(answer + code).Split(',');
+            web.Get("Transactions/TA_UI_Transactions_ManualCompensationEntry_Add.aspx");
+            Assert.Contains(code, web.Html);
+            var f = new Dictionary<string, string> { [Field(web, "txtFromDate")] = Shown(Today), [Field(web, "txtReason")] = "G27t own day",
+                [Field(web, "hdfDayWorked")] = p[0], [Field(web, "hdfInPunchTime")] = p[1], [Field(web, "hdfoutPunchTime")] = p[2], [Field(web, "hdfTotalWorkedHrs")] = p[3],
+                [Field(web, "hdnEmployeeName")] = p[4], [Field(web, "hdfProcess_Rec_ID")] = p[5], [Field(web, "hdfEmployee_Id")] = p[6], [Field(web, "hdfOverTimeStatus")] = p[8],
+                [Field(web, "hdfTopLevelID")] = p[9], [Field(web, "hdfExtraMins")] = p[10], [Field(web, "hdnDayCompStatus")] = p[11], [Field(web, "hdnLeavePolicyStatus")] = p[13] };
+            web.PostBack(null, f, Target(web, "btnAdd"));
+            Assert.Contains("saved successfully", Alerts(web));
+            int id = Convert.ToInt32(Db.Scalar("select Compensation_Id from TA_Tbl_Compensation where Employee_Auto_Id=@E and WorkedHours='02:00' and ExtraMins=120", ("@E", employee)));
+            Assert.Contains("saved successfully", Edit(web, id, p[10]));
+            Assert.Equal("02:00|120", Db.Scalar("select concat(WorkedHours, '|', ExtraMins) from TA_Tbl_Compensation where Compensation_Id=@I and Employee_Auto_Id=@E", ("@I", id), ("@E", employee)));
+        }
+    }
+
+    [Fact]
     public void DeleteFromTheListUnlessAvailed()
     {
         int id = Entry(Yesterday, "G27t gone"), kept = Entry(Today, "G27t availed", 1);

@@ -70,8 +70,15 @@ public partial class Transactions_EmployeeNameForCompensationEntry : Base.BasePa
             {
                 gstrDateFormat = Convert.ToString(Session["MDateFormat"]);
                 ShiftDate = objClassCommon.DateConvertion(gstrDateFormat, ShiftDate);
-                
-                GetEmployeeShiftDateDetails(ShiftDate, EmpCode);
+                // The day's details only of an employee that the name lookup lets the user reach (level rights; individual users themselves).
+                if (obj.SelectEmpName(Convert.ToInt32(Session["EmpAutoID"]), EmpCode, Convert.ToString(Session["UserGroupName"]), Convert.ToString(Session["GradeLevel"]), level, 0, "").Tables[0].Rows.Count > 0)
+                    GetEmployeeShiftDateDetails(ShiftDate, EmpCode);
+                else
+                {
+                    Response.Clear();
+                    Response.Write("Invalid Date,");
+                    Response.End();
+                }
             }
         }
         else
