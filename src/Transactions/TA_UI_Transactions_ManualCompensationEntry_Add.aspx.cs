@@ -274,6 +274,14 @@ public partial class Transactions_TA_UI_Transactions_ManualCompensationEntry_Add
                         #region Apply compensation
                         gstrDateFormat = System.Convert.ToString(Session["MDateFormat"]);
                         strApplicationDate = objClassCommon.DateConvertion(gstrDateFormat, txtFromDate.Text);
+                        if ((!(System.Convert.ToString(Session["UserGroupName"]) == "SuperAdmin")) && (!(intIndividualUser == 0)))
+                        {
+                            // An individual user saves for himself, with the extra hours that his processed data holds for the duty date.
+                            hdfEmployee_Id.Value = System.Convert.ToString(Session["EmpAutoId"]);
+                            DataTable dtDutyDate = new ManualEntryEventData().SelectEmployeeShiftDateDetails(System.Convert.ToString(Session["EmployeeCodeId"]), strApplicationDate);
+                            hdfTotalWorkedHrs.Value = dtDutyDate.Rows.Count > 0 ? System.Convert.ToString(dtDutyDate.Rows[0]["Ot"]) : "";
+                            hdfExtraMins.Value = dtDutyDate.Rows.Count > 0 ? System.Convert.ToString(dtDutyDate.Rows[0]["ExtraMins"]) : "0";
+                        }
 
                         strApplyDate = objClassCommon.DateConvertion(gstrDateFormat, lblLeaveApplicationDateData.Text);
                         dsCompensation = objOT.InsertCompoff(System.Convert.ToInt32(hdfProcess_Rec_ID.Value),

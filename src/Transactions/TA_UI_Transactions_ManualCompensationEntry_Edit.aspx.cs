@@ -178,6 +178,14 @@ public partial class Transactions_TA_UI_Transactions_ManualCompensationEntry_Edi
                 {
                     gstrDateFormat = System.Convert.ToString(Session["MDateFormat"]);
                     strApplicationDate = objClassCommon.DateConvertion(gstrDateFormat, txtFromDate.Text);
+                    if (Convert.ToString(Session["UserGroupName"]) != "SuperAdmin" && intIndividualUser != 0)
+                    {
+                        // An individual user saves for himself, with the extra hours that his processed data holds for the duty date.
+                        hdfEmployee_Id.Value = Convert.ToString(Session["EmpAutoId"]);
+                        DataTable dtDutyDate = new ManualEntryEventData().SelectEmployeeShiftDateDetails(Convert.ToString(Session["EmployeeCodeId"]), strApplicationDate);
+                        hdfTotalWorkedHrs.Value = dtDutyDate.Rows.Count > 0 ? Convert.ToString(dtDutyDate.Rows[0]["Ot"]) : "";
+                        hdfExtraMins.Value = dtDutyDate.Rows.Count > 0 ? Convert.ToString(dtDutyDate.Rows[0]["ExtraMins"]) : "0";
+                    }
                     strApplyDate = objClassCommon.DateConvertion(gstrDateFormat, lblLeaveApplicationDateData.Text);
 
                     dsCompensation = objOT.InsertCompoff(Convert.ToInt32(hdfProcess_Rec_ID.Value), Convert.ToInt32(hdfEmployee_Id.Value), strApplyDate, strApplicationDate,
