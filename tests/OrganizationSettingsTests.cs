@@ -167,7 +167,8 @@ public class OrganizationSettingsTests : IDisposable
     {
         using (var web = LoggedIn())
         {
-            Assert.Equal("Invalid Credentials", web.Fetch(Folder + "GetApprovalDetails.aspx?DomainName=127.0.0.1:10389&User=g11t.nobody&Password=secret"));
+            // As the settings page's check sends them: in the posted form, not in the address.
+            Assert.Equal("Invalid Credentials", web.PostForm(Folder + "GetApprovalDetails.aspx", "DomainName", "127.0.0.1:10389", "User", "g11t.nobody", "Password", "secret"));
             // My preferences with the directory sign-in on: the check fails, nothing is saved.
             web.Get(Folder + "Organization_ShiftSetting.aspx");
             Click(web, "lnkbtnmyReferences", "rbtDomain", "0", "txt_DomainName", "127.0.0.1:10389", "txt_AdminUserName", "g11t.nobody", "txt_AdminPassword", "secret");

@@ -71,6 +71,11 @@ public class SiteClient : IDisposable
     /// <summary>GETs an answer aside, as a page's script does: the last page (Html, Url) stays for the next postback.</summary>
     public string Fetch(string path) => http.GetStringAsync(path).GetAwaiter().GetResult();
 
+    /// <summary>Posts form fields aside, as a page's script does (the last page stays): name, value, name, value ...</summary>
+    public string PostForm(string path, params string[] nameValue) =>
+        http.PostAsync(path, new FormUrlEncodedContent(Enumerable.Range(0, nameValue.Length / 2).Select(i => new KeyValuePair<string, string>(nameValue[2 * i], nameValue[2 * i + 1]))))
+            .GetAwaiter().GetResult().Content.ReadAsStringAsync().GetAwaiter().GetResult();
+
     /// <summary>Posts JSON aside, as a script service's caller does (the last page stays).</summary>
     public string PostJson(string path, string json) =>
         http.PostAsync(path, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).GetAwaiter().GetResult().Content.ReadAsStringAsync().GetAwaiter().GetResult();

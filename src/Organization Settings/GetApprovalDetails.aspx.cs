@@ -38,16 +38,16 @@ public partial class Organization_Settings_GetApprovalDetails : Base.BasePage, S
         string StrActiveLanguage = Convert.ToString(Session["Session_ActiveLanguage"]);
         rm = new ResourceManager(StrActiveLanguage, Assembly.Load("App_GlobalResources"));
         ci = Thread.CurrentThread.CurrentCulture;
-        if (Request.QueryString["DomainName"] != null && Request.QueryString["DomainName"] != "")
+        if (Request.Form["DomainName"] != null && Request.Form["DomainName"] != "")
         {
 
             string ldapPath = "";
             string DomainName = "";
             string Password = "";
 
-            DomainName = Convert.ToString(Request.QueryString["DomainName"]);
-            ldapPath = Convert.ToString(Request.QueryString["User"]);
-            Password = Convert.ToString(Request.QueryString["Password"]);
+            DomainName = Convert.ToString(Request.Form["DomainName"]);
+            ldapPath = Convert.ToString(Request.Form["User"]);
+            Password = Convert.ToString(Request.Form["Password"]);
 
             try
             {

@@ -1,11 +1,12 @@
 // The organization settings pages: logins, news, CC mail groups and the shift settings (messages from SetAlertMessages: MsgAlerts, js/Common.js).
 function OrgField(id) { return document.querySelector("[id$='" + id + "']"); }
 
-function OrgGet(url, done) {
+function OrgGet(url, done, form) {
     var req = new XMLHttpRequest();
-    req.open("GET", url, true);
+    req.open(form ? "POST" : "GET", url, true);
+    if (form) req.setRequestHeader("Content-Type", "application/x-www-form-urlencoded");
     req.onload = function () { done(req.responseText); };
-    req.send();
+    req.send(form || null);
 }
 
 // Login list (messages: sure to log out, select the users).
@@ -168,9 +169,9 @@ function ApprovalSave() {
     return confirm(MsgAlerts[12]);
 }
 
-// Directory sign-in: GetApprovalDetails.aspx tries the domain with the user and password and answers "Success" or the directory's refusal.
+// Directory sign-in: GetApprovalDetails.aspx tries the domain with the user and password, posted in the form (not in the address), and answers "Success" or the directory's refusal.
 function TestDomain() {
-    OrgGet("GetApprovalDetails.aspx?DomainName=" + encodeURIComponent(OrgField("txt_DomainName").value) + "&User=" + encodeURIComponent(OrgField("txt_AdminUserName").value)
-        + "&Password=" + encodeURIComponent(OrgField("txt_AdminPassword").value), function (text) { alert(text); });
+    OrgGet("GetApprovalDetails.aspx", function (text) { alert(text); }, "DomainName=" + encodeURIComponent(OrgField("txt_DomainName").value)
+        + "&User=" + encodeURIComponent(OrgField("txt_AdminUserName").value) + "&Password=" + encodeURIComponent(OrgField("txt_AdminPassword").value));
     return false;
 }
