@@ -175,6 +175,10 @@ public class OrganizationSettingsTests : IDisposable
             Assert.Contains("alert('Invalid Credentials')", web.Html);
             Assert.Equal("1", Convert.ToString(Db.Scalar("select Setting_Value from TA_Tbl_Settings where Setting_Name='IsDomain'")));
         }
+        // A user whose group has no right on the settings page gets no directory check.
+        Db.Scalar("update TA_Tbl_Login set UserGroup_Id=@G where Login_Name='g11u'", ("@G", group));
+        using (var web = LoggedIn("g11u"))
+            Assert.DoesNotContain("Invalid Credentials", web.PostForm(Folder + "GetApprovalDetails.aspx", "DomainName", "127.0.0.1:10389", "User", "g11t.nobody", "Password", "secret"));
     }
 
     [Fact]

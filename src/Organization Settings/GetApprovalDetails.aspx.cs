@@ -40,7 +40,8 @@ public partial class Organization_Settings_GetApprovalDetails : Base.BasePage, S
         ci = Thread.CurrentThread.CurrentCulture;
         if (Request.Form["DomainName"] != null && Request.Form["DomainName"] != "")
         {
-
+            // Only a group with the view right on the settings page (51), whose check this is, reaches the directory.
+            if (!CheckPages(51)) return;
             string ldapPath = "";
             string DomainName = "";
             string Password = "";
