@@ -457,7 +457,8 @@ public partial class Masters_TA_UI_Master_EmployeeModify : BasePage
                 }
                 if (dsEmployeeDetails.Tables[0].Rows[0]["Emp_Password"] != DBNull.Value && Convert.ToString(dsEmployeeDetails.Tables[0].Rows[0]["Emp_Password"]) != string.Empty)
                 {
-                    hdfPass.Value = Convert.ToString(dsEmployeeDetails.Tables[0].Rows[0]["Emp_Password"]);
+                    // The stored password stays on the server: with this field empty, the save keeps the stored one.
+                    hdfPass.Value = string.Empty;
                 }
                 if (dsEmployeeDetails.Tables[0].Rows[0]["Emp_QualiAtJoinning"] != DBNull.Value && Convert.ToString(dsEmployeeDetails.Tables[0].Rows[0]["Emp_QualiAtJoinning"]) != string.Empty)
                 {
