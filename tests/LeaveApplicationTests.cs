@@ -44,13 +44,13 @@ public class LeaveApplicationTests : IDisposable
 
     static string D(DateTime date) => date.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
-    /// <summary>Opens the add page and saves an application of the leave type as the page's script would fill it (days applied, days remaining).</summary>
-    string Apply(SiteClient web, double days, double remaining, string sessionFrom = "First half", string sessionTo = "Second half")
+    /// <summary>Opens the add page and saves an application of the leave type (from today to tomorrow unless told) as the page's script would fill it (days applied, days remaining).</summary>
+    string Apply(SiteClient web, double days, double remaining, string sessionFrom = "First half", string sessionTo = "Second half", DateTime? until = null)
     {
         web.Get("Transactions/TA_UI_Transactions_LeaveApplicationAdd.aspx");
         var fields = new Dictionary<string, string>();
         foreach (var (id, value) in new[] { ("hdnEmployeeId", employee.ToString()), ("ddl_Type", "Leave"), ("hdnTxtLeaveTypeId", leaveType.ToString()),
-            ("txtFromDate", D(from)), ("txtToDate", D(to)), ("ddl_SessionFrom", sessionFrom), ("ddl_SessionTo", sessionTo),
+            ("txtFromDate", D(from)), ("txtToDate", D(until ?? to)), ("ddl_SessionFrom", sessionFrom), ("ddl_SessionTo", sessionTo),
             ("hdnNumberofDaysApplied", days.ToString(System.Globalization.CultureInfo.InvariantCulture)), ("hdnleaveRemaining", remaining.ToString(System.Globalization.CultureInfo.InvariantCulture)), ("txtReason", "G19t family visit") })
             fields[Field(web, id)] = value;
         return web.PostBack(fields: fields, submitButton: Field(web, "btnAdd"));
@@ -221,9 +221,11 @@ public class LeaveApplicationTests : IDisposable
     [Fact]
     public void MoreDaysThanTheBalanceIsRefused()
     {
+        // 11 of the 12 days are booked after the page showed the balance: the page still holds the 12 it showed.
+        leave.UpdateYearClosureByLeaveSanction(11, leaveType, employee, "A", 1, Convert.ToInt32(Db.Scalar("select YearSettings_Id from TA_Tbl_YearSettings where Is_Active=1")));
         using (var web = LoggedIn())
         {
-            Apply(web, 2, 1);
+            Apply(web, 2, 12);
             Assert.Contains("alert('The number of days applied is more than the remaining leave.')", web.Html);
         }
         Assert.Equal(0, Count());
@@ -244,12 +246,23 @@ public class LeaveApplicationTests : IDisposable
     [Fact]
     public void MoreDaysThanThePolicyAllowsAtATimeIsRefused()
     {
+        // Four days, while the days field still holds the two counted for the first to date.
         using (var web = LoggedIn())
         {
-            Apply(web, 4, 10);
+            Apply(web, 2, 10, until: from.AddDays(3));
             Assert.Contains("alert('The number of days exceeds the maximum days that can be availed at a time.')", web.Html);
         }
         Assert.Equal(0, Count());
+    }
+
+    [Fact]
+    public void TheDaysBookedAreCountedFromTheDatesAndSessions()
+    {
+        // From the second half of today to the end of tomorrow, while the days field still holds the two counted for the first session.
+        using (var web = LoggedIn())
+            Apply(web, 2, 10, sessionFrom: "Second half");
+        Assert.Equal(1.5m, Db.Scalar("select NoOffLeaveAvailed from TA_Tbl_EmpLeaveBalance where Employee_Auto_Id=@E and LeaveType_Id=@T", ("@E", employee), ("@T", leaveType)));
+        Assert.Equal(1.5m, Convert.ToDecimal(Db.Scalar("select No_Of_Days from TA_Tbl_LeaveApplication where Employee_Auto_Id=@E and Is_Deleted=0", ("@E", employee))));
     }
 
     // The rules of the business methods.

@@ -353,7 +353,8 @@ public partial class Transactions_TA_UI_Transactions_LeaveApplicationAdd : Base.
                     }
                 }
 
-                dblNumberOfDaysApplied = Convert.ToDouble(hdnNumberofDaysApplied.Value);
+                // The days applied, counted as the page's script shows them: the days from the from date to the to date, less half a day for a from date in its second half or a to date in its first half.
+                dblNumberOfDaysApplied = (DateTime.Parse(strToDate) - DateTime.Parse(strFromDate)).TotalDays + 1 - (strSessionFrom == "Second half" ? 0.5 : 0) - (strSessionTo == "First half" ? 0.5 : 0);
                 if (dblNumberOfDaysApplied <= 0)
                 {
                     ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('" + rm.GetString("Msg_DaysShouldGreater", objCultureInfo) + "');", true);
@@ -367,10 +368,20 @@ public partial class Transactions_TA_UI_Transactions_LeaveApplicationAdd : Base.
                     if (ddl_Type.SelectedValue != "Comp Off" && ddl_Type.SelectedValue != "ESI")
                     {
              
-                        dblNoOfDaysTaken=double.Parse (  Convert.ToString(hdnleaveRemaining.Value));
+                        // The days remaining, from the business methods of the page's remaining-days answers (AjaxRemainingNoOfLeaves, AjaxRemainingNoOfLOPDays, AjaxRemainingNoOfHolidays) for the page's year.
+                        int intYearSettingsId = Convert.ToInt32(ViewState["YearSettings_Id"]);
+                        if (ddl_Type.SelectedValue == "Restricted Holiday")
+                        {
+                            dblNoOfDaysTaken = Convert.ToDouble(objLeaveApplicationEventData.GetMaximumNoOfHolidays(intYearSettingsId).Tables[0].Rows[0]["RetrictedHolidays"]) - Convert.ToDouble(objLeaveApplicationEventData.GetNumberOfHolidaysTaken(Convert.ToInt32(hdnEmployeeId.Value), Convert.ToInt32(hdnTxtLeaveTypeId.Value), intYearSettingsId).Tables[0].Rows[0]["HolidaysTaken"]);
+                        }
+                        else
+                        {
+                            dsRemainingDays = ddl_Type.SelectedValue == "LOP" ? objLeaveApplicationEventData.GetRemainingNoOfLOP(Convert.ToInt32(hdnEmployeeId.Value), Convert.ToInt32(hdnTxtLeaveTypeId.Value), strFromDate, strToDate, intYearSettingsId) : objLeaveApplicationEventData.GetRemainingNumberOfLeavesForLeaveApplication(Convert.ToInt32(hdnEmployeeId.Value), Convert.ToInt32(hdnTxtLeaveTypeId.Value), intYearSettingsId);
+                            dblNoOfDaysTaken = dsRemainingDays.Tables[0].Rows.Count > 0 ? Convert.ToDouble(dsRemainingDays.Tables[0].Rows[0]["NumberOfDays"]) : 0;
+                        }
 
 
-                        if ((dblNoOfDaysTaken - double.Parse(hdnNumberofDaysApplied.Value)) < 0)
+                        if ((dblNoOfDaysTaken - dblNumberOfDaysApplied) < 0)
                         {
                             ScriptManager.RegisterStartupScript(this, GetType(), "Alert", "alert('" + rm.GetString("Msg_NoOfdayslessToRemining", objCultureInfo) + "');", true);
                             intInsertFlag = -1;
@@ -385,7 +396,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveApplicationAdd : Base.
                         //Leave policy checks for all types except Restricted Holidays
                         if (ddl_Type.SelectedValue != "Restricted Holiday")
                         {
-                            if ((dblNoOfDaysTaken - double.Parse(hdnNumberofDaysApplied.Value)) >= 0)
+                            if ((dblNoOfDaysTaken - dblNumberOfDaysApplied) >= 0)
                             {
                                 dsLeavePolicyDetails = objLeaveApplicationEventData.GetLeavePolicyDetailsLeaveApplication(Convert.ToInt32(hdnEmployeeId.Value), Convert.ToInt32(hdnTxtLeaveTypeId.Value), DateTime.Parse(strFromDate), DateTime.Parse(strToDate));
                                 dsSpellCount = objLeaveApplicationEventData.GetSpellCountByLeaveType(Convert.ToInt32(hdnEmployeeId.Value), Convert.ToInt32(hdnTxtLeaveTypeId.Value));
@@ -478,7 +489,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveApplicationAdd : Base.
                                     if (DateTime.Parse(strToDate) >= DateTime.Parse(HolidayFromDate) && DateTime.Parse(strToDate) <= DateTime.Parse(HolidayToDate))
                                     {
 
-                                        if ((dblNoOfDaysTaken - double.Parse(hdnNumberofDaysApplied.Value)) >= 0)
+                                        if ((dblNoOfDaysTaken - dblNumberOfDaysApplied) >= 0)
                                         {
                                             intInsertFlag = 0;
 
