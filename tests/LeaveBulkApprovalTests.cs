@@ -186,10 +186,16 @@ public class LeaveBulkApprovalTests : IDisposable
         new EncashmentEventData().InsertEncashmentDetails(applicant, leaveType, 2, "G21t cash");
         leave.updateYearclosureEncashment(applicant.ToString(), 2, leaveType);
         int id = Convert.ToInt32(Db.Scalar("select Encashment_Id from TA_Tbl_Encashment where Employee_Auto_Id=@E", ("@E", applicant)));
+        string link = "Transactions/TA_UI_Transaction_EncashmentModify.aspx?EmployeeId=" + applicant + "&LeaveTypeId=" + leaveType + "&LeaveTypeName=Earned&EmployeeCodeId=" + code +
+            "&EmployeeName=G21t&NoOfDays=2&EncashmentId=" + id + "&Reason=G21t";
         using (var web = LoggedIn())
         {
-            web.Get("Transactions/TA_UI_Transaction_EncashmentModify.aspx?EmployeeId=" + applicant + "&LeaveTypeId=" + leaveType + "&LeaveTypeName=Earned&EmployeeCodeId=" + code +
-                "&EmployeeName=G21t&NoOfDays=2&EncashmentId=" + id + "&Reason=G21t");
+            web.Get(link);
+            Assert.Contains(">10<", web.Html.Replace(" ", ""));
+            web.PostBack(fields: new Dictionary<string, string> { [P + "txt_Numberofdays"] = "3" }, eventTarget: P + "btn_Save");
+            Assert.Contains("updated successfully", web.Html);
+            // The same link opened again (it still says 2 days) and saved with the 3 days stored changes nothing.
+            web.Get(link);
             Assert.Contains(">10<", web.Html.Replace(" ", ""));
             web.PostBack(fields: new Dictionary<string, string> { [P + "txt_Numberofdays"] = "3" }, eventTarget: P + "btn_Save");
             Assert.Contains("updated successfully", web.Html);

@@ -12,6 +12,12 @@ public partial class EncashmentEventData
             "@Emp", employeeId, "@Type", leaveTypeId, "@Days", days, "@Reason", reason ?? "");
     }
 
+    /// <summary>The days of an encashment as stored (No_Of_Days).</summary>
+    public DataSet SelectEncashmentDetails(int encashmentId)
+    {
+        return DBHelper.ExecuteDataSet("select No_Of_Days from TA_Tbl_Encashment where Encashment_Id=@Id", "@Id", encashmentId);
+    }
+
     /// <summary>Changes the days and reason of an encashment.</summary>
     public void UpdateEncashmentDetails(int encashmentId, double days, string reason)
     {

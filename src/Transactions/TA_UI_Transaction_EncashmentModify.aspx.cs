@@ -88,8 +88,10 @@ public class Transactions_TA_UI_Transaction_EncashmentModify : Base.BasePage
             strLeaveTypeName = Request.QueryString["LeaveTypeName"];
             strEmployeeCodeId = Request.QueryString["EmployeeCodeId"];
             strEmployeeName = Request.QueryString["EmployeeName"];
-            dNumberOfDays = Convert.ToDouble(Request.QueryString["NoOfDays"]);
             intEncashmentId = Convert.ToInt32(Request.QueryString["EncashmentId"]);
+            // The days cashed so far, as the encashment stores them.
+            DataSet dsEncashment = ObjEncashmentEventData.SelectEncashmentDetails(intEncashmentId);
+            dNumberOfDays = dsEncashment.Tables[0].Rows.Count > 0 ? Convert.ToDouble(dsEncashment.Tables[0].Rows[0]["No_Of_Days"]) : 0;
             dRemainingLeaves = 0;
 
             // REMAINING LEAVES
@@ -144,11 +146,11 @@ public class Transactions_TA_UI_Transaction_EncashmentModify : Base.BasePage
                 return;
             }
               double  year_closer_val = 0;
-            if (Convert.ToDouble(hdnNumberOfDays.Value) > txtNumberofdaysValue || Convert.ToDouble(hdnNumberOfDays.Value) < txtNumberofdaysValue)
+            if (dNumberOfDays > txtNumberofdaysValue || dNumberOfDays < txtNumberofdaysValue)
             {
-                year_closer_val = txtNumberofdaysValue - Convert.ToDouble(hdnNumberOfDays.Value);
+                year_closer_val = txtNumberofdaysValue - dNumberOfDays;
             }
-            else if (Convert.ToDouble(hdnNumberOfDays.Value) == txtNumberofdaysValue)
+            else if (dNumberOfDays == txtNumberofdaysValue)
             {
                 year_closer_val = 0;
             }
