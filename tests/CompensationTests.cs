@@ -421,6 +421,16 @@ public class CompensationTests : IDisposable
     }
 
     [Fact]
+    public void SwipesHandlingOpenedWithoutASessionSaysTheSessionExpired()
+    {
+        using (var web = new SiteClient())
+        {
+            web.Get("Transactions/TA_UI_Transactions_SwipesHandling.aspx?EmpId=" + code);
+            Assert.Contains("alert('Session expired, please log in again.')", web.Html);
+        }
+    }
+
+    [Fact]
     public void PunchesFilterByVoidFlagAndPunchTypeAndGroupUpdateReadsTheXml()
     {
         Db.Scalar("insert into TA_Tbl_PunchTypes(Terminal_Id, PunchType, `Value`) values(9027, 'Out', 'O')");

@@ -294,6 +294,16 @@ public class EmployeeMoreTests : IDisposable
     }
 
     [Fact]
+    public void TheFlexiPopupOpenedWithoutASessionSaysTheSessionExpired()
+    {
+        using (var web = new SiteClient())
+        {
+            web.Get("Organization%20Settings/Organization_EmployeeFlexiPopup.aspx?isFlexible=1");
+            Assert.Contains("The session has expired, please log in again", web.Html);
+        }
+    }
+
+    [Fact]
     public void TheHistoryReportOpensTheViewerWithTheFiltersAndRefusesAFromDateAfterToday()
     {
         int company = Unit();

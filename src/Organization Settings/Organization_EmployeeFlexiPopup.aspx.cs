@@ -23,6 +23,7 @@ public partial class Organization_Settings_Organization_EmployeeFlexiPopup : Sys
     {
         if (Session["Session_ActiveLanguage"] == null)
         {
+            rm = new ResourceManager("Resources.Resource_EN", System.Reflection.Assembly.Load("App_GlobalResources"));
             lblErr.Text = rm.GetString("Message_SessionExpired", ci);
             btnFlexi.Visible = true;
             btnNonFlexi.Visible = true;

@@ -16,7 +16,8 @@ using System.Reflection;
 public partial class Transactions_TA_UI_Transactions_SwipesHandling : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 { 
     /// <summary>
-    /// Resolved per request in Page_Load from the session language; a handler that reads it before
+    /// Resolved per request in Page_Load from the session language (English when the session has
+    /// none); a handler that reads it before
     /// Page_Load has run on the same request would find it null.
     /// </summary>
     private ResourceManager rm;
@@ -35,10 +36,11 @@ public partial class Transactions_TA_UI_Transactions_SwipesHandling : System.Web
     protected void Page_Load(object sender, EventArgs e)
     {       
 
-        // With no language in session the resource manager is never built, so only the expiry
-        // alert and the close-dialog script are registered and nothing else runs.
+        // With no language in session the expiry alert is read from the English resources the
+        // login sets, and only the alert and the close-dialog script are registered.
         if (Session["Session_ActiveLanguage"] == null)
         {
+            rm = new ResourceManager("Resources.Resource_EN", Assembly.Load("App_GlobalResources"));
             string st;
             st = "<script language='javascript' type='text/javascript'>";
             // The page runs inside a parent's Bootstrap modal; each exit path hides that modal
