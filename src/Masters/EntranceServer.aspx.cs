@@ -18,8 +18,9 @@ using BusinessAccessLayer;
 public partial class Masters_EntranceServer : BasePage, IRequiresSessionState
 {
     /// <summary>
-    /// Background endpoint: with newvalue, ddlno and type all present, it sets Reader_Id on every
-    /// cached terminal row for that direction, then always ends with an empty response.
+    /// Background endpoint: with newvalue, ddlno and type all present, it sets Reader_Id on the
+    /// cached terminal row of list ddlno (counted from 1) for that direction, then always ends with
+    /// an empty response.
     /// </summary>
     protected override void Page_Load(object sender, EventArgs e)
     {
@@ -50,11 +51,11 @@ public partial class Masters_EntranceServer : BasePage, IRequiresSessionState
     {
         DataSet ds_InTerminals = new DataSet();
         ds_InTerminals = (DataSet)Session["ds_InTerminals"];
-        // ddlno plays no part here: every row of the first table gets the same reader, so an empty
-        // table changes nothing.
+        // List ddlno shows row ddlno - 1 of the first table; only that row gets the new reader.
         foreach (DataRow dr in ds_InTerminals.Tables[0].Rows)
         {
-            dr["Reader_Id"] = newvalue;
+            if (ds_InTerminals.Tables[0].Rows.IndexOf(dr) == ddlno - 1)
+                dr["Reader_Id"] = newvalue;
         }
         Session["ds_InTerminals"] = ds_InTerminals;
     }
@@ -64,7 +65,8 @@ public partial class Masters_EntranceServer : BasePage, IRequiresSessionState
         ds_OutTerminals = (DataSet)Session["ds_OutTerminals"];
         foreach (DataRow dr in ds_OutTerminals.Tables[0].Rows)
         {
-            dr["Reader_Id"] = newvalue;
+            if (ds_OutTerminals.Tables[0].Rows.IndexOf(dr) == ddlno - 1)
+                dr["Reader_Id"] = newvalue;
         }
         Session["ds_OutTerminals"] = ds_OutTerminals;
     }
