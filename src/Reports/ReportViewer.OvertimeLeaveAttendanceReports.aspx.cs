@@ -346,12 +346,12 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
         if (OverTimeReportType == "Details")
         {
             dsOverTimewithAmount = rptEmp.SelectOverTimewithAmountDetails(dtFrom, dtTo, empId, shft, employeeName, Level, EmployeeCategory, EmployeeType, Convert.ToString(Session["UserGroupName"]), GradeLevel, Status, strSwipeCard, (short)Convert.ToInt16(ParentLevelid), Convert.ToInt32(Designation), Gender, OverTimeAmount, Convert.ToInt32(strEmpAutoId));
-            rptFileName = Server.MapPath(rm.GetString("OverTime_withAmount_SummaryReport", ci));
+            rptFileName = Server.MapPath(rm.GetString("OverTimewithAmount_DetailsReport", ci));
         }
         else if (OverTimeReportType == "Summary")
         {
             dsOverTimewithAmount = rptEmp.SelectOverTimewithAmountSummary();
-            rptFileName = Server.MapPath(rm.GetString("OverTimewithAmount_DetailsReport", ci));
+            rptFileName = Server.MapPath(rm.GetString("OverTime_withAmount_SummaryReport", ci));
         }
 
         // Get Records to the Dataset
