@@ -79,6 +79,20 @@ public class OtherReportTests : IDisposable
     }
 
     [Fact]
+    public void OverTimeReport_ForAMailScheduleLoadsTheFiltersItSavedIntoTheSameBoxes()
+    {
+        using (var web = LoggedIn())
+        {
+            web.Get("Reports/TA_UI_Report_OverTime.aspx?Source=Email");
+            web.PostBack(null, SiteClient.Fields(web, "txtEmployeeId", "G44tE1", "txtEmployeeName", "Ann Lee", "txtSwipeCard", "C44", "ddlShift", shift.ToString(), "ddlGender", "Female", "ddlOTStatus", "Pending"), P + "btnSave");
+            web.Get("Reports/TA_UI_Report_OverTime.aspx?Source=Email");
+            var values = SiteClient.FormValues(web.Html);
+            Assert.Equal("G44tE1|Ann Lee|" + shift + "|Female|Pending",
+                string.Join("|", new[] { "txtEmployeeId", "txtEmployeeName", "ddlShift", "ddlGender", "ddlOTStatus" }.Select(id => values[SiteClient.Field(web, id)])));
+        }
+    }
+
+    [Fact]
     public void ShiftReport_NearestShiftOpensTheDaysShift_AndADayWithoutOneSaysSo()
     {
         string code = Employee();

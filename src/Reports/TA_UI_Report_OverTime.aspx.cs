@@ -184,15 +184,15 @@ public partial class Reports_TA_UI_Report_OverTime : Base.BasePage
                                 SpltString = strHiddenEmpCount[k].Split('=');
                                 hdnValue[k] = SpltString[1];
                             }
-                            ddlShift.SelectedValue = hdnValue[3].ToString();
-                            txtEmployeeName.Text = hdnValue[4].ToString().Replace("~", ",");
-                            txtEmployeeId.Text = hdnValue[2].ToString().Replace("~", ",");
-                            ddlEmpCatagory.SelectedValue = hdnValue[6].ToString();
-                            ddlEmpType.SelectedValue = hdnValue[7].ToString();
-                            ddlDesignation.SelectedValue = Convert.ToString(hdnValue[12]);
-                            ddlGender.SelectedValue = Convert.ToString(hdnValue[13]);
-                            ddlOTStatus.SelectedValue = hdnValue[14].ToString();
-                            Session["EMailParentId"] = Convert.ToString(hdnValue[11]);
+                            ddlShift.SelectedValue = hdnValue[1].ToString();
+                            txtEmployeeName.Text = hdnValue[5].ToString().Replace("~", ",");
+                            txtEmployeeId.Text = hdnValue[0].ToString().Replace("~", ",");
+                            ddlEmpCatagory.SelectedValue = hdnValue[7].ToString();
+                            ddlEmpType.SelectedValue = hdnValue[8].ToString();
+                            ddlDesignation.SelectedValue = Convert.ToString(hdnValue[13]);
+                            ddlGender.SelectedValue = Convert.ToString(hdnValue[14]);
+                            ddlOTStatus.SelectedValue = hdnValue[15].ToString();
+                            Session["EMailParentId"] = Convert.ToString(hdnValue[12]);
 
                             if (Convert.ToString(Session["SanctionType"]) == "CompOff")
                             {
@@ -650,19 +650,19 @@ public partial class Reports_TA_UI_Report_OverTime : Base.BasePage
                 hdnValue[k] = SpltString[1];
             }
 
-            txtEmployeeId.Text = hdnValue[2].ToString();
-            ddlShift.SelectedValue = hdnValue[3].ToString();
-            txtEmployeeName.Text = Convert.ToString(hdnValue[4].ToString()).Trim().Replace("''", "'");
+            txtEmployeeId.Text = hdnValue[0].ToString();
+            ddlShift.SelectedValue = hdnValue[1].ToString();
+            txtEmployeeName.Text = Convert.ToString(hdnValue[5].ToString()).Trim().Replace("''", "'");
             txtEmployeeName.Text = Convert.ToString(txtEmployeeName.Text).Trim().Replace("%", " ");
-            ddlEmpCatagory.SelectedValue = hdnValue[6].ToString();
-            ddlEmpType.SelectedValue = hdnValue[7].ToString();
-            txtSwipeCard.Text = hdnValue[10].ToString();
+            ddlEmpCatagory.SelectedValue = hdnValue[7].ToString();
+            ddlEmpType.SelectedValue = hdnValue[8].ToString();
+            txtSwipeCard.Text = hdnValue[11].ToString();
             ucOrganizationLevel.Visible = false;
 
 
             Session["parentLevelId_modify"] = hdnCompanyId1.Value;
-            ddlDesignation.SelectedValue = hdnValue[12].ToString();
-            ddlGender.SelectedValue = hdnValue[13].ToString();
+            ddlDesignation.SelectedValue = hdnValue[13].ToString();
+            ddlGender.SelectedValue = hdnValue[14].ToString();
 
 
 
