@@ -2113,11 +2113,11 @@ public partial class DashBoard : Base.BasePage
 
         foreach (DataRow row in dsNews.Tables[0].Rows)
         {
-            // Rows missing either a title or a description are skipped. Both values are inserted
-            // as raw HTML into the marquee.
+            // Rows missing either a title or a description are skipped. The news pages store both
+            // HTML-encoded: they are decoded and encoded again, so that markup in them shows as text.
             if (row["NewsEventTitle"] != DBNull.Value && row["NewsEventDescription"] != DBNull.Value)
             {
-                marqText += "<div class='config-hdr' style='margin:0;padding:0'> <b style='color:red'>" + row["NewsEventTitle"] + "</b></div>" + row["NewsEventDescription"] + "<br>";
+                marqText += "<div class='config-hdr' style='margin:0;padding:0'> <b style='color:red'>" + HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(Convert.ToString(row["NewsEventTitle"]))) + "</b></div>" + HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(Convert.ToString(row["NewsEventDescription"]))) + "<br>";
             }
         }
 

@@ -70,8 +70,9 @@ public class TA_uc_HeaderMain : System.Web.UI.UserControl
         {
             if (dsdata.Tables[0].Rows[nCnt]["NewsEventTitle"] != System.DBNull.Value && dsdata.Tables[0].Rows[nCnt]["NewsEventDescription"] != System.DBNull.Value)
             {
-                // Values are concatenated into markup as stored, so any HTML in them is rendered.
-                cssStr = cssStr + "<b>" + dsdata.Tables[0].Rows[nCnt]["NewsEventTitle"] + "</b><br><br>" + dsdata.Tables[0].Rows[nCnt]["NewsEventDescription"] + "<br><br>";
+                // The news pages store the text HTML-encoded: it is decoded and encoded again, so that
+                // markup in it shows as text and an encoded character shows once.
+                cssStr = cssStr + "<b>" + HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(Convert.ToString(dsdata.Tables[0].Rows[nCnt]["NewsEventTitle"]))) + "</b><br><br>" + HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(Convert.ToString(dsdata.Tables[0].Rows[nCnt]["NewsEventDescription"]))) + "<br><br>";
             }
         }
         litLeftNews.Text = cssStr + "</marquee>";
@@ -83,7 +84,7 @@ public class TA_uc_HeaderMain : System.Web.UI.UserControl
         {
             if (dsdata.Tables[0].Rows[nCnt]["NewsEventTitle"] != System.DBNull.Value && dsdata.Tables[0].Rows[nCnt]["NewsEventDescription"] != System.DBNull.Value)
             {
-                cssStr = cssStr + "<b>" + dsdata.Tables[0].Rows[nCnt]["NewsEventTitle"] + "</b><br><br>" + dsdata.Tables[0].Rows[nCnt]["NewsEventDescription"] + "<br><br>";
+                cssStr = cssStr + "<b>" + HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(Convert.ToString(dsdata.Tables[0].Rows[nCnt]["NewsEventTitle"]))) + "</b><br><br>" + HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(Convert.ToString(dsdata.Tables[0].Rows[nCnt]["NewsEventDescription"]))) + "<br><br>";
             }
         }
         litRightNews.Text = cssStr + "</marquee>";

@@ -176,6 +176,21 @@ public class ShellTests : IDisposable
         Assert.Equal("F2t right", titles("RightNewsEvent"));
     }
 
+    [Fact]
+    public void TheHeaderAndTheNewsAnswerShowTheNewsTextAsTyped()
+    {
+        // The first news as typed, the second as the news pages store it (HTML-encoded).
+        int news = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_NewsEvents(NewsEventTitle, NewsEventDescription, NewsEventActive, Left_News, Right_News) values " +
+            "('F2t Canteen <new menu>', 'Tea & <b>snacks</b>', 1, 1, 0); select last_insert_id(); " +
+            "insert into TA_Tbl_NewsEvents(NewsEventTitle, NewsEventDescription, NewsEventActive, Left_News, Right_News) values ('F2t R&amp;D day', 'Lab &lt;open&gt;', 1, 0, 1)"));
+        using (var web = Landing())
+        {
+            Assert.Contains("<b>F2t Canteen &lt;new menu&gt;</b><br><br>Tea &amp; &lt;b&gt;snacks&lt;/b&gt;<br><br>", web.Html);
+            Assert.Contains("<b>F2t R&amp;D day</b><br><br>Lab &lt;open&gt;<br><br>", web.Html);
+            Assert.Contains("<b>F2t Canteen &lt;new menu&gt;</b><br><br>Tea &amp; &lt;b&gt;snacks&lt;/b&gt;<br><br>", web.Fetch("MasterFile/GetNotification.aspx?IsFrom=NewsContent&NewsID=" + news));
+        }
+    }
+
     static int Unit(string name, int parent, int level, int deleted = 0) =>
         Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Parent_Id, Level_Type, Is_Deleted) values(@N, @P, @L, @D); select last_insert_id()",
             ("@N", name), ("@P", parent), ("@L", level), ("@D", deleted)));

@@ -295,7 +295,7 @@ public partial class MasterFile_GetNotification : Base.BasePage
             {
                 if (dsFrontNews.Tables[0].Rows.Count > 0)
                 {
-                    strNotification = "<br><b>" + HttpUtility.HtmlEncode(Convert.ToString(dsFrontNews.Tables[0].Rows[0]["NewsEventTitle"])) + "</b><br><br>" + dsFrontNews.Tables[0].Rows[0]["NewsEventDescription"] + "<br><br>";
+                    strNotification = "<br><b>" + HttpUtility.HtmlEncode(Convert.ToString(dsFrontNews.Tables[0].Rows[0]["NewsEventTitle"])) + "</b><br><br>" + HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(Convert.ToString(dsFrontNews.Tables[0].Rows[0]["NewsEventDescription"]))) + "<br><br>";
                 }
             }
         }
@@ -312,7 +312,7 @@ public partial class MasterFile_GetNotification : Base.BasePage
                     {
                         if (dsFrontNews.Tables[0].Rows[i]["NewsEventTitle"] != DBNull.Value && dsFrontNews.Tables[0].Rows[i]["NewsEventDescription"] != DBNull.Value)
                         {
-                            strNotification = strNotification + "<b>Title : </b>" + HttpUtility.HtmlEncode(Convert.ToString(dsFrontNews.Tables[0].Rows[i]["NewsEventTitle"])) + "<br><br>" + dsFrontNews.Tables[0].Rows[i]["NewsEventDescription"] + "<br><br><div style=\"border-bottom:1px solid #A9A9A9;border-radius: 25px;\"></div><br>";
+                            strNotification = strNotification + "<b>Title : </b>" + HttpUtility.HtmlEncode(Convert.ToString(dsFrontNews.Tables[0].Rows[i]["NewsEventTitle"])) + "<br><br>" + HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(Convert.ToString(dsFrontNews.Tables[0].Rows[i]["NewsEventDescription"]))) + "<br><br><div style=\"border-bottom:1px solid #A9A9A9;border-radius: 25px;\"></div><br>";
                         }
                     }
                     strNotification += " </marquee>";
