@@ -162,6 +162,23 @@ public class OrganizationLevelSettingsTests : IDisposable
     }
 
     [Fact]
+    public void AUnitsViewShowsTheLevelAndUnitNamesAsTyped()
+    {
+        // The company's name as an employee import keeps it, the branch's as the add page keeps "R&D" (HTML-encoded).
+        string tag = NewName(), company = tag + " <North>", branch = NewName() + " R&amp;D";
+        int level = Level(tag + " <shops>"), companyId = Unit(company, 1), shopId = Unit(NewName(), level, Unit(NewName(), 3, Unit(branch, 2, companyId)));
+        using (var web = LoggedIn())
+        {
+            web.Get("Masters/TA_UI_Master_LevelChildView.aspx?tid=1&chID=" + companyId);
+            Assert.Contains("<span id=\"lblLevelName\">" + tag + " &lt;North&gt;</span>", web.Html);
+            web.Get("Masters/TA_UI_Master_LevelChildView.aspx?tid=" + level + "&chID=" + shopId);
+            Assert.Contains(tag + " &lt;shops&gt; - View", web.Html);
+            Assert.Contains("<label class='form-control'>" + tag + " &lt;North&gt;</label>", web.Html);
+            Assert.Contains("<label class='form-control'>" + branch + "</label>", web.Html);
+        }
+    }
+
+    [Fact]
     public void TheLevelRightsOfAGroupKeepTheTickedUnitAndTheUnitsAboveIt()
     {
         int group = Group();

@@ -189,7 +189,7 @@ public partial class Masters_TA_UI_Master_LevelChildView : Base.BasePage
         {
             if (Convert.ToString(ds.Tables[0].Rows[0]["levelName"]) != "")
             {
-                lblHead.Text = Convert.ToString(ds.Tables[0].Rows[0]["levelName"]) + " - View";
+                lblHead.Text = HttpUtility.HtmlEncode(Convert.ToString(ds.Tables[0].Rows[0]["levelName"])) + " - View";
             }
 
         }
@@ -215,15 +215,17 @@ public partial class Masters_TA_UI_Master_LevelChildView : Base.BasePage
                 HtmlGenericControl divLabel = new HtmlGenericControl("div");
                 divLabel.Attributes.Add("class", "col-md-2");
                 divLabel.Style.Add("padding-top", "10px");
-                divLabel.Controls.Add(new LiteralControl(dspath.Tables[0].Rows[i][1].ToString()));
+                divLabel.Controls.Add(new LiteralControl(HttpUtility.HtmlEncode(dspath.Tables[0].Rows[i][1].ToString())));
                 pnl.Controls.Add(divLabel);
 
                 if (dsOrgLevels.Tables[0].Rows.Count > 0)
                 {
+                    // Unit names come HTML-encoded from the add and modify pages, as typed from an import:
+                    // decoded and encoded again, each shows as text.
                     HtmlGenericControl divValue = new HtmlGenericControl("div");
                     divValue.Attributes.Add("class", "col-md-3");
                     divValue.Style.Add("padding-top", "10px");
-                    divValue.Controls.Add(new LiteralControl("<label class='form-control'>"+dsOrgLevels.Tables[0].Rows[i][1].ToString()+"</label>"));
+                    divValue.Controls.Add(new LiteralControl("<label class='form-control'>"+HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(dsOrgLevels.Tables[0].Rows[i][1].ToString()))+"</label>"));
                     pnl.Controls.Add(divValue);
 
                     pnl.Controls.Add(new LiteralControl("<div class='col-md-1'></div>"));
@@ -232,7 +234,7 @@ public partial class Masters_TA_UI_Master_LevelChildView : Base.BasePage
 
             if (dsPath.Tables[0].Rows[0]["name"] != DBNull.Value)
             {
-                lblLevelName.Text = Convert.ToString(dsPath.Tables[0].Rows[0]["name"]);
+                lblLevelName.Text = HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(Convert.ToString(dsPath.Tables[0].Rows[0]["name"])));
             }
             if (dsPath.Tables[0].Rows[0]["description"] != DBNull.Value)
             {
