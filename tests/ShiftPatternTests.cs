@@ -24,7 +24,9 @@ public class ShiftPatternTests : IDisposable
         day = Shift("09:00", "17:00", 0);
     }
 
-    public void Dispose() => Db.Scalar("delete from TA_Tbl_Login where Login_Name='g09admin'");
+    public void Dispose() => Db.Scalar("delete from TA_Tbl_Login where Login_Name in ('g09admin', 'g09unit'); " +
+        "delete r from TA_Tbl_UserRights r join TA_Tbl_UserGroup g on g.UserGroup_Id=r.UserGroup_Id where g.GroupName like 'G09t %'; " +
+        "delete r from TA_Tbl_LevelRights r join TA_Tbl_UserGroup g on g.UserGroup_Id=r.UserGroup_Id where g.GroupName like 'G09t %'; delete from TA_Tbl_UserGroup where GroupName like 'G09t %'");
 
     static string NewName() => Tag + Guid.NewGuid().ToString("N").Substring(0, 8);
 
@@ -252,6 +254,27 @@ public class ShiftPatternTests : IDisposable
             Assert.Equal("Shift roster saved successfully.", Alerts(web));
             web.Get("Masters/TA_UI_Master_ShiftRoasterView.aspx?RoasterId=" + roster + "&Nodays=2");
             Assert.Contains("Shift pattern 1 " + first + " Shift pattern 2 " + second + " ", Text(web));
+        }
+    }
+
+    [Fact]
+    public void TheRosterModifyPageOpensOnlyARosterOfACompanyTheLevelRightsAllow()
+    {
+        int roster = Roster(NewName(), Pattern(NewName(), day)), other = Company();
+        int mine = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_ShiftRoaster(ShiftRoaster_Name, NumberOfPatterns, Pattern1, Level_Id) values(@N, 1, 0, @L); select last_insert_id()", ("@N", NewName()), ("@L", other)));
+        Db.Scalar("insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g09unit', @Pw, 1, 1)", ("@Pw", Index.PasswordHash("admin")));
+        Db.OrdinaryGroup(NewName(), "g09unit");
+        Db.Scalar("insert into TA_Tbl_LevelRights(UserGroup_Id, LevelId) select UserGroup_Id, @L from TA_Tbl_Login where Login_Name='g09unit'", ("@L", other.ToString()));
+        using (var web = new SiteClient())
+        {
+            web.Login("g09unit", "admin");
+            web.Get("landing.aspx");
+            web.Get("Masters/TA_UI_Master_ShiftRoasterModify.aspx?Id=" + mine + "&Nodays=1&companyId=" + other);
+            Assert.EndsWith("/Masters/TA_UI_Master_ShiftRoasterModify.aspx", web.Url.AbsolutePath);
+            web.Get("Masters/TA_UI_Master_ShiftRoasterModify.aspx?Id=" + roster + "&Nodays=1&companyId=" + company);
+            Assert.EndsWith("/Masters/MasterLandingPage.aspx", web.Url.AbsolutePath);
+            web.Get("Masters/TA_UI_Master_ShiftRoasterModify.aspx?Id=" + roster + "&Nodays=1&companyId=" + other);
+            Assert.EndsWith("/Masters/MasterLandingPage.aspx", web.Url.AbsolutePath);
         }
     }
 

@@ -113,9 +113,12 @@ public partial class Masters_TA_UI_Master_ShiftRoasterModify : Base.BasePage
                 if (DS.Tables[0].DefaultView.Count > 0)
                 {
                     lblCompanyName.Text = DS.Tables[0].DefaultView[0]["CompanyName"].ToString();
+                    return;
                 }
             }
         }
+        // A company outside the user's level rights is refused, as a group without the modify right is.
+        Response.Redirect("MasterLandingPage.aspx");
     }
     private void LoadStrings(CultureInfo ci)
     {
@@ -298,6 +301,11 @@ public partial class Masters_TA_UI_Master_ShiftRoasterModify : Base.BasePage
     private void ViewRoasterDetails()
     {
         ds_Roaster = obj_ShiftRoaster.GetShiftRoasterDetailsById(Convert.ToInt16(this.ViewState["RoasterId"]));
+        // A roster of another company than the one allowed above is refused likewise.
+        if (Convert.ToString(ds_Roaster.Tables[0].Rows[0]["Level_Id"]) != Convert.ToString(this.ViewState["companyId"]))
+        {
+            Response.Redirect("MasterLandingPage.aspx");
+        }
         txt_RoasterName.Text = ds_Roaster.Tables[0].Rows[0]["ShiftRoaster_Name"].ToString();
 
         ddl_Nopatterns.SelectedValue = Convert.ToString(ds_Roaster.Tables[0].Rows[0]["NumberOfPatterns"]);
