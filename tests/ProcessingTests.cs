@@ -22,7 +22,8 @@ public class ProcessingTests : IDisposable
         "delete from TA_Tbl_PayrollSummary where MonthClosure_Id in (select MonthClosure_Id from TA_Tbl_MonthClosure where OrgLevel_Id in (select Level_Id from TA_Tbl_OrgLevel where Level_Name like 'G32t%')); " +
         "delete from TA_Tbl_PayrollDaily where MonthClosure_Id in (select MonthClosure_Id from TA_Tbl_MonthClosure where OrgLevel_Id in (select Level_Id from TA_Tbl_OrgLevel where Level_Name like 'G32t%')); " +
         "delete from TA_Tbl_MonthClosure where OrgLevel_Id in (select Level_Id from TA_Tbl_OrgLevel where Level_Name like 'G32t%'); " +
-        "delete from TA_Tbl_TempShiftAllocation where EmployeeId like 'G32%'; delete from TA_Tbl_YearClosure where LeaveType_Id=999 and YearSettings_Id=999; delete from TA_Tbl_Employee where Employee_Code_Id like 'G32%'; delete from TA_Tbl_OrgLevel where Level_Name like 'G32t%'; delete from TA_Tbl_Login where Login_Name='g32admin'");
+        "delete from TA_Tbl_TempShiftAllocation where EmployeeId like 'G32%'; delete from TA_Tbl_YearClosure where LeaveType_Id=999 and YearSettings_Id=999; delete from TA_Tbl_Employee where Employee_Code_Id like 'G32%'; delete from TA_Tbl_OrgLevel where Level_Name like 'G32t%'; delete from TA_Tbl_Login where Login_Name in ('g32admin', 'g32view'); " +
+        "delete r from TA_Tbl_UserRights r join TA_Tbl_UserGroup g on g.UserGroup_Id=r.UserGroup_Id where g.GroupName='G32t viewers'; delete from TA_Tbl_UserGroup where GroupName='G32t viewers'");
 
     static string Tag() => Guid.NewGuid().ToString("N").Substring(0, 6);
 
@@ -191,6 +192,33 @@ public class ProcessingTests : IDisposable
         Assert.Equal(2L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_PayrollDaily where MonthClosure_Id=@M", ("@M", closure))));
         new MonthClosureEventData().DeleteMonthCloureDetails(closure.ToString(), 1);
         Assert.Equal(0L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_PayrollSummary where MonthClosure_Id=@M", ("@M", closure))));
+    }
+
+    [Fact]
+    public void MonthClosureViewDeletesAClosureOnlyForAGroupWithTheDeleteRight()
+    {
+        int company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values(@N, 1, 0); select last_insert_id()", ("@N", "G32t" + Tag())));
+        int closure = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_MonthClosure(OrgLevel_Id, MonthClosure_Month, MonthClosure_Year, MonthClosure_StartDate, MonthClosure_EndDate, MonthClosure_ClosingDate) " +
+            "values(@C, 'February', 2026, '2026-02-01', '2026-02-28', '2026-02-28'); select last_insert_id()", ("@C", company)));
+        Db.Scalar("insert into TA_Tbl_UserGroup(GroupName) values('G32t viewers'); insert into TA_Tbl_UserRights(UserGroup_Id, Page_Id, viewPrv) values(last_insert_id(), 27, 1); " +
+            "insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) select 'g32view', @P, 1, UserGroup_Id from TA_Tbl_UserGroup where GroupName='G32t viewers'", ("@P", Index.PasswordHash("admin")));
+        Func<long> closures = () => Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_MonthClosure where MonthClosure_Id=@M", ("@M", closure)));
+        string page = "Transactions/TA_UI_Transactions_MonthClosureView.aspx?MonthClose_Id=" + closure;
+        using (var web = new SiteClient())
+        {
+            web.Login("g32view", "admin");
+            web.Get(page);
+            web.PostBack(eventTarget: "ctl00$BodyContentPH$btn_Delete");
+            Assert.Contains("alert('You do not have sufficient rights. Contact the administrator.')", web.Html);
+        }
+        Assert.Equal(1L, closures());
+        using (var web = LoggedIn())
+        {
+            web.Get(page);
+            web.PostBack(eventTarget: "ctl00$BodyContentPH$btn_Delete");
+            Assert.Contains("Month closure data has been deleted successfully", web.Html);
+        }
+        Assert.Equal(0L, closures());
     }
 
     [Fact]

@@ -770,6 +770,12 @@ public partial class Transactions_TA_UI_Transactions_MonthClosureView : Base.Bas
 
     protected void btn_Delete_Click(object sender, EventArgs e)
     {
+        // Only a group with the delete right on the month closure deletes it.
+        if (!(ds_Checkuser.Tables[0].Rows[0]["deletePrv"] != DBNull.Value && Convert.ToInt32(ds_Checkuser.Tables[0].Rows[0]["deletePrv"]) == 1))
+        {
+            Message(rm.GetString("Alert_YoudonothavesufficientrightsContactAdministrator", ci));
+            return;
+        }
         objMonthClosure.DeleteMonthCloureDetails(MonthCloseID.ToString(), gintUserId);
 
         string script = "";
