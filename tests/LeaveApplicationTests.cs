@@ -38,7 +38,8 @@ public class LeaveApplicationTests : IDisposable
             "delete d from TA_Tbl_LeavePolicyDetails d join TA_Tbl_LeavePolicy p on p.Policy_Id=d.Policy_Id where p.PolicyName like 'G19t%'; " +
             "delete from TA_Tbl_LeavePolicy where PolicyName like 'G19t%'; delete from TA_Tbl_LeaveType where LeaveType like 'G19t%'; " +
             "delete s from TA_Tbl_ApprovalSettings s join TA_Tbl_OrgLevel l on l.Level_Id=s.CompanyId where l.Level_Name like 'G19t%'; delete from TA_Tbl_OrgLevel where Level_Name like 'G19t%'; " +
-            "delete from TA_Tbl_Employee where Employee_Name='G19t'; delete from TA_Tbl_Login where Login_Name='g19t'");
+            "delete from TA_Tbl_Employee where Employee_Name='G19t'; delete from TA_Tbl_Login where Login_Name='g19t'; " +
+            "delete r from TA_Tbl_UserRights r join TA_Tbl_UserGroup g on g.UserGroup_Id=r.UserGroup_Id where g.GroupName='G19t group'; delete from TA_Tbl_UserGroup where GroupName='G19t group'");
 
     static int Insert(string sql, params (string, object)[] values) => Convert.ToInt32(Db.Scalar(sql + "; select last_insert_id()", values));
 
@@ -120,6 +121,33 @@ public class LeaveApplicationTests : IDisposable
             web.Get("Transactions/PopUp/LeaveAvailedQuota.aspx?EmployeeId=" + code);
             Assert.Contains(D(from), web.Html);
             Assert.Matches("lblNumeberofDaysinYear[^\"]*\">2</span>", web.Html);
+        }
+    }
+
+    [Fact]
+    public void AnIndividualUserIsToldTheLeaveTypesAndBalancesOfTheirOwnEmployeeOnly()
+    {
+        // A colleague under the same policy, which holds the dates; the login's group is one of individual users, who apply for themselves.
+        int other = Insert("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Level_Id) values(@C, 'G19t', @L)", ("@C", "G19tO" + employee), ("@L", company));
+        Db.Scalar("insert into TA_Tbl_EmpLeavePolicy(Employee_Auto_Id, Policy_Id) values(@E, @P); update TA_Tbl_EmpLeavePolicy set From_Date=@F, To_Date=@T where Policy_Id=@P",
+            ("@E", other), ("@P", policy), ("@F", from.AddDays(-1)), ("@T", to.AddDays(1)));
+        Db.OrdinaryGroup("G19t group", "g19t");
+        Db.Scalar("update TA_Tbl_UserGroup set IndividualUsers=1 where GroupName='G19t group'");
+        int year = Convert.ToInt32(Db.Scalar("select YearSettings_Id from TA_Tbl_YearSettings where Is_Active=1"));
+        string options = "Transactions/AjaxLeaveOptions.aspx?leaveSource=Leave&ApplicationYearsetting=" + year + "&LeaveFromDate=" + D(from) + "&LeaveToDate=" + D(to) + "&EmpId=";
+        string compOff = "Transactions/AjaxLeaveCompOff.aspx?leaveSource=CompOff&ApplicationYearsetting=" + year + "&ToDate=" + D(to) + "&EmpId=";
+        string remaining = "Transactions/AjaxRemainingNoOfLeaves.aspx?leaveTypeId=" + leaveType + "&ApplicationYear=" + year + "&LeaveFromDate=" + D(from) + "&LeaveToDate=" + D(to) + "&EmpId=";
+        string quota = "Transactions/PopUp/EmployeeLeaveQuota.aspx?ApplicationYearsetting=" + year + "&ToDate=" + D(to) + "&EmpId=";
+        using (var web = LoggedIn())
+        {
+            Assert.Contains("G19t casual", web.Fetch(options + employee));
+            Assert.Contains("<CompOffDays>0</CompOffDays>", web.Fetch(compOff + employee));
+            Assert.Contains("<RemainingNoOfLeaves>12", web.Fetch(remaining + employee));
+            Assert.Contains("G19t casual", web.Get(quota + employee));
+            Assert.Equal("Fail", web.Fetch(options + other));
+            Assert.Equal("Fail", web.Fetch(compOff + other));
+            Assert.Equal("Fail", web.Fetch(remaining + other));
+            Assert.DoesNotContain("G19t casual", web.Get(quota + other));
         }
     }
 

@@ -40,6 +40,14 @@ public class Transactions_AjaxLeaveCompOff : Base.BasePage, System.Web.SessionSt
             Session["sessionLeaveTypes"] = null;
             leaveSource = Request.QueryString["leaveSource"];
             empId = Convert.ToInt32(Request.QueryString["EmpId"]);
+            // An individual user applies for their own employee only: another employee's id is answered as nothing found.
+            if (Convert.ToString(Session["UserGroupName"]) != "SuperAdmin" && Convert.ToString(Session["IndividualUsers"]) == "True" && empId != Convert.ToInt32(Session["EmpAutoId"]))
+            {
+                Response.Clear();
+                Response.ContentType = "text/xml";
+                Response.Write("Fail");
+                Response.End();
+            }
             ApplicationYearSetting = Convert.ToInt32(Request.QueryString["ApplicationYearsetting"]);
             dateFormat = Session["MDateFormat"].ToString();
             todt = objClassCommon.DateConvertion(dateFormat,Convert.ToString(Request.QueryString["ToDate"]));

@@ -31,6 +31,14 @@ public partial class Transactions_AjaxLeaveOptions : Base.BasePage
             Session["sessionLeaveTypes"] = null;
             string leaveSource = Request.QueryString["leaveSource"]; ;
             int EmpId = Convert.ToInt32(Request.QueryString["EmpId"]);
+            // An individual user applies for their own employee only: another employee's id is answered as nothing found.
+            if (Convert.ToString(Session["UserGroupName"]) != "SuperAdmin" && Convert.ToString(Session["IndividualUsers"]) == "True" && EmpId != Convert.ToInt32(Session["EmpAutoId"]))
+            {
+                Response.Clear();
+                Response.ContentType = "text/xml";
+                Response.Write("Fail");
+                Response.End();
+            }
             ApplicationYearsetting = Convert.ToInt32(Request.QueryString["ApplicationYearsetting"]);
             DataSet objEmpDs = new DataSet();
 

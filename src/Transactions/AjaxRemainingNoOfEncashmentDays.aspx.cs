@@ -23,6 +23,14 @@ public partial class Transactions_AjaxRemainingNoOfEncashmentDays : Base.BasePag
         if (Request.QueryString["EmpId"].ToString() != "" && Request.QueryString["leaveTypeId"].ToString() != "" && Request.QueryString["leaveTypeId"].ToString() != "-Select-")
         {
             int iEmpCode = Convert.ToInt32(Request.QueryString["EmpId"]);
+            // Only SuperAdmin and special rights choose the employee on the encashment page; anyone else asks for their own, and another employee's id is answered as nothing found.
+            if (Convert.ToString(Session["UserGroupName"]) != "SuperAdmin" && Convert.ToString(Session["HasSpecialRights"]) != "True" && iEmpCode != Convert.ToInt32(Session["EmpAutoId"]))
+            {
+                Response.Clear();
+                Response.ContentType = "text/xml";
+                Response.Write("Fail");
+                Response.End();
+            }
             int iLeaveType = Convert.ToInt32(Request.QueryString["leaveTypeId"]);
             ds_RemainigNoLeaves = objLeaveApplicationEventData.GetRemainingNumberOfLeave(Convert.ToString(iEmpCode), iLeaveType);
 

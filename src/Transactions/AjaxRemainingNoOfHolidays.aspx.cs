@@ -38,6 +38,14 @@ public class Transactions_AjaxRemainingNoOfHolidays : BasePage, System.Web.Sessi
             else
             {
                 int intEmpID = Convert.ToInt32(Request.QueryString["EmpId"]);
+                // An individual user applies for their own employee only: another employee's id is answered as nothing found.
+                if (Convert.ToString(Session["UserGroupName"]) != "SuperAdmin" && Convert.ToString(Session["IndividualUsers"]) == "True" && intEmpID != Convert.ToInt32(Session["EmpAutoId"]))
+                {
+                    Response.Clear();
+                    Response.ContentType = "text/xml";
+                    Response.Write("Fail");
+                    Response.End();
+                }
                 int intHolidayTypeID = Convert.ToInt32(Request.QueryString["leaveTypeId"]);
 
                 if (Request.QueryString["ApplicationYear"] != string.Empty && Request.QueryString["ApplicationYear"] != null)

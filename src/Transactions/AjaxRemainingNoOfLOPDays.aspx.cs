@@ -20,6 +20,14 @@ public class Transactions_AjaxRemainingNoOfLOPDays : Base.BasePage
         if (Request.QueryString["EmpId"].ToString() != "" && Request.QueryString["leaveTypeId"].ToString() != "" && Request.QueryString["leaveTypeId"].ToString() != "-Select-")
         {
             int intEmpID = Convert.ToInt32(Request.QueryString["EmpId"]);
+            // An individual user applies for their own employee only: another employee's id is answered as nothing found.
+            if (Convert.ToString(Session["UserGroupName"]) != "SuperAdmin" && Convert.ToString(Session["IndividualUsers"]) == "True" && intEmpID != Convert.ToInt32(Session["EmpAutoId"]))
+            {
+                Response.Clear();
+                Response.ContentType = "text/xml";
+                Response.Write("Fail");
+                Response.End();
+            }
             int intLeaveTypeId = Convert.ToInt32(Request.QueryString["leaveTypeId"]);
             string LeaveFromDate = Request.QueryString["LeaveFromDate"].ToString();
             string LeaveToDate = Request.QueryString["LeaveToDate"].ToString();

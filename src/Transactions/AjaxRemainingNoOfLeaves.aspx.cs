@@ -14,6 +14,14 @@ public partial class Transactions_AjaxRemainingNoOfLeaves : Base.BasePage
         if (Request.QueryString["EmpId"].ToString() != "" && Request.QueryString["leaveTypeId"].ToString() != "" && Request.QueryString["leaveTypeId"].ToString() != "-Select-")
         {
             int intEmpID = Convert.ToInt32(Request.QueryString["EmpId"]);
+            // An individual user applies for their own employee only: another employee's id is answered as nothing found.
+            if (Convert.ToString(Session["UserGroupName"]) != "SuperAdmin" && Convert.ToString(Session["IndividualUsers"]) == "True" && intEmpID != Convert.ToInt32(Session["EmpAutoId"]))
+            {
+                Response.Clear();
+                Response.ContentType = "text/xml";
+                Response.Write("Fail");
+                Response.End();
+            }
             int intLeaveID = Convert.ToInt32(Request.QueryString["leaveTypeId"]);
             string strFromDate = Request.QueryString["LeaveFromDate"].ToString();
             string strToDate = Request.QueryString["LeaveToDate"].ToString();

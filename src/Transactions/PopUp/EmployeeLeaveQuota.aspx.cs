@@ -43,6 +43,11 @@ public partial class Transactions_PopUp_EmployeeLeaveQuota : Base.BasePage
         if (!IsPostBack)
         {
             EmployeeId = Convert.ToInt32(Request.QueryString["EmpId"]);
+            // An individual user applies for their own employee only: another employee's balances are not shown.
+            if (Convert.ToString(Session["UserGroupName"]) != "SuperAdmin" && Convert.ToString(Session["IndividualUsers"]) == "True" && EmployeeId != Convert.ToInt32(Session["EmpAutoId"]))
+            {
+                return;
+            }
             string dateFormat = Session["MDateFormat"].ToString();
             strToDate = objClassCommon.DateConvertion(dateFormat, Convert.ToString(Request.QueryString["ToDate"]));
             if (strToDate != string.Empty)
