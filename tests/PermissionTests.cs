@@ -36,7 +36,8 @@ public class PermissionTests : IDisposable
             "delete p from TA_Tbl_EmpLeavePolicy p join TA_Tbl_Employee e on e.Employee_Auto_Id=p.Employee_Auto_Id where e.Employee_Name='G22t'; " +
             "delete from TA_Tbl_LeavePolicy where PolicyName like 'G22t%'; " +
             "delete s from TA_Tbl_ApprovalSettings s join TA_Tbl_OrgLevel l on l.Level_Id=s.CompanyId where l.Level_Name like 'G22t%'; delete from TA_Tbl_OrgLevel where Level_Name like 'G22t%'; " +
-            "delete from TA_Tbl_Employee where Employee_Name='G22t'; delete from TA_Tbl_Login where Login_Name='g22t'");
+            "delete from TA_Tbl_Employee where Employee_Name='G22t'; delete from TA_Tbl_Login where Login_Name='g22t'; " +
+            "delete r from TA_Tbl_UserRights r join TA_Tbl_UserGroup g on g.UserGroup_Id=r.UserGroup_Id where g.GroupName='G22t group'; delete from TA_Tbl_UserGroup where GroupName='G22t group'");
 
     static int Insert(string sql, params (string, object)[] values) => Convert.ToInt32(Db.Scalar(sql + "; select last_insert_id()", values));
 
@@ -131,6 +132,33 @@ public class PermissionTests : IDisposable
             Assert.Contains("alert('Permission application cancelled", web.Html);
         }
         Assert.Equal(0, Live());
+    }
+
+    [Fact]
+    public void AnIndividualUserOpensTheirOwnPermissionsOnly()
+    {
+        using (var web = LoggedIn())
+            Apply(web, fromHour, 0, fromHour + 1, 0);
+        int own = LastId();
+        // A colleague's permission; the login's group becomes one of individual users, whose list holds their own permissions.
+        int colleague = Insert("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Level_Id) values(@C, 'G22t', @L)", ("@C", "G22c" + employee), ("@L", company));
+        int other = Insert("insert into TA_Tbl_LeavePermission(Employee_Auto_Id, Permission_Date, Permission_AppliedDate, Permission_FromTime, Permission_ToTime, Permission_Hours, Permission_Reason, Permission_Status) " +
+            "select @O, Permission_Date, Permission_AppliedDate, Permission_FromTime, Permission_ToTime, Permission_Hours, 'G22t colleague errand', 'Pending' from TA_Tbl_LeavePermission where Permission_Id=@Id", ("@O", colleague), ("@Id", own));
+        Db.OrdinaryGroup("G22t group", "g22t");
+        Db.Scalar("update TA_Tbl_UserGroup set IndividualUsers=1 where GroupName='G22t group'");
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_LeavePermission.aspx");
+            Assert.DoesNotContain("G22t colleague errand", web.Html);
+            web.Get("Transactions/TA_UI_Transactions_LeavePermissionView.aspx?Permission_Id=" + own);
+            Assert.Contains("G22t bank visit", web.Html);
+            foreach (var page in new[] { "View", "Modify" })
+            {
+                web.Get("Transactions/TA_UI_Transactions_LeavePermission" + page + ".aspx?Permission_Id=" + other);
+                Assert.DoesNotContain("G22t colleague errand", web.Html);
+                Assert.EndsWith("TransactionLandingPage.aspx", web.Url.AbsolutePath);
+            }
+        }
     }
 
     [Fact]

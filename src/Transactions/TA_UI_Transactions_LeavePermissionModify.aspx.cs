@@ -337,6 +337,11 @@ public partial class Transactions_TA_UI_Transactions_LeavePermissionModify : Bas
         ViewState["PermisisonBeforeModify"] = ds_PermissionApplication.Tables[0];
 
         mEmployeeId = Convert.ToInt32(ds_PermissionApplication.Tables[0].Rows[0]["Employee_Id"]);
+        // An individual user opens only their own employee's permissions, as their list holds them.
+        if (Convert.ToString(Session["UserGroupName"]) != "SuperAdmin" && Convert.ToString(Session["IndividualUsers"]) == "True" && mEmployeeId != Convert.ToInt32(Session["EmpAutoId"]))
+        {
+            Response.Redirect("TransactionLandingPage.aspx");
+        }
         hdnEmployeeId.Value = Convert.ToString(mEmployeeId);
         ViewState["StatusOfPermission"] = Convert.ToString(ds_PermissionApplication.Tables[0].Rows[0]["Permission_Status"]);
 

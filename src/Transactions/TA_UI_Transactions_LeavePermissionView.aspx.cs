@@ -171,6 +171,11 @@ public partial class Transactions_TA_UI_Transactions_LeavePermissionView : Syste
         this.ViewState["DesignationId"] = ds_PermissionApplication.Tables[0].Rows[0]["DesignationId"].ToString();
 
         string strEmployeeId = ds_PermissionApplication.Tables[0].Rows[0]["Employee_Id"].ToString();
+        // An individual user opens only their own employee's permissions, as their list holds them.
+        if (Session["UserGroupName"].ToString() != "SuperAdmin" && Convert.ToString(Session["IndividualUsers"]) == "True" && strEmployeeId != Convert.ToString(Session["EmpAutoId"]))
+        {
+            Response.Redirect("TransactionLandingPage.aspx");
+        }
         this.ViewState["EmployeeID"] = Convert.ToString(strEmployeeId);
         lblEmployeeIdData.Text = ds_PermissionApplication.Tables[0].Rows[0]["Employee_Code_Id"].ToString();
         this.ViewState["vsEmployeeEamilId"] = ds_PermissionApplication.Tables[0].Rows[0]["emailId"].ToString();
