@@ -87,6 +87,32 @@ public class ManualEntryTests : IDisposable
     }
 
     [Fact]
+    public void AnIndividualUserOpensTheirOwnEntriesOnly()
+    {
+        // The login becomes the employee's, in a group of individual users, whose list holds their own entries; a colleague has an entry too.
+        int colleague = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_Employee(Employee_Code_Id, Employee_Name, Is_Active) values(@C, 'G26t Colleague', 1); select last_insert_id()", ("@C", code + "c")));
+        Db.Scalar("update TA_Tbl_Login set Employee_Auto_Id=@E where Login_Name='g26admin'", ("@E", employee));
+        Db.OrdinaryGroup("G26t group", "g26admin");
+        Db.Scalar("update TA_Tbl_UserGroup set IndividualUsers=1 where GroupName='G26t group'");
+        int own = Entry("Pending");
+        int other = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_ManualTimeEntry(Employee_Auto_Id, ManualTimeEntry_Date, ManualTimeEntry_InDate, ManualTimeEntry_InTime, ManualTimeEntry_InPunchType, " +
+            "ManualTimeEntry_Reason, ManualTimeEntry_Status) values(@E, @D, @D, '09:00:00 AM', '1', 'G26t colleague reason', 'Pending'); select last_insert_id()", ("@E", colleague), ("@D", Day)));
+        using (var web = LoggedIn())
+        {
+            web.Get("Transactions/TA_UI_Transactions_ManualTimeEntry.aspx");
+            Assert.Contains("Transaction_ManualTimeEntryView.aspx?MID=" + own, web.Html);
+            Assert.DoesNotContain("G26t Colleague", web.Html);
+            web.Get("Transactions/Transaction_ManualTimeEntryView.aspx?MID=" + own);
+            Assert.Contains("G26t reason", web.Html);
+            web.Get("Transactions/Transaction_ManualTimeEntryView.aspx?MID=" + other);
+            Assert.DoesNotContain("G26t colleague reason", web.Html);
+            Assert.DoesNotContain("G26t Colleague", web.Html);
+            web.Get("Transactions/TA_UI_Transactions_ManualTimeEntryModify.aspx?MID=" + other);
+            Assert.DoesNotContain("value=\"" + code + "c\"", web.Html);
+        }
+    }
+
+    [Fact]
     public void EntryWithoutShiftIsRefusedWithItsMessage()
     {
         using (var web = LoggedIn())

@@ -338,6 +338,11 @@ public partial class Transactions_Transaction_ManualTimeEntryModify : Base.BaseP
         newDt = dsManualTimeEntry.Tables[0];
         if (newDt.Rows.Count > 0)
         {
+            // An individual user opens only their own employee's entries, as their list holds them.
+            if (objCheckUser.CheckIndividualUser(Convert.ToString(Session["UserGroupName"])) >= 1 && Convert.ToString(newDt.Rows[0]["Employee_Auto_Id"]) != Convert.ToString(Session["EmpAutoID"]))
+            {
+                Response.Redirect("TransactionLandingPage.aspx");
+            }
             if (newDt.Rows[0]["Employee_Code_Id"] != System.DBNull.Value)
             {
                 txt_EmployeeId.Text = Convert.ToString(newDt.Rows[0]["Employee_Code_Id"]);

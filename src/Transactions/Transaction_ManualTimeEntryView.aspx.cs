@@ -135,6 +135,11 @@ public partial class Transactions_Transaction_ManualTimeEntryView : Base.BasePag
         dt_ManualTimeEntry = dsManualTimeEntry.Tables[0];
         if (dt_ManualTimeEntry.Rows.Count > 0)
         {
+            // An individual user views only their own employee's entries, as their list holds them.
+            if (objCheckUser.CheckIndividualUser(Convert.ToString(Session["UserGroupName"])) >= 1 && Convert.ToInt64(dt_ManualTimeEntry.Rows[0]["Employee_Auto_Id"]) != gintUserId)
+            {
+                Response.Redirect("TA_UI_Transactions_ManualTimeEntry.aspx");
+            }
             if (dt_ManualTimeEntry.Rows[0]["Employee_Code_Id"] != DBNull.Value)
             {
                 if (dt_ManualTimeEntry.Rows[0]["Employee_Code_Id"].ToString() != string.Empty)
