@@ -42,10 +42,11 @@ public partial class Masters_TA_UI_Master_ShiftAdd : Base.BasePage
         }
     }
 
-    // Returns 1 when the entered breaks fit the shift, 0 after an alert has been shown.
+    // Returns 1 when the entered breaks fit the shift, 0 after an alert has been shown or when a
+    // time cannot be read.
     private int ValidateBreakTimes()
     {
-        // Any exception ends in the empty catch and the method returns 1, as if the breaks were
+        // Any exception ends in the catch and the method returns 0, so the breaks are not taken as
         // valid. This covers text Convert.ToDateTime cannot parse and a formatted time shorter
         // than its suffix index.
         try
@@ -572,6 +573,7 @@ public partial class Masters_TA_UI_Master_ShiftAdd : Base.BasePage
         }
         catch
         {
+            return 0;
         }
         return 1;
     }

@@ -36,12 +36,10 @@ using DataAccessLayer;
         /// </summary>
         private int Break_Validate()
         {
-            // Returns 0 after registering an alert for the first rule broken, and 1 otherwise.
-            // date holds the text of the integer +1, that is "1". Every day test below compares a
-            // day string, from index 6 on, with either "/" + date or "/" + +1. C# turns both into
-            // the same text, "/1", because adding an int to a string appends the int's text.
-            // Changing date alone therefore changes only some of the comparisons, not all of them.
-            String date = System.Convert.ToString(+1);
+            // Returns 0 after registering an alert for the first rule broken or when a time cannot
+            // be read, and 1 otherwise.
+            // Every day test below reads a time's "hh:mm tt" text from index 6 on: "PM" falls on
+            // the shift's first day, before midnight, and "AM" on the next day.
             try
             {
                 // Exactly one branch of this else-if chain runs, chosen by which break boxes hold
@@ -103,7 +101,7 @@ using DataAccessLayer;
                         // only a time gets today's date, so unless the boxes carry dates, both
                         // shift values and all break values fall on one calendar day and compare
                         // by clock time. A text it cannot parse throws FormatException, which
-                        // leaves the try block for the empty catch.
+                        // leaves the try block for the catch, which refuses the breaks.
                         Shift_In_Time = Convert.ToDateTime(txt_ShiftInTime.Text);
                         Shift_Out_Time = Convert.ToDateTime(txt_ShiftOuttime.Text);
 
@@ -123,30 +121,29 @@ using DataAccessLayer;
                         // The day strings are built again from the box text, not from
                         // Shift_In_Time or Shift_Out_Time. The AddDays calls below therefore never
                         // change them, and every later day test in this branch reads the same
-                        // strings. In a custom format, "/" stands for the current culture's date
-                        // separator, and M and d drop leading zeros. The length of these strings,
-                        // and so what Substring(6) returns, varies with the date and the culture.
-                        Shift_In_Time_day = Convert.ToDateTime(txt_ShiftInTime.Text).ToString("M/d/yyyy");
-                        Shift_Out_Time_Day = Convert.ToDateTime(txt_ShiftOuttime.Text).ToString("M/d/yyyy");
+                        // strings. "hh:mm tt" always yields a two-digit hour, so Substring(6) is
+                        // the AM/PM designator: 22:30 gives "10:30 PM".
+                        Shift_In_Time_day = Convert.ToDateTime(txt_ShiftInTime.Text).ToString("hh:mm tt");
+                        Shift_Out_Time_Day = Convert.ToDateTime(txt_ShiftOuttime.Text).ToString("hh:mm tt");
 
                         // The break day strings are captured once, from the text. They decide
                         // which break values get a day added below, and they are not refreshed
                         // after those additions.
-                        formattedBreakStart1 = Convert.ToDateTime(txt_BreakStratTime1.Text).ToString("M/d/yyyy");
-                        formattedBreakEnd1 = Convert.ToDateTime(txt_BreakEndTime1.Text).ToString("M/d/yyyy");
+                        formattedBreakStart1 = Convert.ToDateTime(txt_BreakStratTime1.Text).ToString("hh:mm tt");
+                        formattedBreakEnd1 = Convert.ToDateTime(txt_BreakEndTime1.Text).ToString("hh:mm tt");
 
-                        formattedBreakStart2 = Convert.ToDateTime(txt_BreakStartTime2.Text).ToString("M/d/yyyy");
-                        formattedBreakEnd2 = Convert.ToDateTime(txt_BreakEndTime2.Text).ToString("M/d/yyyy");
-                        formattedBreakStart3 = Convert.ToDateTime(txt_BreakStartTime3.Text).ToString("M/d/yyyy");
-                        formattedBreakEnd3 = Convert.ToDateTime(txt_BreakEndTime3.Text).ToString("M/d/yyyy");
+                        formattedBreakStart2 = Convert.ToDateTime(txt_BreakStartTime2.Text).ToString("hh:mm tt");
+                        formattedBreakEnd2 = Convert.ToDateTime(txt_BreakEndTime2.Text).ToString("hh:mm tt");
+                        formattedBreakStart3 = Convert.ToDateTime(txt_BreakStartTime3.Text).ToString("hh:mm tt");
+                        formattedBreakEnd3 = Convert.ToDateTime(txt_BreakEndTime3.Text).ToString("hh:mm tt");
 
                         // Day test on both shift strings. When it passes, the out time moves one
                         // day later so the shift runs forward: an in time of 22:00 and an out time
                         // of 06:00 become 22:00 today to 06:00 tomorrow, an 8-hour span. When it
                         // fails, an in time later than the out time is rejected with
-                        // Invalid_ShiftTime. An in time equal to the out time passes this test,
+                        // Invalid_ShiftTime. An in time equal to the out time is not rejected,
                         // but then no break can meet the strict range checks below.
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1) // if Shift Spans across two days.
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM") // if Shift Spans across two days.
                         {
                             Shift_Out_Time = Shift_Out_Time.AddDays(1);
                         }
@@ -160,18 +157,18 @@ using DataAccessLayer;
                         // This is the same day test again. Shift_Out_Time may already be a day
                         // later, but the test reads the unchanged strings, so it takes the same
                         // path as the test above.
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1)
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM")
                         {
                             // In this case all six break strings pass the day test. Every break
                             // value then moves one day so it compares against the moved out time.
                             // On a 22:00–06:00 shift, a break entered as 01:00–01:30 becomes
                             // 01:00–01:30 tomorrow and lies inside.
-                            if (formattedBreakStart1.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd1.Substring(6) == "/" + +1 &&
-                                formattedBreakStart2.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd2.Substring(6) == "/" + +1 &&
-                                formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd3.Substring(6) == "/" + +1) // if the break Ist spans across two days but is the next day
+                            if (formattedBreakStart1.Substring(6) == "AM" &&
+                                formattedBreakEnd1.Substring(6) == "AM" &&
+                                formattedBreakStart2.Substring(6) == "AM" &&
+                                formattedBreakEnd2.Substring(6) == "AM" &&
+                                formattedBreakStart3.Substring(6) == "AM" &&
+                                formattedBreakEnd3.Substring(6) == "AM") // if the break Ist spans across two days but is the next day
                             {
                                 Break_Start_Time_I = Break_Start_Time_I.AddDays(1);
                                 Break_End_Time_I = Break_End_Time_I.AddDays(1);
@@ -196,12 +193,12 @@ using DataAccessLayer;
                                     return 0;
                                 }
                             }
-                            else if (formattedBreakStart1.Substring(6) == "/" + date &&
-                                     formattedBreakEnd1.Substring(6) == "/" + +1 &&
-                                     formattedBreakStart2.Substring(6) == "/" + +1 &&
-                                     formattedBreakEnd2.Substring(6) == "/" + +1 &&
-                                     formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                     formattedBreakEnd3.Substring(6) == "/" + +1) // if the break Ist spans across two days 
+                            else if (formattedBreakStart1.Substring(6) == "PM" &&
+                                     formattedBreakEnd1.Substring(6) == "AM" &&
+                                     formattedBreakStart2.Substring(6) == "AM" &&
+                                     formattedBreakEnd2.Substring(6) == "AM" &&
+                                     formattedBreakStart3.Substring(6) == "AM" &&
+                                     formattedBreakEnd3.Substring(6) == "AM") // if the break Ist spans across two days 
                             {
                                 // This case keeps break 1's start on the first day and moves only
                                 // its end, so break 1 runs across midnight. Breaks 2 and 3 move
@@ -236,12 +233,12 @@ using DataAccessLayer;
                             // it is tested whether or not an earlier case already ran. Any days
                             // added above stay on the fields and are in effect for these
                             // comparisons.
-                            if (formattedBreakStart1.Substring(6) == "/" + date &&
-                                     formattedBreakEnd1.Substring(6) == "/" + date &&
-                                     formattedBreakStart2.Substring(6) == "/" + +1 &&
-                                     formattedBreakEnd2.Substring(6) == "/" + +1 &&
-                                     formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                     formattedBreakEnd3.Substring(6) == "/" + +1) // if the break IInd spans across two days but is the next day
+                            if (formattedBreakStart1.Substring(6) == "PM" &&
+                                     formattedBreakEnd1.Substring(6) == "PM" &&
+                                     formattedBreakStart2.Substring(6) == "AM" &&
+                                     formattedBreakEnd2.Substring(6) == "AM" &&
+                                     formattedBreakStart3.Substring(6) == "AM" &&
+                                     formattedBreakEnd3.Substring(6) == "AM") // if the break IInd spans across two days but is the next day
                             {
                                 // Break 1 stays as it stands. Breaks 2 and 3 move one day, so
                                 // break 2 is the first break after midnight.
@@ -259,12 +256,12 @@ using DataAccessLayer;
                                     return 0;
                                 }
                             }
-                            else if (formattedBreakStart1.Substring(6) == "/" + date &&
-                                 formattedBreakEnd1.Substring(6) == "/" + date &&
-                                 formattedBreakStart2.Substring(6) == "/" + date &&
-                                 formattedBreakEnd2.Substring(6) == "/" + +1 &&
-                                 formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                 formattedBreakEnd3.Substring(6) == "/" + +1) // if the break IInd spans across two days
+                            else if (formattedBreakStart1.Substring(6) == "PM" &&
+                                 formattedBreakEnd1.Substring(6) == "PM" &&
+                                 formattedBreakStart2.Substring(6) == "PM" &&
+                                 formattedBreakEnd2.Substring(6) == "AM" &&
+                                 formattedBreakStart3.Substring(6) == "AM" &&
+                                 formattedBreakEnd3.Substring(6) == "AM") // if the break IInd spans across two days
                             {
                                 // Break 2's start stays on the first day and its end moves, so
                                 // break 2 runs across midnight. Break 3 moves whole.
@@ -292,12 +289,12 @@ using DataAccessLayer;
 
                             // This is a separate if. Only break 3 moves a day; breaks 1 and 2 keep
                             // whatever values the blocks above left them.
-                            if (formattedBreakStart1.Substring(6) == "/" + date &&
-                                 formattedBreakEnd1.Substring(6) == "/" + date &&
-                                 formattedBreakStart2.Substring(6) == "/" + date &&
-                                 formattedBreakEnd2.Substring(6) == "/" + date &&
-                                 formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                 formattedBreakEnd3.Substring(6) == "/" + +1) // if the break IIIrd spans across two days but is the next day
+                            if (formattedBreakStart1.Substring(6) == "PM" &&
+                                 formattedBreakEnd1.Substring(6) == "PM" &&
+                                 formattedBreakStart2.Substring(6) == "PM" &&
+                                 formattedBreakEnd2.Substring(6) == "PM" &&
+                                 formattedBreakStart3.Substring(6) == "AM" &&
+                                 formattedBreakEnd3.Substring(6) == "AM") // if the break IIIrd spans across two days but is the next day
                             {
                                 Break_Start_Time_III = Break_Start_Time_III.AddDays(1);
                                 Break_End_Time_III = Break_End_Time_III.AddDays(1);
@@ -313,12 +310,12 @@ using DataAccessLayer;
                             // This is separate again and is not an else of the block above. Only
                             // break 3's end moves, so break 3 runs across midnight. The else below
                             // belongs to this if alone.
-                            if (formattedBreakStart1.Substring(6) == "/" + date &&
-                                 formattedBreakEnd1.Substring(6) == "/" + date &&
-                                 formattedBreakStart2.Substring(6) == "/" + date &&
-                                 formattedBreakEnd2.Substring(6) == "/" + date &&
-                                 formattedBreakStart3.Substring(6) == "/" + date &&
-                                 formattedBreakEnd3.Substring(6) == "/" + +1) // if the break IIIrd spans across two days
+                            if (formattedBreakStart1.Substring(6) == "PM" &&
+                                 formattedBreakEnd1.Substring(6) == "PM" &&
+                                 formattedBreakStart2.Substring(6) == "PM" &&
+                                 formattedBreakEnd2.Substring(6) == "PM" &&
+                                 formattedBreakStart3.Substring(6) == "PM" &&
+                                 formattedBreakEnd3.Substring(6) == "AM") // if the break IIIrd spans across two days
                             {
                                 Break_End_Time_III = Break_End_Time_III.AddDays(1);
 
@@ -375,7 +372,7 @@ using DataAccessLayer;
                         // on the same day fails with BStartTime_I. In this branch the range checks
                         // run first, so a break that is both reversed and outside the shift
                         // reports InvalidBreakTime.
-                        if (formattedBreakStart1.Substring(6) == "/" + date && formattedBreakEnd1.Substring(6) == "/" + +1)
+                        if (formattedBreakStart1.Substring(6) == "PM" && formattedBreakEnd1.Substring(6) == "AM")
                         {
                             Break_End_Time_I = Break_End_Time_I.AddDays(1);
                             if (Break_End_Time_I < Break_Start_Time_I)
@@ -396,7 +393,7 @@ using DataAccessLayer;
                         // This is the same end-after-start rule for break 2, with message
                         // BStartTime_II. The day added to Break_End_Time_II stacks on any day the
                         // range checks gave it.
-                        if (formattedBreakStart2.Substring(6) == "/" + date && formattedBreakEnd2.Substring(6) == "/" + +1)
+                        if (formattedBreakStart2.Substring(6) == "PM" && formattedBreakEnd2.Substring(6) == "AM")
                         {
                             Break_End_Time_II = Break_End_Time_II.AddDays(1);
                             if (Break_End_Time_II < Break_Start_Time_II)
@@ -414,7 +411,7 @@ using DataAccessLayer;
                             }
                         }
                         // This is the same rule for break 3, with message BStartTime_III.
-                        if (formattedBreakStart3.Substring(6) == "/" + date && formattedBreakEnd3.Substring(6) == "/" + +1)
+                        if (formattedBreakStart3.Substring(6) == "PM" && formattedBreakEnd3.Substring(6) == "AM")
                         {
                             Break_End_Time_III = Break_End_Time_III.AddDays(1);
                             if (Break_End_Time_III < Break_Start_Time_III)
@@ -436,18 +433,18 @@ using DataAccessLayer;
                         // The test is strict, so breaks that touch pass here. Example: break 1 at
                         // 12:00–12:30 and break 2 at 12:15–12:45 fail with Break_II, because 12:15
                         // < 12:30.
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1)
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM")
                         {
                             // This uses the same day test on the shift as above. Inside it, the
                             // break strings decide which values move before the ordering
                             // comparisons. This first case compares the values as the earlier
                             // steps left them.
-                            if (formattedBreakStart1.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd1.Substring(7) == "/" + +1 &&
-                                formattedBreakStart2.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd2.Substring(6) == "/" + +1 &&
-                                formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd3.Substring(6) == "/" + +1)
+                            if (formattedBreakStart1.Substring(6) == "AM" &&
+                                formattedBreakEnd1.Substring(7) == "AM" &&
+                                formattedBreakStart2.Substring(6) == "AM" &&
+                                formattedBreakEnd2.Substring(6) == "AM" &&
+                                formattedBreakStart3.Substring(6) == "AM" &&
+                                formattedBreakEnd3.Substring(6) == "AM")
                             {
                                 if ((Break_Start_Time_II < Break_End_Time_I))
                                 {
@@ -463,12 +460,12 @@ using DataAccessLayer;
                                     return 0;
                                 }
                             }
-                            else if (formattedBreakStart1.Substring(6) == "/" + date &&
-                                formattedBreakEnd1.Substring(7) == "/" + +1 &&
-                                formattedBreakStart2.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd2.Substring(6) == "/" + +1 &&
-                                formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd3.Substring(6) == "/" + +1)
+                            else if (formattedBreakStart1.Substring(6) == "PM" &&
+                                formattedBreakEnd1.Substring(7) == "AM" &&
+                                formattedBreakStart2.Substring(6) == "AM" &&
+                                formattedBreakEnd2.Substring(6) == "AM" &&
+                                formattedBreakStart3.Substring(6) == "AM" &&
+                                formattedBreakEnd3.Substring(6) == "AM")
                             {
                                 // This case moves break 1's end and all of breaks 2 and 3 one more
                                 // day before comparing. The moves add to any days the range and
@@ -490,12 +487,12 @@ using DataAccessLayer;
                                     return 0;
                                 }
                             }
-                            else if (formattedBreakStart1.Substring(6) == "/" + date &&
-                                formattedBreakEnd1.Substring(7) == "/" + date &&
-                                formattedBreakStart2.Substring(6) == "/" + date &&
-                                formattedBreakEnd2.Substring(6) == "/" + +1 &&
-                                formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd3.Substring(6) == "/" + +1)
+                            else if (formattedBreakStart1.Substring(6) == "PM" &&
+                                formattedBreakEnd1.Substring(7) == "PM" &&
+                                formattedBreakStart2.Substring(6) == "PM" &&
+                                formattedBreakEnd2.Substring(6) == "AM" &&
+                                formattedBreakStart3.Substring(6) == "AM" &&
+                                formattedBreakEnd3.Substring(6) == "AM")
                             {
                                 // Break 1 stays as it stands. Break 2's end and all of break 3
                                 // move one day before the ordering tests.
@@ -514,12 +511,12 @@ using DataAccessLayer;
                                     return 0;
                                 }
                             }
-                            else if (formattedBreakStart1.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd1.Substring(7) == "/" + +1 &&
-                                formattedBreakStart2.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd2.Substring(6) == "/" + +1 &&
-                                formattedBreakStart3.Substring(6) == "/" + date &&
-                                formattedBreakEnd3.Substring(6) == "/" + +1)
+                            else if (formattedBreakStart1.Substring(6) == "AM" &&
+                                formattedBreakEnd1.Substring(7) == "AM" &&
+                                formattedBreakStart2.Substring(6) == "AM" &&
+                                formattedBreakEnd2.Substring(6) == "AM" &&
+                                formattedBreakStart3.Substring(6) == "PM" &&
+                                formattedBreakEnd3.Substring(6) == "AM")
                             {
                                 // Only break 3's end moves before the ordering tests. Breaks 1 and
                                 // 2 are compared as they stand.
@@ -594,19 +591,19 @@ using DataAccessLayer;
                         Break_Start_Time_II = Convert.ToDateTime(txt_BreakStartTime2.Text);
                         Break_End_Time_II = Convert.ToDateTime(txt_BreakEndTime2.Text);
 
-                        Shift_In_Time_day = Convert.ToDateTime(txt_ShiftInTime.Text).ToString("M/d/yyyy");
-                        Shift_Out_Time_Day = Convert.ToDateTime(txt_ShiftOuttime.Text).ToString("M/d/yyyy");
+                        Shift_In_Time_day = Convert.ToDateTime(txt_ShiftInTime.Text).ToString("hh:mm tt");
+                        Shift_Out_Time_Day = Convert.ToDateTime(txt_ShiftOuttime.Text).ToString("hh:mm tt");
 
-                        formattedBreakStart1 = Convert.ToDateTime(txt_BreakStratTime1.Text).ToString("M/d/yyyy");
-                        formattedBreakEnd1 = Convert.ToDateTime(txt_BreakEndTime1.Text).ToString("M/d/yyyy");
+                        formattedBreakStart1 = Convert.ToDateTime(txt_BreakStratTime1.Text).ToString("hh:mm tt");
+                        formattedBreakEnd1 = Convert.ToDateTime(txt_BreakEndTime1.Text).ToString("hh:mm tt");
 
-                        formattedBreakStart2 = Convert.ToDateTime(txt_BreakStartTime2.Text).ToString("M/d/yyyy");
-                        formattedBreakEnd2 = Convert.ToDateTime(txt_BreakEndTime2.Text).ToString("M/d/yyyy");
+                        formattedBreakStart2 = Convert.ToDateTime(txt_BreakStartTime2.Text).ToString("hh:mm tt");
+                        formattedBreakEnd2 = Convert.ToDateTime(txt_BreakEndTime2.Text).ToString("hh:mm tt");
 
                         // This is the same shift rule as in the three-break branch: the out time
                         // moves a day when the day test passes; otherwise an in time later than
                         // the out time is rejected.
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1) // if Shift Spans across two days.
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM") // if Shift Spans across two days.
                         {
                             Shift_Out_Time = Shift_Out_Time.AddDays(1);
                         }
@@ -621,7 +618,7 @@ using DataAccessLayer;
                         // therefore reports BStartTime_I or BStartTime_II even if it also lies
                         // outside the shift. A day added to Break_End_Time_I here stays on the
                         // field for the range and ordering checks below.
-                        if (formattedBreakStart1.Substring(6) == "/" + date && formattedBreakEnd1.Substring(6) == "/" + +1)
+                        if (formattedBreakStart1.Substring(6) == "PM" && formattedBreakEnd1.Substring(6) == "AM")
                         {
                             Break_End_Time_I = Break_End_Time_I.AddDays(1);
                             if (Break_End_Time_I < Break_Start_Time_I)
@@ -641,7 +638,7 @@ using DataAccessLayer;
 
                         // This is the end-after-start rule for break 2, run before any range check
                         // in this branch.
-                        if (formattedBreakStart2.Substring(6) == "/" + date && formattedBreakEnd2.Substring(6) == "/" + +1)
+                        if (formattedBreakStart2.Substring(6) == "PM" && formattedBreakEnd2.Substring(6) == "AM")
                         {
                             Break_End_Time_II = Break_End_Time_II.AddDays(1);
                             if (Break_End_Time_II < Break_Start_Time_II)
@@ -661,12 +658,12 @@ using DataAccessLayer;
 
                         // The range checks run only after both ends have passed the
                         // end-after-start rule. They use the values that rule may have moved.
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1)
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM")
                         {
-                            if (formattedBreakStart1.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd1.Substring(6) == "/" + +1 &&
-                                formattedBreakStart2.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd2.Substring(6) == "/" + +1) // if the break Ist spans across two days but is the next day
+                            if (formattedBreakStart1.Substring(6) == "AM" &&
+                                formattedBreakEnd1.Substring(6) == "AM" &&
+                                formattedBreakStart2.Substring(6) == "AM" &&
+                                formattedBreakEnd2.Substring(6) == "AM") // if the break Ist spans across two days but is the next day
                             {
                                 // Both breaks move a whole day so they compare against the moved
                                 // out time.
@@ -683,10 +680,10 @@ using DataAccessLayer;
                                     return 0;
                                 }
                             }
-                            else if (formattedBreakStart1.Substring(6) == "/" + date &&
-                                     formattedBreakEnd1.Substring(6) == "/" + +1 &&
-                                     formattedBreakStart2.Substring(6) == "/" + +1 &&
-                                     formattedBreakEnd2.Substring(6) == "/" + +1) // if the break Ist spans across two days 
+                            else if (formattedBreakStart1.Substring(6) == "PM" &&
+                                     formattedBreakEnd1.Substring(6) == "AM" &&
+                                     formattedBreakStart2.Substring(6) == "AM" &&
+                                     formattedBreakEnd2.Substring(6) == "AM") // if the break Ist spans across two days 
                             {
                                 // This guards against adding a second day. The end-after-start
                                 // step above may already have moved Break_End_Time_I one day under
@@ -725,10 +722,10 @@ using DataAccessLayer;
 
                             // This is a separate if from the chain above. Only break 2 moves a
                             // day; break 1 keeps whatever the blocks above left it.
-                            if (formattedBreakStart1.Substring(6) == "/" + date &&
-                                     formattedBreakEnd1.Substring(6) == "/" + date &&
-                                     formattedBreakStart2.Substring(6) == "/" + +1 &&
-                                     formattedBreakEnd2.Substring(6) == "/" + +1) // if the break IInd spans across two days but is the next day
+                            if (formattedBreakStart1.Substring(6) == "PM" &&
+                                     formattedBreakEnd1.Substring(6) == "PM" &&
+                                     formattedBreakStart2.Substring(6) == "AM" &&
+                                     formattedBreakEnd2.Substring(6) == "AM") // if the break IInd spans across two days but is the next day
                             {
                                 Break_Start_Time_II = Break_Start_Time_II.AddDays(1);
                                 Break_End_Time_II = Break_End_Time_II.AddDays(1);
@@ -771,12 +768,12 @@ using DataAccessLayer;
 
                         // This is the ordering test for breaks 1 and 2, chosen by the same day
                         // strings as the range checks above.
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1)
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM")
                         {
-                            if (formattedBreakStart1.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd1.Substring(7) == "/" + +1 &&
-                                formattedBreakStart2.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd2.Substring(6) == "/" + +1)
+                            if (formattedBreakStart1.Substring(6) == "AM" &&
+                                formattedBreakEnd1.Substring(7) == "AM" &&
+                                formattedBreakStart2.Substring(6) == "AM" &&
+                                formattedBreakEnd2.Substring(6) == "AM")
                             {
                                 if ((Break_Start_Time_II < Break_End_Time_I))
                                 {
@@ -784,10 +781,10 @@ using DataAccessLayer;
                                     return 0;
                                 }
                             }
-                            else if (formattedBreakStart1.Substring(6) == "/" + date &&
-                                formattedBreakEnd1.Substring(7) == "/" + +1 &&
-                                formattedBreakStart2.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd2.Substring(6) == "/" + +1)
+                            else if (formattedBreakStart1.Substring(6) == "PM" &&
+                                formattedBreakEnd1.Substring(7) == "AM" &&
+                                formattedBreakStart2.Substring(6) == "AM" &&
+                                formattedBreakEnd2.Substring(6) == "AM")
                             {
                                 // This moves both values that the next line compares, the end of
                                 // break 1 and the start of break 2, by one day each.
@@ -854,17 +851,17 @@ using DataAccessLayer;
                         Break_Start_Time_III = Convert.ToDateTime(txt_BreakStartTime3.Text);
                         Break_End_Time_III = Convert.ToDateTime(txt_BreakEndTime3.Text);
 
-                        Shift_In_Time_day = Convert.ToDateTime(txt_ShiftInTime.Text).ToString("M/d/yyyy");
-                        Shift_Out_Time_Day = Convert.ToDateTime(txt_ShiftOuttime.Text).ToString("M/d/yyyy");
+                        Shift_In_Time_day = Convert.ToDateTime(txt_ShiftInTime.Text).ToString("hh:mm tt");
+                        Shift_Out_Time_Day = Convert.ToDateTime(txt_ShiftOuttime.Text).ToString("hh:mm tt");
 
-                        formattedBreakStart1 = Convert.ToDateTime(txt_BreakStratTime1.Text).ToString("M/d/yyyy");
-                        formattedBreakEnd1 = Convert.ToDateTime(txt_BreakEndTime1.Text).ToString("M/d/yyyy");
+                        formattedBreakStart1 = Convert.ToDateTime(txt_BreakStratTime1.Text).ToString("hh:mm tt");
+                        formattedBreakEnd1 = Convert.ToDateTime(txt_BreakEndTime1.Text).ToString("hh:mm tt");
 
-                        formattedBreakStart3 = Convert.ToDateTime(txt_BreakStartTime3.Text).ToString("M/d/yyyy");
-                        formattedBreakEnd3 = Convert.ToDateTime(txt_BreakEndTime3.Text).ToString("M/d/yyyy");
+                        formattedBreakStart3 = Convert.ToDateTime(txt_BreakStartTime3.Text).ToString("hh:mm tt");
+                        formattedBreakEnd3 = Convert.ToDateTime(txt_BreakEndTime3.Text).ToString("hh:mm tt");
 
                         // This is the same shift rule as in the other branches.
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1) // if Shift Spans across two days.
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM") // if Shift Spans across two days.
                         {
                             Shift_Out_Time = Shift_Out_Time.AddDays(1);
                         }
@@ -874,7 +871,7 @@ using DataAccessLayer;
                             return 0;
                         }
 
-                        if (formattedBreakStart1.Substring(6) == "/" + date && formattedBreakEnd1.Substring(6) == "/" + +1)
+                        if (formattedBreakStart1.Substring(6) == "PM" && formattedBreakEnd1.Substring(6) == "AM")
                         {
                             Break_End_Time_I = Break_End_Time_I.AddDays(1);
                             if (Break_End_Time_I < Break_Start_Time_I)
@@ -895,7 +892,7 @@ using DataAccessLayer;
 
                         // This is the end-after-start rule for break 3. As with break 1 above, any
                         // day added here stays for the range checks that follow.
-                        if (formattedBreakStart3.Substring(6) == "/" + date && formattedBreakEnd3.Substring(6) == "/" + +1)
+                        if (formattedBreakStart3.Substring(6) == "PM" && formattedBreakEnd3.Substring(6) == "AM")
                         {
                             Break_End_Time_III = Break_End_Time_III.AddDays(1);
                             if (Break_End_Time_III < Break_Start_Time_III)
@@ -915,12 +912,12 @@ using DataAccessLayer;
 
                         // The range checks come after the end-after-start rule in this branch,
                         // using any days that rule added.
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1)
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM")
                         {
-                            if (formattedBreakStart1.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd1.Substring(6) == "/" + +1 &&
-                                formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd3.Substring(6) == "/" + +1) // if the break Ist spans across two days but is the next day
+                            if (formattedBreakStart1.Substring(6) == "AM" &&
+                                formattedBreakEnd1.Substring(6) == "AM" &&
+                                formattedBreakStart3.Substring(6) == "AM" &&
+                                formattedBreakEnd3.Substring(6) == "AM") // if the break Ist spans across two days but is the next day
                             {
                                 // Both breaks move a whole day to match the moved out time.
                                 Break_Start_Time_I = Break_Start_Time_I.AddDays(1);
@@ -937,10 +934,10 @@ using DataAccessLayer;
                                     return 0;
                                 }
                             }
-                            else if (formattedBreakStart1.Substring(6) == "/" + date &&
-                                     formattedBreakEnd1.Substring(6) == "/" + +1 &&
-                                     formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                     formattedBreakEnd3.Substring(6) == "/" + +1) // if the break Ist spans across two days 
+                            else if (formattedBreakStart1.Substring(6) == "PM" &&
+                                     formattedBreakEnd1.Substring(6) == "AM" &&
+                                     formattedBreakStart3.Substring(6) == "AM" &&
+                                     formattedBreakEnd3.Substring(6) == "AM") // if the break Ist spans across two days 
                             {
                                 // This is the same guard as in the 1-and-2 branch.
                                 // Break_End_Time_I may already carry a day from the
@@ -972,10 +969,10 @@ using DataAccessLayer;
                             }
                             // This is a separate if; only break 3 moves, and break 1 is compared
                             // as the blocks above left it.
-                            if (formattedBreakStart1.Substring(6) == "/" + date &&
-                                     formattedBreakEnd1.Substring(6) == "/" + date &&
-                                     formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                     formattedBreakEnd3.Substring(6) == "/" + +1)
+                            if (formattedBreakStart1.Substring(6) == "PM" &&
+                                     formattedBreakEnd1.Substring(6) == "PM" &&
+                                     formattedBreakStart3.Substring(6) == "AM" &&
+                                     formattedBreakEnd3.Substring(6) == "AM")
                             {
 
 
@@ -1020,12 +1017,12 @@ using DataAccessLayer;
 
                         // This is the ordering test between breaks 1 and 3, with its own message
                         // key, BStartTime_III1.
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1)
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM")
                         {
-                            if (formattedBreakStart1.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd1.Substring(7) == "/" + +1 &&
-                                formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd3.Substring(6) == "/" + +1)
+                            if (formattedBreakStart1.Substring(6) == "AM" &&
+                                formattedBreakEnd1.Substring(7) == "AM" &&
+                                formattedBreakStart3.Substring(6) == "AM" &&
+                                formattedBreakEnd3.Substring(6) == "AM")
                             {
                                 if ((Break_Start_Time_III < Break_End_Time_I))
                                 {
@@ -1033,10 +1030,10 @@ using DataAccessLayer;
                                     return 0;
                                 }
                             }
-                            else if (formattedBreakStart1.Substring(6) == "/" + date &&
-                                formattedBreakEnd1.Substring(7) == "/" + +1 &&
-                                formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd3.Substring(6) == "/" + +1)
+                            else if (formattedBreakStart1.Substring(6) == "PM" &&
+                                formattedBreakEnd1.Substring(7) == "AM" &&
+                                formattedBreakStart3.Substring(6) == "AM" &&
+                                formattedBreakEnd3.Substring(6) == "AM")
                             {
                                 // This moves both compared values, break 1's end and break 3's
                                 // start, by one day each before the test.
@@ -1099,16 +1096,16 @@ using DataAccessLayer;
                         Break_Start_Time_III = Convert.ToDateTime(txt_BreakStartTime3.Text);
                         Break_End_Time_III = Convert.ToDateTime(txt_BreakEndTime3.Text);
 
-                        Shift_In_Time_day = Convert.ToDateTime(txt_ShiftInTime.Text).ToString("M/d/yyyy");
-                        Shift_Out_Time_Day = Convert.ToDateTime(txt_ShiftOuttime.Text).ToString("M/d/yyyy");
+                        Shift_In_Time_day = Convert.ToDateTime(txt_ShiftInTime.Text).ToString("hh:mm tt");
+                        Shift_Out_Time_Day = Convert.ToDateTime(txt_ShiftOuttime.Text).ToString("hh:mm tt");
 
-                        formattedBreakStart2 = Convert.ToDateTime(txt_BreakStartTime2.Text).ToString("M/d/yyyy");
-                        formattedBreakEnd2 = Convert.ToDateTime(txt_BreakEndTime2.Text).ToString("M/d/yyyy");
+                        formattedBreakStart2 = Convert.ToDateTime(txt_BreakStartTime2.Text).ToString("hh:mm tt");
+                        formattedBreakEnd2 = Convert.ToDateTime(txt_BreakEndTime2.Text).ToString("hh:mm tt");
 
-                        formattedBreakStart3 = Convert.ToDateTime(txt_BreakStartTime3.Text).ToString("M/d/yyyy");
-                        formattedBreakEnd3 = Convert.ToDateTime(txt_BreakEndTime3.Text).ToString("M/d/yyyy");
+                        formattedBreakStart3 = Convert.ToDateTime(txt_BreakStartTime3.Text).ToString("hh:mm tt");
+                        formattedBreakEnd3 = Convert.ToDateTime(txt_BreakEndTime3.Text).ToString("hh:mm tt");
 
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1) // if Shift Spans across two days.
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM") // if Shift Spans across two days.
                         {
                             Shift_Out_Time = Shift_Out_Time.AddDays(1);
                         }
@@ -1120,7 +1117,7 @@ using DataAccessLayer;
 
                         // This is the end-after-start rule for break 2; any day added here stays
                         // for the range checks below.
-                        if (formattedBreakStart2.Substring(6) == "/" + date && formattedBreakEnd2.Substring(6) == "/" + +1)
+                        if (formattedBreakStart2.Substring(6) == "PM" && formattedBreakEnd2.Substring(6) == "AM")
                         {
                             Break_End_Time_II = Break_End_Time_II.AddDays(1);
                             if (Break_End_Time_II < Break_Start_Time_II)
@@ -1140,7 +1137,7 @@ using DataAccessLayer;
 
                         // This is the end-after-start rule for break 3, with message
                         // BStartTime_III.
-                        if (formattedBreakStart3.Substring(6) == "/" + date && formattedBreakEnd3.Substring(6) == "/" + +1)
+                        if (formattedBreakStart3.Substring(6) == "PM" && formattedBreakEnd3.Substring(6) == "AM")
                         {
                             Break_End_Time_III = Break_End_Time_III.AddDays(1);
                             if (Break_End_Time_III < Break_Start_Time_III)
@@ -1160,12 +1157,12 @@ using DataAccessLayer;
 
                         // The range checks run after the end-after-start rule and see any days it
                         // added.
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1)
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM")
                         {
-                            if (formattedBreakStart2.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd2.Substring(6) == "/" + +1 &&
-                                formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd3.Substring(6) == "/" + +1) // if the break IInd spans across two days but is the next day
+                            if (formattedBreakStart2.Substring(6) == "AM" &&
+                                formattedBreakEnd2.Substring(6) == "AM" &&
+                                formattedBreakStart3.Substring(6) == "AM" &&
+                                formattedBreakEnd3.Substring(6) == "AM") // if the break IInd spans across two days but is the next day
                             {
                                 // Both breaks move a whole day to match the moved out time.
                                 Break_Start_Time_II = Break_Start_Time_II.AddDays(1);
@@ -1181,10 +1178,10 @@ using DataAccessLayer;
                                     return 0;
                                 }
                             }
-                            else if (formattedBreakStart2.Substring(6) == "/" + date &&
-                                     formattedBreakEnd2.Substring(6) == "/" + +1 &&
-                                     formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                     formattedBreakEnd3.Substring(6) == "/" + +1) // if the break IInd spans across two days 
+                            else if (formattedBreakStart2.Substring(6) == "PM" &&
+                                     formattedBreakEnd2.Substring(6) == "AM" &&
+                                     formattedBreakStart3.Substring(6) == "AM" &&
+                                     formattedBreakEnd3.Substring(6) == "AM") // if the break IInd spans across two days 
                             {
                                 // This is the same guard for break 2. The end-after-start step
                                 // above may already have moved Break_End_Time_II under the same
@@ -1220,10 +1217,10 @@ using DataAccessLayer;
 
                             // This is a separate if. Only break 3 moves; break 2 is compared as
                             // the blocks above left it.
-                            if (formattedBreakStart2.Substring(6) == "/" + date &&
-                                     formattedBreakEnd2.Substring(6) == "/" + date &&
-                                     formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                     formattedBreakEnd3.Substring(6) == "/" + +1) // if the break IIIrd spans across two days but is the next day
+                            if (formattedBreakStart2.Substring(6) == "PM" &&
+                                     formattedBreakEnd2.Substring(6) == "PM" &&
+                                     formattedBreakStart3.Substring(6) == "AM" &&
+                                     formattedBreakEnd3.Substring(6) == "AM") // if the break IIIrd spans across two days but is the next day
                             {
 
 
@@ -1268,12 +1265,12 @@ using DataAccessLayer;
 
                         // This is the ordering test between breaks 2 and 3, with message
                         // Break_III.
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1)
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM")
                         {
-                            if (formattedBreakStart2.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd2.Substring(7) == "/" + +1 &&
-                                formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd3.Substring(6) == "/" + +1)
+                            if (formattedBreakStart2.Substring(6) == "AM" &&
+                                formattedBreakEnd2.Substring(7) == "AM" &&
+                                formattedBreakStart3.Substring(6) == "AM" &&
+                                formattedBreakEnd3.Substring(6) == "AM")
                             {
                                 if ((Break_Start_Time_III < Break_End_Time_II))
                                 {
@@ -1281,10 +1278,10 @@ using DataAccessLayer;
                                     return 0;
                                 }
                             }
-                            else if (formattedBreakStart2.Substring(6) == "/" + date &&
-                                formattedBreakEnd2.Substring(7) == "/" + +1 &&
-                                formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd3.Substring(6) == "/" + +1)
+                            else if (formattedBreakStart2.Substring(6) == "PM" &&
+                                formattedBreakEnd2.Substring(7) == "AM" &&
+                                formattedBreakStart3.Substring(6) == "AM" &&
+                                formattedBreakEnd3.Substring(6) == "AM")
                             {
                                 // This moves both compared values, break 2's end and break 3's
                                 // start, by one day each.
@@ -1330,14 +1327,14 @@ using DataAccessLayer;
                         Break_Start_Time_I = Convert.ToDateTime(txt_BreakStratTime1.Text);
                         Break_End_Time_I = Convert.ToDateTime(txt_BreakEndTime1.Text);
 
-                        Shift_In_Time_day = Convert.ToDateTime(txt_ShiftInTime.Text).ToString("M/d/yyyy");
-                        Shift_Out_Time_Day = Convert.ToDateTime(txt_ShiftOuttime.Text).ToString("M/d/yyyy");
+                        Shift_In_Time_day = Convert.ToDateTime(txt_ShiftInTime.Text).ToString("hh:mm tt");
+                        Shift_Out_Time_Day = Convert.ToDateTime(txt_ShiftOuttime.Text).ToString("hh:mm tt");
 
-                        formattedBreakStart1 = Convert.ToDateTime(txt_BreakStratTime1.Text).ToString("M/d/yyyy");
-                        formattedBreakEnd1 = Convert.ToDateTime(txt_BreakEndTime1.Text).ToString("M/d/yyyy");
+                        formattedBreakStart1 = Convert.ToDateTime(txt_BreakStratTime1.Text).ToString("hh:mm tt");
+                        formattedBreakEnd1 = Convert.ToDateTime(txt_BreakEndTime1.Text).ToString("hh:mm tt");
 
                         // This is the same shift rule as in the other branches.
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1) // if Shift Spans across two days.
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM") // if Shift Spans across two days.
                         {
                             Shift_Out_Time = Shift_Out_Time.AddDays(1);
                         }
@@ -1347,10 +1344,10 @@ using DataAccessLayer;
                             return 0;
                         }
 
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1)
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM")
                         {
-                            if (formattedBreakStart1.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd1.Substring(6) == "/" + +1) // if the break Ist spans across two days but is the next day
+                            if (formattedBreakStart1.Substring(6) == "AM" &&
+                                formattedBreakEnd1.Substring(6) == "AM") // if the break Ist spans across two days but is the next day
                             {
                                 // Break 1 moves a whole day to compare against the moved out time.
                                 Break_Start_Time_I = Break_Start_Time_I.AddDays(1);
@@ -1362,8 +1359,8 @@ using DataAccessLayer;
                                     return 0;
                                 }
                             }
-                            else if (formattedBreakStart1.Substring(6) == "/" + date &&
-                                     formattedBreakEnd1.Substring(6) == "/" + +1) // if the break Ist spans across two days 
+                            else if (formattedBreakStart1.Substring(6) == "PM" &&
+                                     formattedBreakEnd1.Substring(6) == "AM") // if the break Ist spans across two days 
                             {
                                 // Only the end moves, so break 1 runs across midnight.
                                 Break_End_Time_I = Break_End_Time_I.AddDays(1);
@@ -1397,7 +1394,7 @@ using DataAccessLayer;
                         // In the single-break branches the end-after-start rule runs last, after
                         // the range check. Any day the range check step added to the end stays on
                         // the field here.
-                        if (formattedBreakStart1.Substring(6) == "/" + date && formattedBreakEnd1.Substring(6) == "/" + +1)
+                        if (formattedBreakStart1.Substring(6) == "PM" && formattedBreakEnd1.Substring(6) == "AM")
                         {
                             Break_End_Time_I = Break_End_Time_I.AddDays(1);
                             if (Break_End_Time_I < Break_Start_Time_I)
@@ -1434,13 +1431,13 @@ using DataAccessLayer;
                         Break_Start_Time_II = Convert.ToDateTime(txt_BreakStartTime2.Text);
                         Break_End_Time_II = Convert.ToDateTime(txt_BreakEndTime2.Text);
 
-                        Shift_In_Time_day = Convert.ToDateTime(txt_ShiftInTime.Text).ToString("M/d/yyyy");
-                        Shift_Out_Time_Day = Convert.ToDateTime(txt_ShiftOuttime.Text).ToString("M/d/yyyy");
+                        Shift_In_Time_day = Convert.ToDateTime(txt_ShiftInTime.Text).ToString("hh:mm tt");
+                        Shift_Out_Time_Day = Convert.ToDateTime(txt_ShiftOuttime.Text).ToString("hh:mm tt");
 
-                        formattedBreakStart2 = Convert.ToDateTime(txt_BreakStartTime2.Text).ToString("M/d/yyyy");
-                        formattedBreakEnd2 = Convert.ToDateTime(txt_BreakEndTime2.Text).ToString("M/d/yyyy");
+                        formattedBreakStart2 = Convert.ToDateTime(txt_BreakStartTime2.Text).ToString("hh:mm tt");
+                        formattedBreakEnd2 = Convert.ToDateTime(txt_BreakEndTime2.Text).ToString("hh:mm tt");
 
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1) // if Shift Spans across two days.
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM") // if Shift Spans across two days.
                         {
                             Shift_Out_Time = Shift_Out_Time.AddDays(1);
                         }
@@ -1450,10 +1447,10 @@ using DataAccessLayer;
                             return 0;
                         }
 
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1)
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM")
                         {
-                            if (formattedBreakStart2.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd2.Substring(6) == "/" + +1) // if the break IInd spans across two days but is the next day
+                            if (formattedBreakStart2.Substring(6) == "AM" &&
+                                formattedBreakEnd2.Substring(6) == "AM") // if the break IInd spans across two days but is the next day
                             {
                                 // Break 2 moves a whole day to compare against the moved out time.
                                 Break_Start_Time_II = Break_Start_Time_II.AddDays(1);
@@ -1467,8 +1464,8 @@ using DataAccessLayer;
                                     return 0;
                                 }
                             }
-                            else if (formattedBreakStart2.Substring(6) == "/" + date &&
-                                     formattedBreakEnd2.Substring(6) == "/" + +1) // if the break IInd spans across two days 
+                            else if (formattedBreakStart2.Substring(6) == "PM" &&
+                                     formattedBreakEnd2.Substring(6) == "AM") // if the break IInd spans across two days 
                             {
                                 // Only the end moves, so break 2 runs across midnight.
                                 Break_End_Time_II = Break_End_Time_II.AddDays(1);
@@ -1507,7 +1504,7 @@ using DataAccessLayer;
 
                         // The end-after-start rule for break 2 runs after the range check and sees
                         // any day already added to the end.
-                        if (formattedBreakStart2.Substring(6) == "/" + date && formattedBreakEnd2.Substring(6) == "/" + +1)
+                        if (formattedBreakStart2.Substring(6) == "PM" && formattedBreakEnd2.Substring(6) == "AM")
                         {
                             Break_End_Time_II = Break_End_Time_II.AddDays(1);
                             if (Break_End_Time_II < Break_Start_Time_II)
@@ -1544,13 +1541,13 @@ using DataAccessLayer;
                         Break_Start_Time_III = Convert.ToDateTime(txt_BreakStartTime3.Text);
                         Break_End_Time_III = Convert.ToDateTime(txt_BreakEndTime3.Text);
 
-                        Shift_In_Time_day = Convert.ToDateTime(txt_ShiftInTime.Text).ToString("M/d/yyyy");
-                        Shift_Out_Time_Day = Convert.ToDateTime(txt_ShiftOuttime.Text).ToString("M/d/yyyy");
+                        Shift_In_Time_day = Convert.ToDateTime(txt_ShiftInTime.Text).ToString("hh:mm tt");
+                        Shift_Out_Time_Day = Convert.ToDateTime(txt_ShiftOuttime.Text).ToString("hh:mm tt");
 
-                        formattedBreakStart3 = Convert.ToDateTime(txt_BreakStartTime3.Text).ToString("M/d/yyyy");
-                        formattedBreakEnd3 = Convert.ToDateTime(txt_BreakEndTime3.Text).ToString("M/d/yyyy");
+                        formattedBreakStart3 = Convert.ToDateTime(txt_BreakStartTime3.Text).ToString("hh:mm tt");
+                        formattedBreakEnd3 = Convert.ToDateTime(txt_BreakEndTime3.Text).ToString("hh:mm tt");
 
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1) // if Shift Spans across two days.
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM") // if Shift Spans across two days.
                         {
                             Shift_Out_Time = Shift_Out_Time.AddDays(1);
                         }
@@ -1560,10 +1557,10 @@ using DataAccessLayer;
                             return 0;
                         }
 
-                        if (Shift_In_Time_day.Substring(6) == "/" + date && Shift_Out_Time_Day.Substring(6) == "/" + +1)
+                        if (Shift_In_Time_day.Substring(6) == "PM" && Shift_Out_Time_Day.Substring(6) == "AM")
                         {
-                            if (formattedBreakStart3.Substring(6) == "/" + +1 &&
-                                formattedBreakEnd3.Substring(6) == "/" + +1) // if the break IIIrd spans across two days but is the next day
+                            if (formattedBreakStart3.Substring(6) == "AM" &&
+                                formattedBreakEnd3.Substring(6) == "AM") // if the break IIIrd spans across two days but is the next day
                             {
                                 // Break 3 moves a whole day to compare against the moved out time.
                                 Break_Start_Time_III = Break_Start_Time_III.AddDays(1);
@@ -1577,8 +1574,8 @@ using DataAccessLayer;
                                     return 0;
                                 }
                             }
-                            else if (formattedBreakStart3.Substring(6) == "/" + date &&
-                                     formattedBreakEnd3.Substring(6) == "/" + +1) // if the break IIIrd spans across two days 
+                            else if (formattedBreakStart3.Substring(6) == "PM" &&
+                                     formattedBreakEnd3.Substring(6) == "AM") // if the break IIIrd spans across two days 
                             {
                                 // Only the end moves, so break 3 runs across midnight.
                                 Break_End_Time_III = Break_End_Time_III.AddDays(1);
@@ -1616,7 +1613,7 @@ using DataAccessLayer;
 
                         // The end-after-start rule for break 3 runs after the range check and sees
                         // any day already added to the end.
-                        if (formattedBreakStart3.Substring(6) == "/" + date && formattedBreakEnd3.Substring(6) == "/" + +1)
+                        if (formattedBreakStart3.Substring(6) == "PM" && formattedBreakEnd3.Substring(6) == "AM")
                         {
                             Break_End_Time_III = Break_End_Time_III.AddDays(1);
                             if (Break_End_Time_III < Break_Start_Time_III)
@@ -1638,10 +1635,12 @@ using DataAccessLayer;
             }
             catch
             {
+                // A statement that throws, such as a break text that cannot be parsed, refuses the
+                // breaks.
+                return 0;
             }
             // 1 means every check that ran has passed. It is also returned when no branch of the
-            // chain matched, and when any statement in the try block throws, because the empty
-            // catch lets control fall through to here without registering an alert.
+            // chain matched.
             return 1;
         }
         #endregion
