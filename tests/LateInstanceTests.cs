@@ -33,4 +33,21 @@ public class LateInstanceTests : IDisposable
             Assert.Contains("M01tB Late", web.Html);
         }
     }
+
+    [Fact]
+    public void AMailScheduleReopensTheEarlyAndLateExitFiltersItSavedWithTheirGender()
+    {
+        using (var web = new SiteClient())
+        {
+            web.Login("m01t", "m01t");
+            foreach (var report in new[] { "rbtEarlyExit", "rbtLateExit" })
+            {
+                web.Get("Reports/TA_UI_Report_LateInstance.aspx?Source=Email");
+                web.PostBack(fields: Fields(web, "Option", report, "ddlGender", "Female"), eventTarget: "ctl00$BodyContentPHRpt$btnSave");
+                web.Get("Reports/TA_UI_Report_LateInstance.aspx?Source=Email");
+                var values = FormValues(web.Html);
+                Assert.Equal(report + "|Female", values[Field(web, "Option")] + "|" + values[Field(web, "ddlGender")]);
+            }
+        }
+    }
 }

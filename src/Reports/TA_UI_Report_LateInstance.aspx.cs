@@ -239,7 +239,7 @@ public partial class Reports_TA_UI_Report_LateInstance : Base.BasePage
                         ddlEmpCatagory.SelectedValue = splituseridspluser[6].ToString();
                         ddlEmpType.SelectedValue = splituseridspluser[7].ToString();
                         ddlDesignation.SelectedValue = Convert.ToString(splituseridspluser[12]);
-                        ddlGender.SelectedValue = Convert.ToString(splituseridspluser[13]);
+                        ddlGender.SelectedValue = Convert.ToString(splituseridspluser[15]);
                         Session["EMailParentId"] = Convert.ToInt16(splituseridspluser[11]);
                         rbtEarlyExit.Checked = true;
 
@@ -251,7 +251,7 @@ public partial class Reports_TA_UI_Report_LateInstance : Base.BasePage
                         txtEmployeeName.Text = splituseridspluser[4].ToString().Replace("~", ",");
                         ddlEmpCatagory.SelectedValue = splituseridspluser[6].ToString();
                         ddlEmpType.SelectedValue = splituseridspluser[7].ToString();
-                        Session["EMailParentId"] = Convert.ToString(splituseridspluser[11]);
+                        Session["EMailParentId"] = Convert.ToString(splituseridspluser[15]);
                         rbtEarlyEntry.Checked = true;
 
                     }
@@ -263,7 +263,7 @@ public partial class Reports_TA_UI_Report_LateInstance : Base.BasePage
                         ddlEmpCatagory.SelectedValue = splituseridspluser[6].ToString();
                         ddlEmpType.SelectedValue = splituseridspluser[7].ToString();
                         ddlDesignation.SelectedValue = Convert.ToString(splituseridspluser[12]);
-                        ddlGender.SelectedValue = Convert.ToString(splituseridspluser[13]);
+                        ddlGender.SelectedValue = Convert.ToString(splituseridspluser[14]);
                         Session["EMailParentId"] = Convert.ToInt16(splituseridspluser[11]);
                         rbtLateExit.Checked = true;
 
