@@ -14,7 +14,8 @@ public class OrganizationLevelSettingsTests : IDisposable
 
     public OrganizationLevelSettingsTests() => Dispose();
 
-    public void Dispose() => Db.Scalar("delete from TA_Tbl_LevelRights where UserGroup_Id in (select UserGroup_Id from TA_Tbl_UserGroup where GroupName like 'G02t %'); " +
+    public void Dispose() => Db.Scalar("delete from TA_Tbl_Login where Login_Name='g02t'; delete from TA_Tbl_UserRights where UserGroup_Id in (select UserGroup_Id from TA_Tbl_UserGroup where GroupName like 'G02t %'); " +
+        "delete from TA_Tbl_LevelRights where UserGroup_Id in (select UserGroup_Id from TA_Tbl_UserGroup where GroupName like 'G02t %'); " +
         "delete from TA_Tbl_UserGroup where GroupName like 'G02t %'; delete from TA_Tbl_OrgLevel where Level_Name like 'G02t %'; delete from TA_Tbl_Level where Level_Name like 'G02t %'");
 
     static string NewName() => Tag + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -213,6 +214,21 @@ public class OrganizationLevelSettingsTests : IDisposable
             Assert.Contains("Level settings saved successfully", Alerts(web));
             web.Get("Organization Settings/Organization_levels.aspx");
             Assert.Contains("<td>" + name.Replace("'", "&#39;") + "</td><td>3</td>", web.Html);
+        }
+    }
+
+    [Fact]
+    public void TheLevelDetailsWithATidThatIsNoNumberStillHideTheAddButtonFromAGroupWithoutTheAddRight()
+    {
+        int group = Group();
+        Db.Scalar("insert into TA_Tbl_UserRights(UserGroup_Id, Page_Id, addPrv, modifyPrv, deletePrv, viewPrv) values(@G, 47, 0, 0, 0, 1); " +
+            "insert into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g02t', @P, 1, @G)", ("@G", group), ("@P", Index.PasswordHash("g02t")));
+        using (var web = new SiteClient())
+        {
+            web.Login("g02t", "g02t");
+            web.Get("Organization Settings/Organization_LevelDetails.aspx?tid=abc");
+            Assert.DoesNotContain("Exception", web.Html);
+            Assert.DoesNotContain("butAdd", web.Html);
         }
     }
 

@@ -54,10 +54,9 @@ public partial class Organization_Settings_Organization_LevelDetails : Base.Base
 
             if (!IsPostBack)
             {
-                // Convert.ToInt16 yields 0 for a missing tid, so the stored level id is left
-                // unchanged; a tid above 32767 or non-numeric throws and is caught below as a
-                // written exception.
-                int levelid = Convert.ToInt16(Request.QueryString["tid"]);
+                // A missing tid, or one that is not a number within -32768..32767, reads as 0, so
+                // the stored level id is left unchanged and the rights check below still runs.
+                int levelid = Int16.TryParse(Request.QueryString["tid"], out short tid) ? tid : 0;
                 if (levelid != 0)
                 {
                     Session["levelid"] = levelid;
