@@ -106,6 +106,25 @@ public class LeavePolicyTests
         }
     }
 
+    [Fact]
+    public void APolicyDeletedFromItsRowByAGroupOtherThanSuperAdminIsKeptAsDeleted()
+    {
+        string name = NewName();
+        int id = Policy(name, LeaveType(NewName()), 5);
+        Db.Scalar("insert ignore into TA_Tbl_Login(Login_Name, Password, Employee_Auto_Id, UserGroup_Id) values('g17u', 'ISMvKXpXpadDiUoOSoAfww==', 1, @G)", ("@G", Db.AdministratorGroup()));
+        using (var web = new SiteClient())
+        {
+            web.Login("g17u", "admin");
+            web.Get("Masters/TA_UI_MasterLeavePolicyList.aspx");
+            string row = Regex.Matches(web.Html, "<tr[^>]*>(?:(?!<tr).)*?</tr>", RegexOptions.Singleline).Cast<Match>().First(m => m.Value.Contains(name)).Value;
+            web.PostBack(null, null, Regex.Match(row, "(?:&#39;|')([^'&]*btnDelete)(?:&#39;|')").Groups[1].Value);
+            Assert.Contains("Leave policy deleted successfully", web.Html);
+            Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select Is_Deleted from TA_Tbl_LeavePolicy where Policy_Id=@P", ("@P", id))));
+            web.Get("Masters/TA_UI_MasterLeavePolicyList.aspx");
+            Assert.DoesNotContain(name, web.Html);
+        }
+    }
+
     // ---- Business rules ----
 
     static List<string> Types(DataSet ds) => ds.Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToString(r["LeaveType"])).ToList();

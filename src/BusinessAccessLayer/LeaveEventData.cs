@@ -159,6 +159,12 @@ public partial class LeaveEventData
         return Convert.ToInt32(DBHelper.ExecuteScalar("select count(*) from TA_Tbl_EmpLeavePolicy where Policy_Id=@Id", "@Id", policyId));
     }
 
+    /// <summary>Marks leave policies (comma separated ids) deleted.</summary>
+    public void DeleteLeavePolicies(string ids, int modifiedBy)
+    {
+        DBHelper.ExecuteNonQuery("update TA_Tbl_LeavePolicy set Is_Deleted=1, Modified_By=@By, Modified_Date=now() where Policy_Id in (" + IdList(ids) + ")", "@By", modifiedBy);
+    }
+
     /// <summary>Removes leave policies (not those employees hold) for good, with their leave types.</summary>
     public void PermanentDeleteLeavePolicies(string ids, int modifiedBy)
     {

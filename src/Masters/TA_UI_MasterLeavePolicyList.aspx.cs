@@ -124,9 +124,9 @@ public partial class Master_TA_UI_MasterLeavePolicyList : Base.BasePage
 
         if (count == 0)
         {
-            // The per-row delete uses the same permanent delete as the bulk button, so the record
-            // is removed, not flagged as deleted.
-            objLeave.PermanentDeleteLeavePolicies(Convert.ToString(id), EmployeeID);
+            // The per-row delete flags the record as deleted, so that it can be restored; only the
+            // permanent delete button removes it for good.
+            objLeave.DeleteLeavePolicies(Convert.ToString(id), EmployeeID);
             MessageWithRedirect(rm.GetString("Alert_LeavePolicydeletedsuccessfully", ci), "TA_UI_MasterLeavePolicyList.aspx");
         }
         else
