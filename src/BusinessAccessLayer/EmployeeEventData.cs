@@ -295,10 +295,11 @@ public partial class EmployeeEventData
         DBHelper.ExecuteNonQuery("update TA_Tbl_Employee set " + sets + ", Modified_Date=now() where Employee_Auto_Id=@Id", args.ToArray());
     }
 
-    /// <summary>The newest employee's id.</summary>
-    public int select_MaxEmpID()
+    /// <summary>The id of the newest employee with the code in the unit: the one the add page has just saved.</summary>
+    public int select_MaxEmpID(string employeeCode, int levelId)
     {
-        return Convert.ToInt32(DBHelper.ExecuteScalar("select ifnull(max(Employee_Auto_Id),0) from TA_Tbl_Employee"));
+        return Convert.ToInt32(DBHelper.ExecuteScalar("select ifnull(max(Employee_Auto_Id),0) from TA_Tbl_Employee where Employee_Code_Id=@Code and Level_Id=@Level",
+            "@Code", (employeeCode ?? "").Trim(), "@Level", levelId));
     }
 
     /// <summary>An employee with every detail the view and modify pages show, the names of what the ids point at, and whether it is deleted (Isdeleted 'True'/'False').</summary>

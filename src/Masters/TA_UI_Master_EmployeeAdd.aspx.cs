@@ -1646,7 +1646,7 @@ public partial class Masters_TA_UI_Master_EmployeeAdd : Base.BasePage
                             objEmployee.Insert_EmployeeEntranceDetails(strEmployeeID, Convert.ToInt32(ddl_EntranceName.SelectedItem.Value));
                         }
 
-                        int intEmployeeMaxID = objEmployee.select_MaxEmpID();
+                        int intEmployeeMaxID = objEmployee.select_MaxEmpID(strEmployeeID, intLevelID);
 
                         #region "ChildrenSpouse"
 
@@ -1783,7 +1783,7 @@ public partial class Masters_TA_UI_Master_EmployeeAdd : Base.BasePage
                 strpolicyArray = strPol.Split(validateRequirdDate);
 
                 objEmployee.InsertLeavePolicy(MaxID, Convert.ToInt32(strpolicyArray[2]), objcommon.DateConvertion(gstrDateFormat, strpolicyArray[0]), objcommon.DateConvertion(gstrDateFormat, strpolicyArray[1]), EmployeeID);
-                int EmppolicyId = objEmployee.select_MaxEmpLeavepolicyID();
+                int EmppolicyId = objEmployee.select_MaxEmpLeavepolicyIDUpdated(objcommon.DateConvertion(gstrDateFormat, strpolicyArray[0]), objcommon.DateConvertion(gstrDateFormat, strpolicyArray[1]), MaxID);
                 if (dt_EmpPolicy.Rows.Count > 0)
                 {
                     DataRow[] dr_EmpPolicy = dt_EmpPolicy.Select("PolicyId=" + Convert.ToInt32(strpolicyArray[2]));
