@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using static SiteClient;
 
-/// <summary>A monthly schedule's preview over the previous month's chosen days; the viewer's detailed attendance by schedule.</summary>
+/// <summary>A monthly schedule's preview over the previous month's chosen days, a weekly one's over last week's; the viewer's detailed attendance by schedule.</summary>
 public class MonthlyEmailScheduleTests : IDisposable
 {
     const string Tag = "K02t";
@@ -69,6 +69,27 @@ public class MonthlyEmailScheduleTests : IDisposable
             Assert.Contains(new DateTime(month.Year, month.Month, 10).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
             // The period ends on the 30th (the 28th in a February).
             Assert.Contains(new DateTime(month.Year, month.Month, month.Month == 2 ? 28 : 30).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
+        }
+    }
+
+    [Fact]
+    public void AWeeklySchedulesPreviewFromSundayToSaturdayStartsOnLastWeeksSunday()
+    {
+        // The Sunday that ends last week, a week taken from Monday.
+        DateTime sunday = DateTime.Today.AddDays(-1 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
+        LateOn(sunday);
+        using (var web = new SiteClient())
+        {
+            web.Login("k02t", "k02t");
+            int id = Schedule(web, "TA_UI_Report_LateInstance.aspx", "txtEmployeeId", 37, "Frequency", "rbWeekly", "ddlDayFrom", "1", "ddlDayTo", "7");
+            web.Get("Masters/TA_UI_EmailScheduleList.aspx");
+            string row = web.Html.Substring(web.Html.IndexOf("ScheduleId=" + id + "'"));
+            web.PostBack(eventTarget: Regex.Match(row, "__doPostBack\\((?:'|&#39;)([^'&]*lbPreview)").Groups[1].Value);
+            string file = Regex.Match(web.Html, "window.open\\('([^']*EmailReports/Report_Late_Entry\\.pdf)'").Groups[1].Value;
+            Assert.NotEqual("", file);
+            string report = web.Fetch(file);
+            Assert.Contains(code, report);
+            Assert.Contains(sunday.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
         }
     }
 

@@ -316,7 +316,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                                 FromDateAdded = DateOfLastWeek.ToString("yyyy-MM-dd");
                             }
 
-                            if (DateOfLastWeek.DayOfWeek.ToString() == DayTo)
+                            if (FromDateAdded != string.Empty && DateOfLastWeek.DayOfWeek.ToString() == DayTo)
                             {
                                 ToDateAdded = DateOfLastWeek.ToString("yyyy-MM-dd");
                                 LoopIndex = 1;
@@ -615,7 +615,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -645,7 +645,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                         {
                             if (Ds.Tables[0].Rows.Count > 0)
                             {
-                                rpt.Load("../Reports/" + rm.GetString("ReportFile_Earlyentry", ci));
+                                rpt.Load(Server.MapPath("../Reports/" + rm.GetString("ReportFile_Earlyentry", ci)));
                                 rpt.Database.Tables["Header"].SetDataSource(ds);
                                 rpt.Database.Tables["Table"].SetDataSource(Ds.Tables[0]);
                                 rpt.Database.Tables["Table_1"].SetDataSource(dtHeaderUploaded);
@@ -663,7 +663,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -691,7 +691,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                         {
                             if (Ds.Tables[0].Rows.Count > 0)
                             {
-                                rpt.Load("../Reports/" + rm.GetString("rptLateEntry", ci));
+                                rpt.Load(Server.MapPath("../Reports/" + rm.GetString("rptLateEntry", ci)));
                                 rpt.Database.Tables["Header"].SetDataSource(ds);
                                 rpt.Database.Tables["Table"].SetDataSource(Ds.Tables[0]);
                                 rpt.Database.Tables["Table_1"].SetDataSource(dtHeaderUploaded);
@@ -708,7 +708,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -736,7 +736,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                         {
                             if (Ds.Tables[0].Rows.Count > 0)
                             {
-                                rpt.Load("../Reports/" + rm.GetString("rptEarlyExit", ci));
+                                rpt.Load(Server.MapPath("../Reports/" + rm.GetString("rptEarlyExit", ci)));
                                 rpt.Database.Tables["Header"].SetDataSource(ds);
                                 rpt.Database.Tables["Table"].SetDataSource(Ds.Tables[0]);
                                 rpt.Database.Tables["Table_1"].SetDataSource(dtHeaderUploaded);
@@ -753,7 +753,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -781,7 +781,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                         {
                             if (Ds.Tables[0].Rows.Count > 0)
                             {
-                                rpt.Load("../Reports/" + rm.GetString("rptLateExit", ci));
+                                rpt.Load(Server.MapPath("../Reports/" + rm.GetString("rptLateExit", ci)));
                                 rpt.Database.Tables["Header"].SetDataSource(ds);
                                 rpt.Database.Tables["Table"].SetDataSource(Ds.Tables[0]);
                                 rpt.Database.Tables["Table_1"].SetDataSource(dtHeaderUploaded);
@@ -798,7 +798,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -826,7 +826,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                         {
                             if (Ds.Tables[0].Rows.Count > 0)
                             {
-                                rpt.Load("../Reports/" + rm.GetString("leaveReport", ci));
+                                rpt.Load(Server.MapPath("../Reports/" + rm.GetString("leaveReport", ci)));
                                 rpt.Database.Tables["Header"].SetDataSource(ds);
                                 rpt.Database.Tables["Table"].SetDataSource(Ds.Tables[0]);
                                 rpt.Database.Tables["Table_1"].SetDataSource(dtHeaderUploaded);
@@ -843,7 +843,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -889,7 +889,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -1005,7 +1005,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -1057,7 +1057,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -1103,7 +1103,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -1148,7 +1148,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -1194,7 +1194,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -1239,7 +1239,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -1379,7 +1379,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -1412,7 +1412,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                         {
                             if (dsList1.Tables[0].Rows.Count > 0)
                             {
-                                rpt.Load("../Reports/" + rm.GetString("SummaryReport", ci));
+                                rpt.Load(Server.MapPath("../Reports/" + rm.GetString("SummaryReport", ci)));
                                 rpt.Database.Tables["Header"].SetDataSource(ds);
                                 rpt.Database.Tables["Table"].SetDataSource(dsList1.Tables[0]);
                                 rpt.Database.Tables["Table_1"].SetDataSource(dtHeaderUploaded);
@@ -1430,7 +1430,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -1464,7 +1464,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                             {
                                 if (dsList.Tables[0].Rows.Count > 0)
                                 {
-                                    rpt.Load("../Reports/" + rm.GetString("overTimeReport", ci));
+                                    rpt.Load(Server.MapPath("../Reports/" + rm.GetString("overTimeReport", ci)));
                                     rpt.Database.Tables["Header"].SetDataSource(ds);
                                     rpt.Database.Tables["Table"].SetDataSource(dsList.Tables[0]);
                                     rpt.Database.Tables["Table_1"].SetDataSource(dtHeaderUploaded);
@@ -1489,7 +1489,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                             {
                                 if (dsList1.Tables[0].Rows.Count > 0)
                                 {
-                                    rpt.Load(rm.GetString("CompensationReport", ci));
+                                    rpt.Load(Server.MapPath("../Reports/" + rm.GetString("CompensationReport", ci)));
                                     rpt.Database.Tables["Header"].SetDataSource(ds);
                                     rpt.Database.Tables["Table"].SetDataSource(dsList1.Tables[0]);
                                     rpt.Database.Tables["Table_1"].SetDataSource(dtHeaderUploaded);
@@ -1507,7 +1507,7 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
 
@@ -1537,11 +1537,11 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                             {
                                 if (ReportType == "D")
                                 {
-                                    rpt.Load("../Reports/" + rm.GetString("rptLessHoursWorked", ci));
+                                    rpt.Load(Server.MapPath("../Reports/" + rm.GetString("rptLessHoursWorked", ci)));
                                 }
                                 else
                                 {
-                                    rpt.Load("../Reports/" + rm.GetString("rptLessHoursWorked_Summary", ci));
+                                    rpt.Load(Server.MapPath("../Reports/" + rm.GetString("rptLessHoursWorked_Summary", ci)));
                                 }
                                 rpt.Database.Tables["Header"].SetDataSource(ds);
                                 rpt.Database.Tables["Table"].SetDataSource(Ds.Tables[0]);
@@ -1559,10 +1559,12 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                 }
                 catch (Exception ex)
                 {
-
+                    ClientScript.RegisterStartupScript(this.GetType(), "alertBox", "alert('" + rm.GetString("Alert_Errorretrievingdata", ci) + "');", true);
                 }
                 break;
         }
+        rpt.Close();
+        rpt.Dispose();
     }
 
     public void PreviewReport(string FileFormat, string ReportName, ReportDocument rptDoc)
