@@ -418,12 +418,11 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
 
 
 
-    protected void Page_UnLoad(object sender, EventArgs e)
+    protected void Page_Unload(object sender, EventArgs e)
     {
         if (rptDoc != null)
         {
             rptDoc.Close();
-            rptDoc.Clone();
             rptDoc.Dispose();
             rptDoc = null;
 

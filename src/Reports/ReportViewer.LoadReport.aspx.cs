@@ -1221,7 +1221,6 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
             rptDoc.Database.Tables["dt_Header"].SetDataSource((DataTable)dtHdr);
             this.rptViewer.ReportSource = rptDoc;
             this.rptViewer.DataBind();
-            rptDoc.Clone();
         }
         else
         {
@@ -1243,7 +1242,6 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
                     rptDoc.Database.Tables["Table"].SetDataSource((DataTable)dtSource);
                     this.rptViewer.ReportSource = rptDoc;
                     this.rptViewer.DataBind();
-                    rptDoc.Clone();
                     // Returning here keeps the generic path from loading and binding the same
                     // report a second time.
                     return;
@@ -1268,7 +1266,6 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
                 }
                 this.rptViewer.ReportSource = rptDoc;
                 this.rptViewer.DataBind();
-                rptDoc.Clone();
             }
             else if (strReportName == "RawData")
             {
@@ -1280,7 +1277,6 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
                 rptDoc.Database.Tables["dt_Header"].SetDataSource((DataTable)dtHdr);
                 this.rptViewer.ReportSource = rptDoc;
                 this.rptViewer.DataBind();
-                rptDoc.Clone();
             }
             else if (strReportName == "Exception")
             {
@@ -1290,7 +1286,6 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
                 rptDoc.Database.Tables["dt_Header"].SetDataSource((DataTable)dtHdr);
                 this.rptViewer.ReportSource = rptDoc;
                 this.rptViewer.DataBind();
-                rptDoc.Clone();
             }
             else if (strReportName == "RawData_Latest")
             {
@@ -1300,7 +1295,6 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
                 rptDoc.Database.Tables["dt_Header"].SetDataSource((DataTable)dtHdr);
                 this.rptViewer.ReportSource = rptDoc;
                 this.rptViewer.DataBind();
-                rptDoc.Clone();
             }
             else
             {
@@ -1335,7 +1329,6 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
                     rptDoc.Database.Tables["Details"].SetDataSource((DataTable)dtSourceDetails);
                     this.rptViewer.ReportSource = rptDoc;
                     this.rptViewer.DataBind();
-                    rptDoc.Clone();
                 }
                 else
                 {
@@ -1440,7 +1433,6 @@ public partial class Reports_ReportViewer : System.Web.UI.Page
                     // viewer by ID must use that name.
                     this.rptViewer.ID = strReportName;
                     this.rptViewer.DataBind();
-                    rptDoc.Clone();
                 }
             }
         }
