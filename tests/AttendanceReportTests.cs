@@ -87,6 +87,43 @@ public class AttendanceReportTests : IDisposable
     }
 
     [Fact]
+    public void RawDataReport_ShowsThePunchesOfANameWithASpaceBeforeHexLetters()
+    {
+        string code = Employee("2001-03-05 08:58", "2001-03-05 17:32");
+        Db.Scalar("update TA_Tbl_Employee set Employee_Name=concat(Employee_Code_Id, ' Bee') where Employee_Code_Id=@C", ("@C", code));
+        using (var web = LoggedIn())
+            Assert.Contains("08:58:00", Row(View(web, "TA_UI_Report_RawData.aspx", "txtEmployeeId", "", new Dictionary<string, string> { [P + "txtEmployeeName"] = code + " Bee" }), code));
+    }
+
+    [Fact]
+    public void RawDataReport_DetailedPunchesChosenOpenTheDetailedReport()
+    {
+        using (var web = LoggedIn())
+        {
+            web.Get("Reports/TA_UI_Report_RawData.aspx");
+            string detailed = Regex.Match(web.Html, "value=\"(\\d)\"[^>]*/><label[^>]*>Detailed Raw Punches<").Groups[1].Value;
+            web.PostBack(null, new Dictionary<string, string> { [P + "rblReportType"] = detailed, [P + "txtFromDate"] = "01-Mar-2001", [P + "txtToDate"] = "31-Mar-2001" }, P + "btn_View");
+            Assert.Contains("window.open('TA_UI_Report_ReportViewer.aspx?ReportName=RawData&", web.Html);
+        }
+    }
+
+    [Fact]
+    public void RawDataReport_ForAMailScheduleReopensWithTheReportTypeAndGenderItSaved()
+    {
+        using (var web = LoggedIn())
+        {
+            web.Get("Reports/TA_UI_Report_RawData.aspx?Source=Email");
+            string detailed = Regex.Match(web.Html, "value=\"(\\d)\"[^>]*/><label[^>]*>Detailed Raw Punches<").Groups[1].Value;
+            web.PostBack(null, new Dictionary<string, string> { [P + "rblReportType"] = detailed, [P + "ddlGender"] = "Female" }, P + "btnSave");
+            // The mail schedule page reads a saved report type 0 as the detailed punches.
+            Assert.Contains("getElementById('ctl00_BodyContentPH_hdnReportType').value='0'", web.Html);
+            web.Get("Reports/TA_UI_Report_RawData.aspx?Source=Email");
+            Assert.Matches("checked=\"checked\"[^>]*/><label[^>]*>Detailed Raw Punches<", web.Html);
+            Assert.Equal("Female", SiteClient.FormValues(web.Html)[P + "ddlGender"]);
+        }
+    }
+
+    [Fact]
     public void MonthlyAttendance_ShowsTheDayPresent()
     {
         string code = Employee("2001-03-06 09:00", "2001-03-06 17:00");

@@ -208,7 +208,7 @@ public partial class Reports_TA_UI_Report_RawData : Base.BasePage, System.Web.Se
                             ddlEmpType.SelectedValue = arr1[5].ToString();
                             ddlDesignation.SelectedValue = Convert.ToString(arr1[8]);
 
-                            ddlGender.SelectedValue = Convert.ToString(arr1[9]);
+                            ddlGender.SelectedValue = Convert.ToString(arr1[11]);
 
                             Session["EMailParentId"] = Convert.ToString(arr1[7]);
 
@@ -228,10 +228,9 @@ public partial class Reports_TA_UI_Report_RawData : Base.BasePage, System.Web.Se
                                 rblProcessType.Items[2].Selected = true;
                             }
 
-                            // arr1[11] is the last pair written by btnSave_Click, so the
-                            // report-type choice here depends on that position in the saved
-                            // string.
-                            if (Convert.ToString(arr1[11]) == "0")
+                            // The report type is not in the saved string: btnSave_Click keeps it in
+                            // the session's ReportTypeID, which the mail schedule page carries over.
+                            if (Convert.ToString(Session["ReportTypeID"]) == "0")
                             {
                                 rblReportType.Items[1].Selected = true;
                             }
@@ -570,9 +569,9 @@ public partial class Reports_TA_UI_Report_RawData : Base.BasePage, System.Web.Se
                     strMessage += "<meta http-equiv='X-UA-Compatible' content='IE=document.documentMode;' />";
                     strMessage += "<script language='javascript'>";
                     strMessage = strMessage + "window.open('TA_UI_Report_ReportViewer.aspx?ReportName=RawData_Latest"
-                        + "&dtFrom=" + HttpUtility.JavaScriptStringEncode(strFromdate_1) + "&dtTo=" + HttpUtility.JavaScriptStringEncode(strTodate_1)
-                           + "&empid=" + HttpUtility.JavaScriptStringEncode(strEmployeeCardId) + "&EmpName=" + HttpUtility.JavaScriptStringEncode(strEmployeeName_RawData) + "&EmpCategory=" + Convert.ToInt32(ddlEmpCatagory.SelectedValue) + "&EmpType=" + Convert.ToInt32(ddlEmpType.SelectedValue)
-                           + "&ParentLevelId=" + Convert.ToInt16(Session["parentLevelId"]).ToString() + "&UserGroupName=" + HttpUtility.JavaScriptStringEncode(Convert.ToString(Session["UserGroupName"]))
+                        + "&dtFrom=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(strFromdate_1)) + "&dtTo=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(strTodate_1))
+                           + "&empid=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(strEmployeeCardId)) + "&EmpName=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(strEmployeeName_RawData)) + "&EmpCategory=" + Convert.ToInt32(ddlEmpCatagory.SelectedValue) + "&EmpType=" + Convert.ToInt32(ddlEmpType.SelectedValue)
+                           + "&ParentLevelId=" + Convert.ToInt16(Session["parentLevelId"]).ToString() + "&UserGroupName=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Convert.ToString(Session["UserGroupName"])))
                            + "&Designation=" + Convert.ToInt32(ddlDesignation.SelectedValue)
                           + "&Gender=" + ddlGender.SelectedValue + "&RawDataDashboard=" + 1 +
                            "&ProcessType=" + rblProcessType.SelectedValue + "','','left=10px, top=60px, width=1000px, height=600px, scrollbars=yes, status=no, resizable=yes');";
@@ -588,9 +587,9 @@ public partial class Reports_TA_UI_Report_RawData : Base.BasePage, System.Web.Se
                     strMessage += "<meta http-equiv='X-UA-Compatible' content='IE=document.documentMode;' />";
                     strMessage += "<script language='javascript'>";
                     strMessage = strMessage + "window.open('TA_UI_Report_ReportViewer.aspx?ReportName=RawData"
-                        + "&dtFrom=" + HttpUtility.JavaScriptStringEncode(strFromdate_1) + "&dtTo=" + HttpUtility.JavaScriptStringEncode(strTodate_1)
-                           + "&empid=" + HttpUtility.JavaScriptStringEncode(strEmployeeCardId) + "&EmpName=" + HttpUtility.JavaScriptStringEncode(strEmployeeName_RawData) + "&EmpCategory=" + Convert.ToInt32(ddlEmpCatagory.SelectedValue) + "&EmpType=" + Convert.ToInt32(ddlEmpType.SelectedValue)
-                           + "&ParentLevelId=" + Convert.ToInt16(Session["parentLevelId"]).ToString() + "&UserGroupName=" + HttpUtility.JavaScriptStringEncode(Convert.ToString(Session["UserGroupName"]))
+                        + "&dtFrom=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(strFromdate_1)) + "&dtTo=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(strTodate_1))
+                           + "&empid=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(strEmployeeCardId)) + "&EmpName=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(strEmployeeName_RawData)) + "&EmpCategory=" + Convert.ToInt32(ddlEmpCatagory.SelectedValue) + "&EmpType=" + Convert.ToInt32(ddlEmpType.SelectedValue)
+                           + "&ParentLevelId=" + Convert.ToInt16(Session["parentLevelId"]).ToString() + "&UserGroupName=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Convert.ToString(Session["UserGroupName"])))
                            + "&Designation=" + Convert.ToInt32(ddlDesignation.SelectedValue)
                           + "&Gender=" + ddlGender.SelectedValue + "&RawDataDashboard=" + 1 +
                            "&ProcessType=" + rblProcessType.SelectedValue + "','','left=10px, top=60px, width=1000px, height=600px, scrollbars=yes, status=no, resizable=yes');";
@@ -1079,7 +1078,7 @@ public partial class Reports_TA_UI_Report_RawData : Base.BasePage, System.Web.Se
                 sb.Append("@Gender=" + ddlGender.SelectedValue );
 
                 // The saved report type is 1 for recent punches and 0 otherwise, matching how
-                // Page_Load reads arr1[11].
+                // Page_Load reads ReportTypeID.
                 Int32 intReptType = 0;
 
                 if (rblReportType.Items[0].Selected)
@@ -1092,6 +1091,7 @@ public partial class Reports_TA_UI_Report_RawData : Base.BasePage, System.Web.Se
                 // The StringBuilder itself is stored in session; readers use Convert.ToString,
                 // which calls its ToString.
                 Session["hdnReportFilters"] = sb;
+                Session["ReportTypeID"] = intReptType;
 
 
 

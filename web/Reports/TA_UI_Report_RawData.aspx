@@ -14,7 +14,7 @@
       <asp:Label ID="lblGender" runat="server" /> <asp:DropDownList ID="ddlGender" runat="server"><asp:ListItem Value="Both" /><asp:ListItem Value="Male" /><asp:ListItem Value="Female" /></asp:DropDownList></p>
   </div>
   <p><asp:Label ID="lblEmpSwipe" runat="server" /> <asp:TextBox ID="txtSwipeCard" runat="server" MaxLength="50" /></p>
-  <p><asp:Label ID="lblReportType" runat="server" /> <asp:RadioButtonList ID="rblReportType" runat="server" RepeatDirection="Horizontal"><asp:ListItem Value="0" Selected="True" /><asp:ListItem Value="1" /></asp:RadioButtonList>
+  <p><asp:Label ID="lblReportType" runat="server" /> <asp:RadioButtonList ID="rblReportType" runat="server" RepeatDirection="Horizontal"><asp:ListItem Value="1" Selected="True" /><asp:ListItem Value="0" /></asp:RadioButtonList>
     <asp:Label ID="lbl_ProcessType" runat="server" /> <asp:RadioButtonList ID="rblProcessType" runat="server" RepeatDirection="Horizontal"><asp:ListItem Value="0" Selected="True" /><asp:ListItem Value="1" /><asp:ListItem Value="2" /></asp:RadioButtonList></p>
   <div id="divdateTime" runat="server">
     <p><asp:Label ID="lblDateFilter" runat="server" /> <asp:RadioButton ID="rbCustom" runat="server" GroupName="DateFilter" Checked="true" /> <asp:RadioButton ID="rbThisweek" runat="server" GroupName="DateFilter" />
