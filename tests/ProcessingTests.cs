@@ -385,4 +385,43 @@ public class ProcessingTests : IDisposable
                 ("@T", type), ("@E", emp), ("@P", policy), ("@N", next));
         }
     }
+
+    [Fact]
+    public void YearClosureAddKeepsTheSuccessiveYearPolicyOfAnEmployeeWithNoLeaveTypeToClose()
+    {
+        int company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values(@N, 1, 0); select last_insert_id()", ("@N", "G32t" + Tag())));
+        string code = Employee(out string card);
+        int emp = Convert.ToInt32(Db.Scalar("update TA_Tbl_Employee set Level_Id=@L where Employee_Code_Id=@C; select Employee_Auto_Id from TA_Tbl_Employee where Employee_Code_Id=@C", ("@L", company), ("@C", code)));
+        int year = Convert.ToInt32(Db.Scalar("select YearSettings_Id from TA_Tbl_YearSettings where Is_Active=1 order by YearSettings_Id desc limit 1"));
+        int next = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_YearSettings(From_Date, To_Date, Is_Active) select To_Date + interval 1 day, To_Date + interval 1 year, 0 " +
+            "from TA_Tbl_YearSettings where YearSettings_Id=@Y; select last_insert_id()", ("@Y", year)));
+        int type = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_LeaveType(LeaveType) values('G32 leave'); select last_insert_id()"));
+        int dropped = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_LeaveType(LeaveType) values('G32 dropped'); select last_insert_id()"));
+        int policy = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_LeavePolicy(PolicyName) values('G32 policy'); select last_insert_id()"));
+        // The employee holds the policy this year and the next with days of a leave type the policy no longer has.
+        Db.Scalar("insert into TA_Tbl_LeavePolicyDetails(Policy_Id, LeaveType_Id, MaxDays_applicable, Carry_ToNextYear) values(@P, @T, 12, 1); " +
+            "insert into TA_Tbl_EmpLeavePolicy(Employee_Auto_Id, Policy_Id, From_Date, To_Date) select @E, @P, From_Date, To_Date from TA_Tbl_YearSettings where YearSettings_Id=@Y; " +
+            "insert into TA_Tbl_EmpLeavePolicyDetails(Emp_LeavePolicy_Id, Employee_Auto_Id, Policy_Id, LeaveType_Id, No_Of_Days) values(last_insert_id(), @E, @P, @D, 10); " +
+            "insert into TA_Tbl_EmpLeavePolicy(Employee_Auto_Id, Policy_Id, From_Date, To_Date) select @E, @P, From_Date, To_Date from TA_Tbl_YearSettings where YearSettings_Id=@N; " +
+            "insert into TA_Tbl_EmpLeavePolicyDetails(Emp_LeavePolicy_Id, Employee_Auto_Id, Policy_Id, LeaveType_Id, No_Of_Days) values(last_insert_id(), @E, @P, @D, 10)",
+            ("@P", policy), ("@T", type), ("@D", dropped), ("@E", emp), ("@Y", year), ("@N", next));
+        try
+        {
+            using (var web = LoggedIn())
+            {
+                web.Get("Transactions/TA_UI_Transactions_YearClosureAdd.aspx");
+                web.PostBack(fields: new Dictionary<string, string> { [Field(web, "ddlCompany")] = company.ToString(), [Field(web, "ddl_SuccessiveYear")] = next.ToString() },
+                    eventTarget: "ctl00$BodyContentPH$btn_Save");
+                Assert.Contains("The selected level does not have leave details", web.Html);
+            }
+            Assert.Equal(1, Convert.ToInt32(Db.Scalar("select count(*) from TA_Tbl_EmpLeavePolicy p join TA_Tbl_YearSettings y on y.YearSettings_Id=@N where p.Employee_Auto_Id=@E and p.From_Date=y.From_Date",
+                ("@E", emp), ("@N", next))));
+        }
+        finally
+        {
+            Db.Scalar("delete from TA_Tbl_YearClosure where Employee_Auto_Id=@E; delete from TA_Tbl_EmpLeavePolicyDetails where Employee_Auto_Id=@E; delete from TA_Tbl_EmpLeavePolicy where Employee_Auto_Id=@E; " +
+                "delete from TA_Tbl_LeavePolicyDetails where Policy_Id=@P; delete from TA_Tbl_LeavePolicy where Policy_Id=@P; delete from TA_Tbl_LeaveType where LeaveType_Id in (@T, @D); " +
+                "delete from TA_Tbl_YearSettings where YearSettings_Id=@N", ("@T", type), ("@D", dropped), ("@E", emp), ("@P", policy), ("@N", next));
+        }
+    }
 }

@@ -353,12 +353,6 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionModify_Angler 
                 txtRemarks.ReadOnly = false;
             }
         }
-        rbApproved.Enabled = true;
-        rbForwarded.Enabled = true;
-        rbPending.Enabled = true;
-        rbRejected.Enabled = true;
-         rbReply.Enabled = true;
-        rbResend.Enabled = true;
 
 
         this.ViewState["timecheck_hrm_employee_official_designation_name"] = ApprovalTable.Rows[0]["timecheck_hrm_employee_official_designation_name"].ToString();

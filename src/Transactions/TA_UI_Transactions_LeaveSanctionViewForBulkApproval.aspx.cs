@@ -307,6 +307,7 @@ public class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApproval : 
             if (Status == "-Select Status-")
             {
                 Status = null;
+                Session["LeaveSanctionStatus"] = Status;
             }
             else if (Status == "All")
             {

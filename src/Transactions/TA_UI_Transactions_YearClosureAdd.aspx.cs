@@ -323,11 +323,12 @@ public class Transactions_TA_UI_Transactions_YearClosureAdd : Base.BasePage
                             {
                                 foreach (DataRow dr in dt.Rows)
                                 {
-                                    // Every employee in the result has their successive-year leave
-                                    // policies deleted before any new ones are inserted. This way
-                                    // the loop below rebuilds them from scratch.
+                                    // An employee's successive-year leave policies are deleted before
+                                    // any new ones are inserted, only when a row of theirs has a leave
+                                    // type of their leave details: the loop below rebuilds them from those rows.
                                     int inEmployeeId = Convert.ToInt32(dr["Employee_Id"]);
-                                    objEmployee.delete_EmployeeLeavePolicy(inEmployeeId, Convert.ToInt32(ddl_SuccessiveYear.SelectedValue));
+                                    if (objYearclosure.selectLeavedetails_Yearclosure(inEmployeeId, intYear).Tables[0].Select("LeaveType_Id = " + Convert.ToInt32(dr["LeaveTypeID"])).Length > 0)
+                                        objEmployee.delete_EmployeeLeavePolicy(inEmployeeId, Convert.ToInt32(ddl_SuccessiveYear.SelectedValue));
                                 }
                                 bool yearClosed = false;
                                 foreach (DataRow dr in dt.Rows)
