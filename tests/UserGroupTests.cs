@@ -87,7 +87,7 @@ public class UserGroupTests : IDisposable
     /// <summary>The form name of a right's box on the rights page, on the row of a page.</summary>
     static string Box(SiteClient web, string right, int page)
     {
-        string row = Regex.Match(web.Html, "lblPageid(\\d+)\">" + page + "</span>").Groups[1].Value;
+        string row = Regex.Match(web.Html, "lblPageid([\\d_]+)\">" + page + "</span>").Groups[1].Value;
         return Regex.Match(web.Html, "name=\"([^\"]*chbconfig" + right + row + ")\"").Groups[1].Value;
     }
 
@@ -260,6 +260,24 @@ public class UserGroupTests : IDisposable
 
     static string Rights(int group, int page) =>
         Convert.ToString(Db.Scalar("select concat(addPrv, modifyPrv, deletePrv, viewPrv) from TA_Tbl_UserRights where UserGroup_Id=@G and Page_Id=@P", ("@G", group), ("@P", page)));
+
+    [Fact]
+    public void WithTwelveModulesTheRightsPageTicksAndSavesEachPagesOwnBoxes()
+    {
+        // Four modules after the seed's eight: the twelfth's row (11, 0) and the Masters' eleventh page (1, 10) once had the same box names.
+        for (int m = 0; m < 4; m++) Page(93500 + m, 0, "m" + m + ".aspx", 900 + m);
+        int group = Group(NewName("many"), 93503);
+        using (var web = Manager())
+        {
+            Open(web, "Masters", "TA_UI_Master_UserGroups_AddRights.aspx?gid=" + group);
+            Assert.Matches("name=\"" + Regex.Escape(Box(web, "View", 93503)) + "\" checked", web.Html);
+            Assert.Equal(4, Regex.Matches(web.Html, "chbconfig[^>]*checked").Count);
+            web.PostBack(eventTarget: Target(web, "btn_save"));
+            Assert.Contains("location.replace('TA_UI_Master_groupView.aspx');", web.Html);
+        }
+        Assert.Equal("1111", Rights(group, 93503));
+        Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from TA_Tbl_UserRights where UserGroup_Id=@G and addPrv+modifyPrv+deletePrv+viewPrv>0", ("@G", group))));
+    }
 
     [Fact]
     public void TheRightsPageListsTheModulesAndTheirPagesAtAnyDepth()

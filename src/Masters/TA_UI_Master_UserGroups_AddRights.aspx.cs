@@ -367,10 +367,10 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                     }
                     else
                     {
-                        // Child control IDs are the table index and the row index joined as text,
-                        // so table 1, row 2 gives "lblPageid12". These must match the IDs built in
+                        // Child control IDs are the table index and the row index joined by an underscore,
+                        // so table 1, row 2 gives "lblPageid1_2". These must match the IDs built in
                         // generateControls and read in btn_save_Click.
-                        Label l = (Label)t.FindControl("lblPageid" + j + child);
+                        Label l = (Label)t.FindControl("lblPageid" + j + "_" + child);
                         if (l != null)
                         {
                             if (l.Text != "")
@@ -388,7 +388,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                             // contains "True" counts as granted.
                             if (ds.Tables[0].DefaultView[0]["addPrv"].ToString().Contains("True"))
                             {
-                                CheckBox chbconfigAdd = (CheckBox)t.FindControl("chbconfigAdd" + j + child);
+                                CheckBox chbconfigAdd = (CheckBox)t.FindControl("chbconfigAdd" + j + "_" + child);
                                 if (chbconfigAdd != null)
                                 {
                                     chbconfigAdd.Checked = true;
@@ -399,7 +399,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
 
                             if (ds.Tables[0].DefaultView[0]["viewPrv"].ToString().Contains("True"))
                             {
-                                CheckBox chbconfigView = (CheckBox)t.FindControl("chbconfigView" + j + child);
+                                CheckBox chbconfigView = (CheckBox)t.FindControl("chbconfigView" + j + "_" + child);
                                 if (chbconfigView != null)
                                 {
                                     chbconfigView.Checked = true;
@@ -410,7 +410,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
 
                             if (ds.Tables[0].DefaultView[0]["modifyPrv"].ToString().Contains("True"))
                             {
-                                CheckBox chbconfigModify = (CheckBox)t.FindControl("chbconfigModify" + j + child);
+                                CheckBox chbconfigModify = (CheckBox)t.FindControl("chbconfigModify" + j + "_" + child);
                                 if (chbconfigModify != null)
                                 {
                                     chbconfigModify.Checked = true;
@@ -419,7 +419,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
 
                             if (ds.Tables[0].DefaultView[0]["deletePrv"].ToString().Contains("True"))
                             {
-                                CheckBox chbconfigDelete = (CheckBox)t.FindControl("chbconfigDelete" + j + child);
+                                CheckBox chbconfigDelete = (CheckBox)t.FindControl("chbconfigDelete" + j + "_" + child);
                                 if (chbconfigDelete != null)
                                 {
                                     chbconfigDelete.Checked = true;
@@ -428,27 +428,27 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                         }
                         else
                         {
-                            CheckBox chbconfigAdd = (CheckBox)t.FindControl("chbconfigAdd" + j + child);
+                            CheckBox chbconfigAdd = (CheckBox)t.FindControl("chbconfigAdd" + j + "_" + child);
                             if (chbconfigAdd != null)
                             {
                                 chbconfigAdd.Checked = false;
                             }
 
 
-                            CheckBox chbconfigView = (CheckBox)t.FindControl("chbconfigView" + j + child);
+                            CheckBox chbconfigView = (CheckBox)t.FindControl("chbconfigView" + j + "_" + child);
                             if (chbconfigView != null)
                             {
                                 chbconfigView.Checked = false;
                             }
 
-                            CheckBox chbconfigModify = (CheckBox)t.FindControl("chbconfigModify" + j + child);
+                            CheckBox chbconfigModify = (CheckBox)t.FindControl("chbconfigModify" + j + "_" + child);
                             if (chbconfigModify != null)
                             {
                                 chbconfigModify.Checked = false;
                             }
 
 
-                            CheckBox chbconfigDelete = (CheckBox)t.FindControl("chbconfigDelete" + j + child);
+                            CheckBox chbconfigDelete = (CheckBox)t.FindControl("chbconfigDelete" + j + "_" + child);
                             if (chbconfigDelete != null)
                             {
                                 chbconfigDelete.Checked = false;
@@ -641,7 +641,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                         tc1.CssClass = "col-md-4";
                         tc1.Style.Add("width", "30%");
                         Label lblModuleName = new Label();
-                        lblModuleName.ID = "lblconfigModuleName" + i + t;
+                        lblModuleName.ID = "lblconfigModuleName" + i + "_" + t;
                         string modD = rm.GetString(Convert.ToString(ds.Tables[0].Rows[i][1]), ci);
                         lblModuleName.Text = modD;
                         tc1.Controls.Add(lblModuleName);
@@ -652,7 +652,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                         tcAdd.Style.Add("width", "15%");
                         tcAdd.Style.Add("text-align", "center");
                         CheckBox chbconfigAdd = new CheckBox();
-                        chbconfigAdd.ID = "chbconfigAdd" + i + t;
+                        chbconfigAdd.ID = "chbconfigAdd" + i + "_" + t;
                         chbconfigAdd.Text = " ";
                         tcAdd.Controls.Add(chbconfigAdd);
                         trr.Cells.Add(tcAdd);
@@ -660,7 +660,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                         TableCell tcView = new TableCell();
                         CheckBox chbconfigView = new CheckBox();
                         chbconfigView.Text = " ";
-                        chbconfigView.ID = "chbconfigView" + i + t;
+                        chbconfigView.ID = "chbconfigView" + i + "_" + t;
                         tcView.CssClass = "col-md-2";
                         tcView.Style.Add("width", "15%");
                         tcView.Style.Add("text-align", "center");
@@ -669,7 +669,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
 
                         TableCell tcModify = new TableCell();
                         CheckBox chbconfigModify = new CheckBox();
-                        chbconfigModify.ID = "chbconfigModify" + i + t;
+                        chbconfigModify.ID = "chbconfigModify" + i + "_" + t;
                         chbconfigModify.Text = " ";                       
                         tcModify.CssClass = "col-md-2";
                         tcModify.Style.Add("width", "15%");
@@ -680,7 +680,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                         TableCell tcDelete = new TableCell();
                         CheckBox chbconfigDelete = new CheckBox();
                         chbconfigDelete.Text = " ";
-                        chbconfigDelete.ID = "chbconfigDelete" + i + t;
+                        chbconfigDelete.ID = "chbconfigDelete" + i + "_" + t;
 
                         tcDelete.CssClass = "col-md-2";
                         tcDelete.Style.Add("width", "15%");
@@ -693,7 +693,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                         TableCell tcPageids = new TableCell();
                         tcPageids.Style.Add("display", "none");
                         Label lblPageid = new Label();
-                        lblPageid.ID = "lblPageid" + i + t;
+                        lblPageid.ID = "lblPageid" + i + "_" + t;
                         lblPageid.Text = Convert.ToString(ds.Tables[0].Rows[i][0]);
                         tcPageids.Controls.Add(lblPageid);
                         trr.Cells.Add(tcPageids);
@@ -701,7 +701,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                         TableCell tcPagegroupids = new TableCell();
                         tcPagegroupids.Style.Add("display", "none");
                         Label lblPagegroupid = new Label();
-                        lblPagegroupid.ID = "lblPagegroupid" + i + t;
+                        lblPagegroupid.ID = "lblPagegroupid" + i + "_" + t;
                         lblPagegroupid.Text = Convert.ToString(ds.Tables[0].Rows[i][3]);
                         tcPagegroupids.Controls.Add(lblPagegroupid);
                         trr.Cells.Add(tcPagegroupids);
@@ -721,7 +721,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
 
                     TableCell tc1 = new TableCell();
                     Label lblModuleName = new Label();
-                    lblModuleName.ID = "lblconfigModuleName" + i + t;
+                    lblModuleName.ID = "lblconfigModuleName" + i + "_" + t;
                     string mod = childData.Tables[0].DefaultView[val]["displayName"].ToString();
                     lblModuleName.Text = rm.GetString(mod, ci);
                     tc1.CssClass = "col-md-4";
@@ -731,7 +731,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
 
                     TableCell tcAdd = new TableCell();
                     CheckBox chbconfigAdd = new CheckBox();
-                    chbconfigAdd.ID = "chbconfigAdd" + i + t;
+                    chbconfigAdd.ID = "chbconfigAdd" + i + "_" + t;
                     chbconfigAdd.Text = " ";
 
                     // With ReportMenus 1, Add is disabled for every page except 103 and 116.
@@ -753,7 +753,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                     if (y == 1 && Convert.ToString(childData.Tables[0].DefaultView[val]["pageid"]) == "103" || Convert.ToString(childData.Tables[0].DefaultView[val]["pageid"]) == "116")
                         chbconfigView.Enabled = false;
 
-                    chbconfigView.ID = "chbconfigView" + i + t;
+                    chbconfigView.ID = "chbconfigView" + i + "_" + t;
                     tcView.CssClass = "col-md-2";
                     tcView.Style.Add("width", "15%");
                     tcView.Style.Add("text-align", "center");
@@ -762,7 +762,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
 
                     TableCell tcModify = new TableCell();
                     CheckBox chbconfigModify = new CheckBox();
-                    chbconfigModify.ID = "chbconfigModify" + i + t;
+                    chbconfigModify.ID = "chbconfigModify" + i + "_" + t;
                     chbconfigModify.Text = " ";
                     if (y == 1)
                         chbconfigModify.Enabled = false;
@@ -775,7 +775,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                     TableCell tcDelete = new TableCell();
                     CheckBox chbconfigDelete = new CheckBox();
                     chbconfigDelete.Text = " ";
-                    chbconfigDelete.ID = "chbconfigDelete" + i + t;
+                    chbconfigDelete.ID = "chbconfigDelete" + i + "_" + t;
 
                     if (y == 1)
                         chbconfigDelete.Enabled = false;
@@ -791,7 +791,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                     TableCell tcPageids = new TableCell();
                     tcPageids.Style.Add("display", "none");
                     Label lblPageid = new Label();
-                    lblPageid.ID = "lblPageid" + i + t;
+                    lblPageid.ID = "lblPageid" + i + "_" + t;
                     lblPageid.Text = Convert.ToString(childData.Tables[0].DefaultView[val]["pageid"]);
                     tcPageids.Controls.Add(lblPageid);
                     tr.Cells.Add(tcPageids);
@@ -799,7 +799,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                     TableCell tcPagegroupids = new TableCell();
                     tcPagegroupids.Style.Add("display", "none");
                     Label lblPagegroupid = new Label();
-                    lblPagegroupid.ID = "lblPagegroupid" + i + t;
+                    lblPagegroupid.ID = "lblPagegroupid" + i + "_" + t;
                     // For child rows the group cell holds the parent id rather than column 3 of
                     // the module row.
                     lblPagegroupid.Text = Convert.ToString(childData.Tables[0].DefaultView[val]["parentid"]);
@@ -954,7 +954,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                 CheckBox chbconfigAdd, chbconfigView, chbconfigModify, chbconfigDelete;
                 Label lblpageid, lblpagegroup;
 
-                chbconfigAdd = (CheckBox)t.FindControl("chbconfigAdd" + m + val);
+                chbconfigAdd = (CheckBox)t.FindControl("chbconfigAdd" + m + "_" + val);
 
                 if (chbconfigAdd != null)
                 {
@@ -963,7 +963,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                         addm = 1;
                     }
                 }
-                chbconfigView = (CheckBox)t.FindControl("chbconfigView" + m + val);
+                chbconfigView = (CheckBox)t.FindControl("chbconfigView" + m + "_" + val);
 
                 if (chbconfigView != null)
                 {
@@ -973,7 +973,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                     }
                 }
 
-                chbconfigModify = (CheckBox)t.FindControl("chbconfigModify" + m + val);
+                chbconfigModify = (CheckBox)t.FindControl("chbconfigModify" + m + "_" + val);
 
                 if (chbconfigModify != null)
                 {
@@ -983,7 +983,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                     }
                 }
 
-                chbconfigDelete = (CheckBox)t.FindControl("chbconfigDelete" + m + val);
+                chbconfigDelete = (CheckBox)t.FindControl("chbconfigDelete" + m + "_" + val);
 
                 if (chbconfigDelete != null)
                 {
@@ -993,7 +993,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                     }
                 }
 
-                lblpageid = (Label)t.FindControl("lblPageid" + m + val);
+                lblpageid = (Label)t.FindControl("lblPageid" + m + "_" + val);
                 if (lblpageid != null)
                 {
                     if (lblpageid.Text != "")
@@ -1002,7 +1002,7 @@ public partial class Masters_TA_UI_Master_UserGroups_AddRights : BasePage,System
                     }
                 }
 
-                lblpagegroup = (Label)t.FindControl("lblPagegroupid" + m + val);
+                lblpagegroup = (Label)t.FindControl("lblPagegroupid" + m + "_" + val);
                 if (lblpagegroup != null)
                 {
                     if (lblpagegroup.Text != "")

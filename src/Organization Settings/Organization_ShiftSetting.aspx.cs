@@ -1066,6 +1066,11 @@ public partial class Organization_Settings_Organization_ShiftSetting : Base.Base
                 }
                 OverwriteApplicationConnectionString(Convert.ToString(txtMailId.Text), "FromId");
                 OverwriteApplicationConnectionString(Convert.ToString(txtIPAddress.Text), "SMTPClientHost");
+                OverwriteApplicationConnectionString(Convert.ToString(txtSMTPPort.Text), "SMTPPort");
+                OverwriteApplicationConnectionString(Convert.ToString(rbtnSSLYes.Checked), "SSLEnable");
+                OverwriteApplicationConnectionString(Convert.ToString(rbtnAuthenticationYes.Checked), "MailAuthentication");
+                OverwriteApplicationConnectionString(Convert.ToString(txtUserName.Text), "MailAuthenticateUser");
+                OverwriteApplicationConnectionString(Convert.ToString(txtPassword.Text), "MailAuthenticatePassword");
 
                 int nSSLSelect = 0;
                 if (rbtnSSLYes.Checked == true)

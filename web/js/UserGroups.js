@@ -1,13 +1,13 @@
 // User groups, rights and passwords.
 
-// Module rights: a module's header box ticks or clears the same right on its rows (boxes "chbconfig" + right + module + row).
+// Module rights: a module's header box ticks or clears the same right on its rows (boxes "chbconfig" + right + module + "_" + row).
 function CheckRights(box, right, rows, module) {
     var input = box.tagName == "INPUT" ? box : box.getElementsByTagName("input")[0], table = input;
     while (table && table.tagName != "TABLE") table = table.parentNode;
     var boxes = table.getElementsByTagName("input");
     for (var t = 0; t < rows; t++)
         for (var b = 0; b < boxes.length; b++)
-            if (boxes[b].id.split("_").pop() == "chbconfig" + right + module + t && !boxes[b].disabled) boxes[b].checked = input.checked;
+            if (boxes[b].id.split("_").slice(-2).join("_") == "chbconfig" + right + module + "_" + t && !boxes[b].disabled) boxes[b].checked = input.checked;
 }
 function CheckAdd(box, rows, module) { CheckRights(box, "Add", rows, module); }
 function CheckView(box, rows, module) { CheckRights(box, "View", rows, module); }
