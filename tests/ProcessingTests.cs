@@ -325,6 +325,8 @@ public class ProcessingTests : IDisposable
             Assert.Equal(1m, closure("Is_Closed", year));
             Assert.Equal(7m, closure("Carry_PrevYear", next));
             Assert.Equal(12m, closure("Current_Quota", next));
+            Assert.Equal(1L, Db.Scalar("select count(*) from TA_Tbl_EmpLeavePolicyDetails d join TA_Tbl_EmpLeavePolicy p on p.Emp_LeavePolicy_Id=d.Emp_LeavePolicy_Id and p.Employee_Auto_Id=d.Employee_Auto_Id " +
+                "join TA_Tbl_YearSettings y on y.From_Date=p.From_Date where d.Employee_Auto_Id=@E and y.YearSettings_Id=@N", ("@E", emp), ("@N", next)));
         }
         finally
         {

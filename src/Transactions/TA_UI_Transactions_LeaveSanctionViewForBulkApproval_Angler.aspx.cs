@@ -314,6 +314,7 @@ public partial class Transactions_TA_UI_Transactions_LeaveSanctionViewForBulkApp
             if (Status == "-Select Status-")
             {
                 Status = null;
+                Session["LeaveSanctionStatus"] = string.Empty;
             }
             else if (Status == "All")
             {

@@ -584,8 +584,8 @@ public class Transactions_TA_UI_Transactions_YearClosureAdd : Base.BasePage
                                         // Insert employee leave policy 
                                         objYearclosure.InsertLeavePolicyYearClosure(inEmployeeId, policyId, bef_Fromdate, bef_ToDate, auEmployeeID, Convert.ToInt32(ddl_SuccessiveYear.SelectedValue));
 
-                                        //after insert or update to retrieve max employee leave policy id
-                                        int intmaxEmployeeLeavepolicy = objEmployee.select_MaxEmpLeavepolicyID();
+                                        //after insert or update to retrieve the employee leave policy just inserted for the successive year
+                                        int intmaxEmployeeLeavepolicy = objEmployee.select_MaxEmpLeavepolicyIDUpdated(Convert.ToDateTime(dsSuccessiveYearDetails.Tables[0].Rows[0]["Fromdate"]).ToString("yyyy-MM-dd"), Convert.ToDateTime(dsSuccessiveYearDetails.Tables[0].Rows[0]["Todate"]).ToString("yyyy-MM-dd"), inEmployeeId);
 
                                         //'find decimal vals
                                         int decimalval = 0;
