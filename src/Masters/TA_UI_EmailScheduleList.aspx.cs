@@ -361,15 +361,15 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                                         FromDateAdded = dt.ToString();
                                     }
                                 }
-                                else if (Month == 2 && Month % 4 == 0)
+                                else if (Month == 2 && Year % 4 == 0)
                                 {
-                                    if (DateFrom > 29)
+                                    if (DateFrom >= 29)
                                     {
                                         dt = Convert.ToDateTime(Month + "/" + "29" + "/" + Year, CultureInfo.InvariantCulture);
                                         FromDateAdded = dt.ToString();
                                     }
                                 }
-                                else if (Month == 2 && Month % 4 != 0)
+                                else if (Month == 2 && Year % 4 != 0)
                                 {
                                     dt = Convert.ToDateTime(Month + "/" + 28 + "/" + Year, CultureInfo.InvariantCulture);
                                     FromDateAdded = dt.ToString();
@@ -403,15 +403,15 @@ public partial class Master_TA_UI_EmailScheduleList : Base.BasePage
                                         ToDateAdded = dt.ToString();
                                     }
                                 }
-                                else if (Month == 2 && Month % 4 == 0)
+                                else if (Month == 2 && Year % 4 == 0)
                                 {
-                                    if (DateTo > 29)
+                                    if (DateTo >= 29)
                                     {
                                         dt = Convert.ToDateTime(Month + "/" + "29" + "/" + Year, CultureInfo.InvariantCulture);
                                         ToDateAdded = dt.ToString();
                                     }
                                 }
-                                else if (Month == 2 && Month % 4 != 0)
+                                else if (Month == 2 && Year % 4 != 0)
                                 {
                                     dt = Convert.ToDateTime(Month + "/" + 28 + "/" + Year, CultureInfo.InvariantCulture);
                                     ToDateAdded = dt.ToString();
