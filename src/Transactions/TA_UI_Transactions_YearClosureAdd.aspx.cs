@@ -585,7 +585,7 @@ public class Transactions_TA_UI_Transactions_YearClosureAdd : Base.BasePage
                                         objYearclosure.InsertLeavePolicyYearClosure(inEmployeeId, policyId, bef_Fromdate, bef_ToDate, auEmployeeID, Convert.ToInt32(ddl_SuccessiveYear.SelectedValue));
 
                                         //after insert or update to retrieve the employee leave policy just inserted for the successive year
-                                        int intmaxEmployeeLeavepolicy = objEmployee.select_MaxEmpLeavepolicyIDUpdated(Convert.ToDateTime(dsSuccessiveYearDetails.Tables[0].Rows[0]["Fromdate"]).ToString("yyyy-MM-dd"), Convert.ToDateTime(dsSuccessiveYearDetails.Tables[0].Rows[0]["Todate"]).ToString("yyyy-MM-dd"), inEmployeeId);
+                                        int intmaxEmployeeLeavepolicy = objEmployee.select_MaxEmpLeavepolicyIDUpdated(Convert.ToDateTime(bef_Fromdate).ToString("yyyy-MM-dd"), Convert.ToDateTime(bef_ToDate).ToString("yyyy-MM-dd"), inEmployeeId);
 
                                         //'find decimal vals
                                         int decimalval = 0;
