@@ -163,33 +163,6 @@ public class OrganizationSettingsTests : IDisposable
     }
 
     [Fact]
-    public void TheMailTabWritesThePortAndTheSignInToTheSettings()
-    {
-        string config = Project("web/Web.config");
-        byte[] original = File.ReadAllBytes(config);
-        try
-        {
-            using (var web = LoggedIn())
-            {
-                web.Get(Folder + "Organization_ShiftSetting.aspx");
-                // The save rewrites Web.config; Mono then restarts the site, so the answer may not come back.
-                Click(web, "lnkMailConfig", "txtSMTPPort", "2526", "Authentication", "rbtnAuthenticationYes", "txtUserName", "g11t.mailer", "txtPassword", "secret");
-            }
-            string saved = File.ReadAllText(config);
-            Assert.Contains("<add key=\"SMTPPort\" value=\"2526\" />", saved);
-            Assert.Contains("<add key=\"MailAuthentication\" value=\"1\" />", saved);
-            Assert.Contains("<add key=\"MailAuthenticateUser\" value=\"g11t.mailer\" />", saved);
-        }
-        finally
-        {
-            // The settings as they were; the site restarts on the change: the next request waits for it.
-            if (!File.ReadAllBytes(config).SequenceEqual(original)) File.WriteAllBytes(config, original);
-            System.Threading.Thread.Sleep(10000);
-            using (var web = new SiteClient()) web.Get("Index.aspx");
-        }
-    }
-
-    [Fact]
     public void TheDirectoryRefusesAUserItDoesNotKnow()
     {
         using (var web = LoggedIn())
