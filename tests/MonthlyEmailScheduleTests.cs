@@ -50,26 +50,33 @@ public class MonthlyEmailScheduleTests : IDisposable
         return Convert.ToInt32(Db.Scalar("select ScheduleId from TA_Tbl_EmailSchedule where ScheduleName=@N", ("@N", name)));
     }
 
-    [Fact]
-    public void AMonthlySchedulesPreviewCoversThePreviousMonthsChosenDays()
+    /// <summary>Saves a late entry schedule of the employee with the given frequency fields, as k02t, and previews it from the schedule list;
+    /// the report that the preview opens.</summary>
+    string PreviewedLateEntries(params string[] frequency)
     {
-        DateTime month = DateTime.Today.AddMonths(-1);
-        LateOn(new DateTime(month.Year, month.Month, 15));
         using (var web = new SiteClient())
         {
             web.Login("k02t", "k02t");
-            int id = Schedule(web, "TA_UI_Report_LateInstance.aspx", "txtEmployeeId", 37, "Frequency", "rbMonthly", "ddlDateFrom", "10", "ddlDateTo", "30");
+            int id = Schedule(web, "TA_UI_Report_LateInstance.aspx", "txtEmployeeId", 37, frequency);
             web.Get("Masters/TA_UI_EmailScheduleList.aspx");
             string row = web.Html.Substring(web.Html.IndexOf("ScheduleId=" + id + "'"));
             web.PostBack(eventTarget: Regex.Match(row, "__doPostBack\\((?:'|&#39;)([^'&]*lbPreview)").Groups[1].Value);
             string file = Regex.Match(web.Html, "window.open\\('([^']*EmailReports/Report_Late_Entry\\.pdf)'").Groups[1].Value;
             Assert.NotEqual("", file);
-            string report = web.Fetch(file);
-            Assert.Contains(code, report);
-            Assert.Contains(new DateTime(month.Year, month.Month, 10).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
-            // The period ends on the 30th (the 28th in a February).
-            Assert.Contains(new DateTime(month.Year, month.Month, month.Month == 2 ? 28 : 30).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
+            return web.Fetch(file);
         }
+    }
+
+    [Fact]
+    public void AMonthlySchedulesPreviewCoversThePreviousMonthsChosenDays()
+    {
+        DateTime month = DateTime.Today.AddMonths(-1);
+        LateOn(new DateTime(month.Year, month.Month, 15));
+        string report = PreviewedLateEntries("Frequency", "rbMonthly", "ddlDateFrom", "10", "ddlDateTo", "30");
+        Assert.Contains(code, report);
+        Assert.Contains(new DateTime(month.Year, month.Month, 10).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
+        // The period ends on the 30th (the 28th in a February).
+        Assert.Contains(new DateTime(month.Year, month.Month, month.Month == 2 ? 28 : 30).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
     }
 
     [Fact]
@@ -78,19 +85,9 @@ public class MonthlyEmailScheduleTests : IDisposable
         // The Sunday that ends last week, a week taken from Monday.
         DateTime sunday = DateTime.Today.AddDays(-1 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
         LateOn(sunday);
-        using (var web = new SiteClient())
-        {
-            web.Login("k02t", "k02t");
-            int id = Schedule(web, "TA_UI_Report_LateInstance.aspx", "txtEmployeeId", 37, "Frequency", "rbWeekly", "ddlDayFrom", "1", "ddlDayTo", "7");
-            web.Get("Masters/TA_UI_EmailScheduleList.aspx");
-            string row = web.Html.Substring(web.Html.IndexOf("ScheduleId=" + id + "'"));
-            web.PostBack(eventTarget: Regex.Match(row, "__doPostBack\\((?:'|&#39;)([^'&]*lbPreview)").Groups[1].Value);
-            string file = Regex.Match(web.Html, "window.open\\('([^']*EmailReports/Report_Late_Entry\\.pdf)'").Groups[1].Value;
-            Assert.NotEqual("", file);
-            string report = web.Fetch(file);
-            Assert.Contains(code, report);
-            Assert.Contains(sunday.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
-        }
+        string report = PreviewedLateEntries("Frequency", "rbWeekly", "ddlDayFrom", "1", "ddlDayTo", "7");
+        Assert.Contains(code, report);
+        Assert.Contains(sunday.ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
     }
 
     [Fact]

@@ -291,15 +291,29 @@ public class ProcessingTests : IDisposable
         }
     }
 
+    /// <summary>A company with a new employee in it, and a successive year after the active one.</summary>
+    void YearClosureCompany(out int company, out int emp, out int year, out int next)
+    {
+        company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values(@N, 1, 0); select last_insert_id()", ("@N", "G32t" + Tag())));
+        string code = Employee(out string card);
+        emp = Convert.ToInt32(Db.Scalar("update TA_Tbl_Employee set Level_Id=@L where Employee_Code_Id=@C; select Employee_Auto_Id from TA_Tbl_Employee where Employee_Code_Id=@C", ("@L", company), ("@C", code)));
+        year = Convert.ToInt32(Db.Scalar("select YearSettings_Id from TA_Tbl_YearSettings where Is_Active=1 order by YearSettings_Id desc limit 1"));
+        next = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_YearSettings(From_Date, To_Date, Is_Active) select To_Date + interval 1 day, To_Date + interval 1 year, 0 " +
+            "from TA_Tbl_YearSettings where YearSettings_Id=@Y; select last_insert_id()", ("@Y", year)));
+    }
+
+    /// <summary>Saves the company's year closure into the successive year from the year closure page.</summary>
+    static void CloseYear(SiteClient web, int company, int next)
+    {
+        web.Get("Transactions/TA_UI_Transactions_YearClosureAdd.aspx");
+        web.PostBack(fields: new Dictionary<string, string> { [Field(web, "ddlCompany")] = company.ToString(), [Field(web, "ddl_SuccessiveYear")] = next.ToString() },
+            eventTarget: "ctl00$BodyContentPH$btn_Save");
+    }
+
     [Fact]
     public void YearClosureAddClosesTheYearAndCarriesTheDaysLeftOnce()
     {
-        int company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values(@N, 1, 0); select last_insert_id()", ("@N", "G32t" + Tag())));
-        string code = Employee(out string card);
-        int emp = Convert.ToInt32(Db.Scalar("update TA_Tbl_Employee set Level_Id=@L where Employee_Code_Id=@C; select Employee_Auto_Id from TA_Tbl_Employee where Employee_Code_Id=@C", ("@L", company), ("@C", code)));
-        int year = Convert.ToInt32(Db.Scalar("select YearSettings_Id from TA_Tbl_YearSettings where Is_Active=1 order by YearSettings_Id desc limit 1"));
-        int next = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_YearSettings(From_Date, To_Date, Is_Active) select To_Date + interval 1 day, To_Date + interval 1 year, 0 " +
-            "from TA_Tbl_YearSettings where YearSettings_Id=@Y; select last_insert_id()", ("@Y", year)));
+        YearClosureCompany(out int company, out int emp, out int year, out int next);
         int type = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_LeaveType(LeaveType) values('G32 leave'); select last_insert_id()"));
         int policy = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_LeavePolicy(PolicyName) values('G32 policy'); select last_insert_id()"));
         Db.Scalar("insert into TA_Tbl_LeavePolicyDetails(Policy_Id, LeaveType_Id, MaxDays_applicable, Carry_ToNextYear) values(@P, @T, 12, 1); " +
@@ -313,9 +327,7 @@ public class ProcessingTests : IDisposable
             {
                 for (int round = 0; round < 2; round++)
                 {
-                    web.Get("Transactions/TA_UI_Transactions_YearClosureAdd.aspx");
-                    web.PostBack(fields: new Dictionary<string, string> { [Field(web, "ddlCompany")] = company.ToString(), [Field(web, "ddl_SuccessiveYear")] = next.ToString() },
-                        eventTarget: "ctl00$BodyContentPH$btn_Save");
+                    CloseYear(web, company, next);
                     Assert.Contains(round == 0 ? "Year closed successfully" : "The year closure already exists", web.Html);
                 }
             }
@@ -352,12 +364,7 @@ public class ProcessingTests : IDisposable
     [Fact]
     public void YearClosureAddCarriesNoDaysForAPolicyThatDoesNotCarry()
     {
-        int company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values(@N, 1, 0); select last_insert_id()", ("@N", "G32t" + Tag())));
-        string code = Employee(out string card);
-        int emp = Convert.ToInt32(Db.Scalar("update TA_Tbl_Employee set Level_Id=@L where Employee_Code_Id=@C; select Employee_Auto_Id from TA_Tbl_Employee where Employee_Code_Id=@C", ("@L", company), ("@C", code)));
-        int year = Convert.ToInt32(Db.Scalar("select YearSettings_Id from TA_Tbl_YearSettings where Is_Active=1 order by YearSettings_Id desc limit 1"));
-        int next = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_YearSettings(From_Date, To_Date, Is_Active) select To_Date + interval 1 day, To_Date + interval 1 year, 0 " +
-            "from TA_Tbl_YearSettings where YearSettings_Id=@Y; select last_insert_id()", ("@Y", year)));
+        YearClosureCompany(out int company, out int emp, out int year, out int next);
         int type = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_LeaveType(LeaveType) values('G32 leave'); select last_insert_id()"));
         int policy = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_LeavePolicy(PolicyName) values('G32 policy'); select last_insert_id()"));
         // Twelve days a year, at most five kept, none carried to the next year.
@@ -369,9 +376,7 @@ public class ProcessingTests : IDisposable
         {
             using (var web = LoggedIn())
             {
-                web.Get("Transactions/TA_UI_Transactions_YearClosureAdd.aspx");
-                web.PostBack(fields: new Dictionary<string, string> { [Field(web, "ddlCompany")] = company.ToString(), [Field(web, "ddl_SuccessiveYear")] = next.ToString() },
-                    eventTarget: "ctl00$BodyContentPH$btn_Save");
+                CloseYear(web, company, next);
                 Assert.Contains("Year closed successfully", web.Html);
             }
             Func<string, decimal> closure = column => Convert.ToDecimal(Db.Scalar("select " + column + " from TA_Tbl_YearClosure where Employee_Auto_Id=@E and LeaveType_Id=@T and YearSettings_Id=@Y",
@@ -391,12 +396,7 @@ public class ProcessingTests : IDisposable
     [Fact]
     public void YearClosureAddKeepsTheSuccessiveYearPolicyOfAnEmployeeWithNoLeaveTypeToClose()
     {
-        int company = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_OrgLevel(Level_Name, Level_Type, Parent_Id) values(@N, 1, 0); select last_insert_id()", ("@N", "G32t" + Tag())));
-        string code = Employee(out string card);
-        int emp = Convert.ToInt32(Db.Scalar("update TA_Tbl_Employee set Level_Id=@L where Employee_Code_Id=@C; select Employee_Auto_Id from TA_Tbl_Employee where Employee_Code_Id=@C", ("@L", company), ("@C", code)));
-        int year = Convert.ToInt32(Db.Scalar("select YearSettings_Id from TA_Tbl_YearSettings where Is_Active=1 order by YearSettings_Id desc limit 1"));
-        int next = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_YearSettings(From_Date, To_Date, Is_Active) select To_Date + interval 1 day, To_Date + interval 1 year, 0 " +
-            "from TA_Tbl_YearSettings where YearSettings_Id=@Y; select last_insert_id()", ("@Y", year)));
+        YearClosureCompany(out int company, out int emp, out int year, out int next);
         int type = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_LeaveType(LeaveType) values('G32 leave'); select last_insert_id()"));
         int dropped = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_LeaveType(LeaveType) values('G32 dropped'); select last_insert_id()"));
         int policy = Convert.ToInt32(Db.Scalar("insert into TA_Tbl_LeavePolicy(PolicyName) values('G32 policy'); select last_insert_id()"));
@@ -411,9 +411,7 @@ public class ProcessingTests : IDisposable
         {
             using (var web = LoggedIn())
             {
-                web.Get("Transactions/TA_UI_Transactions_YearClosureAdd.aspx");
-                web.PostBack(fields: new Dictionary<string, string> { [Field(web, "ddlCompany")] = company.ToString(), [Field(web, "ddl_SuccessiveYear")] = next.ToString() },
-                    eventTarget: "ctl00$BodyContentPH$btn_Save");
+                CloseYear(web, company, next);
                 Assert.Contains("The selected level does not have leave details", web.Html);
             }
             Assert.Equal(1, Convert.ToInt32(Db.Scalar("select count(*) from TA_Tbl_EmpLeavePolicy p join TA_Tbl_YearSettings y on y.YearSettings_Id=@N where p.Employee_Auto_Id=@E and p.From_Date=y.From_Date",
