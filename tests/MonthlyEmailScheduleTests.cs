@@ -75,8 +75,8 @@ public class MonthlyEmailScheduleTests : IDisposable
         string report = PreviewedLateEntries("Frequency", "rbMonthly", "ddlDateFrom", "10", "ddlDateTo", "30");
         Assert.Contains(code, report);
         Assert.Contains(new DateTime(month.Year, month.Month, 10).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
-        // The period ends on the 30th (the 28th in a February).
-        Assert.Contains(new DateTime(month.Year, month.Month, month.Month == 2 ? 28 : 30).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
+        // The period ends on the 30th (a February's last day in a February).
+        Assert.Contains(new DateTime(month.Year, month.Month, Math.Min(30, DateTime.DaysInMonth(month.Year, month.Month))).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture), report);
     }
 
     [Fact]
